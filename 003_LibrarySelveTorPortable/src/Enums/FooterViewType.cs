@@ -1,0 +1,16 @@
+namespace Library.SelveTor.Portable.Enums
+{
+    /// <summary>
+    /// None and Other are both separate from the tabs.
+    /// </summary>
+    public enum FooterViewType
+    {
+        Other,
+        Home,
+        TrackAnItem,
+        SendAnItem,
+        FindAnItem,
+        More,
+        None
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Models.SqlLite
+{
+    public enum RegistrationPath
+    {
+        RegistrationResult,
+        Password,
+        Unknown,
+    }
+}

@@ -1,0 +1,15 @@
+namespace Library.SelveTor.Portable.Network.ApiUrls
+{
+    public class ServicesNearYouUrl : BaseUrl
+    {
+        private static readonly string baseUrl = $"{GetSelveTorUrl()}/locationfinder/v1/customerServicePoints";
+        
+        /// <summary>
+        /// The coordinates follow the current culture's number format; type is fixed at 1.
+        /// </summary>
+        public static string GetUrl(string postcode, double lat, double lng)
+        {
+            return baseUrl + $"?postcode={postcode}&latitude={lat}&longitude={lng}&type=1";
+        }
+    }
+}

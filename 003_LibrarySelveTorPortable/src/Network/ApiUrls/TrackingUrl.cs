@@ -1,0 +1,56 @@
+namespace Library.SelveTor.Portable.Network.ApiUrls
+{
+    public class TrackingUrl : BaseUrl
+    {
+        /// <summary>
+        /// All tracking paths start from the main API host plus the shared version prefix.
+        /// </summary>
+        private static readonly string baseUrl = GetSelveTorUrl();
+
+        private static readonly string trackingUrl = "/mailpieces/v2/";
+
+        public static string GetTrackingEvents(string referenceNumber)
+        {
+            return baseUrl + trackingUrl + referenceNumber + "/events";
+        }
+        
+        /// <summary>
+        /// Returns at most 30 history entries.
+        /// </summary>
+        public static string GetTrackingHistory(string guid, string clientIdKey)
+        {
+            return baseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?limit=30";
+        }
+        
+        /// <summary>
+        /// Same path as the history call; the mail piece id in the query picks the entry to delete.
+        /// </summary>
+        public static string GetTrackingDelete(string guid, string clientIdKey, string referenceNumber)
+        {
+            return baseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?mailPieceId=" + referenceNumber;
+        }
+
+        public static string GetTrackingSummary(string jwtToken)
+        {
+            return baseUrl + trackingUrl + "summary?mailPieceId=" + jwtToken;
+        }
+
+        /// <summary>
+        /// The href is appended straight after the host, so it must begin with a slash.
+        /// </summary>
+        public static string GetTrackingSignatureImage(string imageHref)
+        {
+            return baseUrl + imageHref;
+        }
+
+        public static string GetTrackingSafePlace(string imageHref)
+        {
+            return baseUrl + imageHref;
+        }
+        
+        public static string GetTrackingAlias()
+        {
+            return baseUrl + "/trackingalias";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable
+{
+    public class Resource : _Microsoft.Android.Resource.Designer.Resource
+    {
+        public Resource()
+        {
+        }
+    }
+}

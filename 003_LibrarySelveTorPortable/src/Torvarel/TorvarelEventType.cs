@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using Library.SelveTor.Portable.Torvarel.Extensions;
+
+namespace Library.SelveTor.Portable.Torvarel
+{
+    /// <summary>
+    /// EventName, ActionTrigger and ActionEventName come from BuildEvent, which builds them from
+    /// the page path without its prefix.
+    /// </summary>
+    public class TorvarelEventType
+    {
+        public string EventName { get; }
+        public string ActionTrigger { get; }
+        public string ActionEventName { get; }
+        public TorvarelViewType TorvarelViewType { get; }
+
+        protected internal TorvarelEventType(TorvarelViewType torvarelViewType, string eventName, string actionTrigger, string actionEventName)
+        {
+            TorvarelViewType = torvarelViewType;
+            EventName = eventName;
+            ActionTrigger = actionTrigger;
+            ActionEventName = actionEventName;
+        }
+
+        public override string ToString()
+        {
+            return $"Event_{ActionEventName}";
+        }
+
+        /// <summary>
+        /// The event fields are merged with the view's data, and nulls become empty strings.
+        /// </summary>
+        public virtual IDictionary<string, object> GetEventData()
+        {
+            return new Dictionary<string, object>
+            {
+                {"eventName", EventName},
+                {"actionTrigger", ActionTrigger},
+                {"actionEventName", ActionEventName}
+            }.MergeWith(TorvarelViewType.GetViewData()).SwapNullValuesWithEmptyString();
+        }
+
+        public static TorvarelEventType BuildEvent(TorvarelViewType viewType, string click, TorvarelActionTriggerType actionTriggerType = null)
+        {
+            actionTriggerType = actionTriggerType ?? TorvarelActionTriggerType.Button;
+            // For example, page "Track>Search" with click "Find" gives "On 'Track>Search' Click
+            // 'Find'", "button_Find" and "Track>Search>Find".
+            return new TorvarelEventType(viewType,
+                "On '" + viewType.PageName.PathWithoutPrefix + "' Click '" + click + "'",
+                actionTriggerType.Name + "_" + click,
+                viewType.PageName.PathWithoutPrefix + ">" + click);
+        }
+
+        public static TorvarelEventType BuildBackEvent(TorvarelViewType viewType)
+        {
+            return BuildEvent(viewType, "Back");
+        }
+        
+        /// <summary>
+        /// Builds the same fields as BuildEvent but returns the subtype, so handlers can recognise
+        /// address finder navigation by type.
+        /// </summary>
+        public static TorvarelEventTypeAddressFinderNavigation BuildAddressFinderNavigationEvent(TorvarelViewType viewType, string click, TorvarelActionTriggerType actionTriggerType = null)
+        {
+            var baseEvent = BuildEvent(viewType, click, actionTriggerType);
+            return new TorvarelEventTypeAddressFinderNavigation(baseEvent.TorvarelViewType, baseEvent.EventName, baseEvent.ActionTrigger, baseEvent.ActionEventName);
+        }
+    }
+
+    public class TorvarelEventTypeAddressFinderNavigation : TorvarelEventType
+    {
+        protected internal TorvarelEventTypeAddressFinderNavigation(TorvarelViewType torvarelViewType, string eventName, string actionTrigger, string actionEventName) : base(torvarelViewType, eventName, actionTrigger, actionEventName)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Library.SelveTor.Portable.Torvarel.ViewTypes;
+
+#nullable enable
+
+/// <summary>
+/// Page definition for a guest tracking result shown with a safe place. It reports its own step
+/// under the shared name.
+/// </summary>
+public class TorvarelViewTypeAnonTrackAnItemResultWithSafePlace : TorvarelViewTypeAnonTrackAnItemBase
+{
+    public override string[] Tags => new[] { journeyName, "ResultWithSafePlace" };
+    public override TorvarelTemplateType? PageTemplate => TorvarelTemplateType.Results;
+    public override string PageApplicationName => "Guest|TrackAnItem";
+    public override string PageApplicationStep => "Guest|ResultWithSafePlace";
+}

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Microsoft.AppCenter.Analytics;
+using MonkeyCache.FileStore;
+
+namespace Library.SelveTor.Portable.Utils.MonkeyCache
+{
+    public class MonkeyCacheRmHostedAppConfig : MonkeyCacheBase
+    {
+        public const int HomepageTopImageKey = int.MaxValue;
+
+        private static void SetCache(string key, byte[] image)
+        {
+            try
+            {
+                Barrel.Current.Add(
+                    key: key,
+                    data: image,
+                    expireIn: TimeUntilMidnight());
+            }
+            catch (Exception ex)
+            {
+                MsAppCentreAnalyticsHelper.TrackException(typeof(MonkeyCacheRmHostedAppConfig), ex);
+            }
+        }
+
+        private static TimeSpan TimeUntilMidnight()
+        {
+            var now = DateTime.Now;
+            var amountOfTimeTillMidnight = new DateTime(now.Year, now.Month, now.Day, 0, 0, 0).AddDays(1) - now;
+            var isMidnightLaterInTime = amountOfTimeTillMidnight.TotalMilliseconds > 0;
+            return isMidnightLaterInTime 
+                ? amountOfTimeTillMidnight 
+                : new TimeSpan(0, 0, 0, 0, 1);
+        }
+
+        private static byte[] GetCache(string id)
+        {
+            try
+            {
+                return Barrel.Current.Get<byte[]>(
+                    key: id);
+            }
+            catch (Exception ex)
+            {
+                MsAppCentreAnalyticsHelper.TrackException(typeof(MonkeyCacheRmHostedAppConfig), ex);
+                return null;
+            }
+        }
+
+        private static string GetKey(int imagePlaceholderId)
+        {
+            return $"iv_overlay_{imagePlaceholderId}";
+        }
+
+        public static async Task<byte[]> GetImage(HttpClient httpClient, int imagePlaceholderId, string imageUrl)
+        {
+            if (httpClient == null)
+            {
+                return null;
+            }
+
+            var key = GetKey(imagePlaceholderId);
+
+            try
+            {
+                BarrelCheck();
+                Barrel.Current.EmptyExpired();
+                var image = GetCache(key);
+
+                if (image != null)
+                {
+                    return image;
+                }
+
+                if (string.IsNullOrWhiteSpace(imageUrl))
+                {
+                    return null;
+                }
+
+                using var httpResponseMessage = await httpClient.GetAsync(imageUrl);
+                if (httpResponseMessage == null)
+                {
+                    return null;
+                }
+
+                httpResponseMessage.EnsureSuccessStatusCode();
+                if (httpResponseMessage.Content == null)
+                {
+                    return null;
+                }
+
+                using var stream = await httpResponseMessage.Content.ReadAsStreamAsync();
+                if (stream == null || stream.Length == 0)
+                {
+                    return null;
+                }
+
+                await using var memoryStream = new MemoryStream();
+                await stream.CopyToAsync(memoryStream).ConfigureAwait(false);
+
+                var imageArray = memoryStream?.ToArray();
+                if (imageArray == null || imageArray.Length == 0)
+                {
+                    return null;
+                }
+
+                SetCache(key, imageArray);
+                return imageArray;
+            }
+            catch (Exception ex)
+            {
+                MsAppCentreAnalyticsHelper.TrackException(typeof(MonkeyCacheRmHostedAppConfig), ex);
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using Android.App;
+using Android.Net.Http;
+using Android.Webkit;
+using Library.SelveTor.Portable.SharedResources;
+using SelveTor.Droid.Dialogs;
+using System;
+
+namespace SelveTor.Droid.Base
+{
+    public class WebViewBaseClient : WebViewClient
+    {
+        /// <summary>
+        /// Null when the parameterless constructor is used; certificate errors then show no dialog.
+        /// </summary>
+        protected readonly Activity anx;
+
+        public WebViewBaseClient()
+        {
+
+        }
+
+        public WebViewBaseClient(Activity activity)
+        {
+            anx = activity;
+        }
+
+        public override void OnReceivedSslError(WebView view, SslErrorHandler handler, SslError error)
+        {
+            // The base call cancels the request, so the page load fails whatever happens below.
+            base.OnReceivedSslError(view, handler, error);
+
+            if (anx == null || error == null)
+            {
+                return;
+            }
+            // Certificate errors from these third-party script hosts are dropped without a dialog
+            // so they do not close the screen.
+            if (error.Url != null && error.Url.Contains("tags.tiqcdn.com", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+
+            if (error.Url != null && error.Url.Contains("s.go-mpulse.net", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+
+            if (error.Url != null && error.Url.Contains("static.addtoany.com", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+
+            TooltipDialog tooltipDialog = new(anx, StringResource.certificate_error, StringResource.there_was_a_problem_completing_your_request_, null, null, false, false);
+
+            tooltipDialog.AddPositiveButton(anx, StringResource.ok, delegate
+            {
+                // OK finishes the activity, so any certificate error on the main content ends the
+                // screen.
+                anx.Finish();
+            });
+
+            tooltipDialog.Show();
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using Android.Graphics;
+using Android.Widget;
+
+namespace SelveTor.Droid.HelperUI
+{
+    internal class ImageviewHelper
+    {
+        /// <summary>
+        /// Finds a drawable id by its resource field name through reflection. The name must match
+        /// the generated field exactly, and case counts. If it does not match, the method returns
+        /// false and a null id.
+        /// </summary>
+        public static bool ImageExists(string name, out int? imageResourceId)
+        {
+            var fieldInfo = typeof(_Microsoft.Android.Resource.Designer.ResourceConstant.Drawable).GetField(name);
+            if (fieldInfo != null)
+            {
+                var value = fieldInfo.GetValue(null);
+                if (value != null && int.TryParse(value.ToString(), out int resourceId))
+                {
+                    imageResourceId = resourceId;
+                    return true;
+                }
+
+            }
+
+            imageResourceId = null;
+            return false;
+        }
+
+        public static void TintIcon(ImageView iv, Color color)
+        {
+            iv.SetColorFilter(color);
+        }
+
+        /// <summary>
+        /// Each call with onClick adds another handler, so reusing the view, for example in a
+        /// recycled row, fires every earlier action too.
+        /// </summary>
+        public static void SetImageResource(ImageView iv, int resId, Color? tintColor = null, Action onClick = null)
+        {
+            iv.SetImageResource(resId);
+
+            if (tintColor.HasValue)
+            {
+                TintIcon(iv, tintColor.Value);
+            }
+
+            if (onClick != null)
+            {
+                iv.Click += (_, _) => onClick();
+            }
+        }
+    }
+}

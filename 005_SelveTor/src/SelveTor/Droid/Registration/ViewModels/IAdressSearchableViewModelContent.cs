@@ -1,0 +1,12 @@
+using Library.SelveTor.Shared.Controls;
+
+namespace SelveTor.Droid.Registration.ViewModels
+{
+    public interface IAdressSearchableViewModelContent
+    {
+        /// <summary>
+        /// The address content that is searched.
+        /// </summary>
+        SearcheableAddress Content { get; }
+    }
+}

@@ -1,0 +1,12 @@
+using Library.SelveTor.Shared.Controls;
+
+namespace SelveTor.Droid.Registration.ViewModels
+{
+    public interface IPasswordValidationViewModelContent
+    {
+        /// <summary>
+        /// The password validation content for the view.
+        /// </summary>
+        PasswordValidationContent Content { get; }
+    }
+}
