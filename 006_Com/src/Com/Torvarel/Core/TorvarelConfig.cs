@@ -159,7 +159,7 @@ namespace Com.Torvarel.Core {
         /// slot.
         /// </summary>
         [global::Android.Runtime.Register (".ctor", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Lcom/torvarel/core/Environment;Ljava/lang/String;Ljava/util/Set;)V", "")]
-        public unsafe TorvarelConfig (global::Android.App.Application? application, string? accountName, string? profileName, global::Com.Torvarel.Core.Environment? environment, string? dataSourceId, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Collectors.ICollectorFactory> collectors) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+        public unsafe TorvarelConfig (global::Android.App.Application? application, string? accountName, string? profileName, global::Com.Torvarel.Core.Environment? environment, string? dataSourceId, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.ICollectorFactory> collectors) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)
                 return;
@@ -172,7 +172,7 @@ namespace Com.Torvarel.Core {
             // ToLocalJniHandle yields a local java.util.Set reference for the collectors. The
             // finally block deletes it and keeps the managed collection reachable until the call
             // has returned.
-            IntPtr native_collectors = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Collectors.ICollectorFactory>.ToLocalJniHandle (collectors);
+            IntPtr native_collectors = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.ICollectorFactory>.ToLocalJniHandle (collectors);
             try {
                 JniArgumentValue* __args = stackalloc JniArgumentValue [6];
                 __args [0] = new JniArgumentValue (native_application == null ? IntPtr.Zero : ((global::Java.Lang.Object) native_application).Handle);
@@ -202,7 +202,7 @@ namespace Com.Torvarel.Core {
         /// two Set slots is fixed by the signature.
         /// </summary>
         [global::Android.Runtime.Register (".ctor", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Lcom/torvarel/core/Environment;Ljava/lang/String;Ljava/util/Set;Ljava/util/Set;)V", "")]
-        public unsafe TorvarelConfig (global::Android.App.Application? application, string? accountName, string? profileName, global::Com.Torvarel.Core.Environment? environment, string? dataSourceId, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Collectors.ICollectorFactory> collectors, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Dispatchers.IDispatcherFactory> dispatchers) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+        public unsafe TorvarelConfig (global::Android.App.Application? application, string? accountName, string? profileName, global::Com.Torvarel.Core.Environment? environment, string? dataSourceId, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.ICollectorFactory> collectors, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.IDispatcherFactory> dispatchers) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)
                 return;
@@ -212,10 +212,10 @@ namespace Com.Torvarel.Core {
             IntPtr native_profileName = JNIEnv.NewString (profileName);
             global::Java.Lang.Object? native_environment = environment;
             IntPtr native_dataSourceId = JNIEnv.NewString (dataSourceId);
-            IntPtr native_collectors = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Collectors.ICollectorFactory>.ToLocalJniHandle (collectors);
+            IntPtr native_collectors = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.ICollectorFactory>.ToLocalJniHandle (collectors);
             // Each collection gets its own local reference, and each is released separately in the
             // finally block.
-            IntPtr native_dispatchers = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Dispatchers.IDispatcherFactory>.ToLocalJniHandle (dispatchers);
+            IntPtr native_dispatchers = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.IDispatcherFactory>.ToLocalJniHandle (dispatchers);
             try {
                 JniArgumentValue* __args = stackalloc JniArgumentValue [7];
                 __args [0] = new JniArgumentValue (native_application == null ? IntPtr.Zero : ((global::Java.Lang.Object) native_application).Handle);
@@ -246,7 +246,7 @@ namespace Com.Torvarel.Core {
         /// the try block, so each one has a matching delete.
         /// </summary>
         [global::Android.Runtime.Register (".ctor", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Lcom/torvarel/core/Environment;Ljava/lang/String;Ljava/util/Set;Ljava/util/Set;Ljava/util/Set;)V", "")]
-        public unsafe TorvarelConfig (global::Android.App.Application? application, string? accountName, string? profileName, global::Com.Torvarel.Core.Environment? environment, string? dataSourceId, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Collectors.ICollectorFactory> collectors, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Dispatchers.IDispatcherFactory> dispatchers, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Modules.IModuleFactory> modules) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+        public unsafe TorvarelConfig (global::Android.App.Application? application, string? accountName, string? profileName, global::Com.Torvarel.Core.Environment? environment, string? dataSourceId, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.ICollectorFactory> collectors, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.IDispatcherFactory> dispatchers, global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Modules.IModuleFactory> modules) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)
                 return;
@@ -256,8 +256,8 @@ namespace Com.Torvarel.Core {
             IntPtr native_profileName = JNIEnv.NewString (profileName);
             global::Java.Lang.Object? native_environment = environment;
             IntPtr native_dataSourceId = JNIEnv.NewString (dataSourceId);
-            IntPtr native_collectors = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Collectors.ICollectorFactory>.ToLocalJniHandle (collectors);
-            IntPtr native_dispatchers = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Dispatchers.IDispatcherFactory>.ToLocalJniHandle (dispatchers);
+            IntPtr native_collectors = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.ICollectorFactory>.ToLocalJniHandle (collectors);
+            IntPtr native_dispatchers = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.IDispatcherFactory>.ToLocalJniHandle (dispatchers);
             IntPtr native_modules = global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Modules.IModuleFactory>.ToLocalJniHandle (modules);
             try {
                 // There are eight slots in signature order: application, account, profile,
@@ -322,14 +322,14 @@ namespace Com.Torvarel.Core {
         }
 
         // Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='getCollectors' and count(parameter)=0]"
-        public unsafe global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Collectors.ICollectorFactory> Collectors {
+        public unsafe global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.ICollectorFactory> Collectors {
             [Register ("getCollectors", "()Ljava/util/Set;", "")]
             get {
                 const string __id = "getCollectors.()Ljava/util/Set;";
                 var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null);
                 // FromJniHandle takes over the returned local reference. The type parameter must
                 // match the element type the Java set holds.
-                return global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Collectors.ICollectorFactory>.FromJniHandle (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+                return global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.ICollectorFactory>.FromJniHandle (__rm.Handle, JniHandleOwnership.TransferLocalRef);
             }
         }
 
@@ -382,12 +382,12 @@ namespace Com.Torvarel.Core {
         }
 
         // Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='getDispatchers' and count(parameter)=0]"
-        public unsafe global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.Dispatchers.IDispatcherFactory> Dispatchers {
+        public unsafe global::System.Collections.Generic.ICollection<global::Com.Torvarel.Core.IDispatcherFactory> Dispatchers {
             [Register ("getDispatchers", "()Ljava/util/Set;", "")]
             get {
                 const string __id = "getDispatchers.()Ljava/util/Set;";
                 var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null);
-                return global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.Dispatchers.IDispatcherFactory>.FromJniHandle (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+                return global::Android.Runtime.JavaSet<global::Com.Torvarel.Core.IDispatcherFactory>.FromJniHandle (__rm.Handle, JniHandleOwnership.TransferLocalRef);
             }
         }
 

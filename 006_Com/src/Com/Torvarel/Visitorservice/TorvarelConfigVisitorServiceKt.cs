@@ -2,6 +2,7 @@ using Com.Torvarel.Visitorservice;
 using Com.Torvarel.Core.Messaging;
 using Java.Util;
 using Android.Runtime;
+using Java.Interop;
 using System;
 
 namespace Com.Torvarel.Visitorservice

@@ -9,7 +9,7 @@ namespace Com.Torvarel.Core.Network {
 		public EventHandler<NetworkErrorEventArgs> OnNetworkErrorHandler;
 		public EventHandler<NetworkResponseEventArgs> OnNetworkResponseHandler;
 
-		public INetworkClientListenerImplementor (object sender)
+		public unsafe INetworkClientListenerImplementor (object sender)
 			: base (System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A handle already exists when Java created this peer, so no second Java instance is

@@ -2,7 +2,6 @@ using Android.Runtime;
 
 namespace Com.Torvarel.Core.Persistence {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.torvarel.core.persistence']/interface[@name='QueueingDao']"
-	[Register ("com/torvarel/core/persistence/QueueingDao", DoNotGenerateAcw=true)]
 	public partial interface IQueueingDao : global::Com.Torvarel.Core.Persistence.IKeyValueDao {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.persistence']/interface[@name='QueueingDao']/method[@name='dequeue' and count(parameter)=0]"
 		[Register ("dequeue", "()Ljava/lang/Object;", "GetDequeueHandler:Com.Torvarel.Core.Persistence.IQueueingDaoInvoker, Torvarel.Platform.Droid")]

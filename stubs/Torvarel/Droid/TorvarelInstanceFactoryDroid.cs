@@ -1,0 +1,22 @@
+// Stand-in for the analytics SDK's C# wrapper (Torvarel.Droid): builds tag manager instances for an
+// Android application.
+
+using Android.App;
+
+namespace Torvarel.Droid
+{
+    public class TorvarelInstanceFactoryDroid
+    {
+        public TorvarelInstanceFactoryDroid(Application application)
+        {
+            Application = application;
+        }
+
+        public Application Application { get; }
+
+        public ITorvarel CreateInstance(TorvarelConfig config)
+        {
+            return new TorvarelInstance(config);
+        }
+    }
+}
