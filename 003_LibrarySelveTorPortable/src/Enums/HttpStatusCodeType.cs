@@ -12,10 +12,19 @@ namespace Library.SelveTor.Portable.Enums
         // If we get this code from an API request then we have problems with the local device's network connection
         NoNetwork = -1,
 
+        // If we get this code then the request was cancelled by a certificate pinning failure
+        CertificatePinningError = -2,
+
         // These are HTTP status codes that we will implemenet
         // Successful HTTP codes
         OK = 200,
+        OK_200 = 200,
+        Success_200 = 200,
         OKCreate = 201,
+        Created_201 = 201,
+        Created_OK_Request_201 = 201,
+        NoContent_204 = 204,
+        OKNoContent = 204,
 
         // Anything under 400 would be treated as a warning - but truthfully unless they have a different implementation
         // for 401 for example then we should take everything else as an error that could potentially be handled is another way
@@ -25,6 +34,9 @@ namespace Library.SelveTor.Portable.Enums
 
         // 401 - Unauthorised
         AuthorisationFailure_401 = 401,
+
+        // 403 - Forbidden
+        AccessForbidden_403 = 403,
 
         // 404 - Not found
         ResourceNotFound_404 = 404,

@@ -9,5 +9,6 @@ namespace Library.SelveTor.Portable.Enums
         Primary,
         Secondary,
         Tertiary,
+        Normal,
     }
 }

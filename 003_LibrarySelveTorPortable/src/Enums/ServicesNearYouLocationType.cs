@@ -10,6 +10,9 @@ namespace Library.SelveTor.Portable.Enums
         PostOffice,
         Postbox,
         ParcelPostbox,
-        PriorityPostbox
+        PriorityPostbox,
+        ParcelPostboxOrLocker,
+        Parcelshop,
+        Valrifen
     }
 }

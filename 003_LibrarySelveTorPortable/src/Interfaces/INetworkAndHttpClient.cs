@@ -30,7 +30,7 @@ namespace Library.SelveTor.Portable.Interfaces
 
         void TokenRefreshed(RefreshTokenResultModel model);
 
-        void UnauthorisedRequest();
+        void UnauthorisedRequest(string responseString = null);
 
         void TokenExpired();
     }

@@ -15,6 +15,7 @@ namespace Library.SelveTor.Portable.Models
         public string Address { get; set; } = string.Empty;
         public string ReferenceNumber { get; set; } = string.Empty;
         public string Barcode { get; set; } = string.Empty;
+        public string PostBoxId { get; set; } = string.Empty;
         public Barcode2DData BarcodeData { get; set; } = null;
         public bool CameFromSendingHistoryPage { get; set; } = false;
         public bool IsNewProofOfPostage { get; set; } = false;

@@ -47,6 +47,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string _0845_postcode_anywhere_tel {
+            get {
+                return ResourceManager.GetString("_0845_postcode_anywhere_tel", resourceCulture);
+            }
+        }
+        
         public static string a_confirmation_was_sent_to {
             get {
                 return ResourceManager.GetString("a_confirmation_was_sent_to", resourceCulture);
@@ -56,6 +62,24 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string a_local_collect_delivery_was_chosen_ {
             get {
                 return ResourceManager.GetString("a_local_collect_delivery_was_chosen_", resourceCulture);
+            }
+        }
+        
+        public static string a_nearby_address {
+            get {
+                return ResourceManager.GetString("a_nearby_address", resourceCulture);
+            }
+        }
+        
+        public static string about_app_file_name {
+            get {
+                return ResourceManager.GetString("about_app_file_name", resourceCulture);
+            }
+        }
+        
+        public static string about_the_app {
+            get {
+                return ResourceManager.GetString("about_the_app", resourceCulture);
             }
         }
         
@@ -77,9 +101,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string accessibility_needs {
+            get {
+                return ResourceManager.GetString("accessibility_needs", resourceCulture);
+            }
+        }
+        
         public static string according_to_the_card_your_item_is {
             get {
                 return ResourceManager.GetString("according_to_the_card_your_item_is", resourceCulture);
+            }
+        }
+        
+        public static string account_manage_account {
+            get {
+                return ResourceManager.GetString("account_manage_account", resourceCulture);
             }
         }
         
@@ -92,6 +128,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string add_a_parcel_postbox {
             get {
                 return ResourceManager.GetString("add_a_parcel_postbox", resourceCulture);
+            }
+        }
+        
+        public static string add_a_tracking_ {
+            get {
+                return ResourceManager.GetString("add_a_tracking_", resourceCulture);
+            }
+        }
+        
+        public static string add_a_video_to_your_ {
+            get {
+                return ResourceManager.GetString("add_a_video_to_your_", resourceCulture);
             }
         }
         
@@ -125,6 +173,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string address_and_delivery_preferences {
+            get {
+                return ResourceManager.GetString("address_and_delivery_preferences", resourceCulture);
+            }
+        }
+        
         public static string address_copied_to_clipboard {
             get {
                 return ResourceManager.GetString("address_copied_to_clipboard", resourceCulture);
@@ -134,6 +188,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string address_on_card {
             get {
                 return ResourceManager.GetString("address_on_card", resourceCulture);
+            }
+        }
+        
+        public static string adjusted_hours {
+            get {
+                return ResourceManager.GetString("adjusted_hours", resourceCulture);
             }
         }
         
@@ -161,6 +221,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string all_of_the_purchases_you_have_made_ {
+            get {
+                return ResourceManager.GetString("all_of_the_purchases_you_have_made_", resourceCulture);
+            }
+        }
+        
+        public static string all_selected {
+            get {
+                return ResourceManager.GetString("all_selected", resourceCulture);
+            }
+        }
+        
         public static string all_slots_may_be_booked_on_our_busiest_days_ {
             get {
                 return ResourceManager.GetString("all_slots_may_be_booked_on_our_busiest_days_", resourceCulture);
@@ -185,15 +257,33 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string amend_collection_lc {
+            get {
+                return ResourceManager.GetString("amend_collection_lc", resourceCulture);
+            }
+        }
+        
         public static string and_your_confirmation_email {
             get {
                 return ResourceManager.GetString("and_your_confirmation_email", resourceCulture);
             }
         }
         
+        public static string app_terms_of_use {
+            get {
+                return ResourceManager.GetString("app_terms_of_use", resourceCulture);
+            }
+        }
+        
         public static string apply {
             get {
                 return ResourceManager.GetString("apply", resourceCulture);
+            }
+        }
+        
+        public static string ar_special_stamps {
+            get {
+                return ResourceManager.GetString("ar_special_stamps", resourceCulture);
             }
         }
         
@@ -206,6 +296,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string are_you_sure_you_want_ {
             get {
                 return ResourceManager.GetString("are_you_sure_you_want_", resourceCulture);
+            }
+        }
+        
+        public static string are_you_sure_you_want_to_cancel_your_collection {
+            get {
+                return ResourceManager.GetString("are_you_sure_you_want_to_cancel_your_collection", resourceCulture);
+            }
+        }
+        
+        public static string are_you_sure_you_want_to_delete_all_ {
+            get {
+                return ResourceManager.GetString("are_you_sure_you_want_to_delete_all_", resourceCulture);
             }
         }
         
@@ -233,9 +335,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string are_you_sure_you_want_to_leave_redelivery_journey {
+            get {
+                return ResourceManager.GetString("are_you_sure_you_want_to_leave_redelivery_journey", resourceCulture);
+            }
+        }
+        
         public static string are_you_sure_you_want_to_logout {
             get {
                 return ResourceManager.GetString("are_you_sure_you_want_to_logout", resourceCulture);
+            }
+        }
+        
+        public static string are_you_trying_to_arrange_a_redelivery {
+            get {
+                return ResourceManager.GetString("are_you_trying_to_arrange_a_redelivery", resourceCulture);
             }
         }
         
@@ -245,9 +359,63 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string arrange_a_collection_from_ {
+            get {
+                return ResourceManager.GetString("arrange_a_collection_from_", resourceCulture);
+            }
+        }
+        
+        public static string arrange_a_parcel_collection {
+            get {
+                return ResourceManager.GetString("arrange_a_parcel_collection", resourceCulture);
+            }
+        }
+        
         public static string arrange_another_redelivery {
             get {
                 return ResourceManager.GetString("arrange_another_redelivery", resourceCulture);
+            }
+        }
+        
+        public static string arrange_collection {
+            get {
+                return ResourceManager.GetString("arrange_collection", resourceCulture);
+            }
+        }
+        
+        public static string asterisks_ {
+            get {
+                return ResourceManager.GetString("asterisks_", resourceCulture);
+            }
+        }
+        
+        public static string at_least_1_letter {
+            get {
+                return ResourceManager.GetString("at_least_1_letter", resourceCulture);
+            }
+        }
+        
+        public static string at_least_1_number {
+            get {
+                return ResourceManager.GetString("at_least_1_number", resourceCulture);
+            }
+        }
+        
+        public static string at_least_1_special_character {
+            get {
+                return ResourceManager.GetString("at_least_1_special_character", resourceCulture);
+            }
+        }
+        
+        public static string at_least_8_characters {
+            get {
+                return ResourceManager.GetString("at_least_8_characters", resourceCulture);
+            }
+        }
+        
+        public static string at_least_one_field_required {
+            get {
+                return ResourceManager.GetString("at_least_one_field_required", resourceCulture);
             }
         }
         
@@ -305,6 +473,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string biometrics_credentials {
+            get {
+                return ResourceManager.GetString("biometrics_credentials", resourceCulture);
+            }
+        }
+        
+        public static string biometrics_not_set {
+            get {
+                return ResourceManager.GetString("biometrics_not_set", resourceCulture);
+            }
+        }
+        
         public static string blank_permission_is_needed_for_blank {
             get {
                 return ResourceManager.GetString("blank_permission_is_needed_for_blank", resourceCulture);
@@ -323,6 +503,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string book_a_collection_for_0_were_coming_you_way_anyway {
+            get {
+                return ResourceManager.GetString("book_a_collection_for_0_were_coming_you_way_anyway", resourceCulture);
+            }
+        }
+        
         public static string book_a_parcel_collection {
             get {
                 return ResourceManager.GetString("book_a_parcel_collection", resourceCulture);
@@ -332,6 +518,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string book_a_redelivery {
             get {
                 return ResourceManager.GetString("book_a_redelivery", resourceCulture);
+            }
+        }
+        
+        public static string book_another_redelivery {
+            get {
+                return ResourceManager.GetString("book_another_redelivery", resourceCulture);
             }
         }
         
@@ -368,6 +560,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string building_number {
             get {
                 return ResourceManager.GetString("building_number", resourceCulture);
+            }
+        }
+        
+        public static string bullet_point_no_spaces {
+            get {
+                return ResourceManager.GetString("bullet_point_no_spaces", resourceCulture);
             }
         }
         
@@ -413,6 +611,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string by_continuing_you_accept_ {
+            get {
+                return ResourceManager.GetString("by_continuing_you_accept_", resourceCulture);
+            }
+        }
+        
+        public static string by_continuing_you_agree_to_our {
+            get {
+                return ResourceManager.GetString("by_continuing_you_agree_to_our", resourceCulture);
+            }
+        }
+        
         public static string by_leaving_you_may_lose_progress_ {
             get {
                 return ResourceManager.GetString("by_leaving_you_may_lose_progress_", resourceCulture);
@@ -455,6 +665,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string cancel_collection {
+            get {
+                return ResourceManager.GetString("cancel_collection", resourceCulture);
+            }
+        }
+        
         public static string cancel_this_collection {
             get {
                 return ResourceManager.GetString("cancel_this_collection", resourceCulture);
@@ -479,9 +695,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string certificate_error {
+            get {
+                return ResourceManager.GetString("certificate_error", resourceCulture);
+            }
+        }
+        
         public static string change_consent_preferences {
             get {
                 return ResourceManager.GetString("change_consent_preferences", resourceCulture);
+            }
+        }
+        
+        public static string change_delivery_options {
+            get {
+                return ResourceManager.GetString("change_delivery_options", resourceCulture);
             }
         }
         
@@ -599,6 +827,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string choose_from_the_available_options {
+            get {
+                return ResourceManager.GetString("choose_from_the_available_options", resourceCulture);
+            }
+        }
+        
         public static string choose_options {
             get {
                 return ResourceManager.GetString("choose_options", resourceCulture);
@@ -617,6 +851,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string chosen_redelivery_option {
+            get {
+                return ResourceManager.GetString("chosen_redelivery_option", resourceCulture);
+            }
+        }
+        
         public static string christmas_eve {
             get {
                 return ResourceManager.GetString("christmas_eve", resourceCulture);
@@ -626,6 +866,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string christmas_opening_hours {
             get {
                 return ResourceManager.GetString("christmas_opening_hours", resourceCulture);
+            }
+        }
+        
+        public static string city_or_town {
+            get {
+                return ResourceManager.GetString("city_or_town", resourceCulture);
             }
         }
         
@@ -659,9 +905,27 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string closed_now {
+            get {
+                return ResourceManager.GetString("closed_now", resourceCulture);
+            }
+        }
+        
+        public static string closes_soon {
+            get {
+                return ResourceManager.GetString("closes_soon", resourceCulture);
+            }
+        }
+        
         public static string cm {
             get {
                 return ResourceManager.GetString("cm", resourceCulture);
+            }
+        }
+        
+        public static string code_not_found_please_ {
+            get {
+                return ResourceManager.GetString("code_not_found_please_", resourceCulture);
             }
         }
         
@@ -701,6 +965,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string collectibles {
+            get {
+                return ResourceManager.GetString("collectibles", resourceCulture);
+            }
+        }
+        
         public static string collecting_on_saturdays {
             get {
                 return ResourceManager.GetString("collecting_on_saturdays", resourceCulture);
@@ -716,6 +986,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string collecting_soon_at {
             get {
                 return ResourceManager.GetString("collecting_soon_at", resourceCulture);
+            }
+        }
+        
+        public static string collecting_today {
+            get {
+                return ResourceManager.GetString("collecting_today", resourceCulture);
             }
         }
         
@@ -794,6 +1070,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string collection_times_covid {
             get {
                 return ResourceManager.GetString("collection_times_covid", resourceCulture);
+            }
+        }
+        
+        public static string coming_soon {
+            get {
+                return ResourceManager.GetString("coming_soon", resourceCulture);
             }
         }
         
@@ -899,6 +1181,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string confirmation_sent_to {
+            get {
+                return ResourceManager.GetString("confirmation_sent_to", resourceCulture);
+            }
+        }
+        
         public static string consumer_collection_1_link {
             get {
                 return ResourceManager.GetString("consumer_collection_1_link", resourceCulture);
@@ -947,9 +1235,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string counterfeit_stamp_scanner {
+            get {
+                return ResourceManager.GetString("counterfeit_stamp_scanner", resourceCulture);
+            }
+        }
+        
         public static string country {
             get {
                 return ResourceManager.GetString("country", resourceCulture);
+            }
+        }
+        
+        public static string county {
+            get {
+                return ResourceManager.GetString("county", resourceCulture);
             }
         }
         
@@ -998,6 +1298,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string delete_all {
             get {
                 return ResourceManager.GetString("delete_all", resourceCulture);
+            }
+        }
+        
+        public static string delete_all_capitals {
+            get {
+                return ResourceManager.GetString("delete_all_capitals", resourceCulture);
             }
         }
         
@@ -1079,6 +1385,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string deselect_all {
+            get {
+                return ResourceManager.GetString("deselect_all", resourceCulture);
+            }
+        }
+        
         public static string details_from_card {
             get {
                 return ResourceManager.GetString("details_from_card", resourceCulture);
@@ -1097,9 +1409,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string digital_proof_of_postage_is_ {
+            get {
+                return ResourceManager.GetString("digital_proof_of_postage_is_", resourceCulture);
+            }
+        }
+        
         public static string disabled_access {
             get {
                 return ResourceManager.GetString("disabled_access", resourceCulture);
+            }
+        }
+        
+        public static string dismiss {
+            get {
+                return ResourceManager.GetString("dismiss", resourceCulture);
             }
         }
         
@@ -1124,6 +1448,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string do_you_want_to_continue_with_your_ {
             get {
                 return ResourceManager.GetString("do_you_want_to_continue_with_your_", resourceCulture);
+            }
+        }
+        
+        public static string do_you_want_to_continue_with_your_redelivery_ {
+            get {
+                return ResourceManager.GetString("do_you_want_to_continue_with_your_redelivery_", resourceCulture);
+            }
+        }
+        
+        public static string dog_awareness_title {
+            get {
+                return ResourceManager.GetString("dog_awareness_title", resourceCulture);
             }
         }
         
@@ -1169,6 +1505,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string drop_off_your_letter_at_a_postbox {
+            get {
+                return ResourceManager.GetString("drop_off_your_letter_at_a_postbox", resourceCulture);
+            }
+        }
+        
         public static string dropping_off_a_selvetor_tracked_item {
             get {
                 return ResourceManager.GetString("dropping_off_a_selvetor_tracked_item", resourceCulture);
@@ -1205,6 +1547,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string eg_eh58563495GB {
+            get {
+                return ResourceManager.GetString("eg_eh58563495GB", resourceCulture);
+            }
+        }
+        
+        public static string eg_if_you_buy_ {
+            get {
+                return ResourceManager.GetString("eg_if_you_buy_", resourceCulture);
+            }
+        }
+        
         public static string eg_in_lock_box {
             get {
                 return ResourceManager.GetString("eg_in_lock_box", resourceCulture);
@@ -1229,6 +1583,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string email {
+            get {
+                return ResourceManager.GetString("email", resourceCulture);
+            }
+        }
+        
         public static string email_address {
             get {
                 return ResourceManager.GetString("email_address", resourceCulture);
@@ -1247,9 +1607,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string enjoying_our_app {
+            get {
+                return ResourceManager.GetString("enjoying_our_app", resourceCulture);
+            }
+        }
+        
         public static string enter {
             get {
                 return ResourceManager.GetString("enter", resourceCulture);
+            }
+        }
+        
+        public static string enter_9_digit_ {
+            get {
+                return ResourceManager.GetString("enter_9_digit_", resourceCulture);
             }
         }
         
@@ -1280,6 +1652,30 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string enter_senders_details {
             get {
                 return ResourceManager.GetString("enter_senders_details", resourceCulture);
+            }
+        }
+        
+        public static string enter_the_details_from_your_card {
+            get {
+                return ResourceManager.GetString("enter_the_details_from_your_card", resourceCulture);
+            }
+        }
+        
+        public static string enter_the_details_on_the_card {
+            get {
+                return ResourceManager.GetString("enter_the_details_on_the_card", resourceCulture);
+            }
+        }
+        
+        public static string enter_tracking_code {
+            get {
+                return ResourceManager.GetString("enter_tracking_code", resourceCulture);
+            }
+        }
+        
+        public static string enter_your_details_for_a_chance_to_win {
+            get {
+                return ResourceManager.GetString("enter_your_details_for_a_chance_to_win", resourceCulture);
             }
         }
         
@@ -1367,6 +1763,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string error_http_200_no_media {
+            get {
+                return ResourceManager.GetString("error_http_200_no_media", resourceCulture);
+            }
+        }
+        
         public static string error_http_400_bad_request {
             get {
                 return ResourceManager.GetString("error_http_400_bad_request", resourceCulture);
@@ -1391,6 +1793,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string error_http_403_access_forbidden {
+            get {
+                return ResourceManager.GetString("error_http_403_access_forbidden", resourceCulture);
+            }
+        }
+        
         public static string error_http_404_no_results_in_location {
             get {
                 return ResourceManager.GetString("error_http_404_no_results_in_location", resourceCulture);
@@ -1400,6 +1808,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string error_http_404_not_found {
             get {
                 return ResourceManager.GetString("error_http_404_not_found", resourceCulture);
+            }
+        }
+        
+        public static string error_http_405_not_allowed {
+            get {
+                return ResourceManager.GetString("error_http_405_not_allowed", resourceCulture);
             }
         }
         
@@ -1787,6 +2201,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string external_prefix {
+            get {
+                return ResourceManager.GetString("external_prefix", resourceCulture);
+            }
+        }
+        
         public static string facilities {
             get {
                 return ResourceManager.GetString("facilities", resourceCulture);
@@ -1796,6 +2216,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string failed_to_update_item_name {
             get {
                 return ResourceManager.GetString("failed_to_update_item_name", resourceCulture);
+            }
+        }
+        
+        public static string fill_in_the_details_you_know_and_we_ll_do_the_rest {
+            get {
+                return ResourceManager.GetString("fill_in_the_details_you_know_and_we_ll_do_the_rest", resourceCulture);
             }
         }
         
@@ -1865,6 +2291,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string find_local_selvetor_ {
+            get {
+                return ResourceManager.GetString("find_local_selvetor_", resourceCulture);
+            }
+        }
+        
+        public static string find_local_selvetor_services {
+            get {
+                return ResourceManager.GetString("find_local_selvetor_services", resourceCulture);
+            }
+        }
+        
         public static string find_my_nearest_dropoff {
             get {
                 return ResourceManager.GetString("find_my_nearest_dropoff", resourceCulture);
@@ -1901,6 +2339,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string find_out_why_there_is_a_limit {
+            get {
+                return ResourceManager.GetString("find_out_why_there_is_a_limit", resourceCulture);
+            }
+        }
+        
+        public static string find_services_near_you {
+            get {
+                return ResourceManager.GetString("find_services_near_you", resourceCulture);
+            }
+        }
+        
         public static string find_your_nearest_dropoff_location {
             get {
                 return ResourceManager.GetString("find_your_nearest_dropoff_location", resourceCulture);
@@ -1931,9 +2381,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string first_or_second_class_item {
+            get {
+                return ResourceManager.GetString("first_or_second_class_item", resourceCulture);
+            }
+        }
+        
         public static string flat_name {
             get {
                 return ResourceManager.GetString("flat_name", resourceCulture);
+            }
+        }
+        
+        public static string flat_name_property_name_property_number {
+            get {
+                return ResourceManager.GetString("flat_name_property_name_property_number", resourceCulture);
             }
         }
         
@@ -1952,6 +2414,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string for_example_in_most_cases_ {
             get {
                 return ResourceManager.GetString("for_example_in_most_cases_", resourceCulture);
+            }
+        }
+        
+        public static string for_some_parcels_ {
+            get {
+                return ResourceManager.GetString("for_some_parcels_", resourceCulture);
             }
         }
         
@@ -1988,6 +2456,24 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string get_in_touch {
             get {
                 return ResourceManager.GetString("get_in_touch", resourceCulture);
+            }
+        }
+        
+        public static string get_instant_delivery_notifications {
+            get {
+                return ResourceManager.GetString("get_instant_delivery_notifications", resourceCulture);
+            }
+        }
+        
+        public static string get_notified {
+            get {
+                return ResourceManager.GetString("get_notified", resourceCulture);
+            }
+        }
+        
+        public static string get_proof_of_ {
+            get {
+                return ResourceManager.GetString("get_proof_of_", resourceCulture);
             }
         }
         
@@ -2033,6 +2519,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string go_to_redelivery {
+            get {
+                return ResourceManager.GetString("go_to_redelivery", resourceCulture);
+            }
+        }
+        
         public static string googleplay_services {
             get {
                 return ResourceManager.GetString("googleplay_services", resourceCulture);
@@ -2060,6 +2552,24 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string gps_not_in_high_accuracy_mode {
             get {
                 return ResourceManager.GetString("gps_not_in_high_accuracy_mode", resourceCulture);
+            }
+        }
+        
+        public static string greeting_afternoon {
+            get {
+                return ResourceManager.GetString("greeting_afternoon", resourceCulture);
+            }
+        }
+        
+        public static string greeting_evening {
+            get {
+                return ResourceManager.GetString("greeting_evening", resourceCulture);
+            }
+        }
+        
+        public static string greeting_morning {
+            get {
+                return ResourceManager.GetString("greeting_morning", resourceCulture);
             }
         }
         
@@ -2099,6 +2609,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string here {
+            get {
+                return ResourceManager.GetString("here", resourceCulture);
+            }
+        }
+        
         public static string hold_the_camera_about_ {
             get {
                 return ResourceManager.GetString("hold_the_camera_about_", resourceCulture);
@@ -2123,9 +2639,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string how_it_works {
+            get {
+                return ResourceManager.GetString("how_it_works", resourceCulture);
+            }
+        }
+        
         public static string how_to_use {
             get {
                 return ResourceManager.GetString("how_to_use", resourceCulture);
+            }
+        }
+        
+        public static string how_was_your_delivery {
+            get {
+                return ResourceManager.GetString("how_was_your_delivery", resourceCulture);
             }
         }
         
@@ -2144,6 +2672,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string i_confirm_i_have_read_and_ {
             get {
                 return ResourceManager.GetString("i_confirm_i_have_read_and_", resourceCulture);
+            }
+        }
+        
+        public static string i_confirm_i_have_read_the_ {
+            get {
+                return ResourceManager.GetString("i_confirm_i_have_read_the_", resourceCulture);
             }
         }
         
@@ -2171,9 +2705,27 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string i_confirm_that_i_have_entered_ {
+            get {
+                return ResourceManager.GetString("i_confirm_that_i_have_entered_", resourceCulture);
+            }
+        }
+        
         public static string i_confirm_that_i_have_entered_the_ {
             get {
                 return ResourceManager.GetString("i_confirm_that_i_have_entered_the_", resourceCulture);
+            }
+        }
+        
+        public static string i_confirm_that_i_have_read_ {
+            get {
+                return ResourceManager.GetString("i_confirm_that_i_have_read_", resourceCulture);
+            }
+        }
+        
+        public static string i_confirm_that_i_have_read_and_ {
+            get {
+                return ResourceManager.GetString("i_confirm_that_i_have_read_and_", resourceCulture);
             }
         }
         
@@ -2291,6 +2843,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string im_sorry_looks_like_youve_scanned_the_wrong_barcode_ {
+            get {
+                return ResourceManager.GetString("im_sorry_looks_like_youve_scanned_the_wrong_barcode_", resourceCulture);
+            }
+        }
+        
         public static string image_captured {
             get {
                 return ResourceManager.GetString("image_captured", resourceCulture);
@@ -2339,6 +2897,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string is_delivering {
+            get {
+                return ResourceManager.GetString("is_delivering", resourceCulture);
+            }
+        }
+        
+        public static string it_looks_like_youve_followed_a_link_ {
+            get {
+                return ResourceManager.GetString("it_looks_like_youve_followed_a_link_", resourceCulture);
+            }
+        }
+        
         public static string item_details {
             get {
                 return ResourceManager.GetString("item_details", resourceCulture);
@@ -2381,9 +2951,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string its_been_more_than_a_day_since_ {
+            get {
+                return ResourceManager.GetString("its_been_more_than_a_day_since_", resourceCulture);
+            }
+        }
+        
         public static string ive_forgotten_my_password {
             get {
                 return ResourceManager.GetString("ive_forgotten_my_password", resourceCulture);
+            }
+        }
+        
+        public static string keep_collection {
+            get {
+                return ResourceManager.GetString("keep_collection", resourceCulture);
             }
         }
         
@@ -2396,6 +2978,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string keeping_you_informed {
             get {
                 return ResourceManager.GetString("keeping_you_informed", resourceCulture);
+            }
+        }
+        
+        public static string knock_louder {
+            get {
+                return ResourceManager.GetString("knock_louder", resourceCulture);
             }
         }
         
@@ -2435,9 +3023,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string leave_the_selvetor_app {
+            get {
+                return ResourceManager.GetString("leave_the_selvetor_app", resourceCulture);
+            }
+        }
+        
         public static string leave_this_page {
             get {
                 return ResourceManager.GetString("leave_this_page", resourceCulture);
+            }
+        }
+        
+        public static string leave_us_a_thumbs_up_or_thumbs_down {
+            get {
+                return ResourceManager.GetString("leave_us_a_thumbs_up_or_thumbs_down", resourceCulture);
             }
         }
         
@@ -2474,6 +3074,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string list {
             get {
                 return ResourceManager.GetString("list", resourceCulture);
+            }
+        }
+        
+        public static string load_more_tracked_items {
+            get {
+                return ResourceManager.GetString("load_more_tracked_items", resourceCulture);
             }
         }
         
@@ -2531,6 +3137,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string log_in_into_ {
+            get {
+                return ResourceManager.GetString("log_in_into_", resourceCulture);
+            }
+        }
+        
+        public static string log_in_with_ {
+            get {
+                return ResourceManager.GetString("log_in_with_", resourceCulture);
+            }
+        }
+        
         public static string login {
             get {
                 return ResourceManager.GetString("login", resourceCulture);
@@ -2555,6 +3173,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string lowest_reported_carbon_footprint {
+            get {
+                return ResourceManager.GetString("lowest_reported_carbon_footprint", resourceCulture);
+            }
+        }
+        
         public static string make_sure_you_bring_ {
             get {
                 return ResourceManager.GetString("make_sure_you_bring_", resourceCulture);
@@ -2567,6 +3191,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string make_sure_your_password_contains_all_ {
+            get {
+                return ResourceManager.GetString("make_sure_your_password_contains_all_", resourceCulture);
+            }
+        }
+        
         public static string map {
             get {
                 return ResourceManager.GetString("map", resourceCulture);
@@ -2576,6 +3206,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string map_is_taking_too_long_to_load_ {
             get {
                 return ResourceManager.GetString("map_is_taking_too_long_to_load_", resourceCulture);
+            }
+        }
+        
+        public static string maybe_later {
+            get {
+                return ResourceManager.GetString("maybe_later", resourceCulture);
             }
         }
         
@@ -2621,9 +3257,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string more_info {
+            get {
+                return ResourceManager.GetString("more_info", resourceCulture);
+            }
+        }
+        
         public static string more_information {
             get {
                 return ResourceManager.GetString("more_information", resourceCulture);
+            }
+        }
+        
+        public static string more_time_required {
+            get {
+                return ResourceManager.GetString("more_time_required", resourceCulture);
             }
         }
         
@@ -2669,9 +3317,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string need_more_time_to_answer_the_door {
+            get {
+                return ResourceManager.GetString("need_more_time_to_answer_the_door", resourceCulture);
+            }
+        }
+        
         public static string need_urgent_next_day_delivery_ {
             get {
                 return ResourceManager.GetString("need_urgent_next_day_delivery_", resourceCulture);
+            }
+        }
+        
+        public static string need_us_to_knock_louder_at_the_door {
+            get {
+                return ResourceManager.GetString("need_us_to_knock_louder_at_the_door", resourceCulture);
             }
         }
         
@@ -2684,6 +3344,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string new_years_eve {
             get {
                 return ResourceManager.GetString("new_years_eve", resourceCulture);
+            }
+        }
+        
+        public static string newly_added {
+            get {
+                return ResourceManager.GetString("newly_added", resourceCulture);
             }
         }
         
@@ -2726,6 +3392,24 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string no_shipment {
             get {
                 return ResourceManager.GetString("no_shipment", resourceCulture);
+            }
+        }
+        
+        public static string no_spaces {
+            get {
+                return ResourceManager.GetString("no_spaces", resourceCulture);
+            }
+        }
+        
+        public static string no_thanks {
+            get {
+                return ResourceManager.GetString("no_thanks", resourceCulture);
+            }
+        }
+        
+        public static string not_provided {
+            get {
+                return ResourceManager.GetString("not_provided", resourceCulture);
             }
         }
         
@@ -2801,6 +3485,24 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string onsite_parking {
+            get {
+                return ResourceManager.GetString("onsite_parking", resourceCulture);
+            }
+        }
+        
+        public static string oops {
+            get {
+                return ResourceManager.GetString("oops", resourceCulture);
+            }
+        }
+        
+        public static string oops_something_went_wrong_please_check_your_internet_connection {
+            get {
+                return ResourceManager.GetString("oops_something_went_wrong_please_check_your_internet_connection", resourceCulture);
+            }
+        }
+        
         public static string open {
             get {
                 return ResourceManager.GetString("open", resourceCulture);
@@ -2828,6 +3530,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string opening_times {
             get {
                 return ResourceManager.GetString("opening_times", resourceCulture);
+            }
+        }
+        
+        public static string opt_out {
+            get {
+                return ResourceManager.GetString("opt_out", resourceCulture);
             }
         }
         
@@ -2939,6 +3647,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string parcel_postbox_or_locker {
+            get {
+                return ResourceManager.GetString("parcel_postbox_or_locker", resourceCulture);
+            }
+        }
+        
         public static string parcel_posted {
             get {
                 return ResourceManager.GetString("parcel_posted", resourceCulture);
@@ -2954,6 +3668,450 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string parcel_sizer_disclaimer {
             get {
                 return ResourceManager.GetString("parcel_sizer_disclaimer", resourceCulture);
+            }
+        }
+        
+        public static string parcelshop {
+            get {
+                return ResourceManager.GetString("parcelshop", resourceCulture);
+            }
+        }
+        
+        public static string parcelshop_facilities {
+            get {
+                return ResourceManager.GetString("parcelshop_facilities", resourceCulture);
+            }
+        }
+        
+        public static string pay_a_fee {
+            get {
+                return ResourceManager.GetString("pay_a_fee", resourceCulture);
+            }
+        }
+        
+        public static string payment_refused {
+            get {
+                return ResourceManager.GetString("payment_refused", resourceCulture);
+            }
+        }
+        
+        public static string personalised_tracking {
+            get {
+                return ResourceManager.GetString("personalised_tracking", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_a_tracking_code {
+            get {
+                return ResourceManager.GetString("please_enter_a_tracking_code", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_a_valid_email {
+            get {
+                return ResourceManager.GetString("please_enter_a_valid_email", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_a_valid_postcode_or_address {
+            get {
+                return ResourceManager.GetString("please_enter_a_valid_postcode_or_address", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_a_valid_tracking_number {
+            get {
+                return ResourceManager.GetString("please_enter_a_valid_tracking_number", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_a_valid_uk_phone_ {
+            get {
+                return ResourceManager.GetString("please_enter_a_valid_uk_phone_", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_at_least_one {
+            get {
+                return ResourceManager.GetString("please_enter_at_least_one", resourceCulture);
+            }
+        }
+        
+        public static string please_enter_the_required_information {
+            get {
+                return ResourceManager.GetString("please_enter_the_required_information", resourceCulture);
+            }
+        }
+        
+        public static string please_make_sure_your_device_has_ {
+            get {
+                return ResourceManager.GetString("please_make_sure_your_device_has_", resourceCulture);
+            }
+        }
+        
+        public static string please_make_sure_your_full_tracking_number_is_visible {
+            get {
+                return ResourceManager.GetString("please_make_sure_your_full_tracking_number_is_visible", resourceCulture);
+            }
+        }
+        
+        public static string please_provide_a_valid_postcode_ {
+            get {
+                return ResourceManager.GetString("please_provide_a_valid_postcode_", resourceCulture);
+            }
+        }
+        
+        public static string please_select_one_of_the_available_branches {
+            get {
+                return ResourceManager.GetString("please_select_one_of_the_available_branches", resourceCulture);
+            }
+        }
+        
+        public static string post_office_drop_off_charge {
+            get {
+                return ResourceManager.GetString("post_office_drop_off_charge", resourceCulture);
+            }
+        }
+        
+        public static string postbox_late_collection {
+            get {
+                return ResourceManager.GetString("postbox_late_collection", resourceCulture);
+            }
+        }
+        
+        public static string preferred_neighbour {
+            get {
+                return ResourceManager.GetString("preferred_neighbour", resourceCulture);
+            }
+        }
+        
+        public static string privacy_policy {
+            get {
+                return ResourceManager.GetString("privacy_policy", resourceCulture);
+            }
+        }
+        
+        public static string purchased {
+            get {
+                return ResourceManager.GetString("purchased", resourceCulture);
+            }
+        }
+        
+        public static string redelivery_reference_no_colon {
+            get {
+                return ResourceManager.GetString("redelivery_reference_no_colon", resourceCulture);
+            }
+        }
+        
+        public static string redirect_your_mail {
+            get {
+                return ResourceManager.GetString("redirect_your_mail", resourceCulture);
+            }
+        }
+        
+        public static string required_fields {
+            get {
+                return ResourceManager.GetString("required_fields", resourceCulture);
+            }
+        }
+        
+        public static string return_an_item {
+            get {
+                return ResourceManager.GetString("return_an_item", resourceCulture);
+            }
+        }
+        
+        public static string returning_a_covid19_home_test_kit {
+            get {
+                return ResourceManager.GetString("returning_a_covid19_home_test_kit", resourceCulture);
+            }
+        }
+        
+        public static string saturday {
+            get {
+                return ResourceManager.GetString("saturday", resourceCulture);
+            }
+        }
+        
+        public static string select_all {
+            get {
+                return ResourceManager.GetString("select_all", resourceCulture);
+            }
+        }
+        
+        public static string select_box_size_ {
+            get {
+                return ResourceManager.GetString("select_box_size_", resourceCulture);
+            }
+        }
+        
+        public static string Select_items_to_delete {
+            get {
+                return ResourceManager.GetString("Select_items_to_delete", resourceCulture);
+            }
+        }
+        
+        public static string selected {
+            get {
+                return ResourceManager.GetString("selected", resourceCulture);
+            }
+        }
+        
+        public static string selvetor {
+            get {
+                return ResourceManager.GetString("selvetor", resourceCulture);
+            }
+        }
+        
+        public static string selvetor_certificate_of_posting_ {
+            get {
+                return ResourceManager.GetString("selvetor_certificate_of_posting_", resourceCulture);
+            }
+        }
+        
+        public static string send_all_your_items {
+            get {
+                return ResourceManager.GetString("send_all_your_items", resourceCulture);
+            }
+        }
+        
+        public static string send_similar_item {
+            get {
+                return ResourceManager.GetString("send_similar_item", resourceCulture);
+            }
+        }
+        
+        public static string set_a_safeplace_for_your_items {
+            get {
+                return ResourceManager.GetString("set_a_safeplace_for_your_items", resourceCulture);
+            }
+        }
+        
+        public static string set_biometrics {
+            get {
+                return ResourceManager.GetString("set_biometrics", resourceCulture);
+            }
+        }
+        
+        public static string set_delivery_preferences_title {
+            get {
+                return ResourceManager.GetString("set_delivery_preferences_title", resourceCulture);
+            }
+        }
+        
+        public static string set_your_accessibility_requirements {
+            get {
+                return ResourceManager.GetString("set_your_accessibility_requirements", resourceCulture);
+            }
+        }
+        
+        public static string something_went_wrong_ {
+            get {
+                return ResourceManager.GetString("something_went_wrong_", resourceCulture);
+            }
+        }
+        
+        public static string something_went_wrong_please_ {
+            get {
+                return ResourceManager.GetString("something_went_wrong_please_", resourceCulture);
+            }
+        }
+        
+        public static string something_went_wrong_please_check_ {
+            get {
+                return ResourceManager.GetString("something_went_wrong_please_check_", resourceCulture);
+            }
+        }
+        
+        public static string something_went_wrong_while_retrieving_your_tracking_details {
+            get {
+                return ResourceManager.GetString("something_went_wrong_while_retrieving_your_tracking_details", resourceCulture);
+            }
+        }
+        
+        public static string sorry_an_error_occurred_ {
+            get {
+                return ResourceManager.GetString("sorry_an_error_occurred_", resourceCulture);
+            }
+        }
+        
+        public static string sorry_dont_recognise_that_number_please_check_ {
+            get {
+                return ResourceManager.GetString("sorry_dont_recognise_that_number_please_check_", resourceCulture);
+            }
+        }
+        
+        public static string sorry_there_was_a_problem_ {
+            get {
+                return ResourceManager.GetString("sorry_there_was_a_problem_", resourceCulture);
+            }
+        }
+        
+        public static string sorry_unfortunately_something_went_wrong_please_try_again {
+            get {
+                return ResourceManager.GetString("sorry_unfortunately_something_went_wrong_please_try_again", resourceCulture);
+            }
+        }
+        
+        public static string sorry_we_are_unable_to_update_ {
+            get {
+                return ResourceManager.GetString("sorry_we_are_unable_to_update_", resourceCulture);
+            }
+        }
+        
+        public static string sorry_we_cant_determine_ {
+            get {
+                return ResourceManager.GetString("sorry_we_cant_determine_", resourceCulture);
+            }
+        }
+        
+        public static string sorry_we_dont_recognise_that_barcode_please_ensure_you_ {
+            get {
+                return ResourceManager.GetString("sorry_we_dont_recognise_that_barcode_please_ensure_you_", resourceCulture);
+            }
+        }
+        
+        public static string sorry_you_currently_cannot_ {
+            get {
+                return ResourceManager.GetString("sorry_you_currently_cannot_", resourceCulture);
+            }
+        }
+        
+        public static string start_again {
+            get {
+                return ResourceManager.GetString("start_again", resourceCulture);
+            }
+        }
+        
+        public static string start_by_scanning_your_ {
+            get {
+                return ResourceManager.GetString("start_by_scanning_your_", resourceCulture);
+            }
+        }
+        
+        public static string start_typing_postcode_or_address_no_brackets {
+            get {
+                return ResourceManager.GetString("start_typing_postcode_or_address_no_brackets", resourceCulture);
+            }
+        }
+        
+        public static string stay_up_to_date_with_your_deliveries {
+            get {
+                return ResourceManager.GetString("stay_up_to_date_with_your_deliveries", resourceCulture);
+            }
+        }
+        
+        public static string sustainability {
+            get {
+                return ResourceManager.GetString("sustainability", resourceCulture);
+            }
+        }
+        
+        public static string swipe_for_more_options_or_ {
+            get {
+                return ResourceManager.GetString("swipe_for_more_options_or_", resourceCulture);
+            }
+        }
+        
+        public static string tell_us_your_delivery_preferences {
+            get {
+                return ResourceManager.GetString("tell_us_your_delivery_preferences", resourceCulture);
+            }
+        }
+        
+        public static string the_reference_number_you_ve_ {
+            get {
+                return ResourceManager.GetString("the_reference_number_you_ve_", resourceCulture);
+            }
+        }
+        
+        public static string there_was_a_problem_completing_your_request_ {
+            get {
+                return ResourceManager.GetString("there_was_a_problem_completing_your_request_", resourceCulture);
+            }
+        }
+        
+        public static string this_link_takes_you_out_ {
+            get {
+                return ResourceManager.GetString("this_link_takes_you_out_", resourceCulture);
+            }
+        }
+        
+        public static string thu {
+            get {
+                return ResourceManager.GetString("thu", resourceCulture);
+            }
+        }
+        
+        public static string tick_this_box_if_you_ {
+            get {
+                return ResourceManager.GetString("tick_this_box_if_you_", resourceCulture);
+            }
+        }
+        
+        public static string tick_this_box_if_you_want_ {
+            get {
+                return ResourceManager.GetString("tick_this_box_if_you_want_", resourceCulture);
+            }
+        }
+        
+        public static string today {
+            get {
+                return ResourceManager.GetString("today", resourceCulture);
+            }
+        }
+        
+        public static string today_ {
+            get {
+                return ResourceManager.GetString("today_", resourceCulture);
+            }
+        }
+        
+        public static string tomorrow {
+            get {
+                return ResourceManager.GetString("tomorrow", resourceCulture);
+            }
+        }
+        
+        public static string track_an_item {
+            get {
+                return ResourceManager.GetString("track_an_item", resourceCulture);
+            }
+        }
+        
+        public static string track_deliveries {
+            get {
+                return ResourceManager.GetString("track_deliveries", resourceCulture);
+            }
+        }
+        
+        public static string track_this_item {
+            get {
+                return ResourceManager.GetString("track_this_item", resourceCulture);
+            }
+        }
+        
+        public static string tue {
+            get {
+                return ResourceManager.GetString("tue", resourceCulture);
+            }
+        }
+        
+        public static string unable_to_confirm_the_status_of_your_item {
+            get {
+                return ResourceManager.GetString("unable_to_confirm_the_status_of_your_item", resourceCulture);
+            }
+        }
+        
+        public static string untracked_service {
+            get {
+                return ResourceManager.GetString("untracked_service", resourceCulture);
+            }
+        }
+        
+        public static string valrifen {
+            get {
+                return ResourceManager.GetString("valrifen", resourceCulture);
             }
         }
         
@@ -4631,15 +5789,39 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string view {
+            get {
+                return ResourceManager.GetString("view", resourceCulture);
+            }
+        }
+        
         public static string view_collection_details {
             get {
                 return ResourceManager.GetString("view_collection_details", resourceCulture);
             }
         }
         
+        public static string view_delivery_preferences_title {
+            get {
+                return ResourceManager.GetString("view_delivery_preferences_title", resourceCulture);
+            }
+        }
+        
         public static string view_disclaimer {
             get {
                 return ResourceManager.GetString("view_disclaimer", resourceCulture);
+            }
+        }
+        
+        public static string view_label {
+            get {
+                return ResourceManager.GetString("view_label", resourceCulture);
+            }
+        }
+        
+        public static string view_live_tracking {
+            get {
+                return ResourceManager.GetString("view_live_tracking", resourceCulture);
             }
         }
         
@@ -4697,9 +5879,33 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string wait_longer {
+            get {
+                return ResourceManager.GetString("wait_longer", resourceCulture);
+            }
+        }
+        
         public static string was_there_no_tracking_number_on_your_card_ {
             get {
                 return ResourceManager.GetString("was_there_no_tracking_number_on_your_card_", resourceCulture);
+            }
+        }
+        
+        public static string we_add_a_working_day_to_ {
+            get {
+                return ResourceManager.GetString("we_add_a_working_day_to_", resourceCulture);
+            }
+        }
+        
+        public static string we_couldnt_scan_the_qr_ {
+            get {
+                return ResourceManager.GetString("we_couldnt_scan_the_qr_", resourceCulture);
+            }
+        }
+        
+        public static string we_dont_seem_to_recognize_this_tracking_code_ {
+            get {
+                return ResourceManager.GetString("we_dont_seem_to_recognize_this_tracking_code_", resourceCulture);
             }
         }
         
@@ -4709,9 +5915,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string we_have_by_far_the_lowest_reported_carbon_footprint_ {
+            get {
+                return ResourceManager.GetString("we_have_by_far_the_lowest_reported_carbon_footprint_", resourceCulture);
+            }
+        }
+        
         public static string we_may_on_occasion_still_need_ {
             get {
                 return ResourceManager.GetString("we_may_on_occasion_still_need_", resourceCulture);
+            }
+        }
+        
+        public static string we_re_sorry_but_our_ {
+            get {
+                return ResourceManager.GetString("we_re_sorry_but_our_", resourceCulture);
             }
         }
         
@@ -4745,6 +5963,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string were_trialing_our_great {
+            get {
+                return ResourceManager.GetString("were_trialing_our_great", resourceCulture);
+            }
+        }
+        
         public static string weve_sent_you_an_email {
             get {
                 return ResourceManager.GetString("weve_sent_you_an_email", resourceCulture);
@@ -4766,6 +5990,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string what_is_acceptable_as_proof_of_id {
             get {
                 return ResourceManager.GetString("what_is_acceptable_as_proof_of_id", resourceCulture);
+            }
+        }
+        
+        public static string what_is_the_date_on_the_card {
+            get {
+                return ResourceManager.GetString("what_is_the_date_on_the_card", resourceCulture);
+            }
+        }
+        
+        public static string what_is_the_name_on_the_card {
+            get {
+                return ResourceManager.GetString("what_is_the_name_on_the_card", resourceCulture);
             }
         }
         
@@ -4817,9 +6053,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string when_you_track_an_item_ {
+            get {
+                return ResourceManager.GetString("when_you_track_an_item_", resourceCulture);
+            }
+        }
+        
         public static string when_your_Item_is_further_along_ {
             get {
                 return ResourceManager.GetString("when_your_Item_is_further_along_", resourceCulture);
+            }
+        }
+        
+        public static string where_can_i_find_this {
+            get {
+                return ResourceManager.GetString("where_can_i_find_this", resourceCulture);
             }
         }
         
@@ -4901,6 +6149,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string yes_please {
+            get {
+                return ResourceManager.GetString("yes_please", resourceCulture);
+            }
+        }
+        
         public static string you_are_about_to_cancel_this_ {
             get {
                 return ResourceManager.GetString("you_are_about_to_cancel_this_", resourceCulture);
@@ -4916,6 +6170,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string you_are_cancelling_your_collection {
             get {
                 return ResourceManager.GetString("you_are_cancelling_your_collection", resourceCulture);
+            }
+        }
+        
+        public static string you_can_add_a_video_ {
+            get {
+                return ResourceManager.GetString("you_can_add_a_video_", resourceCulture);
             }
         }
         
@@ -4967,6 +6227,18 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string you_found_santas_elf {
+            get {
+                return ResourceManager.GetString("you_found_santas_elf", resourceCulture);
+            }
+        }
+        
+        public static string you_found_the_golden_pin {
+            get {
+                return ResourceManager.GetString("you_found_the_golden_pin", resourceCulture);
+            }
+        }
+        
         public static string you_have_chosen {
             get {
                 return ResourceManager.GetString("you_have_chosen", resourceCulture);
@@ -4985,9 +6257,51 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string you_need_a_tracking_number_or_postage_item_ {
+            get {
+                return ResourceManager.GetString("you_need_a_tracking_number_or_postage_item_", resourceCulture);
+            }
+        }
+        
+        public static string you_reached_your_daily_usage_limit {
+            get {
+                return ResourceManager.GetString("you_reached_your_daily_usage_limit", resourceCulture);
+            }
+        }
+        
+        public static string you_read_that_right_android {
+            get {
+                return ResourceManager.GetString("you_read_that_right_android", resourceCulture);
+            }
+        }
+        
+        public static string you_ve_reached_your_daily_tracking_limit {
+            get {
+                return ResourceManager.GetString("you_ve_reached_your_daily_tracking_limit", resourceCulture);
+            }
+        }
+        
+        public static string you_will_still_ {
+            get {
+                return ResourceManager.GetString("you_will_still_", resourceCulture);
+            }
+        }
+        
+        public static string your_activation_link_expired {
+            get {
+                return ResourceManager.GetString("your_activation_link_expired", resourceCulture);
+            }
+        }
+        
         public static string your_address {
             get {
                 return ResourceManager.GetString("your_address", resourceCulture);
+            }
+        }
+        
+        public static string your_all_up_to_date {
+            get {
+                return ResourceManager.GetString("your_all_up_to_date", resourceCulture);
             }
         }
         
@@ -5000,6 +6314,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string your_chosen_delivery_option {
             get {
                 return ResourceManager.GetString("your_chosen_delivery_option", resourceCulture);
+            }
+        }
+        
+        public static string your_chosen_location {
+            get {
+                return ResourceManager.GetString("your_chosen_location", resourceCulture);
             }
         }
         
@@ -5033,6 +6353,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string your_current_password_does_not_match_our_records {
+            get {
+                return ResourceManager.GetString("your_current_password_does_not_match_our_records", resourceCulture);
+            }
+        }
+        
         public static string your_customer_reference_number_is {
             get {
                 return ResourceManager.GetString("your_customer_reference_number_is", resourceCulture);
@@ -5063,6 +6389,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string your_items_will_be_ {
+            get {
+                return ResourceManager.GetString("your_items_will_be_", resourceCulture);
+            }
+        }
+        
         public static string your_items_will_be_collected_by_your_local_postman_ {
             get {
                 return ResourceManager.GetString("your_items_will_be_collected_by_your_local_postman_", resourceCulture);
@@ -5087,6 +6419,24 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string your_password_does_not_match_our_records {
+            get {
+                return ResourceManager.GetString("your_password_does_not_match_our_records", resourceCulture);
+            }
+        }
+        
+        public static string your_password_must_contain {
+            get {
+                return ResourceManager.GetString("your_password_must_contain", resourceCulture);
+            }
+        }
+        
+        public static string your_password_must_have_ {
+            get {
+                return ResourceManager.GetString("your_password_must_have_", resourceCulture);
+            }
+        }
+        
         public static string your_password_must_have_8_characters_or_ {
             get {
                 return ResourceManager.GetString("your_password_must_have_8_characters_or_", resourceCulture);
@@ -5108,6 +6458,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string your_phone_might_not_support_pdf_ {
             get {
                 return ResourceManager.GetString("your_phone_might_not_support_pdf_", resourceCulture);
+            }
+        }
+        
+        public static string your_postie {
+            get {
+                return ResourceManager.GetString("your_postie", resourceCulture);
             }
         }
         
@@ -5141,9 +6497,21 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string youre_all_set_stick_ {
+            get {
+                return ResourceManager.GetString("youre_all_set_stick_", resourceCulture);
+            }
+        }
+        
         public static string youve_received_a_something_for_you_card_ {
             get {
                 return ResourceManager.GetString("youve_received_a_something_for_you_card_", resourceCulture);
+            }
+        }
+        
+        public static string youve_scanned_a_something_for_you_card {
+            get {
+                return ResourceManager.GetString("youve_scanned_a_something_for_you_card", resourceCulture);
             }
         }
     }

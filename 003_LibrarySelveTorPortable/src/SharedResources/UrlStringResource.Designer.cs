@@ -197,6 +197,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string inmoment_feedback_survey {
+            get {
+                return ResourceManager.GetString("inmoment_feedback_survey", resourceCulture);
+            }
+        }
+        
         public static string latest_service_updates {
             get {
                 return ResourceManager.GetString("latest_service_updates", resourceCulture);
@@ -338,6 +344,12 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string safeplace {
             get {
                 return ResourceManager.GetString("safeplace", resourceCulture);
+            }
+        }
+        
+        public static string selvetor_test {
+            get {
+                return ResourceManager.GetString("selvetor_test", resourceCulture);
             }
         }
         

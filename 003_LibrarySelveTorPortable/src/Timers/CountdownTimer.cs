@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 namespace Library.SelveTor.Portable.Timers
 {

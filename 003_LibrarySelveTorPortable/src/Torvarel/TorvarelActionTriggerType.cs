@@ -12,6 +12,11 @@ namespace Library.SelveTor.Portable.Torvarel
         public static TorvarelActionTriggerType LinearLayout = new TorvarelActionTriggerType("linear_layout");
         public static TorvarelActionTriggerType Button = new TorvarelActionTriggerType("button");
         public static TorvarelActionTriggerType Dropdown = new TorvarelActionTriggerType("dropdown");
+        public static TorvarelActionTriggerType Icon = new TorvarelActionTriggerType("icon");
+        public static TorvarelActionTriggerType Info = new TorvarelActionTriggerType("info");
+        public static TorvarelActionTriggerType Link = new TorvarelActionTriggerType("link");
+        public static TorvarelActionTriggerType Swipe = new TorvarelActionTriggerType("swipe");
+        public static TorvarelActionTriggerType Tooltip = new TorvarelActionTriggerType("tooltip");
 
         public string Name { get; }
 

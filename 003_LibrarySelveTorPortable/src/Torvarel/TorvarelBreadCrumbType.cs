@@ -23,6 +23,8 @@ namespace Library.SelveTor.Portable.Torvarel
 
         public static TorvarelBreadCrumbType None = new TorvarelBreadCrumbType(Enumerable.Empty<string>());
 
+        public static TorvarelBreadCrumbType Custom(string[] parts) => new TorvarelBreadCrumbType(parts);
+
         /// <summary>
         /// Custom steps replace the step and template entirely. Without custom steps, the step is
         /// used, and the template name fills in when the step is null.

@@ -10,6 +10,8 @@ namespace Library.SelveTor.Portable.Torvarel
         public static TorvarelErrorTypeCategory FieldValidation = new TorvarelErrorTypeCategory("FieldValidation");
         public static TorvarelErrorTypeCategory SystemError = new TorvarelErrorTypeCategory("SystemError");
         public static TorvarelErrorTypeCategory ConnectionError = new TorvarelErrorTypeCategory("ConnectionError");
+        public static TorvarelErrorTypeCategory SystemValidation = new TorvarelErrorTypeCategory("SystemValidation");
+        public static TorvarelErrorTypeCategory ScanningError = new TorvarelErrorTypeCategory("ScanningError");
 
         public string Name { get; }
 

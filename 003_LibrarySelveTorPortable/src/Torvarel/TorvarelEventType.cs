@@ -40,15 +40,16 @@ namespace Library.SelveTor.Portable.Torvarel
             }.MergeWith(TorvarelViewType.GetViewData()).SwapNullValuesWithEmptyString();
         }
 
-        public static TorvarelEventType BuildEvent(TorvarelViewType viewType, string click, TorvarelActionTriggerType actionTriggerType = null)
+        public static TorvarelEventType BuildEvent(TorvarelViewType viewType, string eventName, TorvarelActionTriggerType actionTriggerType = null, string actionEventName = null)
         {
             actionTriggerType = actionTriggerType ?? TorvarelActionTriggerType.Button;
             // For example, page "Track>Search" with click "Find" gives "On 'Track>Search' Click
-            // 'Find'", "button_Find" and "Track>Search>Find".
+            // 'Find'", "button_Find" and "Track>Search>Find". A given action event name replaces
+            // the last one.
             return new TorvarelEventType(viewType,
-                "On '" + viewType.PageName.PathWithoutPrefix + "' Click '" + click + "'",
-                actionTriggerType.Name + "_" + click,
-                viewType.PageName.PathWithoutPrefix + ">" + click);
+                "On '" + viewType.PageName.PathWithoutPrefix + "' Click '" + eventName + "'",
+                actionTriggerType.Name + "_" + eventName,
+                actionEventName ?? viewType.PageName.PathWithoutPrefix + ">" + eventName);
         }
 
         public static TorvarelEventType BuildBackEvent(TorvarelViewType viewType)

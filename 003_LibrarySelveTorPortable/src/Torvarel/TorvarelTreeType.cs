@@ -30,5 +30,7 @@ namespace Library.SelveTor.Portable.Torvarel
             : new TorvarelTreeType(new[] {viewType.PageApplicationName}.Concat(viewType.PageNameCustomSteps));
 
         public static TorvarelTreeType None = new TorvarelTreeType(Enumerable.Empty<string>());
+
+        public static TorvarelTreeType Custom(string[] parts) => new TorvarelTreeType(parts);
     }
 }

@@ -288,6 +288,16 @@ namespace Library.SelveTor.Portable.Torvarel
         public virtual string[] PageNameCustomSteps { get { return null; } }
 
         /// <summary>
+        /// Tags of the view. Empty unless a subclass overrides it.
+        /// </summary>
+        public virtual string[] Tags => new string[0];
+
+        /// <summary>
+        /// True for a page shown to a guest (not logged in) user.
+        /// </summary>
+        public virtual bool IsGuestPage => false;
+
+        /// <summary>
         /// The menu tree is derived from the name and step in the same way as the page name and the
         /// breadcrumb, so by default the three paths stay consistent with each other.
         /// </summary>

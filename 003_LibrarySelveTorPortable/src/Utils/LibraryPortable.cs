@@ -11,6 +11,7 @@ using global::MonkeyCache.FileStore;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Models;
 using Library.SelveTor.Portable.Network;
+using HttpClientRequest = Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Utils.Dates;
 
@@ -554,7 +555,7 @@ namespace Library.SelveTor.Portable.Utils.MonkeyCache
             try
             {
                 BarrelCheck();
-                Barrel.Current.Empty(keys: new string[] { keyLastAgreedTermsAndPrivacy });
+                Barrel.Current.Empty(new string[] { keyLastAgreedTermsAndPrivacy });
             }
             catch (Exception ex)
             {

@@ -39,7 +39,7 @@ namespace Library.SelveTor.Portable.Utils
                 trackingNumber = packages[0].TrackingNumber;
                 if (string.IsNullOrEmpty(trackingNumber))
                 {
-                    trackingNumber = packages[0].IndiciaID;
+                    trackingNumber = packages[0].IndiciaId;
                 }
             }
 

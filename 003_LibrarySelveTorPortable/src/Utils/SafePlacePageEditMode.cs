@@ -8,5 +8,8 @@ namespace Library.SelveTor.Portable.Utils
         Add = 1,
         Update,
         UpdateOptOut,
+        Existing,
+        Empty,
+        Suspended,
     }
 }

@@ -51,5 +51,14 @@ namespace Library.SelveTor.Portable.Models.HttpHelper
         public bool IsInsideLoggedInArea;
 
         public DateTime LoginDateTime;
+
+        /// <summary>
+        /// Set after construction by the callers that need them.
+        /// </summary>
+        public string XIbmClientSecretKey = string.Empty;
+        public string RefreshAccessTokenXIbmClientId = string.Empty;
+        public string DeviceId = string.Empty;
+        public string AccessTokenExpiresIn = string.Empty;
+        public bool ProtectedJourney;
     }
 }

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 
 namespace Library.SelveTor.Portable.Models.MyTrackedItems
 {

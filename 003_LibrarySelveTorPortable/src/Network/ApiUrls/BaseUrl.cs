@@ -18,5 +18,16 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         {
             return "https://app-gateway.example";
         }
+
+        /// <summary>
+        /// Host for requests that carry the bot-manager sensor data header.
+        /// </summary>
+        public static string GetProtectedSelveTorUrl()
+        {
+            return "https://api-protected.postal-service.example";
+        }
+
+        protected const string HeaderNameXHybridToken = "X-Hybrid-Token";
+        protected const string HeaderNameEmailAddress = "X-Email-Address";
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Library.SelveTor.Portable.Models.AddressFind;
 using Library.SelveTor.Portable.Models.PostcodeAnywhere;
 
 namespace Library.SelveTor.Portable.Network.ApiUrls
@@ -16,6 +17,32 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
 
         private static readonly string ExtendedRetrieve =
             "https://services.postcodeanywhere.co.uk/Capture/Interactive/Retrieve/v1.00/json3ex.ws?";
+
+        /// <summary>
+        /// The calls without a key go through the API host, which takes the client id and secret
+        /// as headers.
+        /// </summary>
+        private static readonly string AddressFind = BaseUrl.GetSelveTorUrl() + "/addressfind/v1/";
+
+        public static string GetCaptureTextUrl(string address)
+        {
+            return AddressFind + "find?text=" + address;
+        }
+
+        public static string GetCaptureContainerUrl(string container)
+        {
+            return AddressFind + "find?container=" + container;
+        }
+
+        public static string GetRetrieveUrl(string id)
+        {
+            return AddressFind + "retrieve?id=" + id;
+        }
+
+        public static string GetRetrieveUrl(string id, IList<AddressFindFieldFormat> extraFieldNames)
+        {
+            return GetRetrieveUrl(id) + (extraFieldNames == null ? string.Empty : GetExtraFieldsParams(extraFieldNames));
+        }
 
         /// <summary>
         /// Neither the key nor the text is URL-encoded, so a caller must escape spaces, ampersands
@@ -57,7 +84,7 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         /// Numbers fields from one and wraps each name in braces, so a list holding A then B yields
         /// "&amp;field1format={A}&amp;field2format={B}".
         /// </summary>
-        private static string GetExtraFieldsParams(IList<PostcodeAnywhereRetrieveFieldName> extraFieldNames)
+        private static string GetExtraFieldsParams<T>(IList<T> extraFieldNames)
         {
             string extraFields = string.Empty;
             

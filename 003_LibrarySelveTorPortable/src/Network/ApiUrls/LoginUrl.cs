@@ -11,5 +11,10 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         {
             return baseUrl;
         }
+
+        public static string GetProtectedLoggedInLoginUrl()
+        {
+            return $"{GetProtectedSelveTorUrl()}/login/v1/tokens";
+        }
     }
 }

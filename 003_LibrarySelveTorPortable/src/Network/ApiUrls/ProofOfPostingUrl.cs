@@ -12,6 +12,11 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
             return $"{baseUrl}businessbox/{parcelPostboxBarcode}";
         }
 
+        public static string GetParcelPostboxAddress(string parcelPostboxBarcode)
+        {
+            return $"{baseUrl}businessbox/{parcelPostboxBarcode}/address";
+        }
+
         public static string GetEpop(string referenceNumber, string parcelPostboxBarcode)
         {
             return $"{baseUrl}epop/{referenceNumber}?barcode={parcelPostboxBarcode}";

@@ -9,6 +9,11 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
 
         private static readonly string trackingUrl = "/mailpieces/v2/";
 
+        /// <summary>
+        /// The same paths on the protected host, for requests that carry the sensor data header.
+        /// </summary>
+        private static readonly string protectedBaseUrl = GetProtectedSelveTorUrl();
+
         public static string GetTrackingEvents(string referenceNumber)
         {
             return baseUrl + trackingUrl + referenceNumber + "/events";
@@ -51,6 +56,51 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         public static string GetTrackingAlias()
         {
             return baseUrl + "/trackingalias";
+        }
+
+        public static string GetProtectedTrackingMicroSummaryUrl(string mailPieceId)
+        {
+            return protectedBaseUrl + trackingUrl + mailPieceId + "/microsummary";
+        }
+
+        public static string GetLoggedInProtectedTrackingMicroSummaryUrl(string mailPieceId)
+        {
+            return protectedBaseUrl + trackingUrl + "user/" + mailPieceId + "/microsummary";
+        }
+
+        public static string GetLoggedInProtectedTrackingHistory(string guid, string clientIdKey, int maxItems)
+        {
+            return protectedBaseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?limit=" + maxItems;
+        }
+
+        public static string GetLoggedInProtectedTrackingSummary(string jwtToken)
+        {
+            return protectedBaseUrl + trackingUrl + "user/summary?mailPieceId=" + jwtToken;
+        }
+
+        public static string GetPfwConsignments(string consignmentNumber)
+        {
+            return protectedBaseUrl + trackingUrl + "consignments/" + consignmentNumber;
+        }
+
+        public static string GetTrackingTorvevioItemsList(string panNumber, string postcode)
+        {
+            return baseUrl + trackingUrl + "torvevio/" + panNumber + "?postcode=" + postcode;
+        }
+
+        public static string GetProtectedTrackingTorvevioItemsList(string panNumber, string postcode)
+        {
+            return protectedBaseUrl + trackingUrl + "torvevio/" + panNumber + "?postcode=" + postcode;
+        }
+
+        public static string GetValidateTrackingPanNumber(string panNumber)
+        {
+            return baseUrl + trackingUrl + "torvevio/" + panNumber + "/validate";
+        }
+
+        public static string GetProtectedValidateTrackingPanNumber(string panNumber)
+        {
+            return protectedBaseUrl + trackingUrl + "torvevio/" + panNumber + "/validate";
         }
     }
 }

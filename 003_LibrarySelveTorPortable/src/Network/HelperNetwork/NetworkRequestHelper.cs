@@ -124,6 +124,38 @@ namespace Library.SelveTor.Portable.Network.HelperNetwork
         }
 
         /// <summary>
+        /// Gets the address find error message.
+        /// </summary>
+        internal static NetworkError GetAddressFindMessage(HttpStatusCodeType? httpStatusCode = null, string errorCode = null)
+        {
+            return TorvarelAddressFindError.Network.GetNetworkErrorModel(httpStatusCode, errorCode);
+        }
+
+        /// <summary>
+        /// Gets the postie error message.
+        /// </summary>
+        internal static NetworkError GetPostieErrorMessage(HttpMethod httpMethod, string errorCode = null, string errorMessage = null)
+        {
+            return TorvarelPostieError.Network.GetNetworkErrorModel(httpMethod, errorCode);
+        }
+
+        /// <summary>
+        /// Gets the redelivery error message.
+        /// </summary>
+        internal static NetworkError GetRedeliveryErrorMessage(HttpMethod httpMethod, string errorCode = null, string errorDescription = null)
+        {
+            return TorvarelRedeliveryError.Network.GetNetworkErrorModel(httpMethod, errorCode, errorDescription);
+        }
+
+        /// <summary>
+        /// Gets the stamp validate error message.
+        /// </summary>
+        internal static NetworkError GetStampValidateErrorMessage(HttpStatusCodeType? httpStatusCode = null, string errorCode = null)
+        {
+            return TorvarelStampValidateError.Network.GetNetworkErrorModel(httpStatusCode, errorCode);
+        }
+
+        /// <summary>
         /// Method used to identify if Network Connection Error is due to no connection
         /// </summary>
         /// <param name="exception"></param>

@@ -37,14 +37,16 @@ namespace Library.SelveTor.Portable.Network.HelperNetwork
         /// according to the LifeTime defined above
         /// </summary>
         /// <returns></returns>
-        public static bool IsAccessTokenValid(string accessToken, DateTime accessTokenDateTime)
+        public static bool IsAccessTokenValid(string accessToken, DateTime accessTokenDateTime, string accessTokenExpiresIn = null)
         {
             if (String.IsNullOrEmpty(accessToken)) 
                 return false;
 
             // With a lifetime of 1.9 hours, a token issued at 10:00 stops counting as valid at
-            // 11:54.
-            var thresholdDate = accessTokenDateTime.AddHours(AccessTokenLifeTimeHours);
+            // 11:54. An expires-in value in seconds, when given, replaces that lifetime.
+            var thresholdDate = double.TryParse(accessTokenExpiresIn, out var expiresInSeconds)
+                ? accessTokenDateTime.AddSeconds(expiresInSeconds)
+                : accessTokenDateTime.AddHours(AccessTokenLifeTimeHours);
 
             // This compares against local time, so the stored date must be local time too.
             // Validity ends exactly at the threshold.

@@ -5,6 +5,7 @@ using Library.SelveTor.Portable.Models.WebService.ConsumerCollection;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls.ConsumerCollections;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -32,7 +33,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         /// </summary>
         public void StartRequest_SubmitCollections(ConsumerCollectionsRequestModel model)
         {
-            nb = model.Serialize();
+            nb = JsonHelper.Serialize(model);
             url = ConsumerCollectionsBookingUrl.Get();
             StartRequest();
         }

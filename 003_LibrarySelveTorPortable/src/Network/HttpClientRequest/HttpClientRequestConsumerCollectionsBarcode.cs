@@ -6,6 +6,7 @@ using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Network.ApiUrls.ConsumerCollections;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -29,10 +30,10 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         public void StartRequest_GetBarcodes(string itemBarcodeId)
         {
             // Body is a JSON object with the single key itemBarcodeId.
-            nb = new Dictionary<string, string>
+            nb = JsonHelper.Serialize(new Dictionary<string, string>
             {
                 { "itemBarcodeId", itemBarcodeId }
-            }.Serialize();
+            });
             url = ConsumerCollectionsBarcodeUrl.Get();
             StartRequest();
         }

@@ -10,6 +10,7 @@ using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Models.WebService.ConsumerCollection;
 using Library.SelveTor.Portable.Network.ApiUrls.ConsumerCollections;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Newtonsoft.Json;
 
 namespace Library.SelveTor.Portable.Network.HttpClientRequest

@@ -9,6 +9,7 @@ using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls.ConsumerCollections;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Newtonsoft.Json;
 
 namespace Library.SelveTor.Portable.Network.HttpClientRequest
@@ -50,8 +51,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
 
             // Only this request sends the extra date-time header; it is built fresh for each send.
             var xrmgDateTime = GetCurrentDateTime();
-            request.Headers.Add(xMirinoDateTime, xrmgDateTime);
-            headers.Add(xMirinoDateTime, xrmgDateTime);
+            request.Headers.Add(xRmgDateTime, xrmgDateTime);
+            headers.Add(xRmgDateTime, xrmgDateTime);
 
             request.Headers.Authorization = new AuthenticationHeaderValue(httpHelperModel.TokenType, httpHelperModel.AccessToken);
             headers.Add(httpHelperModel.TokenType, httpHelperModel.AccessToken);

@@ -4,6 +4,7 @@ using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.PostcodeAnywhere;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Newtonsoft.Json;
 using System.Net.Http;
 

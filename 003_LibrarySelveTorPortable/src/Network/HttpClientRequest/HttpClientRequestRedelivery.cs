@@ -9,6 +9,7 @@ using Library.SelveTor.Portable.Interfaces.Redelivery;
 using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Library.SelveTor.Portable.SiteScraper.Builder;
 using Library.SelveTor.Portable.SiteScraper.Models;
 using Library.SelveTor.Portable.Torvarel;

@@ -35,7 +35,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         /// </summary>
         public void StartRequestOffice(string postcode, bool hasDeliveryOffice, bool hasPostOffice)
         {
-            url = RedeliveryUrl.OfficeLocations(postcode, hasDeliveryOffice, hasPostOffice);
+            url = RedeliveryInflightUrl.OfficeLocations(postcode, hasDeliveryOffice, hasPostOffice);
             StartRequest(true);
         }
 

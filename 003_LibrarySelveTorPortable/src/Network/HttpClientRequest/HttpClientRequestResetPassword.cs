@@ -3,6 +3,7 @@ using Library.SelveTor.Portable.Interfaces;
 using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Library.SelveTor.Portable.Torvarel;
 using System;
 using System.Collections.Generic;

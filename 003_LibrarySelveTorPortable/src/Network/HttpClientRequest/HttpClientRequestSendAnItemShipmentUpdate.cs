@@ -5,6 +5,7 @@ using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Models.WebService.SendAnItem;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Library.SelveTor.Portable.Utils;
 using Newtonsoft.Json;
 using System;
@@ -20,6 +21,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
     /// </summary>
     public class HttpClientRequestSendAnItemShipmentUpdate : HttpClientRequestBase<SendAnItemShipmentsUpdateResponseModel>
     {
+        private string bodyString;
+
         /// <summary>
         /// The error model passed to the base is built with no status code, as the default failure
         /// for this request.

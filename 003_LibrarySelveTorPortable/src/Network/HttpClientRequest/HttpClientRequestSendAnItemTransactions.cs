@@ -4,6 +4,7 @@ using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;
@@ -18,6 +19,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
     /// </summary>
     public class HttpClientRequestSendAnItemTransactions : HttpClientRequestBase<SendAnItemTransactionsModel>
     {
+        private string bodyString;
+
         public HttpClientRequestSendAnItemTransactions(INetworkAndHttpClient<SendAnItemTransactionsModel> iNetworkAndHttpClient, HttpHelperModel httpHelperModel)
             : base(NetworkRequestHelper.GetSendAnItemErrorMessage(null), iNetworkAndHttpClient, httpHelperModel)
         {

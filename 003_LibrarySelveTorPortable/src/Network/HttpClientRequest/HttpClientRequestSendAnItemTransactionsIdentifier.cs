@@ -5,6 +5,7 @@ using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Models.WebService.SendAnItem;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;

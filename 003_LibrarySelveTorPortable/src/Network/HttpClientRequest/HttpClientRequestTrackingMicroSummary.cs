@@ -21,6 +21,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
     /// </summary>
     public class HttpClientRequestTrackingMicroSummary : HttpClientRequestBase<TrackingMicroSummaryApiModel>
     {
+        private string consignmentValue;
+
         public HttpClientRequestTrackingMicroSummary(INetworkAndHttpClient<TrackingMicroSummaryApiModel> iNetworkAndHttpClient, HttpHelperModel httpHelperModel) : base(
             NetworkRequestHelper.GetTrackingErrorMessage(), iNetworkAndHttpClient, httpHelperModel)
         {

@@ -32,6 +32,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         private readonly string jsonMediaTypeKey = "application/json";
         private readonly string clientIdKey = "x-ibm-client-id";
         private readonly string clientSecretKey = "x-ibm-client-secret";
+        protected readonly string Xacfsensordata = "X-acf-sensor-data";
+        protected Interfaces.INetworkAndHttpClientBase NetworkClientBase { get; }
         /// <summary>
         /// Raised after a successful refresh, once httpHelperModel already holds the new token.
         /// </summary>
@@ -41,6 +43,11 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         {
             this.httpClient = httpClient;
             this.httpHelperModel = helperModel;
+        }
+
+        public HttpClientWrapper(HttpClient httpClient, HttpHelperModel helperModel, Interfaces.INetworkAndHttpClientBase networkClientBase, int notificationDelay = 1000) : this(httpClient, helperModel, notificationDelay)
+        {
+            NetworkClientBase = networkClientBase;
         }
 
         public Task<ApiResponse<TOut>> GetAsync<TOut>(string url, CancellationToken token)
@@ -146,6 +153,24 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             throw new UnauthorisedException();
         }
 
+        /// <summary>
+        /// Reached like HandleUnauthorisedResponse, for a 403. By default the mapped error becomes
+        /// an ordinary fail result.
+        /// </summary>
+        public virtual void HandleForbiddenResponse(HttpMethod requestMethod, string requestUrl, string errorStatusCode)
+        {
+        }
+
+        /// <summary>
+        /// Turns an HttpRequestException from sending into a fail result.
+        /// </summary>
+        protected virtual ApiResponse<TOut> HandleHttpRequestException<TOut>(HttpRequestException ex)
+        {
+            MsAppCentreAnalyticsHelper.TrackException(this.GetType(), ex, nameof(this.GetResponseAsync));
+            return new ApiResponse<TOut>()
+                .SetFailResult(StringResource.something_went_wrong_, null, null);
+        }
+
         private async Task<ApiResponse<TOut>> SendRequestAsync<TOut>(HttpRequestMessage request, CancellationToken token)
         {
             // Checked before headers are configured, so an offline device gets a fail result
@@ -218,6 +243,11 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
                         HandleUnauthorisedResponse(request?.Method, request?.RequestUri?.ToString(),errorStatusCode);
                     }
 
+                    if (response.StatusCode == HttpStatusCode.Forbidden)
+                    {
+                        HandleForbiddenResponse(request?.Method, request?.RequestUri?.ToString(), errorStatusCode);
+                    }
+
                     // This cast relies on HttpStatusCodeType sharing numeric values with
                     // HttpStatusCode.
                     var mappedNetworkError = apiErrorMapper.GetNetworkErrorModel(
@@ -233,6 +263,10 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             catch (UnauthorisedException)
             {
                 throw;
+            }
+            catch (HttpRequestException ex)
+            {
+                return HandleHttpRequestException<TOut>(ex);
             }
             catch (Exception ex)
             {

@@ -46,7 +46,7 @@ namespace Library.SelveTor.Portable.Torvarel.Errors
                         networkError = NetworkError.BuildHttpError401LoginExpired(journey, 2, errorCode, null);
                         break;
                     case HttpStatusCodeType.AccessForbidden_403:
-                        networkError = NetworkError.BuildHttpError403AccessForbidden(journey, 3, message);
+                        networkError = NetworkError.BuildHttpError403AccessForbidden(journey, 3, null, message);
                         break;
                     case HttpStatusCodeType.ResourceNotFound_404:
                         networkError = NetworkError.BuildHttpError404NotFound(journey, 4, null, message);
@@ -61,7 +61,7 @@ namespace Library.SelveTor.Portable.Torvarel.Errors
                         break;
                     // NoStatus is reported as error number 9 through the no-media builder.
                     case HttpStatusCodeType.NoStatus:
-                        networkError = NetworkError.BuildHttpError200NoMedia(journey, 9, message);
+                        networkError = NetworkError.BuildHttpError200NoMedia(journey, 9, null, message);
                         break;
                 }
 

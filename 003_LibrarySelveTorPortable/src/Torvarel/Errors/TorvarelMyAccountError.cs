@@ -1,6 +1,7 @@
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Extension;
 using Library.SelveTor.Portable.Network;
+using ApiUrls = Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.SharedResources;
 
 namespace Library.SelveTor.Portable.Torvarel.Errors;

@@ -8,7 +8,7 @@ namespace Library.SelveTor.Portable.Torvarel.Errors
 	using static NetworkError;
 
 	/// <summary>
-	/// Maps errors in the track-an-item journey. Network uses 1–10 and 15, and Client uses 11–14.
+	/// Maps errors in the track-an-item journey. Network uses 1–10 and 15–17, and Client uses 11–14.
 	/// </summary>
 	public abstract class TorvarelTrackAnItemError
 	{
@@ -63,6 +63,12 @@ namespace Library.SelveTor.Portable.Torvarel.Errors
 			{
 				return !string.IsNullOrWhiteSpace(torvarelErrorCode) && NoTrackingIsAvailableErrors.Any(x => !string.IsNullOrWhiteSpace(x) && x.Equals(torvarelErrorCode, System.StringComparison.OrdinalIgnoreCase));
 			}
+
+			public static NetworkError BuildErrorNoInternetRecentlyTrackedItems() =>
+				BuildError(journey, 16, StringResource.error_no_internet_detected, TorvarelErrorTypeCategory.ConnectionError);
+
+			public static NetworkError BuildServerErrorRecentlyTrackedItems() =>
+				BuildError(journey, 17, StringResource.error_general, TorvarelErrorTypeCategory.SystemError);
 
 			public static NetworkError GetNetworkErrorModel(HttpStatusCodeType? httpStatusCode = null, string errorCode = null)
 			{

@@ -73,4 +73,39 @@ public abstract class TorvarelViewTypeConsumerCollectionsBase : TorvarelViewType
         // Null values are replaced with empty strings so that no entry is sent with a null value.
         return baseDictionary.SwapNullValuesWithEmptyString();
     }
+
+    /// <summary>
+    /// One basket item as a transaction product, in the shape the send-an-item pages use.
+    /// </summary>
+    private static System.Collections.Generic.Dictionary<string, object?> GetTransactionProductEntry(string productName, string productSku,
+        string productCategory, decimal price, string? destination, string? packageFormat, string? weightBand, string? uniqueItemIdentifier)
+    {
+        return new System.Collections.Generic.Dictionary<string, object?>
+        {
+            {"productName", productName},
+            {"productSKU", productSku},
+            {"productCategory", productCategory},
+            {"productPrice", price},
+            {"productQuantity", 1},
+            {"productAttributes", new System.Collections.Generic.Dictionary<string, object?>
+            {
+                {"Destination", destination},
+                {"Format", packageFormat},
+                {"Weight", weightBand},
+                {"ItemID", uniqueItemIdentifier}
+            }.SwapNullValuesWithEmptyString()}
+        }.SwapNullValuesWithEmptyString();
+    }
+
+    private static System.Collections.Generic.Dictionary<string, object> GetTransactionData(string? transactionIdentifier, decimal transactionTotal)
+    {
+        return new System.Collections.Generic.Dictionary<string, object>
+        {
+            {"transactionID", transactionIdentifier ?? string.Empty},
+            {"transactionTotal", transactionTotal},
+            {"transactionPaymentType", "Credit or Debit Card"},
+            {"transactionCurrency", "GBP"},
+            {"transactionType", "Pay by Card"}
+        };
+    }
 }

@@ -13,6 +13,19 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes
                 return "ScanABarcode";
             }
         }
+
+        /// <summary>
+        /// Data of a video event. The first key carries the stage, so it also names the event.
+        /// </summary>
+        protected Dictionary<string, object> GetVideoNameData(string videoId, string videoTitle, string videoStage)
+        {
+            return new Dictionary<string, object>
+            {
+                { $"video_{videoStage}", videoStage },
+                { "videoId", videoId },
+                { "videoName", videoTitle }
+            };
+        }
     }
 
     /// <summary>

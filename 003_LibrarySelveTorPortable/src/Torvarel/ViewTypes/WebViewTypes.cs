@@ -7,6 +7,7 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 	public abstract class WebViewBase : TorvarelViewType
 	{
 		// Base class
+		public override string PageApplicationStep => PageApplicationName;
 		public override TorvarelTemplateType PageTemplate => TorvarelTemplateType.WebView;
 		public override TorvarelBreadCrumbType PageBreadCrumb => TorvarelBreadCrumbType.None;
 		public override TorvarelTreeType PageMenuTree => TorvarelTreeType.None;

@@ -14,5 +14,15 @@ namespace Library.SelveTor.Portable.Utils.MonkeyCache
         }
 
         protected const string AppApplicationId = "rm_barrel_key";
+
+        protected static TimeSpan TimeUntilMidnight()
+        {
+            var now = DateTime.Now;
+            var amountOfTimeTillMidnight = new DateTime(now.Year, now.Month, now.Day, 0, 0, 0).AddDays(1) - now;
+            var isMidnightLaterInTime = amountOfTimeTillMidnight.TotalMilliseconds > 0;
+            return isMidnightLaterInTime 
+                ? amountOfTimeTillMidnight 
+                : new TimeSpan(0, 0, 0, 0, 1);
+        }
     }
 }

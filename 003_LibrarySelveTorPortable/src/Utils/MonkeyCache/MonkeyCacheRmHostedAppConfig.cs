@@ -26,16 +26,6 @@ namespace Library.SelveTor.Portable.Utils.MonkeyCache
             }
         }
 
-        private static TimeSpan TimeUntilMidnight()
-        {
-            var now = DateTime.Now;
-            var amountOfTimeTillMidnight = new DateTime(now.Year, now.Month, now.Day, 0, 0, 0).AddDays(1) - now;
-            var isMidnightLaterInTime = amountOfTimeTillMidnight.TotalMilliseconds > 0;
-            return isMidnightLaterInTime 
-                ? amountOfTimeTillMidnight 
-                : new TimeSpan(0, 0, 0, 0, 1);
-        }
-
         private static byte[] GetCache(string id)
         {
             try

@@ -28,6 +28,9 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
         protected readonly string testDelayUrl = "http://httpstat.us/504?sleep=" + DelayTest;
         protected readonly string xRmgDateTime = "x-rmg-date-time";
         protected readonly string xIbmClientId = "x-ibm-client-id";
+        protected readonly string xIbmClientSecret = "x-ibm-client-secret";
+        protected readonly string xConsignmentId = "x-consignment-id";
+        protected readonly string Xacfsensordata = "X-acf-sensor-data";
         protected readonly string origin = "Origin";
         protected readonly string accept = "Accept";
         protected readonly string applicationJson = "application/json";
@@ -43,6 +46,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
         protected string url = string.Empty;
         protected string nb = string.Empty;
         protected Dictionary<string, string> headers = new Dictionary<string, string>();
+        protected HttpRequestMessage request;
+        protected string body = string.Empty;
         protected INetworkAndHttpClient<T> iNetworkAndHttpClient;
 
         protected readonly HttpHelperModel httpHelperModel;
@@ -141,8 +146,9 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
         /// Returns fail request model with NO_NETWORK
         /// with selected error message on XA file
         /// </summary>
-        protected void FailedInterfaceNoNetwork(NetworkError model)
+        protected virtual void FailedInterfaceNoNetwork(NetworkError model, AnonTokenType anonTokenType = AnonTokenType.None)
         {
+            model.anonTokenType = anonTokenType;
             // The caller is notified first, and then the subclass hook receives the NoNetwork
             // status.
             iNetworkAndHttpClient.FailedNetwork(model);
@@ -154,7 +160,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
         /// Returns fail request model with NO_STATUS
         /// with selected error message on XA file
         /// </summary>
-        protected void FailedInterfaceSomethingWentWrong()
+        protected virtual void FailedInterfaceSomethingWentWrong(AnonTokenType anonTokenType = AnonTokenType.None, HttpStatusCodeType httpStatusCodeType = HttpStatusCodeType.NoStatus)
         {
             // A null generalError falls back to the general error string, which is the case for
             // the requests that pass null to the base constructor.
@@ -163,7 +169,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
             else
                 iNetworkAndHttpClient.FailedNetwork(new NetworkError(null, StringResource.error_general));
 
-            FailedResponseFormMosaicRequest(HttpStatusCodeType.NoStatus);
+            FailedResponseFormMosaicRequest(httpStatusCodeType);
         }
     }
 }

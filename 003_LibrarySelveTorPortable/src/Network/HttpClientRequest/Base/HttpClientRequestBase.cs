@@ -100,9 +100,9 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
             // A fresh client is fetched for each request so the one used carries any refreshed
             // token.
             httpClient = iNetworkAndHttpClient?.GetHttpClient();
-            // The token cancels after asyncNetworkTimeout seconds; in StartServiceRequest the same
-            // field is passed to Task.Delay, where it is read as milliseconds.
-            var cancellationTokenSource = new CancellationTokenSource(TimeSpan.FromSeconds(asyncNetworkTimeout));
+            // The token cancels after asyncNetworkTimeout milliseconds, the same timeout that
+            // StartServiceRequest passes to Task.Delay.
+            var cancellationTokenSource = new CancellationTokenSource(TimeSpan.FromMilliseconds(asyncNetworkTimeout));
             return StartServiceAsync(cancellationTokenSource.Token);
         }
 

@@ -214,7 +214,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
                         // added query string or a difference in case means it does not match.
                         if (response?.RequestMessage?.RequestUri?.ToString() == RegistrationUrl.GetUrl())
                         {
-                            MsAppCentreAnalyticsHelper.TrackEvent(GetType(), "Regis - Access Denied", distinctEvent: true);
+                            MsAppCentreAnalyticsHelper.TrackEvent(GetType(), "Regis - Access Denied");
                         }
                         break;
                 }

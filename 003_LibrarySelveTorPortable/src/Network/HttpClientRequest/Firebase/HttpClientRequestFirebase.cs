@@ -3,6 +3,7 @@ using Library.SelveTor.Portable.Models.Firebase;
 using System.Threading.Tasks;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Portable.Network.HttpClientRequest.Base;
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;

@@ -7,5 +7,6 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes.ServicesNearYou
 	{
 		// Base app
 		public override string PageApplicationName => "ServicesNearYou";
+		protected string[] BaseTags => new[] { "ServicesNearYou" };
 	}
 }

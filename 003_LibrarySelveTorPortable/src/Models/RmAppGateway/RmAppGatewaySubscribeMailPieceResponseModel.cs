@@ -1,0 +1,13 @@
+using System.Text.Json.Serialization;
+
+namespace Library.SelveTor.Portable.Models.RmAppGateway
+{
+    /// <summary>
+    /// Has no properties, so any response body is read into an empty object.
+    /// </summary>
+    public class RmAppGatewaySubscribeMailPieceResponseModel
+    {
+        [JsonConstructor]
+        public RmAppGatewaySubscribeMailPieceResponseModel() { }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Models.WebService
+{
+    /// <summary>
+    /// The "position" object of a mail piece.
+    /// </summary>
+    public class Position
+    {
+    }
+}

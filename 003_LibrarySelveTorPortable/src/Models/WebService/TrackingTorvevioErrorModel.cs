@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Library.SelveTor.Portable.Models.WebService
+{
+    /// <summary>
+    /// Error body of the reference number tracking and validation calls. Errors starts empty, so
+    /// a body without "errors" yields no entries rather than null.
+    /// </summary>
+    public class TrackingTorvevioErrorModel
+    {
+        [JsonProperty(PropertyName = "errors")]
+        public List<Error> Errors { get; set; } = new List<Error>();
+    }
+}

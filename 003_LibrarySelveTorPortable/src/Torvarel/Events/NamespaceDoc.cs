@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Torvarel.Events
+{
+    /// <summary>
+    /// Analytics events of the view types.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
