@@ -12,6 +12,24 @@ namespace Library.SelveTor.Portable.Enums
         PennyBlack,
         SenderLogo,
         CustRefTrack,
-        StampValidate
+        StampValidate,
+        RedeliveryOptions,
+        RefreshAndShareToken,
+        ProgressToken,
+        Torvevio,
+        PennyBlackEDMToken,
+        AnonToken,
+        SendersLogoToken,
+        SendItemDetailsToToken,
+        TrackingBasedAnon,
+        UiTracking,
+        UiRedeliveryOptions,
+        UiRedelivery,
+        SenderLogos,
+        UiStamps,
+        AnonDigitalMedia,
+        AnonRedeliveryContent,
+        AnonRedelivery,
+        AnonStampValidate
     }
 }

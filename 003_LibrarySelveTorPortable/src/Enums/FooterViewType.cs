@@ -11,6 +11,14 @@ namespace Library.SelveTor.Portable.Enums
         SendAnItem,
         FindAnItem,
         More,
-        None
+        None,
+        Main,
+        Default,
+        Login,
+        PreBooking,
+        FindLocation,
+        Redelivery,
+        ActionButtonHome,
+        Back
     }
 }

@@ -1,7 +1,8 @@
 namespace Library.SelveTor.Portable.Enums
 {
     /// <summary>
-    /// Suffix codes for redelivery options; Default means none was found.
+    /// Suffix codes for redelivery options; Default means none was found. The later names are the
+    /// spelled-out suffixes that option types end with, matched by their names.
     /// </summary>
     public enum RedeliveryOptionSuffixType
     {
@@ -12,6 +13,13 @@ namespace Library.SelveTor.Portable.Enums
         CHG,
         POL,
         CSP,
-        CO
+        CO,
+        TryMyNeighbours,
+        ChooseASafePlace,
+        CollectFromPostOffice,
+        CollectFromDeliveryOffice,
+        DeliverToMyAddress,
+        DeliverToAnAddress,
+        DeliverToAnotherAddress
     }
 }

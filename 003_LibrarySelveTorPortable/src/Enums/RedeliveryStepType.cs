@@ -9,6 +9,8 @@ namespace Library.SelveTor.Portable.Enums
         Step1,
         Step1PostOffice,
         Step2,
-        Step3
+        Step3,
+        RedeliveryStep3,
+        RedeliveryStep4
     }
 }

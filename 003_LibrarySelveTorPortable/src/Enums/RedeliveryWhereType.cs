@@ -1,7 +1,8 @@
 namespace Library.SelveTor.Portable.Enums
 {
     /// <summary>
-    /// Where a redelivery goes: home, a neighbour, or one of three offered post offices.
+    /// Where a redelivery goes: home, a neighbour, or one of three offered post offices. The later
+    /// names are the ones the booking screens use for the same places.
     /// </summary>
     public enum RedeliveryWhereType
     {
@@ -9,6 +10,11 @@ namespace Library.SelveTor.Portable.Enums
         NeighbourOtherAddress,
         PostOfficeSelectOne,
         PostOfficeSelectTwo,
-        PostOfficeSelectThree
+        PostOfficeSelectThree,
+        OriginalAddress = HomeAddressZero,
+        Neighbour = NeighbourOtherAddress,
+        PostOffice1 = PostOfficeSelectOne,
+        PostOffice2 = PostOfficeSelectTwo,
+        PostOffice3 = PostOfficeSelectThree
     }
 }

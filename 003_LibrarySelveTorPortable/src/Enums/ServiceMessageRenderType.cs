@@ -10,5 +10,8 @@ namespace Library.SelveTor.Portable.Enums
         Secondary,
         Tertiary,
         Normal,
+        LinkFilled,
+        LinkOutlined,
+        LinkUnderlined
     }
 }

@@ -1,7 +1,8 @@
 namespace Library.SelveTor.Portable.Enums
 {
     /// <summary>
-    /// Unselected is the zero default, meaning no filter.
+    /// Unselected is the zero default, meaning no filter; NotSet is another name for it, and
+    /// ValrifenDepot for Valrifen.
     /// </summary>
     public enum ServicesNearYouLocationType
     {
@@ -13,6 +14,8 @@ namespace Library.SelveTor.Portable.Enums
         PriorityPostbox,
         ParcelPostboxOrLocker,
         Parcelshop,
-        Valrifen
+        Valrifen,
+        NotSet = Unselected,
+        ValrifenDepot = Valrifen
     }
 }

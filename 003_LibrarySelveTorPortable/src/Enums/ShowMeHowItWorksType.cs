@@ -1,7 +1,8 @@
 namespace Library.SelveTor.Portable.Enums
 {
     /// <summary>
-    /// Numbering starts at 1, so these run from 1 to 5.
+    /// Numbering starts at 1, so the first five run from 1 to 5 and the later ones follow on.
+    /// TrackAnItem is another name for LoggedInTrackAnItem.
     /// </summary>
     public enum ShowMeHowItWorksType
     {
@@ -10,5 +11,11 @@ namespace Library.SelveTor.Portable.Enums
         LoggedInRedelivery,
         LoggedInProofOfPostage,
         LoggedInDeliveryPreferences,
+        SignForParcel,
+        CheckInPOBoxNoInterractions,
+        ManageMailAccounts,
+        ManageMailMult,
+        HelpPageCertMult,
+        TrackAnItem = LoggedInTrackAnItem
     }
 }

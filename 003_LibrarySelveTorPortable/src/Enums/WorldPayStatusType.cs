@@ -14,6 +14,13 @@ namespace Library.SelveTor.Portable.Enums
         ERROR,
         
         // Note: this is my own custom value.
-        CUSTOM_CANCELLED
+        CUSTOM_CANCELLED,
+        CAPTURED,
+        RESOLVED,
+        ENTRY,
+        AWAITEVENT,
+        INVALIDORDERCODE,
+        INVALIDMERCHANTCONFIGURATION,
+        FAILURE
     }
 }

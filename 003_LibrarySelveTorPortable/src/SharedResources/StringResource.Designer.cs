@@ -4121,6 +4121,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string valrifen_where_is_my_parcel_card {
+            get {
+                return ResourceManager.GetString("valrifen_where_is_my_parcel_card", resourceCulture);
+            }
+        }
+        
         public static string password {
             get {
                 return ResourceManager.GetString("password", resourceCulture);

@@ -7,7 +7,7 @@ namespace Library.SelveTor.Portable.Torvarel
     /// EventName, ActionTrigger and ActionEventName come from BuildEvent, which builds them from
     /// the page path without its prefix.
     /// </summary>
-    public class TorvarelEventType
+    public class TorvarelEventType : ITorvarelEventType
     {
         public string EventName { get; }
         public string ActionTrigger { get; }
@@ -50,6 +50,17 @@ namespace Library.SelveTor.Portable.Torvarel
                 "On '" + viewType.PageName.PathWithoutPrefix + "' Click '" + eventName + "'",
                 actionTriggerType.Name + "_" + eventName,
                 actionEventName ?? viewType.PageName.PathWithoutPrefix + ">" + eventName);
+        }
+
+        /// <summary>
+        /// A journey opened from an internal link: the click is named after the link text and the
+        /// action event name is the path of the view it leads to. For example, "Send" from Home
+        /// to page "SendAnItem>Step1" gives "Home>Send" as event and "SendAnItem>Step1" as
+        /// action. With no target view the default action event name is kept.
+        /// </summary>
+        public static TorvarelEventType BuildInternalJourneyLinkEvent(TorvarelViewType viewType, TorvarelViewType targetViewType, string click)
+        {
+            return BuildEvent(viewType, click, TorvarelActionTriggerType.Link, targetViewType?.PageName?.PathWithoutPrefix);
         }
 
         public static TorvarelEventType BuildBackEvent(TorvarelViewType viewType)

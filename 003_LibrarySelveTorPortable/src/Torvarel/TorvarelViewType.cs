@@ -2,6 +2,8 @@ namespace Library.SelveTor.Portable.Torvarel
 {
     using Library.SelveTor.Portable.Torvarel.Extensions;
     using Library.SelveTor.Portable.Torvarel.ViewTypes;
+    using Library.SelveTor.Portable.Torvarel.ViewTypes.MyAccount;
+    using Library.SelveTor.Portable.Torvarel.ViewTypes.MyAccount.DeliveryPreferences;
     using Library.SelveTor.Portable.Torvarel.ViewTypes.Redelivery;
     using Library.SelveTor.Portable.Torvarel.ViewTypes.ResetPassword;
     using Library.SelveTor.Portable.Torvarel.ViewTypes.SendAnItem;
@@ -253,6 +255,102 @@ namespace Library.SelveTor.Portable.Torvarel
         /// </summary>
         public static TorvarelViewTypeSendAnItemOrderConfirmation SendAnItem_OrderConfirmation = new TorvarelViewTypeSendAnItemOrderConfirmation();
         public static TorvarelViewTypeSendAnItemCancellationOrRefunds SendAnItem_CancellationOrRefunds = new TorvarelViewTypeSendAnItemCancellationOrRefunds();
+
+        /// <summary>
+        /// Guest (not logged in) views.
+        /// </summary>
+        public static TorvarelViewTypeAnonTermsAndConditions Anon_TermsAndConditions = new TorvarelViewTypeAnonTermsAndConditions();
+        public static TorvarelViewTypeAnonTrackAnItem Anon_TrackAnItemSearch = new TorvarelViewTypeAnonTrackAnItem();
+        public static TorvarelViewTypeAnonTrackAnItemResultHidePod Anon_TrackAnItemResultHidePod = new TorvarelViewTypeAnonTrackAnItemResultHidePod();
+        public static TorvarelViewTypeAnonTrackAnItemResultShowPod Anon_TrackAnItemResultShowPod = new TorvarelViewTypeAnonTrackAnItemResultShowPod();
+
+        /// <summary>
+        /// Tracking views besides the search and result views above.
+        /// </summary>
+        public static TorvarelViewTypeTrackAnItemError TrackAnItem_Error = new TorvarelViewTypeTrackAnItemError();
+        public static TorvarelViewTypeEditAlias TrackAnItem_EditAlias = new TorvarelViewTypeEditAlias();
+        public static TorvarelViewTypeTrackAnItemButtonSwipe TrackAnItem_ButtonSwipe = new TorvarelViewTypeTrackAnItemButtonSwipe();
+        public static TorvarelViewTypeTrackAnItemResultLiveTracking TrackAnItem_Result_LiveTracking = new TorvarelViewTypeTrackAnItemResultLiveTracking();
+        public static TorvarelViewTypeTrackingSurvey TrackingSurvey = new TorvarelViewTypeTrackingSurvey();
+        public static TorvarelViewTypeDeliveryFeedback DeliveryFeedback = new TorvarelViewTypeDeliveryFeedback();
+
+        /// <summary>
+        /// Login, terms and the views reached from the More menu.
+        /// </summary>
+        public static TorvarelViewTypeNewLogin NewLogin = new TorvarelViewTypeNewLogin();
+        public static TorvarelViewTypeTermsOfUseDialog TermsOfUseDialog = new TorvarelViewTypeTermsOfUseDialog();
+        public static TorvarelViewTypeMoreAboutTheApp More_AboutTheApp = new TorvarelViewTypeMoreAboutTheApp();
+        public static TorvarelViewTypeMoreLeaveFeedback More_LeaveFeedback = new TorvarelViewTypeMoreLeaveFeedback();
+        public static TorvarelViewTypeMessageCentre MessageCentre = new TorvarelViewTypeMessageCentre();
+        public static TorvarelViewTypeManageAccount ManageAccount = new TorvarelViewTypeManageAccount();
+        public static TorvarelViewTypeUpdateAddress UpdateAddress = new TorvarelViewTypeUpdateAddress();
+        public static TorvarelViewTypeDeliveryPreferencesAndAddress DeliveryPreferencesAndAddress = new TorvarelViewTypeDeliveryPreferencesAndAddress();
+
+        /// <summary>
+        /// Purchase history, proof of postage, the parcel sizer and the services filters.
+        /// </summary>
+        public static TorvarelViewTypePurchaseHistory PurchaseHistory = new TorvarelViewTypePurchaseHistory();
+        public static TorvarelViewTypePurchaseHistoryCancelCollectionDialog PurchaseHistoryCancelCollectionDialog = new TorvarelViewTypePurchaseHistoryCancelCollectionDialog();
+        public static TorvarelViewTypeProofOfPostageLandingPage ProofOfPostageLandingPage = new TorvarelViewTypeProofOfPostageLandingPage();
+        public static TorvarelViewTypeArParcelSizer ArParcelSizer = new TorvarelViewTypeArParcelSizer();
+        public static TorvarelViewTypeServicesNearYouFilters ServicesNearYouFilters = new TorvarelViewTypeServicesNearYouFilters();
+
+        /// <summary>
+        /// Redelivery card steps. The address-on-card and nearby-address steps each have their own
+        /// finder and result views.
+        /// </summary>
+        public static TorvarelViewTypeRedelivery1NameOnCard Redelivery_NameOnCard = new TorvarelViewTypeRedelivery1NameOnCard();
+        public static TorvarelViewTypeRedelivery2DateOnCard Redelivery_DateOnCard = new TorvarelViewTypeRedelivery2DateOnCard();
+        public static TorvarelViewTypeRedeliveryAddressOnCard Redelivery_AddressOnCard = new TorvarelViewTypeRedeliveryAddressOnCard();
+        public static TorvarelViewTypeRedeliveryAddressOnCardAddressFinder Redelivery_AddressOnCard_AddressFinder = new TorvarelViewTypeRedeliveryAddressOnCardAddressFinder();
+        public static TorvarelViewTypeRedeliveryAddressOnCardAddressFinderResult Redelivery_AddressOnCard_AddressFinder_Result = new TorvarelViewTypeRedeliveryAddressOnCardAddressFinderResult();
+        public static TorvarelViewTypeRedeliveryNearByAddress Redelivery_NearByAddress = new TorvarelViewTypeRedeliveryNearByAddress();
+        public static TorvarelViewTypeRedeliveryNearByAddressFinder Redelivery_NearByAddress_AddressFinder = new TorvarelViewTypeRedeliveryNearByAddressFinder();
+        public static TorvarelViewTypeRedeliveryNearByAddressFinderResult Redelivery_NearByAddress_AddressFinder_Result = new TorvarelViewTypeRedeliveryNearByAddressFinderResult();
+
+        /// <summary>
+        /// Consumer collections: the landing page, booking a collection and viewing a booked one.
+        /// </summary>
+        public static TorvarelViewTypeConsumerCollectionsLandingPage ConsumerCollectionsLandingPage = new TorvarelViewTypeConsumerCollectionsLandingPage();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionEnterReference ConsumerCollectionsBookCollectionEnterReference = new TorvarelViewTypeConsumerCollectionsBookCollectionEnterReference();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionWhatSizeIsYourItem ConsumerCollectionsBookCollectionWhatSizeIsYourItem = new TorvarelViewTypeConsumerCollectionsBookCollectionWhatSizeIsYourItem();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionItemWeight ConsumerCollectionsBookCollectionItemWeight = new TorvarelViewTypeConsumerCollectionsBookCollectionItemWeight();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionBasket ConsumerCollectionsBookCollectionBasket = new TorvarelViewTypeConsumerCollectionsBookCollectionBasket();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionEnterAddress ConsumerCollections_BookCollection_EnterAddress = new TorvarelViewTypeConsumerCollectionsBookCollectionEnterAddress();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionAddressSearch ConsumerCollections_BookCollection_EnterAddress_AddressFinder = new TorvarelViewTypeConsumerCollectionsBookCollectionAddressSearch();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionAddressResultList ConsumerCollections_BookCollection_EnterAddress_AddressFinder_Result = new TorvarelViewTypeConsumerCollectionsBookCollectionAddressResultList();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionChooseDate ConsumerCollectionsBookCollectionChooseDate = new TorvarelViewTypeConsumerCollectionsBookCollectionChooseDate();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionChooseSafePlace ConsumerCollectionsBookCollectionChooseSafePlace = new TorvarelViewTypeConsumerCollectionsBookCollectionChooseSafePlace();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionSummary ConsumerCollectionsBookCollectionSummary = new TorvarelViewTypeConsumerCollectionsBookCollectionSummary();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionCheckoutDetails ConsumerCollectionsBookCollectionCheckoutDetails = new TorvarelViewTypeConsumerCollectionsBookCollectionCheckoutDetails();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionCheckoutPaymentMethod ConsumerCollectionsBookCollectionCheckoutPaymentMethod = new TorvarelViewTypeConsumerCollectionsBookCollectionCheckoutPaymentMethod();
+        public static TorvarelViewTypeConsumerCollectionsBookCollectionOrderConfirmation ConsumerCollectionsBookCollectionOrderConfirmation = new TorvarelViewTypeConsumerCollectionsBookCollectionOrderConfirmation();
+        public static TorvarelViewTypeConsumerCollectionsYourCollectionEnterReference ConsumerCollectionsYourCollectionEnterReference = new TorvarelViewTypeConsumerCollectionsYourCollectionEnterReference();
+        public static TorvarelViewTypeConsumerCollectionsYourCollectionOrderSummary ConsumerCollectionsYourCollectionOrderSummary = new TorvarelViewTypeConsumerCollectionsYourCollectionOrderSummary();
+        public static TorvarelViewTypeConsumerCollectionsYourCollectionOrderDetailsConfirmCancellation ConsumerCollectionsYourCollectionOrderDetailsConfirmCancellation = new TorvarelViewTypeConsumerCollectionsYourCollectionOrderDetailsConfirmCancellation();
+
+        /// <summary>
+        /// A collection booked inside the send-an-item flow has its own address, date and safe
+        /// place views.
+        /// </summary>
+        public static TorvarelViewTypeSendAnItemCollectionAddressSummary SendAnItem_Collection_AddressSummary = new TorvarelViewTypeSendAnItemCollectionAddressSummary();
+        public static TorvarelViewTypeSendAnItemCollectionAddressSearch SendAnItem_Collection_AddressSummary_AddressFinder = new TorvarelViewTypeSendAnItemCollectionAddressSearch();
+        public static TorvarelViewTypeSendAnItemCollectionAddressResultList SendAnItem_Collection_AddressSummary_AddressFinder_Result = new TorvarelViewTypeSendAnItemCollectionAddressResultList();
+        public static TorvarelViewTypeSendAnItemCollectionChooseDate SendAnItemCollectionChooseDate = new TorvarelViewTypeSendAnItemCollectionChooseDate();
+        public static TorvarelViewTypeSendAnItemCollectionChooseSafePlace SendAnItemCollectionChooseSafePlace = new TorvarelViewTypeSendAnItemCollectionChooseSafePlace();
+
+        /// <summary>
+        /// Extra page-view data for a view shown with an error: the message shown and the kind of
+        /// error, under the same keys that network errors report.
+        /// </summary>
+        public static Dictionary<string, object> GetPageErrorMessage(string message, string errorType)
+        {
+            return new Dictionary<string, object>
+            {
+                {"pageErrorMessage", message},
+                {"pageErrorType", errorType}
+            };
+        }
 
         /// <summary>
         /// Name of view.

@@ -11,6 +11,16 @@ namespace Library.SelveTor.Portable.Utils
 {
     public class ConsumerCollectionsHelper
     {
+        /// <summary>
+        /// Whether a time slot's estimated delivery window may be shown, as the slots reply gives
+        /// it in edwVisibility.
+        /// </summary>
+        public enum EdwVisibility
+        {
+            Hidden = 0,
+            Visible = 1
+        }
+
         private static readonly string Letter = "Letter";
         private static readonly string LargeLetter = "Large Letter";
         private static readonly string SmallParcel = "Small Parcel";

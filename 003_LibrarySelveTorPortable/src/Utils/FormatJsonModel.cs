@@ -11,6 +11,7 @@ namespace Library.SelveTor.Portable.Utils
         private const string dateFormat = "dd MMMM yyyy";
         private const string dateAndTimeFormat = "dd MMMM yyyy h:mm tt";
         private const string dayDateHourFormat = "dddd dd MMMM, h:mm tt";
+        private const string dayDateHourFormat2 = "dddd d MMMM yyyy, h:mm tt";
         private const string progressSection = "dddd dd MMMM";
 
         /// <summary>
@@ -129,6 +130,27 @@ namespace Library.SelveTor.Portable.Utils
             try
             {
                 return Convert.ToDateTime(dayDateHourToFormat).ToString(dayDateHourFormat);
+            }
+            catch (Exception)
+            {
+                return dayDateHourToFormat;
+            }
+        }
+
+        /// <summary>
+        /// Like FormatDayDateHour, with the year and without the leading zero of the day, for
+        /// tracking events that may be from another year.
+        /// </summary>
+        public static string FormatDayDateHour2(string dayDateHourToFormat)
+        {
+            if (string.IsNullOrWhiteSpace(dayDateHourToFormat))
+            {
+                return string.Empty;
+            }
+
+            try
+            {
+                return Convert.ToDateTime(dayDateHourToFormat).ToString(dayDateHourFormat2);
             }
             catch (Exception)
             {

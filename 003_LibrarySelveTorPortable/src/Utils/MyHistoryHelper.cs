@@ -1,6 +1,7 @@
 namespace Library.SelveTor.Portable.Utils
 {
     using Library.SelveTor.Portable.Models.WebService;
+    using Library.SelveTor.Portable.Models.WebService.SendAnItem;
     using Library.SelveTor.Portable.SharedResources;
     using System;
     using System.Collections.Generic;
@@ -30,7 +31,7 @@ namespace Library.SelveTor.Portable.Utils
         /// Only the first package is read. Its tracking number is used, falling back to its
         /// IndiciaID when the tracking number is null or empty. No packages gives an empty string.
         /// </summary>
-        public static string GetTrackingNumber(MyHistoryShipment historyShipment)
+        public static string GetTrackingNumber(this MyHistoryShipment historyShipment)
         {
             var trackingNumber = string.Empty;
             var packages = historyShipment.Packages;
@@ -109,6 +110,132 @@ namespace Library.SelveTor.Portable.Utils
             else
             {
                 return string.IsNullOrEmpty(result) ? detail : string.IsNullOrEmpty(detail) ? result : result + " " + detail;
+            }
+        }
+
+        /// <summary>
+        /// The status a cancelled collection has; compare it without regard to case.
+        /// </summary>
+        public const string CollectionCancelledStatus = "Cancelled";
+
+        /// <summary>
+        /// A transaction row has four buttons, so no more can be added once four are in use.
+        /// </summary>
+        private const int MaxButtons = 4;
+
+        public static bool TransactionHasMaxButtons(int buttonCount)
+        {
+            return buttonCount >= MaxButtons;
+        }
+
+        /// <summary>
+        /// A collection can be amended or cancelled only while it waits to be collected.
+        /// </summary>
+        public static bool CanModifyCollection(CollectionResponseModel collection)
+        {
+            var status = collection?.CollectionStatus;
+            return string.Equals(status, "Pending", StringComparison.OrdinalIgnoreCase)
+                || string.Equals(status, "Processing", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The total paid, "£5" for a whole amount and "£5.50" otherwise.
+        /// </summary>
+        public static string GetPrice(Transaction transaction)
+        {
+            return Utilities.Show2DecimalPlacesIfFractionIsPresentWithPoundSign(transaction?.Amount ?? 0);
+        }
+
+        /// <summary>
+        /// A transaction that paid for no shipment, collection or stamp upgrade is a drop-off
+        /// charge paid at a post office.
+        /// </summary>
+        public static bool IsDropOffCharge(Transaction transaction)
+        {
+            return transaction != null
+                && (transaction.Shipments == null || transaction.Shipments.Count == 0)
+                && (transaction.Collections == null || transaction.Collections.Count == 0)
+                && (transaction.StampEnhancements == null || transaction.StampEnhancements.Count == 0);
+        }
+
+        /// <summary>
+        /// The item count of a row, counting shipments and collections together: "1 item" or
+        /// "3 items".
+        /// </summary>
+        public static string NItems(int shipments, int collections)
+        {
+            var items = shipments + collections;
+            return items == 1 ? "1 item" : $"{items} items";
+        }
+
+        /// <summary>
+        /// First and second class letters (the two untracked services) get no proof of postage
+        /// button of their own.
+        /// </summary>
+        public static bool IsFirstOrSecondClassLetter(MyHistoryShipment shipment)
+        {
+            var format = shipment?.Packages?.FirstOrDefault()?.PackageFormatIdentifier;
+            return !ShouldCallTapi(shipment)
+                && (string.Equals(format, "Letter", StringComparison.OrdinalIgnoreCase) || string.Equals(format, "LargeLetter", StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Proof of postage needs the item's reference; a shipment without a tracking number or
+        /// indicia id cannot have one.
+        /// </summary>
+        public static bool IsIneligibleForEpop(MyHistoryShipment shipment)
+        {
+            return shipment?.Packages == null || shipment.Packages.Count == 0 || string.IsNullOrEmpty(GetTrackingNumber(shipment));
+        }
+
+        /// <summary>
+        /// The untracked services are not looked up in tracking.
+        /// </summary>
+        public static bool IsIneligibleForTracking(MyHistoryShipment shipment)
+        {
+            return shipment == null || !ShouldCallTapi(shipment);
+        }
+
+        /// <summary>
+        /// A label expires when the service says so or once its post-by date has passed; a label
+        /// without a post-by date counts as expired, as in HideLabel.
+        /// </summary>
+        public static bool IsLabelExpiered(Shipment shipment)
+        {
+            if (shipment == null || shipment.expired)
+            {
+                return true;
+            }
+
+            var postByDate = shipment.Packages?.FirstOrDefault()?.PostByDate;
+            return !postByDate.HasValue || DateTime.Today > postByDate;
+        }
+
+        /// <summary>
+        /// True when the postage of the shipment was refunded; the status is given back either
+        /// way.
+        /// </summary>
+        public static bool IsShipmentRefunded(Shipment shipment, out string shipmentStatus)
+        {
+            shipmentStatus = shipment?.ShipmentStatus ?? string.Empty;
+            return string.Equals(shipmentStatus, "Refunded", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Adds the shipment to the list of those whose label is no longer shown, because it has
+        /// expired or its postage was refunded; the rest of a transaction's shipments are the
+        /// labels still to view. A shipment is listed once.
+        /// </summary>
+        public static void DisplayLabels(Shipment shipment, List<string> labelsNotShown)
+        {
+            if (shipment == null || labelsNotShown == null)
+            {
+                return;
+            }
+
+            if ((IsLabelExpiered(shipment) || IsShipmentRefunded(shipment, out _)) && !labelsNotShown.Contains(shipment.ShipmentIdentifier))
+            {
+                labelsNotShown.Add(shipment.ShipmentIdentifier);
             }
         }
 

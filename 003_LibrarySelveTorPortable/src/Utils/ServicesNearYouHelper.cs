@@ -119,6 +119,84 @@ namespace Library.SelveTor.Portable.Utils
             return false;
         }
 
+        /// <summary>
+        /// A time of the schedule as the app shows it, "9:00 AM" for "09:00" or "09:00:00". A
+        /// blank time gives an empty string, and a time that cannot be read is shown as sent.
+        /// </summary>
+        public static string SchedulerTimeFormat(string time)
+        {
+            if (string.IsNullOrWhiteSpace(time))
+            {
+                return string.Empty;
+            }
+
+            return DateTime.TryParseExact(time.Trim(), new[] { "HH:mm", "HH:mm:ss", "H:mm" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsed)
+                ? parsed.ToString(FormatJsonModel.timeFormat, CultureInfo.InvariantCulture)
+                : time;
+        }
+
+        /// <summary>
+        /// The first line of a location: its name, or for a location without one (a postbox) its
+        /// first address line, or its postcode when even that is blank.
+        /// </summary>
+        public static string GetAddressOrName(OfficeLocation office, bool isListView)
+        {
+            var details = office?.OfficeDetails;
+            if (details == null)
+            {
+                return string.Empty;
+            }
+
+            if (!string.IsNullOrWhiteSpace(details.Name))
+            {
+                return details.Name;
+            }
+
+            return string.IsNullOrWhiteSpace(details.Address1) ? details.Postcode : details.Address1;
+        }
+
+        /// <summary>
+        /// The address under the first line: the full address of GetAddress, on one line joined
+        /// with commas in the list, where each row has a single line.
+        /// </summary>
+        public static string GetShortAddress(OfficeLocation office, bool isListView)
+        {
+            if (office?.OfficeDetails == null)
+            {
+                return string.Empty;
+            }
+
+            var address = GetAddress(office) ?? string.Empty;
+            return isListView ? address.Replace("\n", ", ") : address;
+        }
+
+        /// <summary>
+        /// Post offices ("PO") and post office shops ("POS"), whose hours may have a lunch break.
+        /// </summary>
+        public static bool IsPostOfficeAndRMShop(string officeLocationType)
+        {
+            return officeLocationType == "PO" || officeLocationType == "POS";
+        }
+
+        /// <summary>
+        /// Today's and tomorrow's opening sessions, in that order. TodayCount is how many sessions
+        /// each day has, so a day without any counts as closed.
+        /// </summary>
+        public static ServicesNearYouOpeningTimesModel[] GetOpeningTimesTodayTomorrow(OfficeLocation office)
+        {
+            var days = new ServicesNearYouOpeningTimesModel[2];
+            for (var offset = 0; offset < days.Length; offset++)
+            {
+                var day = GetDay(office?.Type, offset);
+                var businessDay = office?.BusinessDays?.FirstOrDefault(bd => bd.BusinessDay.Equals(day, StringComparison.InvariantCultureIgnoreCase));
+                var openingTime = GetOpeningTime(office?.Type, businessDay?.OpeningTimes);
+                openingTime.TodayCount = new[] { openingTime.open1, openingTime.open2, openingTime.open3 }.Count(open => !string.IsNullOrWhiteSpace(open));
+                days[offset] = openingTime;
+            }
+
+            return days;
+        }
+
         public static string GetAddress(OfficeLocation officeLocation)
         {
             // Postboxes and parcel postboxes show only their postcode, not a street address.

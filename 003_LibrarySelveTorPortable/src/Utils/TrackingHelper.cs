@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Library.SelveTor.Portable.Models.SqlLite;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.SharedResources;
 
@@ -261,6 +262,209 @@ namespace Library.SelveTor.Portable.Utils
         /// <returns>The estimated delivery window.</returns>
         /// <param name="lastEventName">Last event name.</param>
         /// <param name="estimatedDelivery">EstimatedDelivery.</param>
+        /// <summary>
+        /// Puts the signed-in user's pending items into the tracking summary: an item the summary
+        /// already lists gets the pending status fields it lacks, and any other pending item is
+        /// added at the end, marked NotInSummaryResponse.
+        /// </summary>
+        public static void MergePendingItemsIntoSummary(Models.MyTrackedItems.MyTrackedItemsModel pendingItems, TrackingSummaryApiModel trackingSummary)
+        {
+            if (pendingItems?.Mailpieces == null || trackingSummary == null)
+            {
+                return;
+            }
+
+            trackingSummary.MailPieces ??= new List<MailPieces>();
+
+            foreach (var pendingItem in pendingItems.Mailpieces)
+            {
+                var mailPiece = trackingSummary.MailPieces.FirstOrDefault(x => x.MailPieceId == pendingItem.MailPieceId);
+                if (mailPiece == null)
+                {
+                    mailPiece = new MailPieces
+                    {
+                        MailPieceId = pendingItem.MailPieceId,
+                        CarrierShortName = pendingItem.CarrierShortName ?? string.Empty,
+                        Alias = pendingItem.Alias ?? string.Empty,
+                        Summary = new Summary
+                        {
+                            StatusCategory = pendingItem.StatusCategory ?? string.Empty,
+                            LastEventCode = pendingItem.LastEventCode ?? string.Empty,
+                            LastEventDateTime = pendingItem.LastEventDateTime?.ToString("o") ?? string.Empty
+                        },
+                        EstimatedDelivery = new EstimatedDelivery
+                        {
+                            Date = pendingItem.EstimatedDelivery?.Date?.ToString("yyyy-MM-dd") ?? string.Empty,
+                            StartOfEstimatedWindow = pendingItem.EstimatedDelivery?.StartOfEstimatedWindow?.ToString("HH:mm:ss") ?? string.Empty,
+                            EndOfEstimatedWindow = pendingItem.EstimatedDelivery?.EndOfEstimatedWindow?.ToString("HH:mm:ss") ?? string.Empty
+                        },
+                        NotInSummaryResponse = true
+                    };
+                    trackingSummary.MailPieces.Add(mailPiece);
+                }
+
+                mailPiece.StatusCategory ??= pendingItem.StatusCategory;
+                mailPiece.LastEventCode ??= pendingItem.LastEventCode;
+                mailPiece.LastEventDateTime ??= pendingItem.LastEventDateTime;
+                mailPiece.PostieAliasName ??= pendingItem.PostieAliasName;
+            }
+        }
+
+        /// <summary>
+        /// The untracked services; their items are kept without tracking data.
+        /// </summary>
+        private static readonly string[] firstOrSecondClassProductIds = { "OLP1", "OLP2" };
+
+        /// <summary>
+        /// True when the last event is one of the delivered outcomes.
+        /// </summary>
+        public static bool IsEventDelivered(string lastEventCode)
+        {
+            return TrackingNotificationHelper.IsDeliveredEventType(lastEventCode);
+        }
+
+        /// <summary>
+        /// A first or second class item has no tracking: either it was kept locally because the
+        /// tracking service had nothing for it, or its product is one of the untracked services.
+        /// </summary>
+        public static bool IsFirstOrSecondClass(MailPieces mailPiece)
+        {
+            return mailPiece != null
+                && (mailPiece.IsSqlItem || firstOrSecondClassProductIds.Contains(mailPiece.Summary?.ProductId, StringComparer.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// A failed lookup is a first or second class item when the service answered that the
+        /// item's product carries no tracking information (error 1307, with or without its "E").
+        /// </summary>
+        public static bool IsFirstOrSecondClass(Torvarel.NetworkError error)
+        {
+            return int.TryParse(error?.ErrorCode?.ToLower().TrimStart('e'), out var number) && number == 1307;
+        }
+
+        /// <summary>
+        /// Whether the estimated delivery line is left out: the item is delivered, or nothing is
+        /// known about when it will be.
+        /// </summary>
+        public static bool IsDeliveredOrHasNoEdw(MailPieces mailPiece)
+        {
+            var estimatedDelivery = mailPiece?.EstimatedDelivery;
+            return IsEventDelivered(mailPiece?.Summary?.LastEventCode)
+                || estimatedDelivery == null
+                || (string.IsNullOrWhiteSpace(estimatedDelivery.Date) && string.IsNullOrWhiteSpace(estimatedDelivery.StartOfEstimatedWindow) && string.IsNullOrWhiteSpace(estimatedDelivery.EndOfEstimatedWindow));
+        }
+
+        /// <summary>
+        /// The estimated delivery of a recently tracked item, worded as in the tracking result
+        /// for an item that is not due today.
+        /// </summary>
+        public static string RefreshItemHistoryEDW(EstimatedDelivery estimatedDelivery)
+        {
+            return estimatedDelivery == null ? string.Empty : GetEstimatedDeliveryWindow(string.Empty, estimatedDelivery);
+        }
+
+        /// <summary>
+        /// Gives the item of the summary its new alias and returns it; null when the summary does
+        /// not hold the item.
+        /// </summary>
+        public static MailPieces RefreshAlias(string mailPieceId, string alias, TrackingSummaryApiModel trackingSummary)
+        {
+            var mailPiece = trackingSummary?.MailPieces?.FirstOrDefault(x => x.MailPieceId == mailPieceId);
+            if (mailPiece != null)
+            {
+                mailPiece.Alias = alias ?? string.Empty;
+            }
+
+            return mailPiece;
+        }
+
+        /// <summary>
+        /// Copies the newer state of an item the user looked at (its status, last event and alias)
+        /// into the summary and returns the summary's item; null when the summary does not hold
+        /// it. The item is marked as visited.
+        /// </summary>
+        public static MailPieces RefreshHistoryItem(VisitedMailPieces notification, TrackingSummaryApiModel trackingSummary)
+        {
+            var mailPiece = trackingSummary?.MailPieces?.FirstOrDefault(x => x.MailPieceId == notification?.MailPieceId);
+            if (mailPiece == null)
+            {
+                return null;
+            }
+
+            if (mailPiece.LastEventDateTime == null || notification.LastEventDateTime > mailPiece.LastEventDateTime)
+            {
+                mailPiece.StatusCategory = notification.StatusCategory ?? mailPiece.StatusCategory;
+                mailPiece.LastEventCode = notification.LastEventCode ?? mailPiece.LastEventCode;
+                mailPiece.LastEventDateTime = notification.LastEventDateTime ?? mailPiece.LastEventDateTime;
+            }
+
+            if (!string.IsNullOrEmpty(notification.Alias))
+            {
+                mailPiece.Alias = notification.Alias;
+            }
+
+            mailPiece.HasBeenVisited = true;
+            return mailPiece;
+        }
+
+        /// <summary>
+        /// Marks which items of the summary have news the user has not seen: an item with a
+        /// notification not yet visited. With no notifications at all every item counts as seen.
+        /// </summary>
+        public static void MergeNotifications(List<VisitedMailPieces> notifications, TrackingSummaryApiModel trackingSummary, bool hasNotifications)
+        {
+            if (trackingSummary?.MailPieces == null)
+            {
+                return;
+            }
+
+            foreach (var mailPiece in trackingSummary.MailPieces)
+            {
+                var notification = hasNotifications ? notifications?.FirstOrDefault(x => x.MailPieceId == mailPiece.MailPieceId) : null;
+                mailPiece.HasBeenVisited = notification == null || notification.LastVisitedTimestamp != null;
+            }
+        }
+
+        /// <summary>
+        /// The events with the most recent first, as the timeline reads them. Events whose date
+        /// cannot be read keep their order after the dated ones; a null list stays null.
+        /// </summary>
+        public static List<Events> SortEventsByDate(this List<Events> events)
+        {
+            if (events == null)
+            {
+                return null;
+            }
+
+            return events
+                .Select((e, index) => (Event: e, Index: index, HasDate: DateTime.TryParse(e?.EventDateTime, out var date), Date: date))
+                .OrderByDescending(x => x.HasDate)
+                .ThenByDescending(x => x.Date)
+                .ThenBy(x => x.Index)
+                .Select(x => x.Event)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The items of a result by reference number with the latest news first; items without a
+        /// date keep their order after the dated ones. A null list gives an empty one.
+        /// </summary>
+        public static List<T> ReorderTorvevioMailList<T>(this List<T> mailList) where T : TrackingTorvevioDetailsModel
+        {
+            if (mailList == null)
+            {
+                return new List<T>();
+            }
+
+            return mailList
+                .Select((item, index) => (Item: item, Index: index, HasDate: DateTime.TryParse(item?.LastEventDateTime, out var date), Date: date))
+                .OrderByDescending(x => x.HasDate)
+                .ThenByDescending(x => x.Date)
+                .ThenBy(x => x.Index)
+                .Select(x => x.Item)
+                .ToList();
+        }
+
         public static string GetEstimatedDeliveryWindow(string lastEventName, EstimatedDelivery estimatedDelivery)
         {
             // Any failure, such as a null event name or null estimate, or an exception from

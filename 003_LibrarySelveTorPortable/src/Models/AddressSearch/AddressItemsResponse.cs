@@ -8,14 +8,14 @@ namespace Library.SelveTor.Portable.Models.AddressSearch
     /// </summary>
     public class AddressItemsResponse
     {
-        public List<AddressResultItem> Items { get; set; } = new List<AddressResultItem>();
+        public List<AddressSummaryModel> Items { get; set; } = new List<AddressSummaryModel>();
     }
 
     /// <summary>
     /// One search result: a single address, or a group of addresses whose Id is searched again to
     /// list them. Values are kept exactly as sent, so Description may be null.
     /// </summary>
-    public class AddressResultItem
+    public class AddressSummaryModel
     {
         public string Id { get; set; }
 

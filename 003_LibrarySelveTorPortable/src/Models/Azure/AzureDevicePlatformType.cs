@@ -8,5 +8,6 @@ namespace Library.SelveTor.Portable.Models.Azure
         Gcm = 1,
         Apns = 2,
         fcmV1 = 3,
+        Android = 4
     }
 }

@@ -13,5 +13,7 @@ namespace Library.SelveTor.Portable.Models.SqlLite
         public int Id { get; set; }
         public string ReferenceNumber { get; set; } = string.Empty;
         public DateTime DateCreated { get; set; }
+        public string ErrorCode { get; set; } = string.Empty;
+        public string Alias { get; set; } = string.Empty;
     }
 }

@@ -14,5 +14,14 @@ namespace Library.SelveTor.Portable.Models.SqlLite
         /// </summary>
         [PrimaryKey, Column("id")]
         public int Id { get; set; }
+
+        /// <summary>
+        /// The message stays hidden until this time; null when no reminder was asked for.
+        /// </summary>
+        public DateTime? RemindMeLaterDateTime { get; set; }
+
+        public bool DontShowAgain { get; set; }
+
+        public bool ReadInMessageCentre { get; set; }
     }
 }

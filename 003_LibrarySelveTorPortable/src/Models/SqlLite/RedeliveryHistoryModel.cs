@@ -28,5 +28,12 @@ namespace Library.SelveTor.Portable.Models.SqlLite
         /// Defaults to DateTime.MinValue until set.
         /// </summary>
         public DateTime TimeStamp { get; set; } = new DateTime();
+
+        /// <summary>
+        /// The e-mail given for the booking and the kind of place chosen, or null when not given.
+        /// </summary>
+        public string EmailAddress { get; set; }
+
+        public string RedeliveryWhereType { get; set; }
     }
 }

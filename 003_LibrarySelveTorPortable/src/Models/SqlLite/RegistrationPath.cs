@@ -5,5 +5,10 @@ namespace Library.SelveTor.Portable.Models.SqlLite
         RegistrationResult,
         Password,
         Unknown,
+        Start,
+        FirstPage,
+        AddressScreen,
+        CreateAccount,
+        Restart
     }
 }

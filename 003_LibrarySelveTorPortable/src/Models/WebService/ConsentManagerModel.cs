@@ -29,8 +29,20 @@ namespace Library.SelveTor.Portable.Models.WebService
         [JsonProperty("actionTwoLabel")]
         public string ActionTwoLabel { get; set; }
 
+        [JsonProperty("actionThreeLabel")]
+        public string ActionThreeLabel { get; set; }
+
         [JsonProperty("categories")]
         public IEnumerable<Category> Categories { get; set; }
+
+        /// <summary>
+        /// The page as JSON under the same names it is read with, so it can be handed to the
+        /// screen that shows it.
+        /// </summary>
+        public string Serialize()
+        {
+            return JsonConvert.SerializeObject(this);
+        }
     }
 
     public class Category

@@ -20,6 +20,12 @@ namespace Library.SelveTor.Portable.Models.WebService
         public string CollectionTypeDescription { get; set; }
 
         /// <summary>
+        /// True for a home test kit, which cannot be collected whatever its eligibility says.
+        /// </summary>
+        [JsonProperty(PropertyName = "isCovidKit")]
+        public bool IsCovidKit { get; set; }
+
+        /// <summary>
         /// Both eligibility flags read as false when absent from the response.
         /// </summary>
         [JsonProperty(PropertyName = "isEligibleForCollection")]

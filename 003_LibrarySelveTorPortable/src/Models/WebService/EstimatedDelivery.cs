@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using Newtonsoft.Json;
 
 namespace Library.SelveTor.Portable.Models.WebService
@@ -16,5 +18,37 @@ namespace Library.SelveTor.Portable.Models.WebService
 
         [JsonProperty(PropertyName = "endOfEstimatedWindow")]
         public string EndOfEstimatedWindow { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The same estimate as dates, the form the pending items and the stored notifications
+        /// keep: a window end is put on the estimated day when there is one. Text that does not
+        /// read as a date or time becomes null.
+        /// </summary>
+        public static implicit operator MyTrackedItems.EstimatedDelivery(EstimatedDelivery estimatedDelivery)
+        {
+            if (estimatedDelivery == null)
+            {
+                return null;
+            }
+
+            var date = ParseDateTime(estimatedDelivery.Date)?.Date;
+
+            return new MyTrackedItems.EstimatedDelivery
+            {
+                Date = date,
+                StartOfEstimatedWindow = OnDay(ParseDateTime(estimatedDelivery.StartOfEstimatedWindow), date),
+                EndOfEstimatedWindow = OnDay(ParseDateTime(estimatedDelivery.EndOfEstimatedWindow), date)
+            };
+        }
+
+        private static DateTime? ParseDateTime(string value)
+        {
+            return DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateTime) ? dateTime : null;
+        }
+
+        private static DateTime? OnDay(DateTime? time, DateTime? day)
+        {
+            return time != null && day != null ? day.Value + time.Value.TimeOfDay : time;
+        }
     }
 }

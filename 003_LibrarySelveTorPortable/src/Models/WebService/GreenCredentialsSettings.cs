@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
 namespace Library.SelveTor.Portable.Models.WebService
 {
     /// <summary>
@@ -5,5 +8,10 @@ namespace Library.SelveTor.Portable.Models.WebService
     /// </summary>
     public class GreenCredentialsSettings
     {
+        [JsonProperty(PropertyName = "showTrackAnItemBanner")]
+        public bool ShowTrackAnItemBanner { get; set; }
+
+        [JsonProperty(PropertyName = "trackAnItemBannerMessages")]
+        public List<string> TrackAnItemBannerMessages { get; set; }
     }
 }

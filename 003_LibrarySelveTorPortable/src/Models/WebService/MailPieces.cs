@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
@@ -36,6 +37,36 @@ namespace Library.SelveTor.Portable.Models.WebService
         [JsonProperty(PropertyName = "links")]
         public Links Links { get; set; } = new Links();
 
+        [JsonProperty(PropertyName = "statusCategory")]
+        public string StatusCategory { get; set; }
+
+        [JsonProperty(PropertyName = "lastEventCode")]
+        public string LastEventCode { get; set; }
+
+        [JsonProperty(PropertyName = "lastEventDateTime")]
+        public DateTime? LastEventDateTime { get; set; }
+
+        [JsonProperty(PropertyName = "postieAliasName")]
+        public string PostieAliasName { get; set; }
+
+        /// <summary>
+        /// Why the item could not be tracked; null for a tracked item.
+        /// </summary>
+        [JsonProperty(PropertyName = "error")]
+        public ErrorModel Error { get; set; }
+
+        /// <summary>
+        /// Null when the sender gave no details before sending.
+        /// </summary>
+        [JsonProperty(PropertyName = "preadvice")]
+        public Preadvice Preadvice { get; set; }
+
+        /// <summary>
+        /// The HTTP status the summary gives for this one item, such as "200" when it was found.
+        /// </summary>
+        [JsonProperty(PropertyName = "status")]
+        public string Status { get; set; }
+
         /// <summary>
         /// These are public fields without JsonProperty. Newtonsoft still reads and writes them
         /// under their own field names.
@@ -43,5 +74,10 @@ namespace Library.SelveTor.Portable.Models.WebService
         public bool IsSqlItem = false;
         public int SqlId = -1;
         public string Alias = string.Empty;
+        public bool HasBeenVisited = false;
+        /// <summary>
+        /// Set on a pending item that the tracking summary did not list.
+        /// </summary>
+        public bool NotInSummaryResponse = false;
     }
 }

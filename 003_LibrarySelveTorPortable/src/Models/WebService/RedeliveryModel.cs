@@ -12,6 +12,40 @@ namespace Library.SelveTor.Portable.Models.WebService
     /// </summary>
     public class RedeliveryModel
     {
+        private static readonly object Lock = new object();
+        private static RedeliveryModel instance;
+
+        /// <summary>
+        /// The booking the redelivery steps fill in, one screen after another. Created under the
+        /// lock on first read, like the other journey progress models.
+        /// </summary>
+        public static RedeliveryModel Instance
+        {
+            get
+            {
+                lock (Lock)
+                {
+                    if (instance == null)
+                    {
+                        instance = new RedeliveryModel();
+                    }
+
+                    return instance;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Starts a new booking; the next read of Instance gives an empty model.
+        /// </summary>
+        public static void ClearInstance()
+        {
+            lock (Lock)
+            {
+                instance = null;
+            }
+        }
+
         public string Name { get; set; } = string.Empty;
 
         public string AddressFlatNumber { get; set; } = string.Empty;

@@ -18,6 +18,12 @@ namespace Library.SelveTor.Portable.Models.WebService
         /// </summary>
         [Newtonsoft.Json.JsonProperty(PropertyName = "jwt")]
         public string Jwt { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The token for the summary of the items still in transit.
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty(PropertyName = "jwtActive")]
+        public string JwtActive { get; set; } = string.Empty;
     }
 
     public class TrackingHistoryMpdetail

@@ -12,6 +12,15 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
             return baseUrl + "pending/items";
         }
 
+        /// <summary>
+        /// The signed-in user's pending items on the protected host, for requests that carry the
+        /// sensor data header.
+        /// </summary>
+        public static string GetLoggedInProtectedPendingItemsUrl()
+        {
+            return $"{GetProtectedSelveTorUrl()}/track/v2/user/pending/items";
+        }
+
         public static string GetMockUrl()
         {
             // A fixed address that ignores both the gateway base and the SelveTor base.

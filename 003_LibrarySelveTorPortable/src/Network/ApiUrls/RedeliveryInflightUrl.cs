@@ -21,6 +21,15 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
             return $"{baseUrl}{mailpieceId}/options?postCode={postcode}";
         }
 
+        /// <summary>
+        /// The chosen option is posted to the options of the mail piece, without the postcode,
+        /// which travels in the body.
+        /// </summary>
+        public static string RedeliveryOptionsSubmit(string mailpieceId)
+        {
+            return $"{baseUrl}{mailpieceId}/options";
+        }
+
         public static string NeighbouringPostcode(string originalPostcode, string neighbouringPostcode)
         {
             return $"{GetSelveTorUrl()}/addresses/v1/{originalPostcode}/matches?neighbouringPostcode={neighbouringPostcode}";

@@ -13,6 +13,23 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
             return baseUrl;
         }
         
+        /// <summary>
+        /// The dates an item can be redelivered on, from the postcode and the date on the card.
+        /// Unlike the steps, this is an API call on the app's own host.
+        /// </summary>
+        public static string GetRedeliveryDates(string postcode, string dateOnCard)
+        {
+            return $"{BaseUrl.GetSelveTorUrl()}/redelivery/v1/dates?postCode={postcode}&dateOnCard={dateOnCard}";
+        }
+
+        /// <summary>
+        /// Books the redelivery itself, on the same API as the dates.
+        /// </summary>
+        public static string GetRedeliverySchedule()
+        {
+            return $"{BaseUrl.GetSelveTorUrl()}/redelivery/v1/schedule";
+        }
+
         public static string RedeliveryStep1()
         {
             return $"{baseUrl}book";

@@ -14,9 +14,28 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         /// </summary>
         private static readonly string protectedBaseUrl = GetProtectedSelveTorUrl();
 
+        /// <summary>
+        /// The list of known senders and the addresses of their logos.
+        /// </summary>
+        public static string GetSendersLogos()
+        {
+            return baseUrl + trackingUrl + "senders/logos";
+        }
+
         public static string GetTrackingEvents(string referenceNumber)
         {
             return baseUrl + trackingUrl + referenceNumber + "/events";
+        }
+
+        /// <summary>
+        /// With a postcode the events include the details kept for the recipient; a null or empty
+        /// postcode gives the plain address above.
+        /// </summary>
+        public static string GetTrackingEvents(string referenceNumber, string postcode)
+        {
+            return string.IsNullOrEmpty(postcode)
+                ? GetTrackingEvents(referenceNumber)
+                : GetTrackingEvents(referenceNumber) + "?postcode=" + System.Uri.EscapeDataString(postcode);
         }
         
         /// <summary>
@@ -30,6 +49,14 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         /// <summary>
         /// Same path as the history call; the mail piece id in the query picks the entry to delete.
         /// </summary>
+        /// <summary>
+        /// Returns at most maxItems history entries.
+        /// </summary>
+        public static string GetTrackingHistory(string guid, string clientIdKey, int maxItems)
+        {
+            return baseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?limit=" + maxItems;
+        }
+
         public static string GetTrackingDelete(string guid, string clientIdKey, string referenceNumber)
         {
             return baseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?mailPieceId=" + referenceNumber;
@@ -51,6 +78,20 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         public static string GetTrackingSafePlace(string imageHref)
         {
             return baseUrl + imageHref;
+        }
+
+        /// <summary>
+        /// The signature and safe place images on the protected host, for requests that carry the
+        /// sensor data header.
+        /// </summary>
+        public static string GetProtectedTrackingSignatureImage(string imageHref)
+        {
+            return protectedBaseUrl + imageHref;
+        }
+
+        public static string GetProtectedTrackingSafePlace(string imageHref)
+        {
+            return protectedBaseUrl + imageHref;
         }
         
         public static string GetTrackingAlias()

@@ -23,6 +23,32 @@ namespace Library.SelveTor.Portable.Network.HelperNetwork
         };
 
         // Extension method
+        /// <summary>
+        /// Finds the first link written as an HTML anchor in a text. Gives the text with the anchor
+        /// replaced by its words, those words and the address; all three are null when the text has
+        /// no anchor. For example, "See <a href='https://x'>terms</a>." gives "See terms.",
+        /// "terms" and "https://x".
+        /// </summary>
+        public static (string text, string linkText, string linkUrl) ExtractLinkFromText(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return (null, null, null);
+            }
+
+            var match = System.Text.RegularExpressions.Regex.Match(text,
+                "<a\\s+[^>]*href\\s*=\\s*[\"']([^\"']+)[\"'][^>]*>(.*?)</a>",
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+            if (!match.Success)
+            {
+                return (null, null, null);
+            }
+
+            var linkText = match.Groups[2].Value;
+            var plainText = text.Substring(0, match.Index) + linkText + text.Substring(match.Index + match.Length);
+            return (plainText, linkText, match.Groups[1].Value);
+        }
+
         public static string AppendConsentCategoryIdsToUrl(this string url, int[] userConsentCategoryIds)
         {
             if (url == null)

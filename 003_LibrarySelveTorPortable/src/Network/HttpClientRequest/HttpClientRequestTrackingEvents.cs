@@ -36,6 +36,15 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             StartRequest(true);
         }
 
+        /// <summary>
+        /// The postcode, when given, is sent with the reference number.
+        /// </summary>
+        public void StartRequestEvents(string referenceNumber, string postcode)
+        {
+            url = TrackingUrl.GetTrackingEvents(referenceNumber, postcode);
+            StartRequest(true);
+        }
+
         protected override Task<HttpResponseMessage> CreateHttpResponseMessage()
         {
             var message = new HttpRequestMessage

@@ -50,6 +50,16 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             StartRequest(true);
         }
 
+        /// <summary>
+        /// The same fetch with the number of entries chosen by the caller.
+        /// </summary>
+        public void StartRequestHistory(int maxItems)
+        {
+            deletedReferenceNumber = string.Empty;
+            url = TrackingUrl.GetTrackingHistory(httpHelperModel.Guid, httpHelperModel.XIbmClientIdKey, maxItems);
+            StartRequest(true);
+        }
+
         public void StartRequestDelete(string referenceNumber)
         {
             // Set before StartRequest so CreateHttpResponseMessage picks DELETE and the response

@@ -36,6 +36,15 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             StartRequest();
         }
 
+        /// <summary>
+        /// A protected journey fetches the image from the protected host.
+        /// </summary>
+        public void StartRequestSafePlace(string imageHref, bool protectedJourney)
+        {
+            url = protectedJourney ? TrackingUrl.GetProtectedTrackingSafePlace(imageHref) : TrackingUrl.GetTrackingSafePlace(imageHref);
+            StartRequest();
+        }
+
         protected override Task<HttpResponseMessage> CreateHttpResponseMessage()
         {
             var httpRequestMessage = new HttpRequestMessage

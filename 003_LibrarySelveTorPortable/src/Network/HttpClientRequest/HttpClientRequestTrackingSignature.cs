@@ -37,6 +37,15 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             StartRequest();
         }
 
+        /// <summary>
+        /// A protected journey fetches the image from the protected host.
+        /// </summary>
+        public void StartRequestSignatureImage(string imageHref, bool protectedJourney)
+        {
+            url = protectedJourney ? TrackingUrl.GetProtectedTrackingSignatureImage(imageHref) : TrackingUrl.GetTrackingSignatureImage(imageHref);
+            StartRequest();
+        }
+
         protected override Task<HttpResponseMessage> CreateHttpResponseMessage()
         {
             var httpRequestMessage = new HttpRequestMessage

@@ -1,7 +1,8 @@
 namespace Library.SelveTor.Portable.StateMachines.ArSizer
 {
     /// <summary>
-    /// Triggers that move the sizer between states.
+    /// Triggers that move the sizer between states. The last four are the names the measuring
+    /// screen fires for the same triggers: a plane found sends it looking for a surface.
     /// </summary>
     public enum ArSizerTrigger
     {
@@ -11,6 +12,10 @@ namespace Library.SelveTor.Portable.StateMachines.ArSizer
         SurfaceFound,
         SelectABox,
         AnchorBox,
-        UnAnchorBox
+        UnAnchorBox,
+        Started = Startup,
+        PlaneFound = FindASurface,
+        SurfaceHit = SurfaceFound,
+        BoxAnchored = AnchorBox
     }
 }

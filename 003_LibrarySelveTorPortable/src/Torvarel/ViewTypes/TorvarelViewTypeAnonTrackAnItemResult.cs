@@ -20,6 +20,7 @@ public class TorvarelViewTypeAnonTrackAnItemResult : TorvarelViewTypeAnonTrackAn
     public TorvarelEventType HowWasYourDeliveryEvent { get; }
     public TorvarelEventType MoreInfoEvent { get; }
     public TorvarelEventType ProofOfDeliveryEvent { get; }
+    public TorvarelEventType EditYourItemEvent { get; }
 
     public TorvarelViewTypeAnonTrackAnItemResult()
     {
@@ -30,5 +31,6 @@ public class TorvarelViewTypeAnonTrackAnItemResult : TorvarelViewTypeAnonTrackAn
         MoreInfoEvent = TorvarelEventType.BuildEvent(this, "MoreInfo");
         ProofOfDeliveryEvent = TorvarelEventType.BuildEvent(this, "ProofOfDelivery");
         ChangeDeliveryOptionEvent = TorvarelEventType.BuildEvent(this, "ChangeDeliveryOption");
+        EditYourItemEvent = TorvarelEventType.BuildEvent(this, "EditYourItem");
     }
 }

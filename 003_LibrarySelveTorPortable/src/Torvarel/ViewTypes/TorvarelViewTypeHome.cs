@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 {
 	/// <summary>
@@ -30,6 +32,22 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 		public TorvarelEventType MyPostageReceiptsEvent { get; }
 
 		public TorvarelEventType HelpAndSupportEvent { get; }
+
+		/// <summary>
+		/// A carousel card click carries the same fields as a button event, named after the card's
+		/// description, plus the link the card opens.
+		/// </summary>
+		public TorvarelComplexEventType CarouselClickEvent(string description, string link)
+		{
+			var clickEvent = TorvarelEventType.BuildEvent(this, description, TorvarelActionTriggerType.LinearLayout, PageName.PathWithoutPrefix + ">Carousel>" + description);
+			return TorvarelComplexEventType.BuildComplexEvent(this, new Dictionary<string, object>
+			{
+				{"eventName", clickEvent.EventName},
+				{"actionTrigger", clickEvent.ActionTrigger},
+				{"actionEventName", clickEvent.ActionEventName},
+				{"link_name", link}
+			});
+		}
 
 		/// <summary>
 		/// The address finder entry uses the navigation event builder, which gives a different

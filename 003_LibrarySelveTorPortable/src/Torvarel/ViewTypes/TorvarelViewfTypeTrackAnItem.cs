@@ -15,6 +15,15 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 		public TorvarelEventType CameraEvent { get; }
 		public TorvarelEventType TrackYourDeliveryEvent { get; }
 		public TorvarelEventType BarcodeScannerEvent { get; }
+		public TorvarelEventType TrackAnItemEvent { get; }
+
+		/// <summary>
+		/// The recently tracked list events are built on each call, as the list refreshes, loads
+		/// more or reaches its end.
+		/// </summary>
+		public TorvarelEventType RefreshRecentlyTrackedItemsEvent() => TorvarelEventType.BuildEvent(this, "RefreshRecentlyTrackedItems", TorvarelActionTriggerType.Swipe);
+		public TorvarelEventType LoadMoreTrackedItemsEvent() => TorvarelEventType.BuildEvent(this, "LoadMoreTrackedItems");
+		public TorvarelEventType FullItemsLoadedEvent() => TorvarelEventType.BuildEvent(this, "FullItemsLoaded", TorvarelActionTriggerType.Info);
 
 		// Constructor
 		public TorvarelViewTypeTrackAnItem()
@@ -24,6 +33,7 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 			CameraEvent = TorvarelEventType.BuildEvent(this, "Camera", TorvarelActionTriggerType.Button);
 			TrackYourDeliveryEvent = TorvarelEventType.BuildEvent(this, "TrackYourDelivery");
 			BarcodeScannerEvent = TorvarelEventType.BuildEvent(this, "BarcodeScanner", TorvarelActionTriggerType.Button);
+			TrackAnItemEvent = TorvarelEventType.BuildEvent(this, "TrackAnItem", TorvarelActionTriggerType.Button);
 		}
 	}
 
@@ -38,10 +48,12 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 
 		// Events
 		public TorvarelEventType ShowOnMapEvent { get;  }
+		public TorvarelEventType ViewLiveTrackingEvent { get; }
 
 		public TorvarelViewTypeTrackAnItemResult()
 		{
 			ShowOnMapEvent = TorvarelEventType.BuildEvent(this, "ShowOnMap", TorvarelActionTriggerType.Button);
+			ViewLiveTrackingEvent = TorvarelEventType.BuildEvent(this, "ViewLiveTracking", TorvarelActionTriggerType.Button);
 		}
 	}
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Library.SelveTor.Portable.Enums;
 using Microsoft.AppCenter.Analytics;
 using MonkeyCache.FileStore;
 
@@ -45,14 +46,17 @@ namespace Library.SelveTor.Portable.Utils.MonkeyCache
             return $"iv_overlay_{imagePlaceholderId}";
         }
 
-        public static async Task<byte[]> GetImage(HttpClient httpClient, int imagePlaceholderId, string imageUrl)
+        /// <summary>
+        /// An image of a given type is cached under its own key, apart from the overlays.
+        /// </summary>
+        public static async Task<byte[]> GetImage(HttpClient httpClient, int imagePlaceholderId, string imageUrl, RmHostedAppImageType? imageType = null)
         {
             if (httpClient == null)
             {
                 return null;
             }
 
-            var key = GetKey(imagePlaceholderId);
+            var key = imageType == null ? GetKey(imagePlaceholderId) : $"{imageType}_{imagePlaceholderId}";
 
             try
             {

@@ -1,4 +1,5 @@
 using Library.SelveTor.Portable.Models.SendAnItem;
+using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel.Extensions;
 using Library.SelveTor.Portable.Utils;
 using Newtonsoft.Json;
@@ -16,6 +17,13 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes.SendAnItem
     public abstract class TorvarelViewTypeSendAnItemBase : TorvarelViewType
     {
         public override string PageApplicationName => "SendAnItem";
+
+        /// <summary>
+        /// Field-validation errors of the address screens. They are static because they do not
+        /// depend on which address screen shows them: SendAnItem001 and SendAnItem002.
+        /// </summary>
+        public static NetworkError ErrorInvalidPhone => NetworkError.BuildError("SendAnItem", 1, StringResource.error_please_enter_a_valid_phone_number);
+        public static NetworkError ErrorInvalidEmail => NetworkError.BuildError("SendAnItem", 2, StringResource.error_invalid_email_address);
 
         /// <summary>
         /// Off by default, so screens before the order summary send only the base page data.

@@ -1,3 +1,5 @@
+using Library.SelveTor.Portable.SharedResources;
+
 namespace Library.SelveTor.Portable.Torvarel.ViewTypes.ServicesNearYou
 {
 	/// <summary>
@@ -9,6 +11,9 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes.ServicesNearYou
 		// Base routes
 		public override string PageApplicationStep => "Search";
 		public override TorvarelTemplateType PageTemplate => TorvarelTemplateType.Search;
+
+		// Errors
+		public NetworkError ErrorCantFindLocation => NetworkError.BuildError(PageApplicationName, 1, StringResource.error_we_cant_find_your_location, TorvarelErrorTypeCategory.SystemError);
 
 		// Events
 		public TorvarelEventType SearchEvent { get; }

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.ApiFactory
+{
+    /// <summary>
+    /// Factories of the API clients.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Flow
+{
+    /// <summary>
+    /// Journey flow state.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

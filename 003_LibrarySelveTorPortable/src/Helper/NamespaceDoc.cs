@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Helper
+{
+    /// <summary>
+    /// Helpers. Those in use are in Utils.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Managers
+{
+    /// <summary>
+    /// Managers of shared state.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

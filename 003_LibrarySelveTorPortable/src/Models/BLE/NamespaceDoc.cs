@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Models.BLE
+{
+    /// <summary>
+    /// Bluetooth models.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

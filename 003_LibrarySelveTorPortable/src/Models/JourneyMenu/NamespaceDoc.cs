@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Models.JourneyMenu
+{
+    /// <summary>
+    /// Journey menu models.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library.SelveTor.Portable.Models.WebService.OneLink
+{
+    /// <summary>
+    /// Deep link models.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
