@@ -235,6 +235,29 @@ namespace Java.Interop
 		public string [] TypeParameters { get; }
 	}
 
+	public static partial class JavaObjectExtensions
+	{
+		/// <summary>The object as TResult; without a Java VM a peer has only its managed type, so this is a checked cast.</summary>
+		public static TResult JavaCast<TResult> (this Android.Runtime.IJavaObject instance)
+			where TResult : class, Android.Runtime.IJavaObject
+			=> Android.Runtime.Extensions.JavaCast<TResult> (instance);
+	}
+
+	/// <summary>Exposes a managed method to Java under a name; with no Java VM it only marks the method.</summary>
+	[AttributeUsage (AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
+	public sealed class ExportAttribute : Attribute
+	{
+		public ExportAttribute ()
+		{
+		}
+
+		public ExportAttribute (string name) => Name = name;
+
+		public string Name { get; }
+
+		public string [] Throws { get; set; }
+	}
+
 	/// <summary>
 	/// Maps Java class names to managed binding types. Bindings register their packages here; a Java
 	/// name is looked up among the managed type names a package lists.

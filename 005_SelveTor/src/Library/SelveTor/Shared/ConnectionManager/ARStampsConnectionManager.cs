@@ -1,4 +1,5 @@
 using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.Login;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.HelperNetwork;

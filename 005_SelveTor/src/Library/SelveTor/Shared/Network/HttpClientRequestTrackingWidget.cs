@@ -18,6 +18,7 @@ using Android.Content;
 using Library.SelveTor.Portable.Utils;
 using System.Net.Http;
 using Library.SelveTor.Portable.Enums;
+using MailPieces = Library.SelveTor.Portable.Models.WebService.MailPieces;
 
 namespace Library.SelveTor.Shared.Network
 {
@@ -76,7 +77,7 @@ namespace Library.SelveTor.Shared.Network
             catch (Exception)
             {
                 iNetworkAndHttpClient?.FinishedNetwork();
-                iNetworkAndHttpClient?.FailedNetwork();
+                iNetworkAndHttpClient?.FailedNetwork(null);
             }
 
         }
@@ -86,7 +87,7 @@ namespace Library.SelveTor.Shared.Network
             keyLoginInfo = _keychainHelper.GetKeyChainValue("User Info");
             string userInfo = keyLoginInfo.Key;
             var helperModel = BaseHelper.CreateHttpHelperModel(_context, userInfo, null);
-            TrackingPendingItemsClientWrapper mailPieceClientWrapper = new TrackingPendingItemsClientWrapper(httpClient, helperModel, iNetworkAndHttpClient);
+            TrackingPendingItemsClientWrapper mailPieceClientWrapper = new TrackingPendingItemsClientWrapper(httpClient, helperModel, iNetworkAndHttpClient as INetworkAndHttpClientBase);
             ApiResponse<MyTrackedItemsModel> response = await mailPieceClientWrapper.GetPendingItemsAsync();
             if (response != null && response.IsSuccess)
             {
@@ -139,7 +140,7 @@ namespace Library.SelveTor.Shared.Network
             var helperModel = BaseHelper.CreateHttpHelperModel(_context, _trackingClientId, null);
             var trackingClientWrapper = new TrackingHistoryClientWrapper(httpClient,
                                                     helperModel,
-                                                    iNetworkAndHttpClient);
+                                                    iNetworkAndHttpClient as INetworkAndHttpClientBase);
             response = await trackingClientWrapper.GetHistoryAsync();
             if (response != null && response.IsSuccess)
             {
@@ -161,7 +162,7 @@ namespace Library.SelveTor.Shared.Network
             var helperModel = BaseHelper.CreateHttpHelperModel(_context, _trackingClientId, null);
             var trackingClientWrapper = new TrackingSummaryClientWrapper(httpClient,
                                                     helperModel,
-                                                    iNetworkAndHttpClient);
+                                                    iNetworkAndHttpClient as INetworkAndHttpClientBase);
             response = await trackingClientWrapper.GetSummaryAsync(jwtToken);
             if (response != null && response.IsSuccess)
             {

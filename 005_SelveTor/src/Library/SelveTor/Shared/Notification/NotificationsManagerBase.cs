@@ -7,6 +7,7 @@ using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.SqlLite;
 using Microsoft.AppCenter.Analytics;
+using ApiUrls = Library.SelveTor.Portable.Network.ApiUrls;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -228,10 +229,11 @@ namespace Library.SelveTor.Shared.Notification
             // The response is usable if its date is today or later, or it has no date but has a
             // start or end of window. EstimatedDelivery is dereferenced here, so it must not be
             // null.
-            bool isValidEstimatedDeliveryInResponse = trackApiResponse.EstimatedDelivery.Date?.Date >= DateTime.Today.Date || 
-                                                      trackApiResponse.EstimatedDelivery.Date == null && 
-                                                      (trackApiResponse.EstimatedDelivery.StartOfEstimatedWindow != null || 
-                                                      trackApiResponse.EstimatedDelivery.EndOfEstimatedWindow != null);
+            EstimatedDelivery responseEstimatedDelivery = trackApiResponse.EstimatedDelivery;
+            bool isValidEstimatedDeliveryInResponse = responseEstimatedDelivery.Date?.Date >= DateTime.Today.Date || 
+                                                      responseEstimatedDelivery.Date == null && 
+                                                      (responseEstimatedDelivery.StartOfEstimatedWindow != null || 
+                                                      responseEstimatedDelivery.EndOfEstimatedWindow != null);
             // A new item with no usable estimate is not stored at all, and nothing is refreshed.
             if (visitedMailPieceInDb == null)
             {

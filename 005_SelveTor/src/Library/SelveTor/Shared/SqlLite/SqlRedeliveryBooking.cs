@@ -2,7 +2,6 @@ using System;
 using Android.Content;
 using Library.SelveTor.Portable.Models.SqlLite;
 using Library.SelveTor.Portable.Utils;
-using Library.SelveTor.Portable.Models.WebService.MyRedelivery.Response;
 using Library.SelveTor.Shared.Encryption;
 using System.Collections.Generic;
 using System.Linq;

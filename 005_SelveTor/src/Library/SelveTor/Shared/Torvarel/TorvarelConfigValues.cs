@@ -1,4 +1,5 @@
 using Torvarel;
+using Environment = Torvarel.Environment;
 
 namespace Library.SelveTor.Shared.Torvarel
 {
