@@ -1,0 +1,463 @@
+// Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
+// Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
+// type, check, row, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// prints what happened, each answer followed by a blank line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Android.App;
+using Android.Content.Res;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Google.Android.Material.Snackbar;
+using Google.Android.Material.TextField;
+
+namespace SelveTor.Device
+{
+    public static class Program
+    {
+        private const string AppAssemblyName = "SelveTor.Droid";
+        private const string DeviceDirVariable = "SELVETOR_DEVICE_DIR";
+
+        private const string Usage =
+            "SelveTor.Device [--device-dir DIR]\n" +
+            "  --device-dir DIR   keep the device's data (preferences, databases, cache) in DIR; a new folder is a fresh device";
+
+        private const string Commands =
+            "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
+            "click ID          tap the view with that id\n" +
+            "type ID TEXT      set the text of the text field with that id (TEXT is the rest of the line)\n" +
+            "check ID          toggle the checkbox or switch with that id\n" +
+            "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
+            "back              press Back\n" +
+            "help              this list\n" +
+            "quit              stop (so does the end of the input)\n" +
+            "ID is the id's name in the layout (login_button); the framework's own ids may have android: in front (android:button1 is an\n" +
+            "alert dialog's positive button, button2 its negative one).";
+
+        public static int Main(string[] args)
+        {
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--device-dir" && i + 1 < args.Length)
+                {
+                    var directory = Path.GetFullPath(args[++i]);
+                    Directory.CreateDirectory(directory);
+                    Environment.SetEnvironmentVariable(DeviceDirVariable, directory);
+                }
+                else if (args[i] == "--help" || args[i] == "-h")
+                {
+                    Console.WriteLine(Usage);
+                    Console.WriteLine();
+                    Console.WriteLine(Commands);
+                    return 0;
+                }
+                else
+                {
+                    Console.Error.WriteLine("unknown option " + args[i]);
+                    Console.Error.WriteLine(Usage);
+                    return 2;
+                }
+            }
+
+            UiLoop.Install();
+            UiLoop.UnhandledException += ReportError;
+            if (!Start())
+            {
+                return 1;
+            }
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0)
+                {
+                    continue;
+                }
+                if (line == "quit")
+                {
+                    break;
+                }
+                try
+                {
+                    Execute(line);
+                }
+                catch (Exception e)
+                {
+                    ReportError(e);
+                }
+                if (!UiLoop.RunUntilIdle())
+                {
+                    Console.WriteLine("(the app was still busy after " + UiLoop.DefaultTimeout.TotalSeconds + " s)");
+                }
+                Console.WriteLine();
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Starts the app as the launcher does: its Application (OnCreate), then the activity marked MainLauncher.
+        /// </summary>
+        private static bool Start()
+        {
+            Assembly app;
+            try
+            {
+                app = Assembly.Load(new AssemblyName(AppAssemblyName));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("The app's assembly " + AppAssemblyName + " could not be loaded: " + e.Message);
+                return false;
+            }
+
+            var types = TypesOf(app).ToList();
+            var applicationType = types.FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.IsDefined(typeof(ApplicationAttribute), false));
+            var launcherType = types.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract
+                && t.GetCustomAttribute<ActivityAttribute>(false)?.MainLauncher == true);
+            if (launcherType == null)
+            {
+                Console.WriteLine("No activity in " + AppAssemblyName + " is marked [Activity(MainLauncher = true)]: there is nothing to launch.");
+                return false;
+            }
+
+            try
+            {
+                ActivityStack.StartApplication(applicationType ?? typeof(Application));
+                ActivityStack.Launch(launcherType);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("The app stopped while starting: " + e.GetType().Name + ": " + e.Message);
+                Console.Error.WriteLine(e);
+                return false;
+            }
+            if (!UiLoop.RunUntilIdle())
+            {
+                Console.WriteLine("(the app was still busy after " + UiLoop.DefaultTimeout.TotalSeconds + " s)");
+            }
+            Console.WriteLine("started " + (applicationType ?? typeof(Application)).FullName + ", launched " + launcherType.FullName);
+            Console.WriteLine();
+            return true;
+        }
+
+        private static IEnumerable<Type> TypesOf(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        private static void Execute(string line)
+        {
+            // command, id and the rest of the line as typed (a text to type may hold spaces)
+            var command = Word(ref line);
+            var id = Word(ref line);
+            var rest = line;
+
+            if ((command == "click" || command == "type" || command == "check" || command == "row") && id == null)
+            {
+                Console.WriteLine(command + " needs an id (help lists the commands)");
+                return;
+            }
+            switch (command)
+            {
+                case "screen":
+                    PrintScreen();
+                    break;
+                case "click":
+                    Click(id);
+                    break;
+                case "type":
+                    TypeInto(id, rest);
+                    break;
+                case "check":
+                    Check(id);
+                    break;
+                case "row":
+                    Row(id, rest);
+                    break;
+                case "back":
+                    Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
+                    break;
+                case "help":
+                    Console.WriteLine(Commands);
+                    break;
+                default:
+                    Console.WriteLine("unknown command " + command + " (help lists the commands)");
+                    break;
+            }
+        }
+
+        private static string Word(ref string line)
+        {
+            line = line.TrimStart();
+            if (line.Length == 0)
+            {
+                return null;
+            }
+            int space = line.IndexOf(' ');
+            var word = space < 0 ? line : line.Substring(0, space);
+            line = space < 0 ? string.Empty : line.Substring(space + 1);
+            return word;
+        }
+
+        private static void PrintScreen()
+        {
+            var current = ActivityStack.Current;
+            var roots = ActivityStack.VisibleRoots;
+            var dialogs = ActivityStack.Dialogs;
+            int activityRoots = roots.Count - dialogs.Count;
+
+            if (current == null)
+            {
+                Console.WriteLine("no activity: the app shows nothing");
+            }
+            else
+            {
+                var title = current.Title;
+                Console.WriteLine("activity " + current.GetType().Name + (string.IsNullOrEmpty(title) ? "" : " \"" + title + "\""));
+                if (activityRoots > 0)
+                {
+                    PrintTree(roots[0], 1, string.Empty);
+                }
+            }
+            for (int i = 0; i < dialogs.Count; i++)
+            {
+                Console.WriteLine("dialog " + dialogs[i]);
+                PrintTree(roots[activityRoots + i], 1, string.Empty);
+            }
+
+            var toast = ActivityStack.LastToast;
+            if (toast != null)
+            {
+                Console.WriteLine("last toast \"" + OneLine(toast.Text) + "\"");
+            }
+            var snackbar = Snackbar.Shown.LastOrDefault();
+            if (snackbar != null)
+            {
+                Console.WriteLine("last snackbar \"" + OneLine(snackbar.Text) + "\"" + (snackbar.ActionText == null ? "" : " [" + snackbar.ActionText + "]"));
+            }
+        }
+
+        /// <summary>One line for the view and, indented below, its shown children; hidden views are left out.</summary>
+        private static void PrintTree(View view, int depth, string prefix)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+            {
+                return;
+            }
+            Console.WriteLine(new string(' ', depth * 2) + prefix + Describe(view));
+            if (view is ViewGroup group)
+            {
+                bool isList = view is RecyclerView || view is AdapterView;
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    PrintTree(group.GetChildAt(i), depth + 1, isList ? "row " + i + ": " : string.Empty);
+                }
+            }
+        }
+
+        /// <summary>The view's type, #id name and text (as the view tells them), with its hint, error and states.</summary>
+        private static string Describe(View view)
+        {
+            var text = view.ToString();
+            if (view is TextView textView)
+            {
+                if (!string.IsNullOrEmpty(textView.Hint))
+                {
+                    text += " hint \"" + textView.Hint + "\"";
+                }
+                if (!string.IsNullOrEmpty(textView.Error))
+                {
+                    text += " error \"" + textView.Error + "\"";
+                }
+            }
+            if (view is ICheckable checkable && !(view is CompoundButton))
+            {
+                text += checkable.Checked ? " [x]" : " [ ]";
+            }
+            if (!view.Enabled)
+            {
+                text += " (disabled)";
+            }
+            return OneLine(text);
+        }
+
+        private static string OneLine(string text) => (text ?? string.Empty).Replace("\r", "").Replace("\n", "\\n");
+
+        /// <summary>The id's name as the app's resource class (or the framework) gives it; null for a view without one.</summary>
+        private static string IdName(View view)
+        {
+            if (view.Id == View.NoId)
+            {
+                return null;
+            }
+            try
+            {
+                return Application.Context.Resources.GetResourceEntryName(view.Id);
+            }
+            catch (Resources.NotFoundException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>The first shown view with that id name, looking in the top window first (dialogs, then the activity).</summary>
+        private static View Find(string name)
+        {
+            foreach (var root in ActivityStack.VisibleRoots.Reverse())
+            {
+                foreach (var view in ShownViews(root))
+                {
+                    var idName = IdName(view);
+                    if (idName != null && (idName == name || idName == "android:" + name))
+                    {
+                        return view;
+                    }
+                }
+            }
+            Console.WriteLine("no view with the id " + name + " is showing");
+            return null;
+        }
+
+        private static IEnumerable<View> ShownViews(View view)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+            {
+                yield break;
+            }
+            yield return view;
+            if (view is ViewGroup group)
+            {
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    foreach (var child in ShownViews(group.GetChildAt(i)))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        private static void Click(string id)
+        {
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            var description = Describe(view);
+            ActivityStack.Tap(view);
+            Console.WriteLine("tapped " + description);
+        }
+
+        private static void TypeInto(string id, string text)
+        {
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            var edit = view as EditText ?? (view as TextInputLayout)?.EditText;
+            if (edit == null)
+            {
+                Console.WriteLine(Describe(view) + " is not a text field");
+                return;
+            }
+            if (!edit.Enabled)
+            {
+                Console.WriteLine(Describe(edit) + " takes no typing");
+                return;
+            }
+            edit.RequestFocus();
+            edit.Text = text;
+            Console.WriteLine("typed into " + Describe(edit));
+        }
+
+        private static void Check(string id)
+        {
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            if (!(view is ICheckable checkable))
+            {
+                Console.WriteLine(Describe(view) + " is not a checkbox or switch");
+                return;
+            }
+            if (!view.Enabled)
+            {
+                Console.WriteLine(Describe(view) + " takes no taps");
+                return;
+            }
+            if (view.Clickable)
+            {
+                ActivityStack.Tap(view);
+            }
+            else
+            {
+                checkable.Toggle();
+            }
+            Console.WriteLine((checkable.Checked ? "checked " : "unchecked ") + Describe(view));
+        }
+
+        private static void Row(string id, string position)
+        {
+            if (!int.TryParse(position.Trim(), out int n) || n < 0)
+            {
+                Console.WriteLine("row needs a list id and a row number from 0, e.g. row results_list 0");
+                return;
+            }
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            if (!(view is ViewGroup list))
+            {
+                Console.WriteLine(Describe(view) + " is not a list");
+                return;
+            }
+            var item = view is RecyclerView recycler ? recycler.FindViewHolderForAdapterPosition(n)?.ItemView : list.GetChildAt(n);
+            if (item == null)
+            {
+                Console.WriteLine(Describe(view) + " has no row " + n + " (it has " + list.ChildCount + ")");
+                return;
+            }
+            var description = Describe(item);
+            if (view is Spinner spinner)
+            {
+                spinner.SetSelection(n);
+                Console.WriteLine("picked row " + n + " of " + Describe(view) + ": " + description);
+                return;
+            }
+            if (view is ListView listView && !item.Clickable)
+            {
+                listView.PerformItemClick(item, n, listView.Adapter?.GetItemId(n) ?? n);
+            }
+            else
+            {
+                ActivityStack.Tap(item);
+            }
+            Console.WriteLine("tapped row " + n + " of " + Describe(view) + ": " + description);
+        }
+
+        /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>
+        private static void ReportError(Exception e)
+        {
+            Console.WriteLine("the app threw " + e.GetType().FullName + ": " + e.Message);
+            Console.Error.WriteLine(e);
+        }
+    }
+}
