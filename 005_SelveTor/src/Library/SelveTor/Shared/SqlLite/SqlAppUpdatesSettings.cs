@@ -21,8 +21,8 @@ namespace Library.SelveTor.Shared.SqlLite
 			}
 			else
 			{
-				// In this branch the incoming model replaces the local and is passed to Update as
-				// it is.
+				// The incoming model replaces the stored row, keeping that row's id.
+				model.Id = item.Id;
 				item = model;
 
 				Update(item);

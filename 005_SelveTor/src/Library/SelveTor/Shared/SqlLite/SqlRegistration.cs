@@ -110,13 +110,12 @@ namespace Library.SelveTor.Shared.SqlLite
 		{
 			var item = GetItems().FirstOrDefault();
 
-			// Fields are cleared only on the loaded object; no Update follows, so the stored row
-			// keeps them.
 			if (item != null && item.DataExpiryDate < DateTime.Now)
 			{
 				item.RegistrationDetails = null;
 				item.DeviceId = null;
 				item.Token = null;
+				Update(item);
 			}
 		}
 
