@@ -75,6 +75,16 @@ namespace SelveTor.Tests.Library
             Assert.True(launch.WarningNotYetDue);
         }
 
+        [Fact]
+        public void WarningsArePacedAgainWhenAnUpdateIsRequiredOnceMore()
+        {
+            Start(Required(1, 0, 1, 3));
+            Start(new AppUpdateSettings { UpdateRequired = false, ConfigVersion = 1 });
+
+            Assert.Equal(new[] { "flexible" }, Start(Required(2, 0, 1, 3)).Shown);
+            Assert.Empty(Start(Required(2, 0, 1, 3)).Shown);
+        }
+
         private static void ThreeDaysPass()
         {
             var table = new SqlAppUpdatesSettings();

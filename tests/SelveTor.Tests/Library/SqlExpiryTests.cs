@@ -7,6 +7,22 @@ namespace SelveTor.Tests.Library
     public class SqlExpiryTests : DeviceScope
     {
         [Fact]
+        public void ExpiredSignUpDataIsRemovedFromTheStoredRow()
+        {
+            var table = new SqlRegistration();
+            table.Add("device-1", new global::Library.SelveTor.Portable.Models.WebService.Registration.NewUserRequestBody());
+            table.SetToken("token-1");
+            var stored = table.GetItems().Single();
+            stored.DataExpiryDate = DateTime.Now.AddMinutes(-1);
+            table.Update(stored);
+
+            table.RemoveExpiredData();
+
+            Assert.Null(table.GetToken());
+            Assert.Null(table.GetItems().Single().RegistrationDetails);
+        }
+
+        [Fact]
         public void FeedbackEntriesGoAfterNinetyDays()
         {
             var table = new SqlTrackedItemsFeedback();
