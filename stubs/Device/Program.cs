@@ -47,6 +47,9 @@ namespace SelveTor.Device
                     var directory = Path.GetFullPath(args[++i]);
                     Directory.CreateDirectory(directory);
                     Environment.SetEnvironmentVariable(DeviceDirVariable, directory);
+                    // The app opens its databases in the user's application-data folder, which on
+                    // Linux is XDG_CONFIG_HOME.
+                    Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", directory);
                 }
                 else if (args[i] == "--help" || args[i] == "-h")
                 {
