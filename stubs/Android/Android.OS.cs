@@ -331,19 +331,11 @@ namespace Android.OS
 			Looper = looper ?? Looper.MainLooper;
 		}
 
-		public Handler (Action<Message> handler)
-			: this ()
-		{
-			messageHandler = handler;
-		}
-
 		protected Handler (IntPtr javaReference, JniHandleOwnership transfer)
 			: base (javaReference, transfer)
 		{
 			Looper = Looper.MainLooper;
 		}
-
-		readonly Action<Message> messageHandler;
 
 		public Looper Looper { get; }
 
@@ -381,45 +373,6 @@ namespace Android.OS
 		public void RemoveCallbacksAndMessages (Java.Lang.Object token) => UiLoop.Remove (this, token);
 
 		public bool HasCallbacks (Java.Lang.IRunnable r) => UiLoop.Has (this, r);
-
-		public virtual void HandleMessage (Message msg) => messageHandler?.Invoke (msg);
-
-		public bool SendEmptyMessage (int what) => SendMessageDelayed (new Message { What = what }, 0);
-
-		public bool SendEmptyMessageDelayed (int what, long delayMillis) => SendMessageDelayed (new Message { What = what }, delayMillis);
-
-		public bool SendMessage (Message msg) => SendMessageDelayed (msg, 0);
-
-		public bool SendMessageDelayed (Message msg, long delayMillis)
-		{
-			UiLoop.Enqueue (() => HandleMessage (msg), TimeSpan.FromMilliseconds (delayMillis), this, msg);
-			return true;
-		}
-
-		public void RemoveMessages (int what)
-		{
-			UiLoop.Remove (this, new Message { What = what });
-		}
-	}
-
-	[Register ("android/os/Message", DoNotGenerateAcw = true)]
-	public sealed partial class Message : Java.Lang.Object
-	{
-		public int What { get; set; }
-
-		public int Arg1 { get; set; }
-
-		public int Arg2 { get; set; }
-
-		public Java.Lang.Object Obj { get; set; }
-
-		public Bundle Data { get; set; }
-
-		public static Message Obtain () => new Message ();
-
-		public override bool Equals (object obj) => obj is Message other && (ReferenceEquals (other, this) || (other.Obj == null && Obj == null && other.Arg1 == 0 && other.What == What));
-
-		public override int GetHashCode () => What;
 	}
 
 	/// <summary>Counts down on the UI loop, calling OnTick every interval and OnFinish at the end.</summary>

@@ -37,16 +37,6 @@ namespace Android.Views.Animations
 		public override float GetInterpolation (float input) => input;
 	}
 
-	[Register ("android/view/animation/AccelerateDecelerateInterpolator", DoNotGenerateAcw = true)]
-	public partial class AccelerateDecelerateInterpolator : BaseInterpolator
-	{
-		public AccelerateDecelerateInterpolator ()
-		{
-		}
-
-		public override float GetInterpolation (float input) => (float) (Math.Cos ((input + 1) * Math.PI) / 2.0) + 0.5f;
-	}
-
 	[Register ("android/view/animation/DecelerateInterpolator", DoNotGenerateAcw = true)]
 	public partial class DecelerateInterpolator : BaseInterpolator
 	{
@@ -60,16 +50,6 @@ namespace Android.Views.Animations
 		public DecelerateInterpolator (float factor) => this.factor = factor;
 
 		public override float GetInterpolation (float input) => factor == 1f ? 1f - (1f - input) * (1f - input) : (float) (1.0 - Math.Pow (1.0 - input, 2 * factor));
-	}
-
-	[Register ("android/view/animation/AccelerateInterpolator", DoNotGenerateAcw = true)]
-	public partial class AccelerateInterpolator : BaseInterpolator
-	{
-		public AccelerateInterpolator ()
-		{
-		}
-
-		public override float GetInterpolation (float input) => input * input;
 	}
 
 	public enum RepeatMode
@@ -290,30 +270,6 @@ namespace Android.Views.Animations
 		protected override void ApplyTransformation (float interpolatedTime, Transformation t) => t.Alpha = FromAlpha + (ToAlpha - FromAlpha) * interpolatedTime;
 	}
 
-	[Register ("android/view/animation/ScaleAnimation", DoNotGenerateAcw = true)]
-	public partial class ScaleAnimation : Animation
-	{
-		public ScaleAnimation (float fromX, float toX, float fromY, float toY)
-		{
-		}
-
-		public ScaleAnimation (float fromX, float toX, float fromY, float toY, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue)
-		{
-		}
-	}
-
-	[Register ("android/view/animation/RotateAnimation", DoNotGenerateAcw = true)]
-	public partial class RotateAnimation : Animation
-	{
-		public RotateAnimation (float fromDegrees, float toDegrees)
-		{
-		}
-
-		public RotateAnimation (float fromDegrees, float toDegrees, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue)
-		{
-		}
-	}
-
 	[Register ("android/view/animation/AnimationSet", DoNotGenerateAcw = true)]
 	public partial class AnimationSet : Animation
 	{
@@ -349,7 +305,7 @@ namespace Android.Views.Animations
 	[Register ("android/view/animation/AnimationUtils", DoNotGenerateAcw = true)]
 	public partial class AnimationUtils : Java.Lang.Object
 	{
-		/// <summary>An animation from the app's res/anim file: alpha, translate, scale, rotate and set elements.</summary>
+		/// <summary>An animation from the app's res/anim file: alpha, translate and set elements.</summary>
 		public static Animation LoadAnimation (Context context, int id)
 		{
 			var file = AppResources.FindFile (id);
@@ -375,12 +331,6 @@ namespace Android.Views.Animations
 				break;
 			case "translate":
 				animation = new TranslateAnimation (F ("fromXDelta", 0), F ("toXDelta", 0), F ("fromYDelta", 0), F ("toYDelta", 0));
-				break;
-			case "scale":
-				animation = new ScaleAnimation (F ("fromXScale", 1), F ("toXScale", 1), F ("fromYScale", 1), F ("toYScale", 1));
-				break;
-			case "rotate":
-				animation = new RotateAnimation (F ("fromDegrees", 0), F ("toDegrees", 0));
 				break;
 			default:
 				var set = new AnimationSet (true);

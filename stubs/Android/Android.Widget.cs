@@ -694,22 +694,6 @@ namespace Android.Widget
 		public bool ShowSoftInputOnFocus { get; set; } = true;
 	}
 
-	[Register ("android/widget/AutoCompleteTextView", DoNotGenerateAcw = true)]
-	public partial class AutoCompleteTextView : EditText
-	{
-		public AutoCompleteTextView (Context context)
-			: base (context)
-		{
-		}
-
-		public AutoCompleteTextView (Context context, IAttributeSet attrs)
-			: base (context, attrs)
-		{
-		}
-
-		public int Threshold { get; set; } = 2;
-	}
-
 	[Register ("android/widget/Button", DoNotGenerateAcw = true)]
 	public partial class Button : TextView
 	{
@@ -947,20 +931,6 @@ namespace Android.Widget
 		public Drawable ThumbDrawable { get; set; }
 
 		public Drawable TrackDrawable { get; set; }
-	}
-
-	[Register ("android/widget/ToggleButton", DoNotGenerateAcw = true)]
-	public partial class ToggleButton : CompoundButton
-	{
-		public ToggleButton (Context context)
-			: base (context)
-		{
-		}
-
-		public ToggleButton (Context context, IAttributeSet attrs)
-			: base (context, attrs, 0, 0)
-		{
-		}
 	}
 
 	public enum ImageViewScaleType
@@ -1207,22 +1177,6 @@ namespace Android.Widget
 		public void IncrementProgressBy (int diff) => Progress += diff;
 
 		public override string ToString () => base.ToString () + (Indeterminate ? " (busy)" : " " + progress + "/" + max);
-	}
-
-	[Register ("android/widget/SeekBar", DoNotGenerateAcw = true)]
-	public partial class SeekBar : ProgressBar
-	{
-		public SeekBar (Context context)
-			: base (context)
-		{
-			Indeterminate = false;
-		}
-
-		public SeekBar (Context context, IAttributeSet attrs)
-			: base (context, attrs)
-		{
-			Indeterminate = false;
-		}
 	}
 
 	[Register ("android/widget/Space", DoNotGenerateAcw = true)]

@@ -418,8 +418,6 @@ namespace AndroidX.AppCompat.App
 			return true;
 		}
 
-		public AppCompatDelegate Delegate { get; } = new AppCompatDelegate ();
-
 		public virtual void SupportInvalidateOptionsMenu () => InvalidateOptionsMenu ();
 
 		/// <summary>The up button of the action bar: the Home item, else OnSupportNavigateUp.</summary>
@@ -429,22 +427,6 @@ namespace AndroidX.AppCompat.App
 			if (!OnOptionsItemSelected (item))
 				OnSupportNavigateUp ();
 		}
-	}
-
-	[Register ("androidx/appcompat/app/AppCompatDelegate", DoNotGenerateAcw = true)]
-	public partial class AppCompatDelegate : Java.Lang.Object
-	{
-		public const int ModeNightNo = 1;
-		public const int ModeNightYes = 2;
-		public const int ModeNightFollowSystem = -1;
-
-		internal AppCompatDelegate ()
-		{
-		}
-
-		public static int DefaultNightMode { get; set; } = ModeNightFollowSystem;
-
-		public static bool CompatVectorFromResourcesEnabled { get; set; }
 	}
 
 	/// <summary>The bar at the top of an activity.</summary>

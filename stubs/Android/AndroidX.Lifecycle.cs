@@ -22,22 +22,6 @@ namespace AndroidX.Lifecycle
 		void OnStateChanged (ILifecycleOwner source, Lifecycle.Event e);
 	}
 
-	[Register ("androidx/lifecycle/DefaultLifecycleObserver", DoNotGenerateAcw = true)]
-	public partial interface IDefaultLifecycleObserver : ILifecycleObserver
-	{
-		void OnCreate (ILifecycleOwner owner);
-
-		void OnStart (ILifecycleOwner owner);
-
-		void OnResume (ILifecycleOwner owner);
-
-		void OnPause (ILifecycleOwner owner);
-
-		void OnStop (ILifecycleOwner owner);
-
-		void OnDestroy (ILifecycleOwner owner);
-	}
-
 	[Register ("androidx/lifecycle/LifecycleOwner", DoNotGenerateAcw = true)]
 	public partial interface ILifecycleOwner : IJavaObject, IDisposable, Java.Interop.IJavaPeerable
 	{
@@ -235,14 +219,6 @@ namespace AndroidX.Lifecycle
 
 		void Dispatch (ILifecycleObserver observer, Event e)
 		{
-			if (observer is IDefaultLifecycleObserver full) {
-				if (e == Event.Create) full.OnCreate (owner);
-				else if (e == Event.Start) full.OnStart (owner);
-				else if (e == Event.Resume) full.OnResume (owner);
-				else if (e == Event.Pause) full.OnPause (owner);
-				else if (e == Event.Stop) full.OnStop (owner);
-				else if (e == Event.Destroy) full.OnDestroy (owner);
-			}
 			if (observer is ILifecycleEventObserver events)
 				events.OnStateChanged (owner, e);
 			foreach (var method in observer.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {

@@ -68,6 +68,18 @@ namespace Library.SelveTor.Portable.Models.WebService
         public string Status { get; set; }
 
         /// <summary>
+        /// The kind of document of a passport or other document delivery; empty for other items.
+        /// </summary>
+        [JsonProperty(PropertyName = "torvevioDocumentType")]
+        public string TorvevioDocumentType { get; set; }
+
+        /// <summary>
+        /// What the delivery offers beyond its events; null when the response leaves it out.
+        /// </summary>
+        [JsonProperty(PropertyName = "deliveryInfo")]
+        public DeliveryInfo DeliveryInfo { get; set; }
+
+        /// <summary>
         /// These are public fields without JsonProperty. Newtonsoft still reads and writes them
         /// under their own field names.
         /// </summary>

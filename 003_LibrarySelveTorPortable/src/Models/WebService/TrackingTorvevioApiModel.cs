@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Library.SelveTor.Portable.Models.WebService
 {
     /// <summary>
@@ -5,5 +7,7 @@ namespace Library.SelveTor.Portable.Models.WebService
     /// </summary>
     public class TrackingTorvevioApiModel
     {
+        [JsonProperty(PropertyName = "trackingDetails")]
+        public List<TrackingTorvevioDetailsModel> TrackingDetails { get; set; } = new List<TrackingTorvevioDetailsModel>();
     }
 }

@@ -196,14 +196,32 @@ namespace Android.Animation
 		{
 		}
 
-		/// <summary>A float or int animated value, readable with a cast as on a device.</summary>
-		sealed class AnimatedNumber : Java.Lang.Object
+		/// <summary>A float or int animated value; it converts like the number it holds, so a cast reads it as on a device.</summary>
+		sealed class AnimatedNumber : Java.Lang.Object, IConvertible
 		{
-			public AnimatedNumber (object value) => Value = value;
+			public AnimatedNumber (object value) => Value = (IConvertible) value;
 
-			public object Value { get; }
+			public IConvertible Value { get; }
 
-			public override string ToString () => Convert.ToString (Value, System.Globalization.CultureInfo.InvariantCulture);
+			public override string ToString () => Value.ToString (System.Globalization.CultureInfo.InvariantCulture);
+
+			TypeCode IConvertible.GetTypeCode () => Value.GetTypeCode ();
+			bool IConvertible.ToBoolean (IFormatProvider provider) => Value.ToBoolean (provider);
+			byte IConvertible.ToByte (IFormatProvider provider) => Value.ToByte (provider);
+			char IConvertible.ToChar (IFormatProvider provider) => Value.ToChar (provider);
+			DateTime IConvertible.ToDateTime (IFormatProvider provider) => Value.ToDateTime (provider);
+			decimal IConvertible.ToDecimal (IFormatProvider provider) => Value.ToDecimal (provider);
+			double IConvertible.ToDouble (IFormatProvider provider) => Value.ToDouble (provider);
+			short IConvertible.ToInt16 (IFormatProvider provider) => Value.ToInt16 (provider);
+			int IConvertible.ToInt32 (IFormatProvider provider) => Value.ToInt32 (provider);
+			long IConvertible.ToInt64 (IFormatProvider provider) => Value.ToInt64 (provider);
+			sbyte IConvertible.ToSByte (IFormatProvider provider) => Value.ToSByte (provider);
+			float IConvertible.ToSingle (IFormatProvider provider) => Value.ToSingle (provider);
+			string IConvertible.ToString (IFormatProvider provider) => Value.ToString (provider);
+			object IConvertible.ToType (Type conversionType, IFormatProvider provider) => Value.ToType (conversionType, provider);
+			ushort IConvertible.ToUInt16 (IFormatProvider provider) => Value.ToUInt16 (provider);
+			uint IConvertible.ToUInt32 (IFormatProvider provider) => Value.ToUInt32 (provider);
+			ulong IConvertible.ToUInt64 (IFormatProvider provider) => Value.ToUInt64 (provider);
 		}
 	}
 

@@ -3,6 +3,7 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using Library.SelveTor.Portable.Network;
+using ApiUrls = Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Torvarel;
 using SelveTor.Droid.Activities;
 

@@ -12,10 +12,12 @@ using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Portable.Utils;
 using SelveTor.Droid.CustomWidgets;
-using Enums = Library.SelveTor.Portable.Enums;
 
 namespace SelveTor.Droid.Activities
 {
+    using Enums = Library.SelveTor.Portable.Enums;
+    using Environment = System.Environment;
+
     /// <summary>
     /// Screen listing customer help opening hours: holiday-period dates when the launching Intent
     /// asks for them, otherwise regular weekday, Saturday and Sunday hours. It is locked to

@@ -25,9 +25,7 @@ using SelveTor.Droid.JourneyLogin;
 using Library.SelveTor.Portable.Interface;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Portable.Models.BLE;
-using ApplicationHelper = SelveTor.Droid.HelperUI.ApplicationHelper;
 using Color = Android.Graphics.Color;
-using Library.SelveTor.ModuleDependacies;
 using Library.SelveTor.Shared.Torvarel;
 using SelveTor.Droid.Enums;
 
@@ -128,67 +126,67 @@ namespace SelveTor.Droid.Activities
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutTrackAnItem).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.TrackYourItemEvent);
-                TransitionHelper.StartActivity<TrackAnItemActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<TrackAnItemActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutSendAnItem).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.SendAnItemEvent);
-                TransitionHelper.StartActivity<SendAnItemStep1Activity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<SendAnItemStep1Activity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutBookARedelivery).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.BookARedeliveryEvent);
-                TransitionHelper.StartActivity<RedeliveryActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<RedeliveryActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutServicesNearYou).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.ServicesNearYouEvent);
-                TransitionHelper.StartActivity<ServicesNearYouActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<ServicesNearYouActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutPostcodeAddress).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.FindAPostcodeOrAddressEvent);
-                TransitionHelper.StartActivity<FindPostcodeAddressActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<FindPostcodeAddressActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutMyPostageReceipts).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.MyPostageReceiptsEvent);
-                TransitionHelper.StartActivity<MyHistoryActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<MyHistoryActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             // This row logs no analytics event before navigating, unlike its neighbours.
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutMyCollection).Click += (a, c) =>
             {
-                TransitionHelper.StartActivity<ConsumerCollectionsMyCollectionActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<ConsumerCollectionsMyCollectionActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById <LinearLayoutSingleClick> (Resource.Id.LinearLayoutRefundFormDownload).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.RefundFormDownloadEvent);
-                TransitionHelper.StartActivity<RefundFormDownloadActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<RefundFormDownloadActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutHelp).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.HelpEvent);
-                TransitionHelper.StartActivity<HelpAndSupportActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<HelpAndSupportActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutTermsOfUse).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.TermsAndConditionsEvent);
-                TransitionHelper.StartActivity<TermsOfUseActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<TermsOfUseActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutAccessibility).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.AccessibilityEvent);
-                TransitionHelper.StartActivity<AccessibilityActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<AccessibilityActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             // Consent preferences go through the inherited ConsentManagerActivity handling rather
@@ -201,7 +199,7 @@ namespace SelveTor.Droid.Activities
             FindViewById<LinearLayoutSingleClick>(Resource.Id.LinearLayoutPrivacyNotice).Click += (a, c) =>
             {
                 TorvarelHelper.TrackEvent(Application, TorvarelViewType.More.PrivacyNoticeEvent);
-                TransitionHelper.StartActivity<PrivacyNoticeActivity>(this, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<PrivacyNoticeActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             // Logout needs confirmation; nothing is logged or cleared until the positive button is

@@ -9,7 +9,9 @@ using System;
 using System.Timers;
 using Xamarin.Google.Android.Play.Core.AppUpdate;
 using Xamarin.Google.Android.Play.Core.Tasks;
+using Xamarin.Google.Android.Play.Core.Install.Model;
 using AndroidApp = Android.App.Application;
+using Task = Xamarin.Google.Android.Play.Core.Tasks.Task;
 
 namespace SelveTor.Droid.AppUpdates
 {

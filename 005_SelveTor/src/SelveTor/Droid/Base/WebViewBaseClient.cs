@@ -14,6 +14,12 @@ namespace SelveTor.Droid.Base
         /// </summary>
         protected readonly Activity anx;
 
+        /// <summary>
+        /// The same activity, under the names the clients built on this one use.
+        /// </summary>
+        protected Activity ParentActivity => anx;
+        protected Activity _activity => anx;
+
         public WebViewBaseClient()
         {
 

@@ -1,6 +1,7 @@
 using Android.Annotation;
 using Android.App;
 using Android.OS;
+using Android.Runtime;
 using Android.Webkit;
 using Google.Android.Material.Snackbar;
 using Library.SelveTor.Portable.Enums;

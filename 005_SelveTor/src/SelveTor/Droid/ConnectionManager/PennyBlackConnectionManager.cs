@@ -7,10 +7,7 @@ using Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Encryption.Anon;
 using Library.SelveTor.Shared.Helper;
-using Library.SelveTor.Shared.Parser;
 using SelveTor.Droid.Base;
-using SelveTor.Droid.Receivers;
-using SelveTor.Droid.Receivers.EventArgs;
 using System;
 
 namespace SelveTor.Droid.ConnectionManager

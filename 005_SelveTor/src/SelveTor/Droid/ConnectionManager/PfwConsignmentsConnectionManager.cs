@@ -20,7 +20,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
 {
     private readonly string trackingClientId;
 
-    public PfwConsignmentsConnectionManager(BaseActivity activity) : base(activity)
+    public PfwConsignmentsConnectionManager(BaseActivity activity) : base(activity, LoginTokenHelper.IsAnonymousUser)
     {
         trackingClientId = new KeyChainHelper().GetKeyChainValue("Tracking ClientId").Key;
     }
@@ -30,7 +30,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
         void Request()
         {
             var request = new HttpClientRequestTrackingPfwConsignments(
-                activity as INetworkAndHttpClient<TrackingTorvevioAndPfwConsignmentsApiModel>, GetHelperModel());
+                ano as INetworkAndHttpClient<TrackingTorvevioAndPfwConsignmentsApiModel>, GetHelperModel());
             request.StartRequestPfwConsignments(consignmentNumber);
         }
 
@@ -60,7 +60,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
         {
             // protectedJourney switches both the client id and the helper flag, so the two always
             // agree.
-            model = BaseHelper.CreateHttpHelperModel(activity,
+            model = BaseHelper.CreateHttpHelperModel(ano,
                 protectedJourney ? AnonProtectedClientId : AnonClientId, null, protectedJourney);
             var anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.AnonToken);
             model.AccessToken = anonToken.Value;
@@ -69,7 +69,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
         }
         else
         {
-            model = BaseHelper.CreateHttpHelperModel(activity, trackingClientId, null, false);
+            model = BaseHelper.CreateHttpHelperModel(ano, trackingClientId, null, false);
         }
 
         return model;

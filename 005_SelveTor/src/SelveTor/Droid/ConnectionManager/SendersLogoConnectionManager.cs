@@ -6,8 +6,6 @@ using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Encryption.Anon;
 using Library.SelveTor.Shared.Helper;
 using SelveTor.Droid.Base;
-using SelveTor.Droid.Receivers;
-using SelveTor.Droid.Receivers.EventArgs;
 using System;
 using System.Threading.Tasks;
 

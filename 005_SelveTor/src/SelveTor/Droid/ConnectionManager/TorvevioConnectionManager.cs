@@ -61,7 +61,7 @@ namespace SelveTor.Droid.ConnectionManager
             {
                 // A protected journey uses the edge-server client id, the same one used to fetch
                 // the Torvevio token.
-                helperModel = BaseHelper.CreateHttpHelperModel(activity, protectedJourney ? AnonProtectedClientId : AnonClientId, protectedJourney: protectedJourney);
+                helperModel = BaseHelper.CreateHttpHelperModel(activity, protectedJourney ? AnonProtectedClientId : AnonClientId, ProtectedJourney: protectedJourney);
                 var torvevioToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.Torvevio);
                 // This reads the keychain when the request is built, so the queued path picks up
                 // the token saved just before it.

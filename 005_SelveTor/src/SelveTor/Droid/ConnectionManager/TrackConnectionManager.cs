@@ -5,7 +5,6 @@ using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Encryption.Anon;
-using Library.SelveTor.Shared.Encryption.Interfaces;
 using Library.SelveTor.Shared.Helper;
 using SelveTor.Droid.Base;
 using System.Threading.Tasks;

@@ -33,7 +33,7 @@ namespace SelveTor.Droid.ConsentManager
                 var fromPageWithDefaultValueToSet = Arguments.GetString(DefaultCategoryValue);
                 if (!String.IsNullOrEmpty(fromPageWithDefaultValueToSet))
                 {
-                    _defaultCategoryValue = fromPageWithDefaultValueToSet.Deserialize<bool>();
+                    _defaultCategoryValue = JsonHelper.Deserialize<bool>(fromPageWithDefaultValueToSet);
                 }
             }
         }

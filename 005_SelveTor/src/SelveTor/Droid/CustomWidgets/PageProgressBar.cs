@@ -6,6 +6,7 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Shared.Helper;
 using SelveTor.Droid.HelperGeneral;
 using View = Android.Views.View;
+using Path = Android.Graphics.Path;
 
 namespace SelveTor.Droid.CustomWidgets
 {

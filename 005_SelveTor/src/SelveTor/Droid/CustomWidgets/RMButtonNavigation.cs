@@ -20,6 +20,10 @@ namespace SelveTor.Droid.CustomWidgets
     {
         private readonly Context _context;
 
+        public bool TextBold { get; set; }
+
+        public bool TextUnderline { get; set; }
+
         protected RMButtonNavigation(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }

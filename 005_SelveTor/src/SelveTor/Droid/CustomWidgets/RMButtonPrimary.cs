@@ -14,7 +14,7 @@ namespace SelveTor.Droid.CustomWidgets
     /// Primary button with a light or dark colour set chosen by OnDark. The context-only
     /// constructor reads no attributes, so it always gets the light set.
     /// </summary>
-    class RMButtonPrimary : MaterialButtonSingleClick
+    public class RMButtonPrimary : MaterialButtonSingleClick
     {
         private readonly Context _context;
 

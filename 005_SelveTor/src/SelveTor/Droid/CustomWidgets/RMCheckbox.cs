@@ -4,7 +4,7 @@ using Android.Graphics.Drawables;
 using Android.Util;
 using Google.Android.Material.CheckBox;
 using SelveTor.Droid.HelperGeneral;
-using static Microsoft.Android.Resource.Designer.ResourceConstant;
+using static _Microsoft.Android.Resource.Designer.ResourceConstant;
 
 namespace SelveTor.Droid.CustomWidgets
 {

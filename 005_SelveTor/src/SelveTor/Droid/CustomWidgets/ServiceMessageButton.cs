@@ -85,7 +85,7 @@ namespace SelveTor.Droid.CustomWidgets
                     SetTextColor(ResourcesHelper.GetColorStateList(context, Resource.Color.selector_blue_key_blue));
                     // The Clear tint stops the default button fill from showing behind the link
                     // text.
-                    Background?.SetTint(ColorHelper.ClearHex00FFFFFF.ToInt());
+                    Background?.SetTint(ColorHelper.ClearHex00FFFFFF.ToArgb());
                     // Plain assignment leaves UnderlineText as the only paint flag.
                     PaintFlags = Android.Graphics.PaintFlags.UnderlineText;
                     break;

@@ -106,6 +106,32 @@ namespace SelveTor.Droid.CustomWidgets
         }
 
         /// <summary>
+        /// Sets text, font and colours in one call; a null text clears the view.
+        /// </summary>
+        public void SetStyle(string text, FontSizeType fontSize, FontFaceType typeface, Color textColor, Color? backgroundColor = null)
+        {
+            FontHelper.SetStyle(context, this, text, fontSize, typeface, textColor, backgroundColor);
+        }
+
+        /// <summary>
+        /// As SetStyle, reading the font sizes through the given context (for rows styled before
+        /// the view is attached to a screen).
+        /// </summary>
+        public void SetStyle(Context context, string text, FontSizeType fontSize, FontFaceType typeface, Color textColor)
+        {
+            FontHelper.SetStyle(context, this, text, fontSize, typeface, textColor);
+        }
+
+        /// <summary>
+        /// Keeps the text on one line and ends it with an ellipsis when it does not fit.
+        /// </summary>
+        public void EllipsizeAtEnd()
+        {
+            SetMaxLines(1);
+            Ellipsize = TextUtils.TruncateAt.End;
+        }
+
+        /// <summary>
         /// Shortcut using the brand red for normal text and a lighter red while pressed.
         /// </summary>
         public void SetTextLink(string text, Action action)
@@ -342,7 +368,7 @@ namespace SelveTor.Droid.CustomWidgets
         /// </summary>
         public void SetTextLink(string text, Color normal, Color pressed,
         Action action, FontSizeType? size = null,
-        bool isBoldFontFace = false, bool isUnderlined = true)
+        bool isBoldFontFace = false, bool isUnderlined = true, bool linkTextIsTruncated = false)
         {
             if (isBoldFontFace)
             {
@@ -356,6 +382,10 @@ namespace SelveTor.Droid.CustomWidgets
                 SetDefaultFont(normal, size);
             }
             SetTextColor(CrerateTextSelector(normal, pressed));
+            if (linkTextIsTruncated)
+            {
+                EllipsizeAtEnd();
+            }
             if (string.IsNullOrEmpty(text)) Text = string.Empty;
             else
             {

@@ -134,11 +134,11 @@ namespace SelveTor.Droid.Dialogs
             dialog.Show(((AppCompatActivity)activity).SupportFragmentManager, "internalAppReviewDialog");
         }
 
-        private void ShowReviewDialog(System.Action action)
+        private async void ShowReviewDialog(System.Action action)
         {
             // Offline shows a tooltip whose retry calls this method again with the same action, so
             // the user can retry any number of times until online.
-            if (NetworkHelper.IsOnline(_activity))
+            if (await NetworkHelper.IsOnline(_activity))
             {
                 // Dismiss comes before the action so this dialog is already gone when the store or
                 // feedback sheet appears.

@@ -9,7 +9,6 @@ using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using Library.SelveTor.Shared.Helper;
-using SelveTor.Droid.Views;
 using Java.Lang;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.SharedResources;

@@ -9,6 +9,7 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using AndroidX.Core.Content;
+using AndroidX.Fragment.App;
 using AndroidX.Print;
 using Google.Android.Material.FloatingActionButton;
 using Library.SelveTor.Portable.Models.SendAnItem;
@@ -169,7 +170,7 @@ namespace SelveTor.Droid.Dialogs
             }
             else
             {
-                AlertDialog.Builder builder = AlertHelper.GetDialog(Activity, StringResource.permissions_denied, StringResource.please_enable_storage_permission,
+                var builder = AlertHelper.GetDialog(Activity, StringResource.permissions_denied, StringResource.please_enable_storage_permission,
                     Resource.Style.AlertDialogTheme);
                 AlertHelper.SetPositiveButton(builder, StringResource.change_permission_settings, () =>
                 {

@@ -6,6 +6,7 @@ using Android.Text.Method;
 using Android.Text.Style;
 using Android.Widget;
 using AndroidX.AppCompat.App;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using Java.Lang;
 
 namespace SelveTor.Droid.General

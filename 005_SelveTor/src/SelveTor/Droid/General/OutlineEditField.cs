@@ -4,6 +4,7 @@ using System.Linq;
 using Android.Graphics;
 using Android.Text;
 using Android.Views;
+using Android.Views.InputMethods;
 using Android.Widget;
 using SelveTor.Droid.Accessibility;
 using SelveTor.Droid.CustomWidgets;

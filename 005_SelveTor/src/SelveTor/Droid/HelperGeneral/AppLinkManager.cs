@@ -1,11 +1,8 @@
 using Android.Content;
 using Android.Net;
 using Library.SelveTor.Portable.Models.WebService.OneLink;
-using Library.SelveTor.Shared.OneLink;
 using SelveTor.Droid.Activities;
 using SelveTor.Droid.Enums;
-using SelveTor.Droid.Registration.Activities;
-using SelveTor.Droid.TrackItems.Activities;
 using System;
 using System.Text.RegularExpressions;
 

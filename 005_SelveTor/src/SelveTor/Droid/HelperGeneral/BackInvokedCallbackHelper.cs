@@ -9,7 +9,7 @@ namespace SelveTor.Droid.HelperGeneral
     /// Platform back callback used from API 33. It extends Java.Lang.Object so Android can hold it
     /// as a Java object.
     /// </summary>
-    internal class BackInvokedCallbackHelper : Object, IOnBackInvokedCallback
+    internal class BackInvokedCallbackHelper : Java.Lang.Object, IOnBackInvokedCallback
     {
         private System.Action backClickedAction;
 

@@ -1,7 +1,6 @@
 using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Models.WebService.AppConfig;
 using Library.SelveTor.Shared.Adverts;
-using Library.SelveTor.Shared.Services.IService;
 using System.Collections.Generic;
 
 namespace SelveTor.Droid.HelperGeneral

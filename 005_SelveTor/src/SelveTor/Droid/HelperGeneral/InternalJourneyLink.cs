@@ -11,13 +11,10 @@ using SelveTor.Droid.Activities;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.Enums;
-using SelveTor.Droid.Extensions;
 using SelveTor.Droid.General;
-using SelveTor.Droid.Helper;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.JourneyConsumerCollections;
 using SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews;
-using SelveTor.Droid.JourneyCrowdGenie;
 using SelveTor.Droid.JourneyMessageCenter;
 using SelveTor.Droid.JourneyMyAccount;
 using SelveTor.Droid.JourneyMyHistory;
@@ -26,25 +23,23 @@ using SelveTor.Droid.JourneyRedelivery;
 using SelveTor.Droid.JourneyRedelivery.Inflight;
 using SelveTor.Droid.JourneySendAnItem;
 using SelveTor.Droid.JourneyServicesNearYou;
-using SelveTor.Droid.JourneyTap;
 using SelveTor.Droid.JourneyTrackAnItem;
-using SelveTor.Droid.UIComponents;
 using Exception = System.Exception;
 
 namespace SelveTor.Droid.HelperGeneral;
 
-internal class InternalJourneyLink
+internal static class InternalJourneyLink
 {
     /// <summary>
     /// Builds the action run when a configured internal link is tapped; the screen opens only when
-    /// the returned action is invoked, not here. Returns null when journeyType is null or has no
+    /// the returned action is invoked, not here. Returns null when buttonJourneyType is null or has no
     /// case below, so callers must check for null before wiring a click.
     /// </summary>
-    public static Action? CreateInternalJourneyAction(Activity context, FooterViewType viewType, JourneyType? journeyType, string torvarelDesc = "")
+    public static Action? CreateInternalJourneyAction(this Activity context, FooterViewType viewType, JourneyType? buttonJourneyType, string torvarelDesc = "")
     {
-        // A null journeyType skips the switch entirely and falls through to the null return.
-        if (journeyType.HasValue)
-            switch (journeyType.Value)
+        // A null buttonJourneyType skips the switch entirely and falls through to the null return.
+        if (buttonJourneyType.HasValue)
+            switch (buttonJourneyType.Value)
             {
                 case JourneyType.ConsumerCollections:
                     return () =>

@@ -50,6 +50,15 @@ namespace SelveTor.Droid.HelperGeneral
             return false;
         }
 
+        /// <summary>
+        /// Adds the user's email-consent answer and the analytics visitor id to the url, for pages
+        /// (surveys, outside sites) that read them. The url must be absolute.
+        /// </summary>
+        public static string AppendUrlParameters(string url)
+        {
+            return TorvarelConsentHelper.AppendCookieConsentToUrl(url);
+        }
+
         public static Intent GetBrowserIntent(string url)
         {
             url = BaseUrl.RemoveExternalHttpsPrefix(url);

@@ -6,9 +6,7 @@ using Android.Widget;
 using Library.SelveTor.Portable.Models.WebService.RegisterAndSignIn;
 using Library.SelveTor.Portable.SharedResources;
 using SelveTor.Droid.HelperUI;
-using SelveTor.Droid.HelperValidator;
 using SelveTor.Droid.JourneyMyAccount;
-using SelveTor.Droid.UIComponents;
 using Map = System.Collections.Generic.Dictionary<string, string>;
 using Uri = Android.Net.Uri;
 

@@ -1,4 +1,5 @@
 using AndroidX.AppCompat.App;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 

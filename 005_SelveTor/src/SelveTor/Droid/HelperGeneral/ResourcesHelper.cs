@@ -7,7 +7,7 @@ using SelveTor.Droid.HelperUI;
 
 namespace SelveTor.Droid.HelperGeneral
 {
-    class ResourcesHelper
+    static class ResourcesHelper
     {
         public static Android.Content.Res.ColorStateList GetColorStateList(Context context, int resourceId)
         {
@@ -22,7 +22,7 @@ namespace SelveTor.Droid.HelperGeneral
             return new Color(ContextCompat.GetColor(context, resourceId));
         }
 
-        public static float GetDimension(Context context, int resourceId)
+        public static float GetDimension(this Context context, int resourceId)
         {
             return context.Resources.GetDimension(resourceId);
         }
@@ -41,7 +41,7 @@ namespace SelveTor.Droid.HelperGeneral
         /// The tint is applied to the drawable instance returned by GetDrawable, and that same
         /// instance is returned.
         /// </summary>
-        public static Drawable GetDrawableTint(Context context, int resourceId, Color color)
+        public static Drawable GetDrawableTint(this Context context, int resourceId, Color color)
         {
             var drawable = GetDrawable(context, resourceId);
             DrawableCompat.SetTint(drawable, color);

@@ -4,6 +4,8 @@ using Android.Gms.Common.Apis;
 using Android.Gms.Tasks;
 using Android.Widget;
 using Java.Lang;
+using Task = Android.Gms.Tasks.Task;
+using Exception = Java.Lang.Exception;
 
 namespace SelveTor.Droid.HelperGeneral
 {

@@ -3,6 +3,7 @@ using Android.OS;
 using SelveTor.Droid.HelperUI;
 using Application = Android.App.Application;
 using File = Java.IO.File;
+using Environment = Android.OS.Environment;
 
 namespace SelveTor.Droid.HelperGeneral
 {

@@ -5,12 +5,13 @@ using Android.Graphics;
 using Android.Net;
 using Android.OS;
 using Android.Views;
-using SelveTor.Droid.HelperFile;
 using SelveTor.Droid.HelperUI;
 using Library.SelveTor.Portable.Utils;
 using SelveTor.Droid.General;
 using Application = Android.App.Application;
 using File = Java.IO.File;
+using Uri = Android.Net.Uri;
+using Environment = Android.OS.Environment;
 
 namespace SelveTor.Droid.HelperGeneral
 {

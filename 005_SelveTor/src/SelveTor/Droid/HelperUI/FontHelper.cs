@@ -27,9 +27,35 @@ namespace SelveTor.Droid.HelperUI
             return FontSharedHelper.GetFontTypeFace(context.Assets, typeface);
         }
 
-        public static void SetStyle(Context context, TextView textview, string text, FontSizeType fontSize, FontFaceType typeface, Color textColor, Color? backgroundColor = null, bool isUnderlined = false, string underlinedText = "")
+        public static void SetStyle(Context context, TextView textview, string text, FontSizeType fontSize, FontFaceType fontFaceType, Color textColor, Color? backgroundColor = null, bool isUnderline = false, string underlinedText = "")
         {
-            FontSharedHelper.SetWidgetStyle(context.Assets, textview, text, GetFontSize(context, fontSize), typeface, textColor, backgroundColor, isUnderlined, underlinedText);
+            FontSharedHelper.SetWidgetStyle(context.Assets, textview, text, GetFontSize(context, fontSize), fontFaceType, textColor, backgroundColor, isUnderline, underlinedText);
+        }
+
+        /// <summary>
+        /// Sets the text in the given size and face (18 and regular when left out), keeping the
+        /// view's text colour.
+        /// </summary>
+        public static void SetStyle(Context context, TextView textview, string text, FontSizeType fontSize = FontSizeType.Font18, FontFaceType fontFaceType = FontFaceType.Regular)
+        {
+            FontSharedHelper.SetWidgetStyle(context.Assets, textview, text, GetFontSize(context, fontSize), fontFaceType, new Color(textview.CurrentTextColor));
+        }
+
+        /// <summary>
+        /// Restyles a text view and keeps its text. Without a colour the current text colour stays.
+        /// </summary>
+        public static void SetStyle(Context context, TextView textview, FontSizeType size = FontSizeType.MediumHigh, FontFaceType typeface = FontFaceType.Regular, Color? normal = null)
+        {
+            FontSharedHelper.SetWidgetStyle(context.Assets, textview, textview.Text, GetFontSize(context, size), typeface, normal ?? new Color(textview.CurrentTextColor));
+        }
+
+        /// <summary>
+        /// The default style of an edit field: regular face, keeping its text. Without a colour the
+        /// current text colour stays.
+        /// </summary>
+        public static void SetStyle(Context context, EditText edittext, FontSizeType fontSize = FontSizeType.Normal, Color? color = null)
+        {
+            FontSharedHelper.SetWidgetStyle(context.Assets, edittext, edittext.Text, GetFontSize(context, fontSize), FontFaceType.Regular, color ?? new Color(edittext.CurrentTextColor));
         }
 
         public static void SetStyle(Context context, EditText edittext, string text, FontSizeType fontSize, FontFaceType typeface, Color textColor, Color? backgroundColor = null, bool isUnderlined = false)

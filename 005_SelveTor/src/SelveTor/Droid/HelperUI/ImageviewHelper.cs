@@ -4,7 +4,7 @@ using Android.Widget;
 
 namespace SelveTor.Droid.HelperUI
 {
-    internal class ImageviewHelper
+    internal static class ImageviewHelper
     {
         /// <summary>
         /// Finds a drawable id by its resource field name through reflection. The name must match
@@ -29,16 +29,16 @@ namespace SelveTor.Droid.HelperUI
             return false;
         }
 
-        public static void TintIcon(ImageView iv, Color color)
+        public static void TintIcon(this ImageView iv, Color color)
         {
             iv.SetColorFilter(color);
         }
 
         /// <summary>
-        /// Each call with onClick adds another handler, so reusing the view, for example in a
+        /// Each call with helpAction adds another handler, so reusing the view, for example in a
         /// recycled row, fires every earlier action too.
         /// </summary>
-        public static void SetImageResource(ImageView iv, int resId, Color? tintColor = null, Action onClick = null)
+        public static void SetImageResource(this ImageView iv, int resId, Color? tintColor = null, Action helpAction = null)
         {
             iv.SetImageResource(resId);
 
@@ -47,9 +47,9 @@ namespace SelveTor.Droid.HelperUI
                 TintIcon(iv, tintColor.Value);
             }
 
-            if (onClick != null)
+            if (helpAction != null)
             {
-                iv.Click += (_, _) => onClick();
+                iv.Click += (_, _) => helpAction();
             }
         }
     }

@@ -72,5 +72,14 @@ namespace SelveTor.Droid.HelperUI
         }
 
         #endregion SetStatusBarColours
+
+        /// <summary>
+        /// The same colour with full opacity, so nothing behind the status bar shows through it.
+        /// </summary>
+        public static Android.Graphics.Color EnsureOpaque(Android.Graphics.Color color)
+        {
+            color.A = 255;
+            return color;
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace SelveTor.Droid.HelperUI
     /// Starts and finishes activities with a footer type passed as an intent extra and a chosen
     /// transition animation.
     /// </summary>
-    internal class TransitionHelper
+    internal static class TransitionHelper
     {
         /// <summary>
         /// Intent extra key. The footer type travels as the enum member's name string, so renaming
@@ -33,7 +33,7 @@ namespace SelveTor.Droid.HelperUI
             SetStartTransition(activity, animType);
         }
 
-        public static void StartActivity<T>(Activity activity, FooterViewType viewType = FooterViewType.None, TransitionAnimationType animType = TransitionAnimationType.None)
+        public static void StartActivity<T>(this Activity activity, FooterViewType viewType = FooterViewType.None, TransitionAnimationType animType = TransitionAnimationType.None)
         {
             Intent intent = new Intent(activity, typeof(T));
             intent.PutExtra(KeyFooterViewType, viewType.ToString());

@@ -25,7 +25,7 @@ namespace SelveTor.Droid.Installation
                 {
                     // The referrer is a bare query string, so it is unescaped and attached to a
                     // dummy URI to be parsed as name/value pairs.
-                    var parameters = new Uri("http://localhost/query?" + Uri.UnescapeDataString(referrer)).ParseQueryString();
+                    var parameters = System.Web.HttpUtility.ParseQueryString(new Uri("http://localhost/query?" + Uri.UnescapeDataString(referrer)).Query);
 
                     var utmContent = parameters?.Get("utm_content");
                     if (!string.IsNullOrWhiteSpace(utmContent))

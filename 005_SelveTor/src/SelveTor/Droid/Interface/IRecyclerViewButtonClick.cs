@@ -7,6 +7,6 @@ namespace SelveTor.Droid.Interface
         /// <summary>
         /// The view type id tells apart the buttons of different row types.
         /// </summary>
-        void ButtonClick(int viewTypeId, String[] payload);
+        void ButtonClick(int viewTypeId, params String[] payload);
     }
 }

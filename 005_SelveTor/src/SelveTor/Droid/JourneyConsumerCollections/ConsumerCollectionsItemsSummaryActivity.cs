@@ -246,13 +246,13 @@ namespace SelveTor.Droid.JourneyConsumerCollections
 
         private void AddItem(object sender, EventArgs e)
         {
-            Shared.Torvarel.TorvarelHelper.TrackEvent(Application, ViewToTrackOnRender.AddItemEvent);
+            Shared.Torvarel.TorvarelHelper.TrackEvent(Application, TorvarelViewType.ConsumerCollectionsBookCollectionBasket.AddItemEvent);
             TransitionHelper.StartActivity<ConsumerCollectionsWeightActivity>(this, thisViewType);
         }
 
         private void DeleteAll(object sender, EventArgs e)
         {
-            Shared.Torvarel.TorvarelHelper.TrackEvent(Application, ViewToTrackOnRender.DeleteAllEvent);
+            Shared.Torvarel.TorvarelHelper.TrackEvent(Application, TorvarelViewType.ConsumerCollectionsBookCollectionBasket.DeleteAllEvent);
             AlertDialog.Builder alertDialogBuilder = AlertHelper.GetDialog(this, null, StringResource.are_you_sure_you_want_to_delete_all_items_, Resource.Style.ThemeOverlay_MaterialComponents_MaterialAlertDialog);
             AlertHelper.SetPositiveButton(alertDialogBuilder, StringResource.ok, new Action(() =>
             {

@@ -87,11 +87,11 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             // Each edit link opens its own step on top of this screen, so finishing an edit comes
             // back here and triggers OnResume.
             return ConsumerCollectionsHelper.GetSummaryConfirmationList(
-                                            editCollectionSize: () => TransitionHelper.StartActivity<ConsumerCollectionsItemsSummaryActivity>(this, thisViewType),
-                                            editCollectionAddress: () => TransitionHelper.StartActivity<ConsumerCollectionsAddressActivity>(this, thisViewType),
-                                            editCollectionDate: () => TransitionHelper.StartActivity<ConsumerCollectionsDateActivity>(this, thisViewType),
-                                            editSafePlace: () => TransitionHelper.StartActivity<ConsumerCollectionsSafePlaceActivity>(this, thisViewType),
-                                            editAnimalHazard: () => TransitionHelper.StartActivity<ConsumerCollectionsAnimalHazardActivity>(this, thisViewType));
+                                            itemsAction: () => TransitionHelper.StartActivity<ConsumerCollectionsItemsSummaryActivity>(this, thisViewType),
+                                            addressAction: () => TransitionHelper.StartActivity<ConsumerCollectionsAddressActivity>(this, thisViewType),
+                                            dateAction: () => TransitionHelper.StartActivity<ConsumerCollectionsDateActivity>(this, thisViewType),
+                                            safeplaceAction: () => TransitionHelper.StartActivity<ConsumerCollectionsSafePlaceActivity>(this, thisViewType),
+                                            animalHazardAction: () => TransitionHelper.StartActivity<ConsumerCollectionsAnimalHazardActivity>(this, thisViewType));
         }
 
         void NextClick(object sender, System.EventArgs e)

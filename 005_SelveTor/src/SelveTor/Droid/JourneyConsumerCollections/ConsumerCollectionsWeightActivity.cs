@@ -113,7 +113,7 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             var tvSearchBarTitle = FindViewById<TextviewPrimary>(Resource.Id.tv_search_bar_title);
             FontHelper.SetStyle(this, tvSearchBarTitle, StringResource.enter_your_reference_number, FontSizeType.Large, FontFaceType.Book, ColorHelper.DarkGreyHex6C6C6C);
             ivHelp = FindViewById<ImageView>(Resource.Id.iv_help);
-            ivHelp.SetImageResource(Resource.Drawable.icon_help_android, null, () => ShowTooltip());
+            ImageviewHelper.SetImageResource(ivHelp, Resource.Drawable.icon_help_android, null, () => ShowTooltip());
             ivHelp.ContentDescription = AccessibilityResource.help;
             etSearchBarcode = FindViewById<SearchBar>(Resource.Id.et_search_barcode);
             etSearchBarcode.Set(Resource.Drawable.icon_search_text_box, StringResource.eg_xh545554533GB);
@@ -158,7 +158,7 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             FontHelper.SetStyle(this, tvEnterWeight, StringResource.enter_your_item_weight, FontSizeType.Large, FontFaceType.Book, ColorHelper.DarkGreyHex6C6C6C);
 
             ivHelpWeight = FindViewById<ImageView>(Resource.Id.iv_help_weight);
-            ivHelpWeight.SetImageResource(Resource.Drawable.icon_help_android, ColorHelper.ClearHex00FFFFFF, () => ShowWeightTooltip());
+            ImageviewHelper.SetImageResource(ivHelpWeight, Resource.Drawable.icon_help_android, ColorHelper.ClearHex00FFFFFF, () => ShowWeightTooltip());
             ivHelpWeight.ContentDescription = AccessibilityResource.help;
 
             etWeightPicker = FindViewById<EditTextPrimary>(Resource.Id.et_weight_picker);

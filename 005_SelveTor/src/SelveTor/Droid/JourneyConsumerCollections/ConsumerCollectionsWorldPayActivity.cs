@@ -1,11 +1,9 @@
 using System;
+using SelveTor.Droid.Base;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.General;
-using SelveTor.Droid.Helper;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
-using SelveTor.Droid.JourneyAddressWrapper;
-using SelveTor.Droid.Journeys;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -18,23 +16,11 @@ using Android.Widget;
 using AndroidX.Core.View;
 using SelveTor.Droid.Extensions;
 using SelveTor.Droid.Survey;
-using Library.SelveTor.Portable.ApiFactory;
-using Library.SelveTor.Portable.DataSync;
 using Library.SelveTor.Portable.Interfaces;
-using Library.SelveTor.Portable.Models.ConsumerCollections;
-using Library.SelveTor.Portable.Models.ConsumerCollections.Types;
-using Library.SelveTor.Portable.Models.General;
-using SelveTor.Droid.Controls;
-using SelveTor.Droid.JourneyTradingAccountPaymentAuth;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
-using Library.SelveTor.Portable.Flow;
-using Library.SelveTor.Portable.Keywords;
-using Library.SelveTor.Portable.Models.TradingAccount;
 using ZXing;
 using AndroidX.AppCompat.Content.Res;
-using SelveTor.Droid.JourneyMoreOptions;
-using SelveTor.Droid.HelperWebview;
 
 namespace SelveTor.Droid.JourneyConsumerCollections
 {
@@ -83,7 +69,11 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             WebView paymentWebView = FindViewById<WebView>(Resource.Id.worldpay_webview);
             if (paymentWebView != null)
             {
-                paymentWebView.WebViewClient = new WorldPayWebViewClient(this);
+                paymentWebView.WebViewClient = new WorldPayWebViewClient(this, loadingDialog, PaymentResultCallback,
+                    TorvarelViewType.ConsumerCollectionsBookCollectionOrderConfirmation,
+                    new Library.SelveTor.Portable.Torvarel.ViewTypes.TorvarelViewTypeConsumerCollectionsBookCollectionPaymentFailure().ErrorPaymentFailure,
+                    new Library.SelveTor.Portable.Torvarel.ViewTypes.TorvarelViewTypeConsumerCollectionsBookCollectionPaymentCancelled().ErrorPaymentCancelled);
+                paymentWebView.LoadUrl(_worldPayUri);
             }
 
             // The awaited poll is the last step, so the setup above runs before it; if the view is

@@ -17,6 +17,7 @@ using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 
 namespace SelveTor.Droid.JourneyRedelivery
 {
@@ -337,7 +338,7 @@ namespace SelveTor.Droid.JourneyRedelivery
 
             var intent = new Intent(this, typeof(RedeliveryConfirmationActivity));
             intent.PutExtra(RedeliveryConfirmationActivity.KeyReferenceNumber, referenceNumber);
-            TransitionHelper.StartActivity(this, intent, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity(this, intent, animType: TransitionAnimationType.SlideLeftRight);
         }
 
         /**********************************************************
@@ -352,7 +353,7 @@ namespace SelveTor.Droid.JourneyRedelivery
 
         private void SomethingWentWrongDialog()
         {
-            AlertDialog.Builder alertDialog = AlertHelper.GetDialog(this, message: StringResource.error_general);
+            var alertDialog = AlertHelper.GetDialog(this, message: StringResource.error_general);
 
             // Try again re-runs the whole confirm flow from the current field text. It validates
             // and submits again; it does not just resend the last request.

@@ -13,6 +13,7 @@ using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 
 namespace SelveTor.Droid.JourneyRedelivery
 {
@@ -60,7 +61,7 @@ namespace SelveTor.Droid.JourneyRedelivery
             FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_customer_reference_number_textview), StringResource.your_customer_reference_number_is, Library.SelveTor.Portable.Enums.FontSizeType.Medium, Library.SelveTor.Portable.Enums.FontFaceType.Regular, ColorHelper.DarkGrey);
             FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_reference_number_textview), referenceNumber, Library.SelveTor.Portable.Enums.FontSizeType.Large, Library.SelveTor.Portable.Enums.FontFaceType.Bold, ColorHelper.DarkGrey);
             FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_proof_of_id_textview), StringResource.if_your_item_is_being_redelivered_, Library.SelveTor.Portable.Enums.FontSizeType.Medium, Library.SelveTor.Portable.Enums.FontFaceType.Regular, ColorHelper.DarkGrey);
-            FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_find_out_more_textview).SetTextLink(StringResource.find_out_more_about_acceptable_forms_of_id, ColorHelper.Red, ColorHelper.LightRed, TextviewFindOutMoreClick);
+            FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_find_out_more_textview).SetTextLink(StringResource.find_out_more_about_acceptable_forms_of_id, ColorHelper.RedHexD40918, ColorHelper.LightRedHexE14D55, TextviewFindOutMoreClick);
             FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_handling_fee_textview), StringResource.the_seventy_p_handling_fee_is_, Library.SelveTor.Portable.Enums.FontSizeType.Medium, Library.SelveTor.Portable.Enums.FontFaceType.Regular, ColorHelper.DarkGrey);
 
             var buttonArrangeAnotherRedelivery = FindViewById<ButtonPrimary>(Resource.Id.redelivery_confirmation_another_redelivery_button);
@@ -95,13 +96,13 @@ namespace SelveTor.Droid.JourneyRedelivery
             // The event is tracked before the transition starts, so it is sent even if the next
             // screen fails to open.
             TorvarelHelper.TrackEvent(Application, TorvarelViewType.Redelivery_Confirmation.ArrangeAnotherRedeliveryEvent);
-            TransitionHelper.StartActivity<RedeliveryActivity>(this, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity<RedeliveryActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
         }
 
         private void ButtonRedeliveryHistoryClick(object sender, System.EventArgs e)
         {
             TorvarelHelper.TrackEvent(Application, TorvarelViewType.Redelivery_Confirmation.RedeliveryHistoryEvent);
-            TransitionHelper.StartActivity<RedeliveryHistoryActivity>(this, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity<RedeliveryHistoryActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
         }
     }
 }

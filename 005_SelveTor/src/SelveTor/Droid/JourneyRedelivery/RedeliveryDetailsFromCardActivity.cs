@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
+using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Library.SelveTor.Portable.Interfaces.Redelivery;
@@ -18,7 +19,6 @@ using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.Activities;
-using SelveTor.Droid.Fonts;
 using SelveTor.Droid.General;
 using SelveTor.Droid.General.Validators;
 using SelveTor.Droid.HelperGeneral;
@@ -340,7 +340,7 @@ namespace SelveTor.Droid.JourneyRedelivery
                 // This extra is sent to the address finder. Its result is read back in
                 // OnActivityResult with FindPostcodeAddressRequestCode.
                 intent.PutExtra("key_is_populate_address_tool", true);
-                TransitionHelper.StartActivityForResult(this, intent, FindPostcodeAddressRequestCode, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivityForResult(this, intent, FindPostcodeAddressRequestCode, animType: TransitionAnimationType.SlideLeftRight);
             };
 
             // Set "your item" title text
@@ -593,7 +593,7 @@ namespace SelveTor.Droid.JourneyRedelivery
             // The scraper cookies for the redelivery URL are cleared before the next step opens.
             HttpClientHelper.ResetScraperCookieContainer(Library.SelveTor.Portable.Network.ApiUrls.RedeliveryUrl.GetUrl());
 
-            TransitionHelper.StartActivity<RedeliveryWhenToDeliverActivity>(this, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity<RedeliveryWhenToDeliverActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
         }
 
         private void CreateModel()

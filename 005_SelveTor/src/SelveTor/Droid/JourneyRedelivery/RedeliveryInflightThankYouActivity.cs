@@ -7,6 +7,7 @@ using Android.Content;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Shared.Torvarel;
 using SelveTor.Droid.Activities;
@@ -20,6 +21,7 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Portable.Utils;
 using SelveTor.Droid.JourneyTrackAnItem;
+using SelveTor.Droid.JourneyRedelivery.Inflight;
 
 namespace SelveTor.Droid.JourneyRedelivery
 {
@@ -152,12 +154,12 @@ namespace SelveTor.Droid.JourneyRedelivery
                 FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.textview_message_title), StringResource.available_from, FontSizeType.XXLarge, FontFaceType.Bold, ColorHelper.White, null, false);
                 // The body is a tappable link that opens the ID guidance page through
                 // BringRightIdClick.
-                FindViewById<TextviewPrimary>(Resource.Id.textview_message_body).SetTextLink(StringResource.make_sure_you_bring_, ColorHelper.Red, ColorHelper.LightRed, BringRightIdClick);
+                FindViewById<TextviewPrimary>(Resource.Id.textview_message_body).SetTextLink(StringResource.make_sure_you_bring_, ColorHelper.RedHexD40918, ColorHelper.LightRedHexE14D55, BringRightIdClick);
             }
             else
             {
                 FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.textview_message_title), StringResource.expected_delivery, FontSizeType.XXLarge, FontFaceType.Bold, ColorHelper.White, null, false);
-                FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.textview_message_body), StringResource.this_is_an_aim_not_a_guarantee, FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.Red, null, false);
+                FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.textview_message_body), StringResource.this_is_an_aim_not_a_guarantee, FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.RedHexD40918, null, false);
             }
             FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.textview_day_date), RedeliveryHelper.GetDayOfTheWeekDateInflightRedelivery(chosenDate), FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.White, null, false);
 
@@ -298,6 +300,6 @@ namespace SelveTor.Droid.JourneyRedelivery
 
         void BringRightIdClick() => LinkHelper.OpenUrl(this, StringResource.bring_right_id_url);
 
-        void ButtonTrackClick(object sender, EventArgs e) => TransitionHelper.StartActivity<TrackAnItemActivity>(this, TransitionAnimationType.SlideLeftRight);
+        void ButtonTrackClick(object sender, EventArgs e) => TransitionHelper.StartActivity<TrackAnItemActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
     }
 }

@@ -7,6 +7,7 @@ using Android.Widget;
 using Library.SelveTor.Portable.Enums;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperUI;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 using SelveTor.Droid.HelperGeneral;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.SharedResources;

@@ -7,6 +7,7 @@ using Library.SelveTor.Portable.Enums;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 using AndroidX.Fragment.App;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.SharedResources;

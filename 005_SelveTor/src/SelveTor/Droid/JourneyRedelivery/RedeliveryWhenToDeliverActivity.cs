@@ -17,12 +17,12 @@ using Library.SelveTor.Shared.Torvarel;
 using Library.SelveTor.Shared.Torvarel.Global;
 using SelveTor.Droid.Activities;
 using SelveTor.Droid.Base;
-using SelveTor.Droid.Constants;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
 using SelveTor.Droid.General.Validators;
 using SelveTor.Droid.HelperUI;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 using SelveTor.Droid.HelperGeneral;
 
 using Java.Util;
@@ -228,18 +228,18 @@ namespace SelveTor.Droid.JourneyRedelivery
             FindViewById<TextviewPrimary>(Resource.Id.text_view_first_available_date).Focusable = true;
 
             text_view_when_first_available_date_display = FindViewById<TextviewPrimary>(Resource.Id.text_view_when_first_available_date);
-            FontHelper.SetStyle(this, text_view_when_first_available_date_display, string.Empty, FontSizeType.Medium, FontFaceType.Bold, ColorHelper.Black);
+            FontHelper.SetStyle(this, text_view_when_first_available_date_display, string.Empty, FontSizeType.Medium, FontFaceType.Bold, ColorHelper.BlackHex2A2A2D);
 
             FindViewById<TextviewPrimary>(Resource.Id.text_view_when_first_available_date).ImportantForAccessibility = ImportantForAccessibility.Yes;
             FindViewById<TextviewPrimary>(Resource.Id.text_view_when_first_available_date).Focusable = true;
 
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.text_view_on_the_date_i_choose), StringResource.on_the_date_i_choose, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.Black);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.text_view_on_the_date_i_choose), StringResource.on_the_date_i_choose, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.BlackHex2A2A2D);
 
             FindViewById<TextviewPrimary>(Resource.Id.text_view_on_the_date_i_choose).ImportantForAccessibility = ImportantForAccessibility.Yes;
             FindViewById<TextviewPrimary>(Resource.Id.text_view_on_the_date_i_choose).Focusable = true;
 
             text_view_link_why_can_I_only = FindViewById<TextviewPrimary>(Resource.Id.text_view_link_why_can_I_only);
-            text_view_link_why_can_I_only.SetTextLink(StringResource.why_can_i_only_select_certain_dates, ColorHelper.Red, ColorHelper.LightRed, DisplayAvailableDatesLink);
+            text_view_link_why_can_I_only.SetTextLink(StringResource.why_can_i_only_select_certain_dates, ColorHelper.RedHexD40918, ColorHelper.LightRedHexE14D55, DisplayAvailableDatesLink);
 
             check_box_first_available_date.SetOnCheckedChangeListener(this);
             check_box_on_the_date_i_choose.SetOnCheckedChangeListener(this);
@@ -328,7 +328,7 @@ namespace SelveTor.Droid.JourneyRedelivery
                 // through OnActivityResult under request code 333.
                 activity.PutExtra("key_is_populate_address_tool", true);
                 TransitionHelper.StartActivityForResult(this, activity, 333,
-                    TransitionAnimationType.SlideLeftRight);
+                    animType: TransitionAnimationType.SlideLeftRight);
             };
 
             TextviewPrimary text_view_pleae_add_company = FindViewById<TextviewPrimary>(Resource.Id.text_view_pleae_add_company);
@@ -894,7 +894,7 @@ namespace SelveTor.Droid.JourneyRedelivery
 
         void ShowCheckDetailsView()
         {
-            TransitionHelper.StartActivity<RedeliveryCheckDetailsActivity>(this, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity<RedeliveryCheckDetailsActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
         }
         #endregion
     }

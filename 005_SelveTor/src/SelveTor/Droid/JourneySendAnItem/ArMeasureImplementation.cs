@@ -88,15 +88,7 @@ namespace SelveTor.Droid.JourneySendAnItem
         {
             activity.SetContentView(Resource.Layout.activity_ar_measure);
             new CustomToolbar(activity,
-                    toolbarTitle: StringResource.parcel_sizer,
-                    toolbarContent: null,
-                    customTOolbarType: null,
-                    showRMLogo: false,
-                    retailersWebViewContent: null,
-                    showDownload: false,
-                    showShare: false,
-                    showEmail: false,
-                    showPin: false);
+                    title: StringResource.parcel_sizer);
 
          // The Footer and toolbar are built for their effect on the layout; the instances are not
          // kept.

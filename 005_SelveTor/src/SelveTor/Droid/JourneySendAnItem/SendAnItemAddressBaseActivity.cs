@@ -88,8 +88,8 @@ namespace SelveTor.Droid.JourneySendAnItem
                 KeyboardHelper.DismissKeyboard(this);
             };
             
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_page_title), PageTitle);
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_mandatory_fields), StringResource.denotes_mandatory_field, FontSizeType.Medium);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_page_title), PageTitle, FontSizeType.Large, FontFaceType.Bold, ColorHelper.BlackHex2A2A2D);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_mandatory_fields), StringResource.denotes_mandatory_field, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.DarkGreyHex6C6C6C);
 
             var button_find = FindViewById<ButtonSecondary>(Resource.Id.button_find);
             button_find.Text = StringResource.find_address;
@@ -103,7 +103,7 @@ namespace SelveTor.Droid.JourneySendAnItem
 
             //First Name
 
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_first_name), StringResource.first_name + BaseActivity.MandatoryField);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_first_name), StringResource.first_name + BaseActivity.MandatoryField, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.DarkGreyHex6C6C6C);
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_first_name).ImportantForAccessibility = ImportantForAccessibility.Yes;
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_first_name).Focusable = true;
 
@@ -114,7 +114,7 @@ namespace SelveTor.Droid.JourneySendAnItem
 
             //Last Name
 
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_last_name), StringResource.last_name + BaseActivity.MandatoryField);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_last_name), StringResource.last_name + BaseActivity.MandatoryField, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.DarkGreyHex6C6C6C);
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_last_name).ImportantForAccessibility = ImportantForAccessibility.Yes;
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_last_name).Focusable = true;
 
@@ -125,7 +125,7 @@ namespace SelveTor.Droid.JourneySendAnItem
 
             //PhoneNumber
 
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_phone_number), StringResource.phone_number);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_phone_number), StringResource.phone_number, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.DarkGreyHex6C6C6C);
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_phone_number).ImportantForAccessibility = ImportantForAccessibility.Yes;
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_phone_number).Focusable = true;
 
@@ -139,7 +139,7 @@ namespace SelveTor.Droid.JourneySendAnItem
             //Email
 
             var optionalText = this.IsEmailMandatory ? BaseActivity.MandatoryField : "";
-            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_email_address), StringResource.email_address + optionalText);
+            FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.label_recipient_email_address), StringResource.email_address + optionalText, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.DarkGreyHex6C6C6C);
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_email_address).ImportantForAccessibility = ImportantForAccessibility.Yes;
             FindViewById<TextviewPrimary>(Resource.Id.label_recipient_email_address).Focusable = true;
 

@@ -3,6 +3,7 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using SelveTor.Droid.Ar;
 using SelveTor.Droid.Base;
 using Library.SelveTor.Portable.Models.SendAnItem;
 using Library.SelveTor.Portable.Torvarel;
@@ -13,6 +14,8 @@ namespace SelveTor.Droid.JourneySendAnItem
         WindowSoftInputMode = SoftInput.AdjustPan | SoftInput.StateHidden)]
     public class SendAnItemArMeasureActivity : SendAnItemBaseActivity, IArMeasure
     {
+        ArMeasureImplementation arMeasureTool;
+
         public override TorvarelViewType ViewToTrackOnRender => null;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -36,20 +39,29 @@ namespace SelveTor.Droid.JourneySendAnItem
         protected override void OnResume()
         {
             base.OnResume();
+            arMeasureTool?.SceneViewResume();
         }
 
         protected override void OnPause()
         {
             base.OnPause();
+            arMeasureTool?.SceneViewPause();
         }
 
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            arMeasureTool?.SceneViewDestroy();
         }
 
+        /// <summary>
+        /// The formats offered are those of the services found for the item's weight.
+        /// </summary>
         public void CreateComponents()
         {
+            arMeasureTool = new ArMeasureImplementation(this, new ParcelSizePagerAdapter(SupportFragmentManager, shippingServicesModel));
+            arMeasureTool.OnFormatSelected += ArMeasureTool_OnFormatSelected;
+            arMeasureTool.CreateComponents();
         }
 
         public override void OnBackClicked()

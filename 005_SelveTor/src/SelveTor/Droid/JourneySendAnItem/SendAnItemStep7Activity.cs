@@ -231,7 +231,7 @@ namespace SelveTor.Droid.JourneySendAnItem
                 // Only the key of the stored pair is passed on, and no access token is attached to
                 // these requests.
                 var transactionKVP = new KeyChainHelper().GetKeyChainValue("Consumer Collections");
-                new HttpClientRequestSendAnItemShipments(this, BaseHelper.CreateHttpHelperModel(this, transactionKVP.Key, defineAccessToken:false)).StartRequest_SubmitShipments(shipmentRequestModel);
+                new HttpClientRequestSendAnItemShipments(this, BaseHelper.CreateHttpHelperModel(this, transactionKVP.Key, ProtectedJourney: false)).StartRequest_SubmitShipments(shipmentRequestModel);
 			}
 			else
 			{
@@ -244,7 +244,7 @@ namespace SelveTor.Droid.JourneySendAnItem
 					// server assign a new identifier.
 					shipmentRequestModel.Shipment.ShipmentIdentifier = shipmentId;
                     var transactionKVP = new KeyChainHelper().GetKeyChainValue("Consumer Collections");
-                    new HttpClientRequestSendAnItemShipmentUpdate(this, BaseHelper.CreateHttpHelperModel(this, transactionKVP.Key, defineAccessToken: false)).StartRequest_Update(shipmentRequestModel);
+                    new HttpClientRequestSendAnItemShipmentUpdate(this, BaseHelper.CreateHttpHelperModel(this, transactionKVP.Key, ProtectedJourney: false)).StartRequest_Update(shipmentRequestModel);
 				}
 			}
 		}

@@ -20,13 +20,14 @@ using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.Torvarel;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
+using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.JourneyLogin;
-using ColorHelper = SelveTor.Droid.HelperUI.ColorHelper;
+using ColorHelper = Library.SelveTor.Shared.Helper.ColorHelper;
 
 namespace SelveTor.Droid.JourneySignUp
 {
@@ -80,7 +81,7 @@ namespace SelveTor.Droid.JourneySignUp
 
             var customToolbar = new CustomToolbar(this, StringResource.sign_up);
             ll_root = FindViewById<LinearLayout>(Resource.Id.ll_root);
-            ll_root.SetBackgroundColor(ColorHelper.White);
+            ll_root.SetBackgroundColor(ColorHelper.WhiteHexFFFFFF);
 
             var restrictedSeason = FindViewById<PageProgressBar>(Resource.Id.pbSeason);
             // The step count comes from the SignUp names list, so the bar and the name strip
@@ -94,7 +95,7 @@ namespace SelveTor.Droid.JourneySignUp
 
             var signUp = FindViewById<TextviewPrimary>(Resource.Id.tv_close);
             FontHelper.SetStyle(this, signUp, PageTittle, FontSizeType.Size_20, FontFaceType.Alternative1SemiBold,
-                ColorHelper.DarkGrey);
+                ColorHelper.DarkGreyHex6C6C6C);
         }
 
         protected abstract void AddBody();
@@ -102,7 +103,7 @@ namespace SelveTor.Droid.JourneySignUp
         protected virtual void AddFooter()
         {
             var tvAlreadyHaveAnAccount = FindViewById<TextviewPrimary>(Resource.Id.tv_already_have_an_account);
-            tvAlreadyHaveAnAccount.SetTextLink(StringResource.already_have_an_account_Log_in, ColorHelper.Red, ColorHelper.LightRed, LogInClick);
+            tvAlreadyHaveAnAccount.SetTextLink(StringResource.already_have_an_account_Log_in, ColorHelper.RedHexD40918, ColorHelper.LightRedHexE14D55, LogInClick);
         }
 
         protected abstract void SetDebugData();
@@ -151,7 +152,7 @@ namespace SelveTor.Droid.JourneySignUp
             // Entered values are cleared before leaving, so an abandoned sign-up does not show up
             // again on the next visit.
             ResetRegistrationContent();
-            TransitionHelper.StartActivity<LoginActivity>(this, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity<LoginActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
             // Closes this step after starting log-in, so going back from log-in skips this screen.
             OnBackPressed();
         }
@@ -198,7 +199,7 @@ namespace SelveTor.Droid.JourneySignUp
             // The cast throws if the preferences object is not a Dictionary<string, object>, which
             // stops the confirmation screen from opening.
             TorvarelHelper.TrackView(Application, TorvarelViewType.Signup_6_Confirmation, (Dictionary<string, object>)resultModel.UserMarketingPreferences);
-            TransitionHelper.StartActivity(this, intent, TransitionAnimationType.SlideLeftRight);
+            TransitionHelper.StartActivity(this, intent, animType: TransitionAnimationType.SlideLeftRight);
             // Reset only after the confirmation screen has been started, because the email and
             // password were already copied into the intent.
             SignUpModel.ResetValues();
@@ -207,6 +208,11 @@ namespace SelveTor.Droid.JourneySignUp
         HttpClient INetworkAndHttpClient<RegistrationModel>.GetHttpClient()
         {
             return HttpClientHelper.ScrapperInstance;
+        }
+
+        void INetworkAndHttpClient<RegistrationModel>.FailedNetwork(NetworkError model)
+        {
+            RunOnUiThread(() => TooltipDialog.Show(this, model?.Title ?? StringResource.oops, model?.Message ?? StringResource.something_went_wrong_please_));
         }
         #endregion
     }

@@ -30,6 +30,7 @@ using SelveTor.Droid.ConnectionManager;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.Enums;
+using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
@@ -191,8 +192,8 @@ namespace SelveTor.Droid.JourneyTrackAnItem
         protected override void AddBody()
         {
             clientId = new KeyChainHelper().GetKeyChainValue("Tracking ClientId").Key;
-            zn = new TrackConnectionManager(this);
-            _torvevioConnectionManager = new TorvevioConnectionManager(this);
+            zn = new TrackConnectionManager(this, LoginTokenHelper.IsAnonymousUser);
+            _torvevioConnectionManager = new TorvevioConnectionManager(this, LoginTokenHelper.IsAnonymousUser);
             loadingIndicator = FindViewById<CircularProgressIndicator>(Resource.Id.loadingIndicator);
             loadingIndicator.Visibility = ViewStates.Gone;
             footer = new Footer(this, thisViewType);

@@ -188,12 +188,12 @@ namespace SelveTor.Droid.NetworkBackground
             switch (failedModel.AndroidNetworkErrorStatus)
             {
                 // The row stays in SQLite and is retried on the next reload.
-                case HttpStatusCode.InternalServerError:
+                case Library.SelveTor.Portable.Enums.HttpStatusCodeType.InternalServerError_500:
                     _fireBaseTrackingModelList.Remove(failedModel);
                     break;
                 // The row is kept, and a listener waits for the network to come back before
                 // retrying.
-                case HttpStatusCode.NoNetwork:
+                case Library.SelveTor.Portable.Enums.HttpStatusCodeType.NoNetwork:
                     _fireBaseTrackingModelList.Remove(failedModel);
                     NetworkHelper.AddNetworkListenerForActiveNetwork(_networkIsNowActiveEventHandler);
                     break;
@@ -227,7 +227,7 @@ namespace SelveTor.Droid.NetworkBackground
 
         }
 
-        void INetworkAndHttpClient<FirebaseMessagingTrackingUploadModel>.UnvalidatedEmail()
+        void UnvalidatedEmail()
         {
 
         }

@@ -45,6 +45,8 @@ namespace Library.SelveTor.Shared.Helper
         public static Color PlaceholderHintGreyHexC1C6C8 => ResourcesHelper.GetColor(Android.App.Application.Context, Resource.Color.PlaceholderHintGreyHexC1C6C8);
         public static Color RMDividerGreyHexC4C4C4 => ResourcesHelper.GetColor(Android.App.Application.Context, Resource.Color.RMDividerGreyHexC4C4C4);
         public static Color SecondaryGreyHex8F9495 => ResourcesHelper.GetColor(Android.App.Application.Context, Resource.Color.SecondaryGreyHex8F9495);
+        public static Color GreyHex666666 => ResourcesHelper.GetColor(Android.App.Application.Context, Resource.Color.GreyHex666666);
+        public static Color RMGrey9A9EA0 => ResourcesHelper.GetColor(Android.App.Application.Context, Resource.Color.RMGrey9A9EA0);
         #endregion
 
         #region Shades of Red
@@ -118,6 +120,11 @@ namespace Library.SelveTor.Shared.Helper
         /// Alias of PlaceholderHintGreyHexC1C6C8, so both always resolve to the same resource.
         /// </summary>
         public static Color PlaceholderTextColor => PlaceholderHintGreyHexC1C6C8;
+        /// <summary>
+        /// Aliases of DarkGreyHex6C6C6C and WhiteHexFFFFFF under their short names.
+        /// </summary>
+        public static Color DarkGrey => DarkGreyHex6C6C6C;
+        public static Color White => WhiteHexFFFFFF;
         /// <summary>
         /// Same green as TintGreenHexB2DCB2 but with an 80 alpha byte, about half opacity.
         /// </summary>

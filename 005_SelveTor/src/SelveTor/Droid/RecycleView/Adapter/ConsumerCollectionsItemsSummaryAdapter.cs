@@ -8,7 +8,6 @@ using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Models.WebService.ConsumerCollection;
 using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.Helper;
-using SelveTor.Droid.Utility;
 using SelveTor.Droid.Accessibility;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.JourneyConsumerCollections;

@@ -4,7 +4,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Utils;
-using SelveTor.Droid.Resources.Common;
 using SelveTor.Droid.RecycleView.ViewHolder;
 
 namespace SelveTor.Droid.RecycleView.Adapter;

@@ -9,7 +9,6 @@ using SelveTor.Droid.Accessibility;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.RecycleView.ViewHolder;
-using SelveTor.Droid.Resources.Common;
 using System.Text.RegularExpressions;
 using Library.SelveTor.Shared.Helper;
 

@@ -11,7 +11,6 @@ using Google.Android.Material.BottomSheet;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
-using SelveTor.Droid.OnClick;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -150,7 +149,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 // holder had before.
                 if (model?.ButtonTypeId != null)
                 {
-                    var button = GetButton(viewHolder, model.ButtonTypeId.Value);
+                    var button = GetButton(viewHolder, (Library.SelveTor.Portable.Enums.PromotionButtonType)model.ButtonTypeId.Value);
                     button.Text = model.ButtonText;
 
                     // The handler is added on every bind and never removed, so a recycled button

@@ -12,6 +12,7 @@ using Library.SelveTor.Shared.Models;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.JourneyAnonymous;
+using SelveTor.Droid.RecycleView.ViewHolder;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;

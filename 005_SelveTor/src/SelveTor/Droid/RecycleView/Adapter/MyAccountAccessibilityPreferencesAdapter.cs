@@ -15,7 +15,6 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.RmAppGateway;
-using Library.SelveTor.Shared.ServiceGatewayContracts.UserProfile;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.FragmentBottomSheetDialogs;
 using SelveTor.Droid.HelperUI;
@@ -25,7 +24,6 @@ using System.Collections.Generic;
 using AndroidX.AppCompat.App;
 using System;
 using SelveTor.Droid.JourneyMyAccount;
-using SelveTor.Droid.JourneyOnboarding;
 using System;
 using Library.SelveTor.Portable.Services.ModernHttpClientInternet;
 

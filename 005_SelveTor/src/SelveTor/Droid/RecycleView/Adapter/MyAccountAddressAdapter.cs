@@ -16,7 +16,6 @@ using SelveTor.Droid.RecycleView.Adapter.Base;
 using SelveTor.Droid.CustomWidgets;
 using System.Linq.Expressions;
 using Android.Text.Method;
-using SelveTor.Droid.CardApplication;
 using Library.SelveTor.Portable.Models.CardApplication;
 using Library.SelveTor.Shared.RmAppGateway;
 using Library.SelveTor.Shared.Torvarel;

@@ -9,7 +9,6 @@ using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Shared.Helper;
-using Library.SelveTor.Shared.ModelExtensions;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.RecycleView.ViewHolder;
 

@@ -523,7 +523,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
 				}
 				else
 				{
-					MsAppCentreAnalyticsHelper.TrackEvent(typeof(OrderHistoryAdapter), "transactions is null", null, customMetricPropName: "CancelCollection");
+					MsAppCentreAnalyticsHelper.TrackEvent(typeof(OrderHistoryAdapter), "transactions is null", null, methodName: "CancelCollection");
 				}
 			});
 			tooltipDialog.AddNegativeButton(activity, hasCancelCharge ? StringResource.keep_collection : StringResource.back, () =>

@@ -216,6 +216,36 @@ namespace SelveTor.Droid.RecycleView.Adapter
         }
 
         /// <summary>
+        /// The marker icon of a location, by the same types as the list rows use. A type with no
+        /// icon gives 0, which clears the image.
+        /// </summary>
+        public static int GetMarkerImage(OfficeLocation officeLocation)
+        {
+            if (ServicesNearYouHelper.IsPostbox(officeLocation.Type) ||
+                ServicesNearYouHelper.IsPostboxPriority(officeLocation.Type))
+            {
+                return ResourcePostbox;
+            }
+
+            if (ServicesNearYouHelper.IsParcelPostbox(officeLocation.Type))
+            {
+                return ResourceLockerbank;
+            }
+
+            switch (officeLocation.Type)
+            {
+                case "PO":
+                    return ResourcePostOffice;
+                case "DO":
+                    return ResourceDeliveryOffice;
+                case "PFWD":
+                    return ResourceValrifen;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
         /// Maps an opening state to a text colour. Closed, Closing and DeliveryCutOff each have
         /// their own colour, and every other state falls to the default.
         /// </summary>

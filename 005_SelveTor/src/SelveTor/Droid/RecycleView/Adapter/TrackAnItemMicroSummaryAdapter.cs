@@ -19,17 +19,9 @@ using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.RmAppGateway;
 using Library.SelveTor.Shared.Torvarel;
 using Library.SelveTor.Portable.Models.TrackAnItem;
-using Library.SelveTor.Shared.Exceptions;
 using Library.SelveTor.Portable.Models.RedeliveryInflight;
 using Library.SelveTor.Portable.Enums;
-using Library.SelveTor.Shared.RmAppGateway.Responses.DeliveryRequest;
 using Library.SelveTor.Shared;
-using Library.SelveTor.Shared.Services.Analytics;
-using Library.SelveTor.Shared.Services.Constants;
-using Library.SelveTor.Shared.Services.File;
-using Library.SelveTor.Shared.Services.Integration;
-using Library.SelveTor.Shared.Services.Location;
-using Library.SelveTor.Shared.Services.Response;
 using AndroidX.Core.Content;
 using AndroidX.RecyclerView.Widget;
 using SelveTor.Droid.Dialogs;
@@ -40,16 +32,11 @@ using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.RecycleView.Adapter.Base;
-using SelveTor.Droid.RecycleView.Adapter.Events;
 using SelveTor.Droid.RecycleView.ViewHolder;
-using SelveTor.Droid.StaticHelper;
-using SelveTor.Droid.Utils;
 using Microsoft.Maui.ApplicationModel;
-using Library.SelveTor.Shared.Services.Redelivery;
 using AndroidX.Core.App;
 using Library.SelveTor.Portable.Utils.Statics;
 using Library.SelveTor.Portable.Models.PreAdvice.PreAdviceContract1;
-using SelveTor.Droid.RecycleView.Adapter.Delivery;
 using Android.Content.Res;
 using AndroidX.AppCompat.App;
 using Android.Content;
@@ -61,45 +48,24 @@ using Microsoft.Maui.Authentication;
 using Exception = System.Exception;
 using InvalidOperationException = System.InvalidOperationException;
 using System.Threading;
-using Library.SelveTor.Shared.Session;
 using AndroidX.Lifecycle;
 using SelveTor.Droid.RecycleView.ViewHolder.Base;
 using Android.OS;
 using Google.Android.Material.Button;
-using SelveTor.Droid.JourneyDeliveryRequest;
-using Library.SelveTor.Shared.Services.Invoice;
-using SelveTor.Droid.JourneyMenu;
 using SelveTor.Droid.JourneyTrackAnItem;
-using SelveTor.Droid.Services;
-using SelveTor.Droid.Services.Torvarel;
-using Library.SelveTor.Shared.Services.FindUs;
-using TimeSlot = Library.SelveTor.Portable.Models.WebService.TimeSlot;
-using Date = Library.SelveTor.Portable.Models.WebService.Date;
-using Location = Library.SelveTor.Portable.Models.WebService.Location;
 using AndroidX.Preference;
 using AndroidX.ViewPager2.Widget;
-using SelveTor.Droid.Chat;
-using SelveTor.Droid.JourneyMenu.Adapter;
 using Library.SelveTor.Portable.Models.JourneyMenu;
 using Library.SelveTor.Portable.Services.OutOfHours;
-using SelveTor.Droid.JourneyOutOfhours;
-using InvoiceFields = Library.SelveTor.Portable.Models.Invoice.InvoiceFields;
 using Timer = System.Timers.Timer;
-using CountdownHelper = SelveTor.Droid.HelperUI.CountdownHelper;
-using Constant = Library.SelveTor.Portable.Models.Constant;
-using Library.SelveTor.Shared.Services.Metadata;
 using AndroidX.CardView.Widget;
 using Android.Text;
-using SelveTor.Droid.HelperDevelopment;
-using SelveTor.Droid.Services.View;
-using SelveTor.Droid.Services.Interface;
-using AlertHelper = SelveTor.Droid.HelperUI.AlertHelper;
 using Android.Net;
 using Java.Nio;
 using Library.SelveTor.Portable.JourneyTrackAnItem;
-using SelveTor.Droid.TrackAnItem;
 using AndroidX.Core.Widget;
 using StringHelper = SelveTor.Droid.HelperUI.StringHelper;
+using SharedResources = Library.SelveTor.Portable.SharedResources;
 
 namespace SelveTor.Droid.RecycleView.Adapter
 {
@@ -239,14 +205,14 @@ namespace SelveTor.Droid.RecycleView.Adapter
                             ? ViewStates.Visible
                             : ViewStates.Gone;
 
-                    // DateTime.MinValue is treated the same as null, as a date that was never set,
+                    // An empty date is treated the same as null, as a date that was never set,
                     // so the label is hidden instead of showing a meaningless date.
                     if (_mailPieces?.Summary?.LastEventDateTime != null &&
-                        _mailPieces?.Summary?.LastEventDateTime != DateTime.MinValue)
+                        _mailPieces?.Summary?.LastEventDateTime != string.Empty)
                     {
                         _holderHeaderView.TvEstimatedDeliveryWindow.Visibility = ViewStates.Visible;
                         _holderHeaderView.TvEstimatedDeliveryWindow.Text =
-                            _mailPieces?.Summary?.LastEventDateTime.FormatDayDateHour2(true)?.Result;
+                            FormatJsonModel.FormatDayDateHour2(_mailPieces?.Summary?.LastEventDateTime);
                     }
                     else
                     {

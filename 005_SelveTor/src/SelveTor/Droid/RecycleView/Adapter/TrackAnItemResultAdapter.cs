@@ -26,7 +26,6 @@ using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.JourneyTrackAnItem;
 using SelveTor.Droid.RecycleView.Adapter.Base;
-using SelveTor.Droid.RecycleView.EventHandler;
 using SelveTor.Droid.RecycleView.ViewHolder;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Widget;
 using Library.SelveTor.Shared;
 using SelveTor.Droid.RecycleView.ViewHolder.Base;
-using Library.SelveTor.Shared.Models.baseModels;
 using Library.SelveTor.Shared.Helper;
 using SelveTor.Droid.HelperUI;
 using Library.SelveTor.Portable.Enums;

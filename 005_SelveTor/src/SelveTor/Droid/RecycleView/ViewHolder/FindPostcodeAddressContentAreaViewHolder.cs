@@ -16,7 +16,6 @@ using Library.SelveTor.Shared.SqlLite;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Enums;
 using Java.Lang;
-using SelveTor.Droid.Managers;
 using Android.Content.PM;
 using Library.SelveTor.Portable;
 using Library.SelveTor.Shared.Helper;

@@ -20,7 +20,7 @@ namespace SelveTor.Droid.RecycleView.ViewHolder
         public readonly TextviewPrimary tv_delivery_preference_title, tv_delivery_preference_description;
         public readonly ImageView iv_arrow;
 
-        public MyAccountDeliveryPreferencesViewHolder(View view, Action<int> clickListener) : base(view, null)
+        public MyAccountDeliveryPreferencesViewHolder(View view, Action<int> clickListener = null) : base(view, null)
         {
             ll_my_account_delivery_preference = view.FindViewById<LinearLayout>(Resource.Id.ll_my_account_delivery_preference);
             iv_delivery_preference = view.FindViewById<ImageView>(Resource.Id.iv_delivery_preference);

@@ -7,7 +7,6 @@ using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.RecycleView.ViewHolder.Base;
 using Library.SelveTor.Portable.Enums;
-using Library.SelveTor.Shared.Constants;
 using Library.SelveTor.Shared.Helper;
 
 namespace SelveTor.Droid.RecycleView.ViewHolder

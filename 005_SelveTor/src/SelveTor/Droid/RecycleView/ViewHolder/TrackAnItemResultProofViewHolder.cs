@@ -5,7 +5,6 @@ using Android.Text;
 using Android.Widget;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.SharedResources;
-using Library.SelveTor.Shared.Constants;
 using Library.SelveTor.Shared.Helper;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.HelperGeneral;

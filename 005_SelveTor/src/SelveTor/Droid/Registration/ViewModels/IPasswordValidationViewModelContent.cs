@@ -1,5 +1,3 @@
-using Library.SelveTor.Shared.Controls;
-
 namespace SelveTor.Droid.Registration.ViewModels
 {
     public interface IPasswordValidationViewModelContent

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using Android.App;
 using Android.Provider;
 using AndroidX.Lifecycle;

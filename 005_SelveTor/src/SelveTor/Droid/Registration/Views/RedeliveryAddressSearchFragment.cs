@@ -132,12 +132,12 @@ namespace SelveTor.Droid.Registration.Views
             var linkTextCardInfo = view.FindViewById<TextviewPrimary>(Resource.Id.link_card);
             FontHelper.SetStyle(view.Context, linkTextCardInfo, StringResource.where_can_i_find_this,
                 FontSizeType.Sixteen, fontFaceType: FontFaceType.Regular, textColor: ColorHelper.RedHexD40918,
-                underlined: true);
+                isUnderline: true);
             linkTextCardInfo.Click += (sender, eventArgs) =>
             {
                 Intent intent = new Intent(view.Context, typeof(RedeliveryCardActivity));
                 intent.PutExtra(RedeliveryCardActivity.KeyCard1, true);
-                TransitionHelper.StartActivity(Activity, intent, transitionAnimationType: TransitionAnimationType.None);
+                TransitionHelper.StartActivity(Activity, intent, animType: TransitionAnimationType.None);
             };
             
             ll_root_div_1 = view.FindViewById<LinearLayout>(Resource.Id.ll_root_div_1);
@@ -407,7 +407,7 @@ namespace SelveTor.Droid.Registration.Views
                 var data = (p0 as NavigationEventLiveData);
                 if (data.NavigationEvent == NavigationEvent.Continue)
                 {
-                    TransitionHelper.StartActivity<RegistrationPreferencesActivity>(Activity, transitionAnimationType: TransitionAnimationType.None);
+                    TransitionHelper.StartActivity<RegistrationPreferencesActivity>(Activity, animType: TransitionAnimationType.None);
                 }
             }
 
@@ -651,7 +651,7 @@ namespace SelveTor.Droid.Registration.Views
 
                 RedeliveryModel.Instance.AddressPostcode = PostCode.Value;
                      
-                TransitionHelper.StartActivity<Redelivery4ItemActivity>(Activity, transitionAnimationType: TransitionAnimationType.None);       
+                TransitionHelper.StartActivity<Redelivery4ItemActivity>(Activity, animType: TransitionAnimationType.None);       
             }
         }
         

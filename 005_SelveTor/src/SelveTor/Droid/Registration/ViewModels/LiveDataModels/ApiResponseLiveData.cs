@@ -1,5 +1,6 @@
 using AndroidX.Lifecycle;
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace SelveTor.Droid.Registration.ViewModels.LiveDataModels
 {

@@ -1,5 +1,6 @@
 using AndroidX.Lifecycle;
 using Java.Lang;
+using Object = Java.Lang.Object;
 using Library.SelveTor.Portable.Network.HelperNetwork;
 
 namespace SelveTor.Droid.Registration.ViewModels.LiveDataModels

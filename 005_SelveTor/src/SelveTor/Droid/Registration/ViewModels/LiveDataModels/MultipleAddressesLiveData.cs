@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using AndroidX.Lifecycle;
 using Java.Lang;
+using Object = Java.Lang.Object;
 using Library.SelveTor.Shared.Registration;
 
 namespace SelveTor.Droid.Registration.ViewModels.LiveDataModels

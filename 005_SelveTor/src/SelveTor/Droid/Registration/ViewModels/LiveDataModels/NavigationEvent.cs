@@ -7,6 +7,7 @@ namespace SelveTor.Droid.Registration.ViewModels.LiveDataModels
         /// </summary>
         Forward,
         Back,
-        LogOut
+        LogOut,
+        Continue
     }
 }

@@ -1,4 +1,5 @@
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace SelveTor.Droid.Registration.ViewModels.LiveDataModels
 {

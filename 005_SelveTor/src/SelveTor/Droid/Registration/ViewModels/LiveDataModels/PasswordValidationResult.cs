@@ -1,4 +1,5 @@
 using Java.Lang;
+using Object = Java.Lang.Object;
 using Library.SelveTor.Shared.Registration;
 
 namespace SelveTor.Droid.Registration.ViewModels.LiveDataModels

@@ -1,0 +1,38 @@
+using Android.App;
+using Android.OS;
+using Android.Views;
+using Android.Webkit;
+using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Portable.Torvarel;
+using SelveTor.Droid.Base;
+using SelveTor.Droid.General;
+using SelveTor.Droid.WebViewClients;
+
+namespace SelveTor.Droid.Activities
+{
+    /// <summary>
+    /// The terms of use; a link to the privacy notice opens that screen, other links the browser.
+    /// </summary>
+    [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
+    public class TermsOfUseActivity : BaseActivity
+    {
+        public override TorvarelViewType ViewToTrackOnRender => TorvarelViewType.TermsOfUse;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.activity_terms_of_use);
+
+            new CustomToolbar(this, StringResource.terms_of_use);
+            footer = new Footer(this, thisViewType);
+
+            var webView = FindViewById<WebView>(Resource.Id.web_view);
+            webView.Settings.JavaScriptEnabled = true;
+            webView.Settings.DomStorageEnabled = true;
+            webView.SetWebViewClient(new StaticFileWebViewClient(this, thisViewType, loadingDialog));
+            ShowLoadingDialog();
+            webView.LoadUrl(RmHostedTermsOfUseUrl.Get());
+        }
+    }
+}

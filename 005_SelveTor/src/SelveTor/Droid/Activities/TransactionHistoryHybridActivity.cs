@@ -1,0 +1,36 @@
+using Android.App;
+using Android.OS;
+using Android.Views;
+using Android.Webkit;
+using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Portable.SharedResources;
+using SelveTor.Droid.Base;
+using SelveTor.Droid.General;
+using SelveTor.Droid.WebChromeClients;
+
+namespace SelveTor.Droid.Activities
+{
+    /// <summary>
+    /// Amends a booked collection (extra "transaction_id") on the web collection journey.
+    /// </summary>
+    [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
+    public class TransactionHistoryHybridActivity : BaseActivity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.activity_transaction_history_hybrid);
+
+            new CustomToolbar(this, Intent.GetStringExtra("tv_title") ?? StringResource.amend_collection_lc, isbasket: Intent.GetBooleanExtra("set_basket_icon", false));
+            footer = new Footer(this, thisViewType);
+
+            var webView = FindViewById<WebView>(Resource.Id.web_view);
+            webView.Settings.JavaScriptEnabled = true;
+            webView.Settings.DomStorageEnabled = true;
+            webView.SetWebViewClient(new MosaicWebViewClient(this, loadingDialog));
+            webView.SetWebChromeClient(new ConsumerCollectionsWebChromeClient(this));
+            ShowLoadingDialog();
+            webView.LoadUrl(HybridJourneysUrl.TransactionHistoryUrl(Intent.GetStringExtra("transaction_id")));
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using AndroidX.RecyclerView.Widget;
+using Library.SelveTor.Portable.Interfaces;
+using Library.SelveTor.Portable.Models.WebService;
+using Library.SelveTor.Portable.Models.WebService.ConsumerCollection;
+using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Portable.Torvarel;
+using Library.SelveTor.Shared.Encryption;
+using Library.SelveTor.Shared.Helper;
+using SelveTor.Droid.Base;
+using SelveTor.Droid.Dialogs;
+using SelveTor.Droid.General;
+using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.HelperUI;
+using SelveTor.Droid.JourneyMyHistory;
+using SelveTor.Droid.RecycleView.Adapter;
+
+namespace SelveTor.Droid.JourneyLogin
+{
+    /// <summary>
+    /// The signed-in user's sending history. Each transaction's buttons (labels, QR codes, proof
+    /// of posting, collections) are the adapter's; the answers of its requests come back here.
+    /// </summary>
+    [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
+    public class MyHistoryActivity : BaseActivity,
+        INetworkAndHttpClient<EpopModel>,
+        INetworkAndHttpClient<SendAnItemShipmentLabelModel>,
+        INetworkAndHttpClient<SendAnItemShipmentQRCodeModel>,
+        INetworkAndHttpClient<ConsumerCollectionsCancelResponseModel>
+    {
+        private OrderHistoryAdapter adapter;
+
+        public override TorvarelViewType ViewToTrackOnRender => TorvarelViewType.PurchaseHistory;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.activity_my_history);
+
+            new CustomToolbar(this, StringResource.sending_history);
+            footer = new Footer(this, thisViewType);
+
+            adapter = new OrderHistoryAdapter(this);
+            var recyclerView = FindViewById<RecyclerView>(Resource.Id.recycler_view);
+            recyclerView.SetLayoutManager(new LinearLayoutManager(this));
+            recyclerView.SetAdapter(adapter);
+        }
+
+        protected override async void OnResume()
+        {
+            base.OnResume();
+            await LoadHistoryAsync();
+        }
+
+        private async Task LoadHistoryAsync()
+        {
+            var service = new MyHistoryService(HttpClientHelper.Instance,
+                BaseHelper.CreateHttpHelperModel(this, new KeyChainHelper().GetKeyChainValue("Send an item").Key));
+
+            ShowLoadingDialog();
+            var response = await service.GetHistoryAsync(1);
+            HideLoadingDialog();
+
+            if (response.IsSuccess)
+            {
+                adapter.UpdateList(response.ResponseBody ?? new List<Transaction>());
+            }
+            else
+            {
+                TooltipDialog.Show(this, StringResource.oops, string.IsNullOrWhiteSpace(response.ErrorMessage) ? StringResource.something_went_wrong_please_ : response.ErrorMessage);
+            }
+        }
+
+        void INetworkAndHttpClient<EpopModel>.Success(EpopModel model)
+        {
+            RunOnUiThread(() => PDFHelper.ShowPdf(this, model.PdfBinaryData, "ProofOfPosting.pdf"));
+        }
+
+        void INetworkAndHttpClient<SendAnItemShipmentLabelModel>.Success(SendAnItemShipmentLabelModel model)
+        {
+            RunOnUiThread(() => PDFHelper.ShowPdf(this, model.PdfBinaryData, "ShippingLabel.pdf"));
+        }
+
+        /// <summary>
+        /// The QR code of the first shipment is shown, to show at a counter.
+        /// </summary>
+        void INetworkAndHttpClient<SendAnItemShipmentQRCodeModel>.Success(SendAnItemShipmentQRCodeModel model)
+        {
+            RunOnUiThread(() => new QRCodeDialog(false, SupportFragmentManager, model.Base64EncodedQrCodes.FirstOrDefault(), null, null, null));
+        }
+
+        /// <summary>
+        /// A cancelled collection is shown by reading the history again.
+        /// </summary>
+        void INetworkAndHttpClient<ConsumerCollectionsCancelResponseModel>.Success(ConsumerCollectionsCancelResponseModel model)
+        {
+            RunOnUiThread(() => AlertHelper.ShowOkDialog(this, StringResource.your_collection_has_been_cancelled, StringResource.if_you_have_paid_a_collection_fee_,
+                async () => await LoadHistoryAsync()));
+        }
+
+        public void FailedNetwork(NetworkError model)
+        {
+            RunOnUiThread(() => TooltipDialog.Show(this, model?.Title ?? StringResource.oops, model?.Message ?? StringResource.something_went_wrong_please_));
+        }
+    }
+}
