@@ -36,11 +36,11 @@ namespace Android.App
 		/// <summary>The activity on top, which the user sees (under any dialogs).</summary>
 		public static Activity Current => activities.LastOrDefault ();
 
-		/// <summary>The dialogs showing, bottom first.</summary>
-		public static IReadOnlyList<Dialog> Dialogs => dialogs.ToList ();
+		/// <summary>The dialogs showing, bottom first: those of the current activity (a covered activity's stay hidden).</summary>
+		public static IReadOnlyList<Dialog> Dialogs => dialogs.Where (d => d.OwnerActivity == null || d.OwnerActivity == Current).ToList ();
 
 		/// <summary>The dialog on top, or null.</summary>
-		public static Dialog TopDialog => dialogs.LastOrDefault ();
+		public static Dialog TopDialog => Dialogs.LastOrDefault ();
 
 		/// <summary>Every toast shown, oldest first.</summary>
 		public static IReadOnlyList<Toast> Toasts => toasts.ToList ();
@@ -69,7 +69,7 @@ namespace Android.App
 				var current = Current;
 				if (current != null && current.HasWindow)
 					roots.Add (current.Window.DecorView);
-				foreach (var dialog in dialogs)
+				foreach (var dialog in Dialogs)
 					roots.Add (dialog.Window.DecorView);
 				return roots;
 			}

@@ -23,5 +23,8 @@ namespace Library.SelveTor.Portable.Models.WebService
         /// </summary>
         [JsonProperty(PropertyName = "isDefault")]
         public bool IsDefault { get; set; }
+
+        [JsonProperty(PropertyName = "title")]
+        public string Title { get; set; }
     }
 }

@@ -1,0 +1,70 @@
+using Android.Content.PM;
+using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Shared.Encryption;
+using Library.SelveTor.Shared.Helper;
+using Library.SelveTor.Shared.Torvarel;
+using SelveTor.Droid.AppUpdates;
+using SelveTor.Droid.Base;
+using SelveTor.Droid.CustomWidgets;
+using SelveTor.Droid.Enums;
+using SelveTor.Droid.General;
+using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.HelperUI;
+using SelveTor.Droid.JourneyAnonymous;
+
+namespace SelveTor.Droid.Activities
+{
+    /// <summary>
+    /// The screen the app starts on. It keeps an incoming link for after the terms gate, shows the
+    /// onboarding when due, asks for analytics consent when none is recorded and offers the three
+    /// ways in: log in, register or go on as a guest, each behind the terms gate. A signed-in user
+    /// goes straight to the home.
+    /// </summary>
+    [Activity(MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait)]
+    public class LandingActivity : ConsentManagerActivity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            if (Intent?.Data != null)
+            {
+                AppLinkManager.CreateUriReferenceData(Intent.Data);
+            }
+
+            AppUpdateManager.Instance.StartUpdateCheck(this);
+
+            if (!LoginTokenHelper.IsAnonymousUser)
+            {
+                TransitionHelper.StartActivity<HomeMainMenuActivity>(this, FooterViewType.Home);
+                Finish();
+                return;
+            }
+
+            SetContentView(Resource.Layout.activity_landing);
+
+            var logIn = FindViewById<ButtonPrimary>(Resource.Id.btn_log_in);
+            logIn.Text = StringResource.log_in;
+            logIn.Click += (s, e) => new LoginTnCService(this).CheckAgreedTnC();
+
+            var register = FindViewById<ButtonSecondary>(Resource.Id.btn_register);
+            register.Text = StringResource.register_now;
+            register.Click += (s, e) => new RegisterTnCService(this).CheckAgreedTnC();
+
+            FindViewById<ButtonNoBackground>(Resource.Id.btn_continue_as_guest).Click += (s, e) => new AnonTnCService(this).CheckAgreedTnC();
+
+            if (TorvarelConsentHelper.ShouldShowDialog(Application))
+            {
+                ChangeConsentPrefences();
+            }
+
+            // The guest home shows the same carousel when ShouldGuestShow says so; both are asked
+            // here (no short cut), so a first start shows it once.
+            if (OnboardingHelper.ShouldShow(this) | OnboardingHelper.ShouldGuestShow(this))
+            {
+                TransitionHelper.StartActivity<GuestModalActivity>(this, FooterViewType.None, TransitionAnimationType.SlideUpDown);
+            }
+        }
+    }
+}
