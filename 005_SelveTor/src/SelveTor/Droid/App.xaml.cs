@@ -20,6 +20,8 @@ using Library.SelveTor.Shared.RmAppGateway;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.JourneyPennyBlack;
 using Library.SelveTor.Shared.AppUpdate;
+using Library.SelveTor.Shared.Adverts;
+using SelveTor.Droid.AppUpdates;
 
 namespace SelveTor.Droid
 {
@@ -79,8 +81,10 @@ namespace SelveTor.Droid
         private static void Initialize()
         {
             var builder = new ContainerBuilder();
-            // Only the registration details are registered, as a single shared instance.
+            // The registration details and the sign-up model are registered, each as a single
+            // shared instance.
             builder.RegisterType<RegistrationDetails>().As<IRegistrationDetails>().SingleInstance();
+            builder.RegisterType<JourneySignUp.SignUpModel>().As<ISignUpModel>().SingleInstance();
 
             Container = builder.Build();
             // Runs at every start, after the container is built.
@@ -123,6 +127,17 @@ namespace SelveTor.Droid
                 GreenCredentialsManager.Instance.Init(apiResponse?.ResponseBody?.GreenCredentialsSettings);
                 RmAppGatewayGeneralSettingsManager.Instance.Init(apiResponse?.ResponseBody?.RmAppGatewayGeneralSettings, true);
                 PennyBlackManager.Instance.Init(apiResponse?.ResponseBody?.PennyBlackSettings, true);
+
+                // The update warnings are paced from the first settings that come (the launcher
+                // has started the store's update check); the adverts are cached for the home.
+                if (apiResponse.ResponseBody.AppUpdates != null && AppUpdateManager.Instance.CurrentView == null)
+                {
+                    AppUpdateManager.Instance.Init(GetCurrentActivity(), apiResponse.ResponseBody.AppUpdates);
+                }
+                if (apiResponse.ResponseBody.AppAdverts != null)
+                {
+                    await AdvertCardManager.Instance.InitAsync(apiResponse.ResponseBody.AppAdverts);
+                }
             }
         }
 
