@@ -7,6 +7,17 @@ namespace SelveTor.Tests.Library
     public class SqlExpiryTests : DeviceScope
     {
         [Fact]
+        public void ImageCacheKeepsOneRowForEachResource()
+        {
+            var table = new SqlImageCache();
+            table.Add(new global::Library.SelveTor.Portable.Models.SqlLite.AdvertImageModel { ResourceId = "banner", Content = new byte[] { 1 } });
+            table.Add(new global::Library.SelveTor.Portable.Models.SqlLite.AdvertImageModel { ResourceId = "banner", Content = new byte[] { 2 } });
+
+            Assert.Single(table.GetItems());
+            Assert.Equal(new byte[] { 1 }, table.Get("banner").Content);
+        }
+
+        [Fact]
         public void ExpiredSignUpDataIsRemovedFromTheStoredRow()
         {
             var table = new SqlRegistration();

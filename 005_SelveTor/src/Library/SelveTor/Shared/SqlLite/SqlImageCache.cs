@@ -22,9 +22,9 @@ namespace Library.SelveTor.Shared.SqlLite
 
 		public void Add(AdvertImageModel image)
 		{
-			// Looks up by image Id while the insert stores ResourceId; only when no row matches is
-			// a new row with ResourceId and Content added.
-			var item = GetItems().Where(x => x.ResourceId.Equals(image?.Id.ToString())).FirstOrDefault();
+			// Only when no row holds the image's ResourceId is a new row with ResourceId and Content
+			// added.
+			var item = GetItems().Where(x => x.ResourceId.Equals(image?.ResourceId)).FirstOrDefault();
 
 			if (item == null)
 			{
