@@ -312,6 +312,7 @@ namespace Android.App
 		internal IDialogInterfaceOnClickListener ItemsListener;
 		internal readonly Dictionary<int, (string Text, EventHandler<DialogClickEventArgs> Handler, IDialogInterfaceOnClickListener Listener)> Buttons =
 			new Dictionary<int, (string, EventHandler<DialogClickEventArgs>, IDialogInterfaceOnClickListener)> ();
+		internal readonly Dictionary<int, Button> ButtonViews = new Dictionary<int, Button> ();
 		internal IDialogInterfaceOnDismissListener OnDismissListener;
 		internal IDialogInterfaceOnCancelListener OnCancelListener;
 		internal EventHandler DismissHandler;
@@ -323,7 +324,7 @@ namespace Android.App
 			: global::Android.Resource.Id.Button3;
 
 		/// <summary>The dialog's views: title, message, custom view or items, and the buttons in a row.</summary>
-		internal View BuildContent (Dialog dialog, Context context, Dictionary<int, Button> buttons)
+		internal View BuildContent (Dialog dialog, Context context)
 		{
 			var root = new LinearLayout (context) { Orientation = Orientation.Vertical };
 			if (Title != null) {
@@ -372,11 +373,31 @@ namespace Android.App
 				} else {
 					button.Visibility = ViewStates.Gone;
 				}
-				buttons [which] = button;
+				ButtonViews [which] = button;
 				bar.AddView (button);
 			}
 			root.AddView (bar);
 			return root;
+		}
+
+		internal Button GetButton (int which) => ButtonViews.TryGetValue (which, out var button) ? button : null;
+
+		/// <summary>Sets the message, on the dialog's message view too once it is shown.</summary>
+		internal void SetMessage (Dialog dialog, Java.Lang.ICharSequence message)
+		{
+			Message = message;
+			if (dialog.FindViewById (global::Android.Resource.Id.Message) is TextView view) {
+				view.TextFormatted = message;
+				view.Visibility = message == null ? ViewStates.Gone : ViewStates.Visible;
+			}
+		}
+
+		/// <summary>Sets the title, on the dialog's title view too once it is shown.</summary>
+		internal void SetTitle (Dialog dialog, Java.Lang.ICharSequence title)
+		{
+			Title = title?.ToString ();
+			if (dialog.FindViewById (global::Android.Resource.Id.Title) is TextView view)
+				view.TextFormatted = title;
 		}
 
 		internal void Apply (Dialog dialog)
@@ -395,11 +416,151 @@ namespace Android.App
 		}
 	}
 
+	/// <summary>
+	/// What the platform's and AppCompat's alert dialog builders share: each setter gathers into the AlertParams, and
+	/// Create makes the dialog of TDialog with them.
+	/// </summary>
+	public abstract class AlertBuilder<TBuilder, TDialog> : Java.Lang.Object
+		where TBuilder : AlertBuilder<TBuilder, TDialog>
+		where TDialog : Dialog
+	{
+		private protected readonly AlertParams p = new AlertParams ();
+		private protected readonly int themeResId;
+
+		protected AlertBuilder (Context context, int themeResId)
+		{
+			Context = context;
+			this.themeResId = themeResId;
+		}
+
+		protected AlertBuilder (IntPtr javaReference, JniHandleOwnership transfer)
+			: base (javaReference, transfer)
+		{
+		}
+
+		public Context Context { get; }
+
+		public virtual TBuilder SetTitle (Java.Lang.ICharSequence title)
+		{
+			p.Title = title?.ToString ();
+			return (TBuilder) this;
+		}
+
+		public TBuilder SetTitle (string title) => SetTitle (title == null ? null : new Java.Lang.String (title));
+
+		public virtual TBuilder SetTitle (int titleId) => SetTitle (Context.GetString (titleId));
+
+		public virtual TBuilder SetMessage (Java.Lang.ICharSequence message)
+		{
+			p.Message = message;
+			return (TBuilder) this;
+		}
+
+		public TBuilder SetMessage (string message) => SetMessage (message == null ? null : new Java.Lang.String (message));
+
+		public virtual TBuilder SetMessage (int messageId) => SetMessage (Context.GetString (messageId));
+
+		public virtual TBuilder SetIcon (int iconId)
+		{
+			p.IconId = iconId;
+			return (TBuilder) this;
+		}
+
+		public virtual TBuilder SetView (View view)
+		{
+			p.View = view;
+			return (TBuilder) this;
+		}
+
+		public virtual TBuilder SetView (int layoutResId)
+		{
+			p.ViewLayoutResId = layoutResId;
+			return (TBuilder) this;
+		}
+
+		public virtual TBuilder SetCancelable (bool cancelable)
+		{
+			p.Cancelable = cancelable;
+			return (TBuilder) this;
+		}
+
+		TBuilder AddButton (int which, string text, EventHandler<DialogClickEventArgs> handler, IDialogInterfaceOnClickListener listener)
+		{
+			p.Buttons [which] = (text, handler, listener);
+			return (TBuilder) this;
+		}
+
+		public TBuilder SetPositiveButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonPositive, text, handler, null);
+
+		public TBuilder SetPositiveButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonPositive, Context.GetString (textId), handler, null);
+
+		public virtual TBuilder SetPositiveButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonPositive, text?.ToString (), null, listener);
+
+		public TBuilder SetPositiveButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonPositive, text, null, listener);
+
+		public TBuilder SetNegativeButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNegative, text, handler, null);
+
+		public TBuilder SetNegativeButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNegative, Context.GetString (textId), handler, null);
+
+		public virtual TBuilder SetNegativeButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNegative, text?.ToString (), null, listener);
+
+		public TBuilder SetNegativeButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNegative, text, null, listener);
+
+		public TBuilder SetNeutralButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNeutral, text, handler, null);
+
+		public TBuilder SetNeutralButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNeutral, Context.GetString (textId), handler, null);
+
+		public virtual TBuilder SetNeutralButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNeutral, text?.ToString (), null, listener);
+
+		public TBuilder SetNeutralButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNeutral, text, null, listener);
+
+		public TBuilder SetItems (string [] items, EventHandler<DialogClickEventArgs> handler)
+		{
+			p.Items = items;
+			p.ItemsHandler = handler;
+			return (TBuilder) this;
+		}
+
+		public virtual TBuilder SetItems (Java.Lang.ICharSequence [] items, IDialogInterfaceOnClickListener listener)
+		{
+			p.Items = items?.Select (i => i?.ToString ()).ToArray ();
+			p.ItemsListener = listener;
+			return (TBuilder) this;
+		}
+
+		public virtual TBuilder SetOnDismissListener (IDialogInterfaceOnDismissListener onDismissListener)
+		{
+			p.OnDismissListener = onDismissListener;
+			return (TBuilder) this;
+		}
+
+		public virtual TBuilder SetOnCancelListener (IDialogInterfaceOnCancelListener onCancelListener)
+		{
+			p.OnCancelListener = onCancelListener;
+			return (TBuilder) this;
+		}
+
+		private protected abstract TDialog NewDialog ();
+
+		public virtual TDialog Create ()
+		{
+			var dialog = NewDialog ();
+			p.Apply (dialog);
+			return dialog;
+		}
+
+		public virtual TDialog Show ()
+		{
+			var dialog = Create ();
+			dialog.Show ();
+			return dialog;
+		}
+	}
+
 	[Register ("android/app/AlertDialog", DoNotGenerateAcw = true)]
 	public partial class AlertDialog : Dialog
 	{
 		readonly AlertParams alert;
-		readonly Dictionary<int, Button> buttons = new Dictionary<int, Button> ();
 
 		protected AlertDialog (Context context)
 			: this (context, 0)
@@ -407,9 +568,8 @@ namespace Android.App
 		}
 
 		protected AlertDialog (Context context, int themeResId)
-			: base (context, themeResId)
+			: this (context, themeResId, new AlertParams ())
 		{
-			alert = new AlertParams ();
 		}
 
 		internal AlertDialog (Context context, int themeResId, AlertParams alert)
@@ -427,31 +587,22 @@ namespace Android.App
 		internal override void DispatchOnCreate (Bundle savedInstanceState)
 		{
 			base.DispatchOnCreate (savedInstanceState);
-			Window.SetContentView (alert.BuildContent (this, Context, buttons));
+			Window.SetContentView (alert.BuildContent (this, Context));
 		}
 
 		/// <summary>The button for DialogInterface.ButtonPositive/Negative/Neutral, once the dialog has been shown.</summary>
-		public Button GetButton (int whichButton) => buttons.TryGetValue (whichButton, out var button) ? button : null;
+		public Button GetButton (int whichButton) => alert.GetButton (whichButton);
 
 		public Button GetButton (DialogButtonType whichButton) => GetButton ((int) whichButton);
 
-		public void SetMessage (Java.Lang.ICharSequence message)
-		{
-			alert.Message = message;
-			if (FindViewById (global::Android.Resource.Id.Message) is TextView view) {
-				view.TextFormatted = message;
-				view.Visibility = message == null ? ViewStates.Gone : ViewStates.Visible;
-			}
-		}
+		public void SetMessage (Java.Lang.ICharSequence message) => alert.SetMessage (this, message);
 
 		public void SetMessage (string message) => SetMessage (message == null ? null : new Java.Lang.String (message));
 
 		public override void SetTitle (Java.Lang.ICharSequence title)
 		{
 			base.SetTitle (title);
-			alert.Title = title?.ToString ();
-			if (FindViewById (global::Android.Resource.Id.Title) is TextView view)
-				view.TextFormatted = title;
+			alert.SetTitle (this, title);
 		}
 
 		public void SetView (View view) => alert.View = view;
@@ -463,20 +614,16 @@ namespace Android.App
 		public void SetIcon (int resId) => alert.IconId = resId;
 
 		[Register ("android/app/AlertDialog$Builder", DoNotGenerateAcw = true)]
-		public partial class Builder : Java.Lang.Object
+		public partial class Builder : AlertBuilder<Builder, AlertDialog>
 		{
-			readonly AlertParams p = new AlertParams ();
-			readonly int themeResId;
-
 			public Builder (Context context)
 				: this (context, 0)
 			{
 			}
 
 			public Builder (Context context, int themeResId)
+				: base (context, themeResId)
 			{
-				Context = context;
-				this.themeResId = themeResId;
 			}
 
 			protected Builder (IntPtr javaReference, JniHandleOwnership transfer)
@@ -484,121 +631,7 @@ namespace Android.App
 			{
 			}
 
-			public Context Context { get; }
-
-			public virtual Builder SetTitle (Java.Lang.ICharSequence title)
-			{
-				p.Title = title?.ToString ();
-				return this;
-			}
-
-			public Builder SetTitle (string title) => SetTitle (title == null ? null : new Java.Lang.String (title));
-
-			public virtual Builder SetTitle (int titleId) => SetTitle (Context.GetString (titleId));
-
-			public virtual Builder SetMessage (Java.Lang.ICharSequence message)
-			{
-				p.Message = message;
-				return this;
-			}
-
-			public Builder SetMessage (string message) => SetMessage (message == null ? null : new Java.Lang.String (message));
-
-			public virtual Builder SetMessage (int messageId) => SetMessage (Context.GetString (messageId));
-
-			public virtual Builder SetIcon (int iconId)
-			{
-				p.IconId = iconId;
-				return this;
-			}
-
-			public virtual Builder SetView (View view)
-			{
-				p.View = view;
-				return this;
-			}
-
-			public virtual Builder SetView (int layoutResId)
-			{
-				p.ViewLayoutResId = layoutResId;
-				return this;
-			}
-
-			public virtual Builder SetCancelable (bool cancelable)
-			{
-				p.Cancelable = cancelable;
-				return this;
-			}
-
-			Builder AddButton (int which, string text, EventHandler<DialogClickEventArgs> handler, IDialogInterfaceOnClickListener listener)
-			{
-				p.Buttons [which] = (text, handler, listener);
-				return this;
-			}
-
-			public Builder SetPositiveButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonPositive, text, handler, null);
-
-			public Builder SetPositiveButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonPositive, Context.GetString (textId), handler, null);
-
-			public virtual Builder SetPositiveButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonPositive, text?.ToString (), null, listener);
-
-			public Builder SetPositiveButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonPositive, text, null, listener);
-
-			public Builder SetNegativeButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNegative, text, handler, null);
-
-			public Builder SetNegativeButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNegative, Context.GetString (textId), handler, null);
-
-			public virtual Builder SetNegativeButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNegative, text?.ToString (), null, listener);
-
-			public Builder SetNegativeButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNegative, text, null, listener);
-
-			public Builder SetNeutralButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNeutral, text, handler, null);
-
-			public Builder SetNeutralButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNeutral, Context.GetString (textId), handler, null);
-
-			public virtual Builder SetNeutralButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNeutral, text?.ToString (), null, listener);
-
-			public Builder SetNeutralButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNeutral, text, null, listener);
-
-			public Builder SetItems (string [] items, EventHandler<DialogClickEventArgs> handler)
-			{
-				p.Items = items;
-				p.ItemsHandler = handler;
-				return this;
-			}
-
-			public virtual Builder SetItems (Java.Lang.ICharSequence [] items, IDialogInterfaceOnClickListener listener)
-			{
-				p.Items = items?.Select (i => i?.ToString ()).ToArray ();
-				p.ItemsListener = listener;
-				return this;
-			}
-
-			public virtual Builder SetOnDismissListener (IDialogInterfaceOnDismissListener onDismissListener)
-			{
-				p.OnDismissListener = onDismissListener;
-				return this;
-			}
-
-			public virtual Builder SetOnCancelListener (IDialogInterfaceOnCancelListener onCancelListener)
-			{
-				p.OnCancelListener = onCancelListener;
-				return this;
-			}
-
-			public virtual AlertDialog Create ()
-			{
-				var dialog = new AlertDialog (Context, themeResId, p);
-				p.Apply (dialog);
-				return dialog;
-			}
-
-			public virtual AlertDialog Show ()
-			{
-				var dialog = Create ();
-				dialog.Show ();
-				return dialog;
-			}
+			private protected override AlertDialog NewDialog () => new AlertDialog (Context, themeResId, p);
 		}
 	}
 

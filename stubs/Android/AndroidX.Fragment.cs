@@ -1322,7 +1322,6 @@ namespace AndroidX.AppCompat.App
 	public partial class AlertDialog : AppCompatDialog
 	{
 		readonly AlertParams alert;
-		readonly Dictionary<int, Button> buttons = new Dictionary<int, Button> ();
 
 		protected AlertDialog (Context context)
 			: this (context, 0)
@@ -1330,9 +1329,8 @@ namespace AndroidX.AppCompat.App
 		}
 
 		protected AlertDialog (Context context, int themeResId)
-			: base (context, themeResId)
+			: this (context, themeResId, new AlertParams ())
 		{
-			alert = new AlertParams ();
 		}
 
 		internal AlertDialog (Context context, int themeResId, AlertParams alert)
@@ -1350,30 +1348,21 @@ namespace AndroidX.AppCompat.App
 		internal override void DispatchOnCreate (Bundle savedInstanceState)
 		{
 			base.DispatchOnCreate (savedInstanceState);
-			Window.SetContentView (alert.BuildContent (this, Context, buttons));
+			Window.SetContentView (alert.BuildContent (this, Context));
 		}
 
-		public Button GetButton (int whichButton) => buttons.TryGetValue (whichButton, out var button) ? button : null;
+		public Button GetButton (int whichButton) => alert.GetButton (whichButton);
 
 		public ListView ListView => null;
 
-		public void SetMessage (Java.Lang.ICharSequence message)
-		{
-			alert.Message = message;
-			if (FindViewById (global::Android.Resource.Id.Message) is TextView view) {
-				view.TextFormatted = message;
-				view.Visibility = message == null ? ViewStates.Gone : ViewStates.Visible;
-			}
-		}
+		public void SetMessage (Java.Lang.ICharSequence message) => alert.SetMessage (this, message);
 
 		public void SetMessage (string message) => SetMessage (message == null ? null : new Java.Lang.String (message));
 
 		public override void SetTitle (Java.Lang.ICharSequence title)
 		{
 			base.SetTitle (title);
-			alert.Title = title?.ToString ();
-			if (FindViewById (global::Android.Resource.Id.Title) is TextView view)
-				view.TextFormatted = title;
+			alert.SetTitle (this, title);
 		}
 
 		public void SetView (View view) => alert.View = view;
@@ -1385,20 +1374,16 @@ namespace AndroidX.AppCompat.App
 		public void SetIcon (int resId) => alert.IconId = resId;
 
 		[Register ("androidx/appcompat/app/AlertDialog$Builder", DoNotGenerateAcw = true)]
-		public partial class Builder : Java.Lang.Object
+		public partial class Builder : AlertBuilder<Builder, AlertDialog>
 		{
-			readonly AlertParams p = new AlertParams ();
-			readonly int themeResId;
-
 			public Builder (Context context)
 				: this (context, 0)
 			{
 			}
 
 			public Builder (Context context, int themeResId)
+				: base (context, themeResId)
 			{
-				Context = context;
-				this.themeResId = themeResId;
 			}
 
 			protected Builder (IntPtr javaReference, JniHandleOwnership transfer)
@@ -1406,121 +1391,7 @@ namespace AndroidX.AppCompat.App
 			{
 			}
 
-			public Context Context { get; }
-
-			public virtual Builder SetTitle (Java.Lang.ICharSequence title)
-			{
-				p.Title = title?.ToString ();
-				return this;
-			}
-
-			public Builder SetTitle (string title) => SetTitle (title == null ? null : new Java.Lang.String (title));
-
-			public virtual Builder SetTitle (int titleId) => SetTitle (Context.GetString (titleId));
-
-			public virtual Builder SetMessage (Java.Lang.ICharSequence message)
-			{
-				p.Message = message;
-				return this;
-			}
-
-			public Builder SetMessage (string message) => SetMessage (message == null ? null : new Java.Lang.String (message));
-
-			public virtual Builder SetMessage (int messageId) => SetMessage (Context.GetString (messageId));
-
-			public virtual Builder SetIcon (int iconId)
-			{
-				p.IconId = iconId;
-				return this;
-			}
-
-			public virtual Builder SetView (View view)
-			{
-				p.View = view;
-				return this;
-			}
-
-			public virtual Builder SetView (int layoutResId)
-			{
-				p.ViewLayoutResId = layoutResId;
-				return this;
-			}
-
-			public virtual Builder SetCancelable (bool cancelable)
-			{
-				p.Cancelable = cancelable;
-				return this;
-			}
-
-			Builder AddButton (int which, string text, EventHandler<DialogClickEventArgs> handler, IDialogInterfaceOnClickListener listener)
-			{
-				p.Buttons [which] = (text, handler, listener);
-				return this;
-			}
-
-			public Builder SetPositiveButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonPositive, text, handler, null);
-
-			public Builder SetPositiveButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonPositive, Context.GetString (textId), handler, null);
-
-			public virtual Builder SetPositiveButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonPositive, text?.ToString (), null, listener);
-
-			public Builder SetPositiveButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonPositive, text, null, listener);
-
-			public Builder SetNegativeButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNegative, text, handler, null);
-
-			public Builder SetNegativeButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNegative, Context.GetString (textId), handler, null);
-
-			public virtual Builder SetNegativeButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNegative, text?.ToString (), null, listener);
-
-			public Builder SetNegativeButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNegative, text, null, listener);
-
-			public Builder SetNeutralButton (string text, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNeutral, text, handler, null);
-
-			public Builder SetNeutralButton (int textId, EventHandler<DialogClickEventArgs> handler) => AddButton (DialogInterface.ButtonNeutral, Context.GetString (textId), handler, null);
-
-			public virtual Builder SetNeutralButton (Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNeutral, text?.ToString (), null, listener);
-
-			public Builder SetNeutralButton (string text, IDialogInterfaceOnClickListener listener) => AddButton (DialogInterface.ButtonNeutral, text, null, listener);
-
-			public Builder SetItems (string [] items, EventHandler<DialogClickEventArgs> handler)
-			{
-				p.Items = items;
-				p.ItemsHandler = handler;
-				return this;
-			}
-
-			public virtual Builder SetItems (Java.Lang.ICharSequence [] items, IDialogInterfaceOnClickListener listener)
-			{
-				p.Items = items?.Select (i => i?.ToString ()).ToArray ();
-				p.ItemsListener = listener;
-				return this;
-			}
-
-			public virtual Builder SetOnDismissListener (IDialogInterfaceOnDismissListener onDismissListener)
-			{
-				p.OnDismissListener = onDismissListener;
-				return this;
-			}
-
-			public virtual Builder SetOnCancelListener (IDialogInterfaceOnCancelListener onCancelListener)
-			{
-				p.OnCancelListener = onCancelListener;
-				return this;
-			}
-
-			public virtual AlertDialog Create ()
-			{
-				var dialog = new AlertDialog (Context, themeResId, p);
-				p.Apply (dialog);
-				return dialog;
-			}
-
-			public virtual AlertDialog Show ()
-			{
-				var dialog = Create ();
-				dialog.Show ();
-				return dialog;
-			}
+			private protected override AlertDialog NewDialog () => new AlertDialog (Context, themeResId, p);
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
-// prints what happened, each answer followed by a blank line.
+// type, check, row, web, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
+// app's servers (stubs/Server) in its own process and points the app at it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,10 +11,13 @@ using System.Reflection;
 using Android.App;
 using Android.Content.Res;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Google.Android.Material.Snackbar;
 using Google.Android.Material.TextField;
+using Library.SelveTor.Portable.Network.ApiUrls;
+using SelveTor.Server;
 
 namespace SelveTor.Device
 {
@@ -23,8 +27,9 @@ namespace SelveTor.Device
         private const string DeviceDirVariable = "SELVETOR_DEVICE_DIR";
 
         private const string Usage =
-            "SelveTor.Device [--device-dir DIR]\n" +
-            "  --device-dir DIR   keep the device's data (preferences, databases, cache) in DIR; a new folder is a fresh device";
+            "SelveTor.Device [--device-dir DIR] [--server-data FILE]\n" +
+            "  --device-dir DIR     keep the device's data (preferences, databases, cache) in DIR; a new folder is a fresh device\n" +
+            "  --server-data FILE   start the app's servers (stubs/Server) on this machine with the seed FILE, and point the app at them";
 
         private const string Commands =
             "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
@@ -32,6 +37,7 @@ namespace SelveTor.Device
             "type ID TEXT      set the text of the text field with that id (TEXT is the rest of the line)\n" +
             "check ID          toggle the checkbox or switch with that id\n" +
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
+            "web ID URL        the page in the web view with that id follows a link to URL\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -51,6 +57,12 @@ namespace SelveTor.Device
                     // Linux is XDG_CONFIG_HOME.
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", directory);
                 }
+                else if (args[i] == "--server-data" && i + 1 < args.Length)
+                {
+                    // The server lives as long as the device program.
+                    var server = StandInServer.Start(Path.GetFullPath(args[++i]));
+                    Environment.SetEnvironmentVariable(BaseUrl.ServerUrlVariable, server.Url);
+                }
                 else if (args[i] == "--help" || args[i] == "-h")
                 {
                     Console.WriteLine(Usage);
@@ -64,6 +76,12 @@ namespace SelveTor.Device
                     Console.Error.WriteLine(Usage);
                     return 2;
                 }
+            }
+
+            var serverUrl = BaseUrl.GetServerUrl();
+            if (serverUrl != null)
+            {
+                WebView.PageServer = new Uri(serverUrl);
             }
 
             UiLoop.Install();
@@ -167,7 +185,7 @@ namespace SelveTor.Device
             var id = Word(ref line);
             var rest = line;
 
-            if ((command == "click" || command == "type" || command == "check" || command == "row") && id == null)
+            if ((command == "click" || command == "type" || command == "check" || command == "row" || command == "web") && id == null)
             {
                 Console.WriteLine(command + " needs an id (help lists the commands)");
                 return;
@@ -188,6 +206,9 @@ namespace SelveTor.Device
                     break;
                 case "row":
                     Row(id, rest);
+                    break;
+                case "web":
+                    FollowLink(id, rest.Trim());
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -454,6 +475,27 @@ namespace SelveTor.Device
                 ActivityStack.Tap(item);
             }
             Console.WriteLine("tapped row " + n + " of " + Describe(view) + ": " + description);
+        }
+
+        private static void FollowLink(string id, string url)
+        {
+            if (url.Length == 0)
+            {
+                Console.WriteLine("web needs a web view's id and an address, e.g. web webview https://example.com/next");
+                return;
+            }
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            if (!(view is WebView webView))
+            {
+                Console.WriteLine(Describe(view) + " is not a web view");
+                return;
+            }
+            webView.NavigateFromPage(url);
+            Console.WriteLine("the page in " + Describe(view) + " follows a link to " + url);
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>

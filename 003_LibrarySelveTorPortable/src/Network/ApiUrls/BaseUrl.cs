@@ -12,6 +12,22 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         }
 
         /// <summary>
+        /// The environment variable that names the server standing in for every host of the app.
+        /// </summary>
+        public const string ServerUrlVariable = "SELVETOR_SERVER_URL";
+
+        /// <summary>
+        /// The address of the server that answers for every host of the app (such as
+        /// http://127.0.0.1:5080), from SELVETOR_SERVER_URL; null when it is not set, and the app
+        /// talks to its own hosts.
+        /// </summary>
+        public static string GetServerUrl()
+        {
+            var url = System.Environment.GetEnvironmentVariable(ServerUrlVariable);
+            return string.IsNullOrWhiteSpace(url) ? null : url;
+        }
+
+        /// <summary>
         /// Host shared by the consent manager and the push notification services.
         /// </summary>
         public static string GetGatewayUrl()

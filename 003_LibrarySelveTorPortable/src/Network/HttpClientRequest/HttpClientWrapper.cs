@@ -333,7 +333,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         {
             try
             {
-                Dns.GetHostEntry("www.google.com");
+                Dns.GetHostEntry(BaseUrl.GetServerUrl() is { } serverUrl ? new Uri(serverUrl).Host : "www.google.com");
                 return true;
             }
             catch (System.Net.Sockets.SocketException)

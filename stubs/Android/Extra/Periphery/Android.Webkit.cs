@@ -1,12 +1,15 @@
-// Stand-in for the Android platform (Mono.Android): Android.Webkit. A WebView here renders nothing and fetches
-// nothing: it records the address it loads and, on the UI loop, tells its WebViewClient and WebChromeClient that the
-// page started and finished loading, as a device does. Scripts are not run; EvaluateJavascript calls back with null.
+// Stand-in for the Android platform (Mono.Android): Android.Webkit. A WebView here renders nothing: it records the
+// address it loads and, on the UI loop, tells its WebViewClient and WebChromeClient that the page started and finished
+// loading, as a device does. It fetches only the pages of PageServer (this machine's stand-in for the app's servers),
+// and follows their redirects as the page's own. Scripts are not run; EvaluateJavascript calls back with null.
 // Cookies are kept in memory.
 
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -251,7 +254,12 @@ namespace Android.Webkit
 	[Register ("android/webkit/WebView", DoNotGenerateAcw = true)]
 	public partial class WebView : ViewGroup
 	{
+		static readonly HttpClient pageClient = new HttpClient (new HttpClientHandler { AllowAutoRedirect = false });
+
 		int loadGeneration;
+
+		/// <summary>The server whose pages the web views fetch; the pages of other hosts are not fetched.</summary>
+		public static System.Uri PageServer { get; set; }
 
 		public WebView (Context context)
 			: base (context)
@@ -289,8 +297,18 @@ namespace Android.Webkit
 		/// <summary>The address first asked for in the load of the page shown, before any redirect.</summary>
 		public string OriginalUrl { get; private set; }
 
-		/// <summary>The data given by LoadDataWithBaseURL for the page shown, else null.</summary>
+		/// <summary>The data given by LoadDataWithBaseURL, or fetched from PageServer, for the page shown, else null.</summary>
 		internal string Data { get; private set; }
+
+		/// <summary>The title of the page shown, from its title element.</summary>
+		public string Title {
+			get {
+				var match = Data == null ? null : Regex.Match (Data, "<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+				return match != null && match.Success ? WebUtility.HtmlDecode (match.Groups [1].Value.Trim ()) : null;
+			}
+		}
+
+		public override string ToString () => base.ToString () + (Url == null ? "" : " " + Url) + (Title == null ? "" : " \"" + Title + "\"");
 
 		int initialScale;
 
@@ -342,12 +360,27 @@ namespace Android.Webkit
 				client.OnPageStarted (this, url, null);
 				if (generation != loadGeneration)
 					return;
+				if (data == null && IsOnPageServer (url)) {
+					using var response = pageClient.Send (new HttpRequestMessage (HttpMethod.Get, url));
+					if (generation != loadGeneration)
+						return;
+					var location = response.Headers.Location;
+					if ((int) response.StatusCode >= 300 && (int) response.StatusCode < 400 && location != null) {
+						NavigateFromPage (new System.Uri (new System.Uri (url), location).ToString (), true);
+						return;
+					}
+					Data = response.Content.ReadAsStringAsync ().GetAwaiter ().GetResult ();
+				}
 				WebChromeClient?.OnProgressChanged (this, 100);
 				if (generation != loadGeneration)
 					return;
 				WebViewClient.OnPageFinished (this, url);
 			});
 		}
+
+		static bool IsOnPageServer (string url)
+			=> PageServer != null && System.Uri.TryCreate (url, UriKind.Absolute, out var uri)
+				&& uri.Scheme == PageServer.Scheme && uri.Host == PageServer.Host && uri.Port == PageServer.Port;
 
 		/// <summary>Drops what is left to report of the load in progress.</summary>
 		public void StopLoading () => loadGeneration++;

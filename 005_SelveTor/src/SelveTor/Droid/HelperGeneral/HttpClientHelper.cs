@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Shared.Helper;
 
 namespace SelveTor.Droid.HelperGeneral
@@ -20,7 +21,7 @@ namespace SelveTor.Droid.HelperGeneral
         /// <summary>
         /// The client for the app's APIs, with the pinned certificates of their hosts.
         /// </summary>
-        public static HttpClient Instance => instance ??= new HttpClient(HttpClientCertificatePinningHelper.GetMessageHandler());
+        public static HttpClient Instance => instance ??= new HttpClient(new ServerHandler(HttpClientCertificatePinningHelper.GetMessageHandler()));
 
         /// <summary>
         /// Sends a browser's user agent, for hosted pages and images that turn other clients away.
@@ -31,7 +32,7 @@ namespace SelveTor.Droid.HelperGeneral
             {
                 if (impersonateBrowserInstance == null)
                 {
-                    impersonateBrowserInstance = new HttpClient();
+                    impersonateBrowserInstance = new HttpClient(new ServerHandler(new HttpClientHandler()));
                     impersonateBrowserInstance.DefaultRequestHeaders.UserAgent.ParseAdd(BrowserUserAgent);
                 }
 
@@ -48,11 +49,44 @@ namespace SelveTor.Droid.HelperGeneral
             {
                 if (scrapperInstance == null)
                 {
-                    scrapperInstance = new HttpClient(new HttpClientHandler { CookieContainer = scraperCookieContainer, UseCookies = true });
+                    scrapperInstance = new HttpClient(new ServerHandler(new HttpClientHandler { CookieContainer = scraperCookieContainer, UseCookies = true }));
                     scrapperInstance.DefaultRequestHeaders.UserAgent.ParseAdd(BrowserUserAgent);
                 }
 
                 return scrapperInstance;
+            }
+        }
+
+        /// <summary>
+        /// Sends each request to the server that BaseUrl names, when it names one, whatever the
+        /// request's host, keeping its path and query.
+        /// </summary>
+        private sealed class ServerHandler : DelegatingHandler
+        {
+            public ServerHandler(HttpMessageHandler innerHandler) : base(innerHandler)
+            {
+            }
+
+            protected override HttpResponseMessage Send(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                ToServer(request);
+                return base.Send(request, cancellationToken);
+            }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                ToServer(request);
+                return base.SendAsync(request, cancellationToken);
+            }
+
+            private static void ToServer(HttpRequestMessage request)
+            {
+                var serverUrl = BaseUrl.GetServerUrl();
+                if (serverUrl != null)
+                {
+                    var server = new Uri(serverUrl);
+                    request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = server.Scheme, Host = server.Host, Port = server.Port }.Uri;
+                }
             }
         }
 
