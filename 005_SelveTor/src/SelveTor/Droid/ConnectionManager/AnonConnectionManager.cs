@@ -66,7 +66,7 @@ namespace SelveTor.Droid.ConnectionManager
             var requestToken =  ano as INetworkAndHttpClient<AnonLoginResultModel>;
             bool shouldSucceedOnce = true;
             var request = 
-                anonTokenType == AnonTokenType.Tracking || anonTokenType == AnonTokenType.Torvevio || anonTokenType == AnonTokenType.StampValidate ?
+                anonTokenType == AnonTokenType.Tracking || anonTokenType == AnonTokenType.ProgressToken || anonTokenType == AnonTokenType.Torvevio || anonTokenType == AnonTokenType.AnonToken || anonTokenType == AnonTokenType.StampValidate || anonTokenType == AnonTokenType.SendItemDetailsToToken ?
                 new HttpClientRequestAnonLogin(requestToken, BaseHelper.CreateHttpHelperModel(ano, AnonProtectedClientId))
                 :
                 new HttpClientRequestAnonLogin(requestToken, BaseHelper.CreateHttpHelperModel(ano, AnonClientId));
@@ -75,6 +75,7 @@ namespace SelveTor.Droid.ConnectionManager
             switch (anonTokenType)
             {
                 case AnonTokenType.Tracking:
+                case AnonTokenType.ProgressToken:
                     // Only Tracking, Torvevio and StampValidate pass shouldSucceedOnce; the other
                     // types use the default.
                     await request.StartRequest_GetTokenAsync<AnonTrackingModel>(anonTokenType, deviceIdentifier, shouldSucceedOnce);
@@ -83,18 +84,23 @@ namespace SelveTor.Droid.ConnectionManager
                     await request.StartRequest_GetTokenAsync<AnonRedeliveryOptionsModel>(anonTokenType, deviceIdentifier);
                     break;
                 case AnonTokenType.Redelivery:
+                case AnonTokenType.RefreshAndShareToken:
                     await request.StartRequest_GetTokenAsync<AnonRedeliveryModel>(anonTokenType, deviceIdentifier);
                     break;
                 case AnonTokenType.PennyBlack:
+                case AnonTokenType.PennyBlackEDMToken:
                     await request.StartRequest_GetTokenAsync<AnonPennyBlackModel>(anonTokenType, deviceIdentifier);
                     break;
                 case AnonTokenType.SenderLogo:
+                case AnonTokenType.SendersLogoToken:
                     await request.StartRequest_GetTokenAsync<AnonSenderLogoModel>(anonTokenType, deviceIdentifier);
                     break;
                 case AnonTokenType.Torvevio:
+                case AnonTokenType.AnonToken:
                     await request.StartRequest_GetTokenAsync<AnonTorvevioModel>(anonTokenType, deviceIdentifier, shouldSucceedOnce);
                     break;
                 case AnonTokenType.StampValidate:
+                case AnonTokenType.SendItemDetailsToToken:
                     await request.StartRequest_GetTokenAsync<AnonStampValidateModel>(anonTokenType, deviceIdentifier, shouldSucceedOnce);
                     break;
 
