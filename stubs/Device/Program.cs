@@ -1,6 +1,6 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, web, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// type, check, row, web, link, finger, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
 // prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
 // app's servers (stubs/Server) in its own process and points the app at it.
 using System;
@@ -38,6 +38,9 @@ namespace SelveTor.Device
             "check ID          toggle the checkbox or switch with that id\n" +
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
             "web ID URL        the page in the web view with that id follows a link to URL\n" +
+            "link URL          open URL as a tap on a link to it elsewhere on the phone (an e-mail) does: in the app's activity\n" +
+            "                  that takes such links, else in the browser\n" +
+            "finger ok|fail    the enrolled finger (ok) or another one (fail) touches the fingerprint sensor\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -209,6 +212,12 @@ namespace SelveTor.Device
                     break;
                 case "web":
                     FollowLink(id, rest.Trim());
+                    break;
+                case "link":
+                    OpenLink(id);
+                    break;
+                case "finger":
+                    Finger(id);
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -496,6 +505,61 @@ namespace SelveTor.Device
             }
             webView.NavigateFromPage(url);
             Console.WriteLine("the page in " + Describe(view) + " follows a link to " + url);
+        }
+
+        /// <summary>
+        /// Opens the address as the phone does for a tapped link: in the app's activity whose intent filter takes it
+        /// (ACTION_VIEW with the link's scheme, host and path), started with the link as its data; else in the browser.
+        /// </summary>
+        private static void OpenLink(string url)
+        {
+            if (url == null || !Uri.TryCreate(url, UriKind.Absolute, out var address))
+            {
+                Console.WriteLine("link needs an absolute address, e.g. link https://www.example.com/page");
+                return;
+            }
+            var handler = TypesOf(Assembly.Load(new AssemblyName(AppAssemblyName)))
+                .Where(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract)
+                .FirstOrDefault(t => t.GetCustomAttributes<IntentFilterAttribute>(false).Any(f => Takes(f, address)));
+            if (handler == null)
+            {
+                Console.WriteLine("no activity of the app takes " + url + ": the browser opens it");
+                return;
+            }
+            var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(url));
+            intent.AddCategory(Android.Content.Intent.CategoryBrowsable);
+            ActivityStack.Launch(handler, intent);
+            Console.WriteLine("opened " + url + " in " + handler.Name);
+        }
+
+        private static bool Takes(IntentFilterAttribute filter, Uri address)
+        {
+            var schemes = (filter.DataSchemes ?? Array.Empty<string>()).Append(filter.DataScheme).Where(x => x != null).ToList();
+            var hosts = (filter.DataHosts ?? Array.Empty<string>()).Append(filter.DataHost).Where(x => x != null).ToList();
+            var prefixes = (filter.DataPathPrefixes ?? Array.Empty<string>()).Append(filter.DataPathPrefix).Where(x => x != null).ToList();
+            return filter.Actions.Contains(Android.Content.Intent.ActionView)
+                && schemes.Contains(address.Scheme, StringComparer.OrdinalIgnoreCase)
+                && (hosts.Count == 0 || hosts.Contains(address.Host, StringComparer.OrdinalIgnoreCase))
+                && ((prefixes.Count == 0 && filter.DataPath == null) || filter.DataPath == address.AbsolutePath
+                    || prefixes.Any(x => address.AbsolutePath.StartsWith(x, StringComparison.Ordinal)));
+        }
+
+        /// <summary>A finger on the sensor: the prompt showing hears of it.</summary>
+        private static void Finger(string answer)
+        {
+            if (answer != "ok" && answer != "fail")
+            {
+                Console.WriteLine("finger needs ok (the enrolled finger) or fail (another finger)");
+                return;
+            }
+            var prompt = AndroidX.Biometric.BiometricPrompt.Showing;
+            if (prompt == null)
+            {
+                Console.WriteLine("no fingerprint prompt is showing: the touch does nothing");
+                return;
+            }
+            prompt.Touch(answer == "ok");
+            Console.WriteLine(answer == "ok" ? "the enrolled finger touched the sensor" : "another finger touched the sensor");
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>

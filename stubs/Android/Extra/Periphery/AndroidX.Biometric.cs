@@ -1,8 +1,11 @@
-// Stand-in for the Android platform (AndroidX Biometric): AndroidX.Biometric. This device has no biometric hardware
-// and no screen lock: asking whether the user can authenticate answers no hardware (biometrics only) or none enrolled
-// (when the device credential is allowed too), and a prompt ends at once with the no-hardware error.
+// Stand-in for the Android platform (AndroidX Biometric): AndroidX.Biometric. This device has a fingerprint sensor
+// with one enrolled fingerprint and a screen lock: asking whether the user can authenticate answers success, and a
+// prompt shows as the system's dialog over the activity until a finger touches the sensor (the device's
+// "finger ok|fail", through Touch), its negative button is tapped or it is cancelled.
 
 using System;
+using System.Linq;
+using Android.App;
 using Android.Content;
 using Android.Runtime;
 using Java.Lang;
@@ -33,24 +36,34 @@ namespace AndroidX.Biometric
 			public const int DeviceCredential = 0x8000;
 		}
 
-		/// <summary>
-		/// Whether the user can authenticate with the authenticator types: there is no biometric hardware here, and with
-		/// the device credential allowed, no screen lock is set up.
-		/// </summary>
+		/// <summary>Whether the user can authenticate with the authenticator types: a fingerprint is enrolled here.</summary>
 		public int CanAuthenticate (int authenticators)
-			=> (authenticators & IAuthenticators.DeviceCredential) != 0 ? BiometricErrorNoneEnrolled : BiometricErrorNoHardware;
+			=> BiometricSuccess;
 	}
 
-	/// <summary>The system's prompt to authenticate; on this device it ends at once with ErrorHwNotPresent.</summary>
+	/// <summary>
+	/// The system's prompt to authenticate: a dialog over the activity until the enrolled finger touches the sensor,
+	/// five other fingers lock it out, its negative button is tapped or it is cancelled.
+	/// </summary>
 	[Register ("androidx/biometric/BiometricPrompt", DoNotGenerateAcw = true)]
 	public partial class BiometricPrompt : Java.Lang.Object
 	{
 		public const int ErrorLockout = 7;
+		public const int ErrorUserCanceled = 10;
 		public const int ErrorHwNotPresent = 12;
 		public const int ErrorNegativeButton = 13;
+		public const int AuthenticationResultTypeBiometric = 2;
 
+		const int FailuresBeforeLockout = 5;
+
+		readonly Android.Content.Context activity;
 		readonly IExecutor executor;
 		readonly AuthenticationCallback callback;
+		AlertDialog dialog;
+		int failures;
+
+		/// <summary>The prompt showing on the device, if any.</summary>
+		public static BiometricPrompt Showing { get; private set; }
 
 		public BiometricPrompt (AndroidX.Fragment.App.FragmentActivity activity, IExecutor executor, AuthenticationCallback callback)
 		{
@@ -58,14 +71,65 @@ namespace AndroidX.Biometric
 				throw new Java.Lang.IllegalArgumentException ("FragmentActivity must not be null.");
 			this.executor = executor ?? throw new Java.Lang.IllegalArgumentException ("Executor must not be null.");
 			this.callback = callback ?? throw new Java.Lang.IllegalArgumentException ("AuthenticationCallback must not be null.");
+			this.activity = activity;
 		}
 
-		/// <summary>Shows the prompt; here the callback hears, on the executor, that there is no biometric hardware.</summary>
+		/// <summary>Shows the prompt as a dialog with the info's texts and its negative button.</summary>
 		public void Authenticate (PromptInfo info)
 		{
 			if (info == null)
 				throw new Java.Lang.IllegalArgumentException ("PromptInfo cannot be null.");
-			executor.Execute (new Runnable (() => callback.OnAuthenticationError (ErrorHwNotPresent, new Java.Lang.String ("This device does not have a biometric sensor"))));
+			Showing?.Close ();
+			failures = 0;
+			var message = string.Join ("\n", new [] { info.Subtitle, info.Description }.Where (x => !string.IsNullOrEmpty (x)));
+			var builder = new AlertDialog.Builder (activity)
+				.SetTitle (info.Title)
+				.SetMessage (message);
+			if (!string.IsNullOrEmpty (info.NegativeButtonText))
+				builder.SetNegativeButton (info.NegativeButtonText, (s, e) => End (() => callback.OnAuthenticationError (ErrorNegativeButton, new Java.Lang.String (info.NegativeButtonText))));
+			dialog = builder.Create ();
+			dialog.CancelEvent += (s, e) => End (() => callback.OnAuthenticationError (ErrorUserCanceled, new Java.Lang.String ("Authentication canceled by user.")));
+			// A prompt whose activity went away is no longer there to touch.
+			var shown = dialog;
+			dialog.DismissEvent += (s, e) => {
+				if (Showing == this && dialog == shown)
+					Close ();
+			};
+			Showing = this;
+			dialog.Show ();
+		}
+
+		/// <summary>
+		/// A finger touches the sensor: the enrolled one ends the prompt with success; another is refused and the
+		/// prompt stays, until the fifth refusal locks the sensor out.
+		/// </summary>
+		public void Touch (bool enrolledFinger)
+		{
+			if (enrolledFinger) {
+				End (() => callback.OnAuthenticationSucceeded (new AuthenticationResult (AuthenticationResultTypeBiometric)));
+			} else if (++failures < FailuresBeforeLockout) {
+				executor.Execute (new Runnable (callback.OnAuthenticationFailed));
+			} else {
+				End (() => callback.OnAuthenticationError (ErrorLockout, new Java.Lang.String ("Too many attempts. Try again later.")));
+			}
+		}
+
+		/// <summary>Closes the prompt without telling the callback, as the app's cancelAuthentication does.</summary>
+		public void CancelAuthentication () => Close ();
+
+		void End (Action report)
+		{
+			Close ();
+			executor.Execute (new Runnable (report));
+		}
+
+		void Close ()
+		{
+			if (Showing == this)
+				Showing = null;
+			var shown = dialog;
+			dialog = null;
+			shown?.Dismiss ();
 		}
 
 		/// <summary>Hears how an authentication ended.</summary>
