@@ -1,10 +1,13 @@
 // Part of the stand-in for the app's remote services: sign-in, a plain stand-in. /login/v1/tokens (on the API host
-// and the protected one) gives a device's guest tokens, a seed user's tokens for the right password, and new tokens
-// for a refresh token.
+// and the protected one) gives a device's guest tokens, a user's tokens for the right password, and new tokens for a
+// refresh token; the web site's password-reset form takes a user's e-mail address.
 using System.Security.Cryptography;
+using System.Text;
 using Library.SelveTor.Portable.Models.Login;
+using Library.SelveTor.Portable.Network.ApiUrls;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.WebUtilities;
 
 namespace SelveTor.Server
 {
@@ -52,11 +55,50 @@ namespace SelveTor.Server
         /// <summary>The refresh tokens given out, with the guid of their user.</summary>
         public Dictionary<string, string> RefreshTokens { get; } = new Dictionary<string, string>();
 
+        /// <summary>Signs the tokens given out, so that a server started again on the same users still knows them.</summary>
+        internal byte[] TokenKey { get; private set; }
+
         private void LoadSignIn()
         {
             Users = Seed.Read<List<User>>("users") ?? new List<User>();
             SignInSettings = Seed.Read<SignInSettings>("signIn") ?? new SignInSettings();
+            TokenKey = SHA256.HashData(Encoding.UTF8.GetBytes(string.Join("\n", Users.Select(x => x.Guid + " " + x.Password))));
         }
+
+        /// <summary>
+        /// The access token as given out: from those given out since the start, else read from the token itself when it
+        /// carries this server's signature (one given out before the server was started again). Called under Gate.
+        /// </summary>
+        internal IssuedToken FindAccessToken(string token)
+        {
+            if (token == null)
+            {
+                return null;
+            }
+            if (!AccessTokens.TryGetValue(token, out var issued) && SignIn.Read(this, token, "access") is { } fields)
+            {
+                issued = new IssuedToken { UserGuid = NullIfEmpty(fields[1]), Scope = NullIfEmpty(fields[2]), Expires = new DateTime(long.Parse(fields[3]), DateTimeKind.Utc) };
+                AccessTokens[token] = issued;
+            }
+            return issued;
+        }
+
+        /// <summary>The guid of the refresh token's user, as FindAccessToken finds it; null for an unknown token. Called under Gate.</summary>
+        internal string FindRefreshToken(string token)
+        {
+            if (token == null)
+            {
+                return null;
+            }
+            if (!RefreshTokens.TryGetValue(token, out var guid) && SignIn.Read(this, token, "refresh") is { } fields)
+            {
+                guid = fields[1];
+                RefreshTokens[token] = guid;
+            }
+            return guid;
+        }
+
+        private static string NullIfEmpty(string value) => value.Length == 0 ? null : value;
 
         /// <summary>The user whose unexpired access token the request carries (Authorization: Bearer), else null.</summary>
         public User SignedInUser(HttpRequest request)
@@ -65,7 +107,7 @@ namespace SelveTor.Server
             var token = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? header.Substring(7).Trim() : null;
             lock (Gate)
             {
-                return token != null && AccessTokens.TryGetValue(token, out var issued) && issued.UserGuid != null && issued.Expires > DateTime.UtcNow
+                return FindAccessToken(token) is { } issued && issued.UserGuid != null && issued.Expires > DateTime.UtcNow
                     ? Users.FirstOrDefault(x => x.Guid == issued.UserGuid)
                     : null;
             }
@@ -107,6 +149,25 @@ namespace SelveTor.Server
                 }
                 return Guest(state, body);
             });
+
+            // The web site's form: a page that says the e-mail was sent, for a user's address; the form again with
+            // its error for any other.
+            app.MapPost(new Uri(ResetPasswordUrl.GetUrl()).AbsolutePath, async (HttpRequest request) =>
+            {
+                var email = request.HasFormContentType ? (await request.ReadFormAsync())["email"].ToString().Trim() : string.Empty;
+                bool known;
+                lock (state.Gate)
+                {
+                    known = email.Length > 0 && state.Users.Any(x => string.Equals(x.Email, email, StringComparison.OrdinalIgnoreCase));
+                }
+                if (known)
+                {
+                    Console.WriteLine("[server] e-mail to " + email + ": choose a new password on the web site");
+                }
+                return Results.Content(known
+                    ? "<html><body><h1>New password request email sent</h1><p>Look in your inbox for a link to choose a new password.</p></body></html>"
+                    : "<html><body><div class=\"form-error-header\">Error</div><p>Sorry, that e-mail address is not recognised.</p></body></html>", "text/html");
+            });
         }
 
         private static IResult LogIn(ServerState state, TokenRequest body)
@@ -119,7 +180,7 @@ namespace SelveTor.Server
                     return Answer.Error(StatusCodes.Status401Unauthorized, "E7", "The e-mail address or password is not right.");
                 }
 
-                var refreshToken = NewToken();
+                var refreshToken = NewToken(state, "refresh", user.Guid, null, DateTime.MaxValue);
                 state.RefreshTokens[refreshToken] = user.Guid;
                 return Answer.Json(new LoginResultModel
                 {
@@ -136,7 +197,8 @@ namespace SelveTor.Server
         {
             lock (state.Gate)
             {
-                if (!state.RefreshTokens.TryGetValue(body.RefreshToken, out var guid) || state.Users.All(x => x.Guid != guid))
+                var guid = state.FindRefreshToken(body.RefreshToken);
+                if (guid == null || state.Users.All(x => x.Guid != guid))
                 {
                     return Answer.Error(StatusCodes.Status401Unauthorized, "E1396", "The sign-in has expired.");
                 }
@@ -171,14 +233,33 @@ namespace SelveTor.Server
         /// <summary>Gives out an access token for the user, or for a guest with the scope. Called under Gate.</summary>
         private static string NewAccessToken(ServerState state, string userGuid, string scope, int seconds)
         {
-            var token = NewToken();
-            state.AccessTokens[token] = new IssuedToken { UserGuid = userGuid, Scope = scope, Expires = DateTime.UtcNow.AddSeconds(seconds) };
+            var expires = DateTime.UtcNow.AddSeconds(seconds);
+            var token = NewToken(state, "access", userGuid, scope, expires);
+            state.AccessTokens[token] = new IssuedToken { UserGuid = userGuid, Scope = scope, Expires = expires };
             return token;
         }
 
-        private static string NewToken()
+        /// <summary>
+        /// A token that says what it is (its kind, user, scope and expiry, with a random part) and carries the server's
+        /// signature of that.
+        /// </summary>
+        private static string NewToken(ServerState state, string kind, string userGuid, string scope, DateTime expires)
         {
-            return Convert.ToHexString(RandomNumberGenerator.GetBytes(24)).ToLowerInvariant();
+            var fields = string.Join("|", kind, userGuid, scope, expires.Ticks, Convert.ToHexString(RandomNumberGenerator.GetBytes(8)));
+            var payload = WebEncoders.Base64UrlEncode(Encoding.UTF8.GetBytes(fields));
+            return payload + "." + WebEncoders.Base64UrlEncode(HMACSHA256.HashData(state.TokenKey, Encoding.UTF8.GetBytes(payload)));
+        }
+
+        /// <summary>The fields of a token of the kind that carries the server's signature, else null.</summary>
+        internal static string[] Read(ServerState state, string token, string kind)
+        {
+            var parts = token.Split('.');
+            if (parts.Length != 2 || parts[0].Length == 0 || parts[1] != WebEncoders.Base64UrlEncode(HMACSHA256.HashData(state.TokenKey, Encoding.UTF8.GetBytes(parts[0]))))
+            {
+                return null;
+            }
+            var fields = Encoding.UTF8.GetString(WebEncoders.Base64UrlDecode(parts[0])).Split('|');
+            return fields.Length == 5 && fields[0] == kind && long.TryParse(fields[3], out _) ? fields : null;
         }
     }
 }

@@ -1,6 +1,10 @@
+using Android.Content;
 using Android.Content.PM;
 using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.Torvarel;
@@ -19,12 +23,15 @@ namespace SelveTor.Droid.Activities
     /// The screen the app starts on. It keeps an incoming link for after the terms gate, shows the
     /// onboarding when due, asks for analytics consent when none is recorded and offers the three
     /// ways in: log in, register or go on as a guest, each behind the terms gate. A signed-in user
-    /// goes straight to the home.
+    /// goes straight to the home, once an expired access token is refreshed; a sign-in that can't
+    /// be renewed is forgotten. It takes the web site's links to the app.
     /// </summary>
     [Activity(MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait)]
+    [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "https", DataHost = "www.postal-service.example",
+        DataPathPrefixes = new[] { DeepLinkHelper.TrackYourItemPath, DeepLinkHelper.TrackingResultsPath, DeepLinkHelper.SignUpEmailConfirmationPath, DeepLinkHelper.DownloadAppPath, DeepLinkHelper.ChangeDeliveryOptionsPath }, AutoVerify = true)]
     public class LandingActivity : ConsentManagerActivity
     {
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
 
@@ -37,9 +44,14 @@ namespace SelveTor.Droid.Activities
 
             if (!LoginTokenHelper.IsAnonymousUser)
             {
-                TransitionHelper.StartActivity<HomeMainMenuActivity>(this, FooterViewType.Home);
-                Finish();
-                return;
+                if (await IsSignInValidAsync())
+                {
+                    TransitionHelper.StartActivity<HomeMainMenuActivity>(this, FooterViewType.Home);
+                    Finish();
+                    return;
+                }
+
+                LoginTokenHelper.ClearAllTokenKeys(new KeyChainHelper());
             }
 
             SetContentView(Resource.Layout.activity_landing);
@@ -65,6 +77,28 @@ namespace SelveTor.Droid.Activities
             {
                 TransitionHelper.StartActivity<GuestModalActivity>(this, FooterViewType.None, TransitionAnimationType.SlideUpDown);
             }
+        }
+
+        /// <summary>
+        /// The stored sign-in holds while its access token is fresh, or while its refresh token
+        /// gives a new one.
+        /// </summary>
+        private async Task<bool> IsSignInValidAsync()
+        {
+            var helperModel = BaseHelper.CreateHttpHelperModel(this);
+            if (TokenHelper.IsAccessTokenValid(helperModel.AccessToken, helperModel.AccessTokenDateTime, helperModel.AccessTokenExpiresIn))
+            {
+                return true;
+            }
+
+            if (!TokenHelper.IsRefreshTokenValid(helperModel.RefreshToken, helperModel.LoginDateTime) || !await RefreshTokenLockManager.CanGetLock(this, helperModel))
+            {
+                return false;
+            }
+
+            helperModel.DeviceId = DeviceHelper.GetIdentifier();
+            var response = await new RefreshAccessTokenService(HttpClientHelper.Instance, helperModel, this).RefreshAccessToken();
+            return response.IsSuccess;
         }
     }
 }

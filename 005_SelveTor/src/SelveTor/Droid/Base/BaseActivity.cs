@@ -3,7 +3,10 @@ using Android.OS;
 using Android.Views;
 using AndroidX.AppCompat.App;
 using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.Interfaces;
+using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.Login;
+using Library.SelveTor.Portable.Network.HelperNetwork;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Shared.Encryption;
@@ -22,7 +25,7 @@ namespace SelveTor.Droid.Base
     /// loading dialog and the navigate-away and login/register prompts, and reports the screen's
     /// analytics view each time it comes to the front.
     /// </summary>
-    public abstract class BaseActivity : AppCompatActivity
+    public abstract class BaseActivity : AppCompatActivity, INetworkAndHttpClientBase
     {
         /// <summary>
         /// Appended to the label of every field the user must fill in.
@@ -272,10 +275,17 @@ namespace SelveTor.Droid.Base
         }
 
         /// <summary>
-        /// The request stores the refreshed token itself; nothing to do here.
+        /// Keeps the refreshed token for the requests to come, then lets the next refresh run.
         /// </summary>
         public virtual void TokenRefreshed(RefreshTokenResultModel model)
         {
+            LoginTokenHelper.SaveDetailsOnRefresh(new KeyChainHelper(), model);
+            RefreshTokenLockManager.ReleaseLock();
+        }
+
+        public void UpdateHelperModelFromKeyChain(HttpHelperModel helperModel)
+        {
+            LoginTokenHelper.UpdateHttpHelperModel(new KeyChainHelper(), helperModel);
         }
 
         /// <summary>

@@ -8,21 +8,27 @@ using Library.SelveTor.Portable.Network.HelperNetwork;
 using Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
+using Library.SelveTor.Portable.Torvarel.Errors;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Helper;
+using Library.SelveTor.Shared.SqlLite;
+using Library.SelveTor.Shared.Torvarel;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Notification;
 using static SelveTor.Droid.Activities.BiometricsActivity;
 
 namespace SelveTor.Droid.JourneyLogin
 {
     /// <summary>
-    /// Logs in with e-mail and password. A successful log in keeps the tokens, subscribes the
-    /// device to the user's notifications and goes home, offering biometric log in first.
+    /// Logs in with e-mail and password, or with the details kept for biometric log in once the
+    /// user's fingerprint is recognised. A successful log in keeps the tokens, subscribes the
+    /// device to the user's notifications and goes home, offering biometric log in first. Failed
+    /// attempts are counted per e-mail address, and five lock the address for a while.
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class LoginActivity : BaseActivity
@@ -53,27 +59,73 @@ namespace SelveTor.Droid.JourneyLogin
 
             var forgotPassword = FindViewById<TextviewPrimary>(Resource.Id.tv_forgot_password);
             forgotPassword.Text = StringResource.ive_forgotten_my_password;
-            forgotPassword.Click += (s, e) => LinkHelper.OpenUrl(this, UrlStringResource.forgot_password);
+            forgotPassword.Click += (s, e) =>
+            {
+                TorvarelHelper.TrackEvent(Application, TorvarelViewType.Login.ForgotMyPasswordEvent);
+                var intent = new Android.Content.Intent(this, typeof(ResetPasswordActivity));
+                intent.PutExtra("email", email.Text?.Trim());
+                TransitionHelper.StartActivity(this, intent, animType: SelveTor.Droid.Enums.TransitionAnimationType.SlideLeftRight);
+            };
 
             var register = FindViewById<TextviewPrimary>(Resource.Id.tv_register);
             register.Text = StringResource.dont_have_an_account_you_can_create_one_below;
             register.Click += (s, e) => new RegisterTnCService(this).CheckAgreedTnC();
+
+            // Biometric log in, once turned on, is offered as the screen opens; the prompt's
+            // negative button leaves the user to type the password.
+            if (BiometricsHelper.IsEnableLoginWithBiometrics(this) && BiometricsHelper.HasLoginDetails(this))
+            {
+                var biometricService = new BiometricService(this)
+                {
+                    AuthSuceededAction = async () => await LogInAsync(BiometricsHelper.GetEmail(this), BiometricsHelper.GetPassword(this)),
+                    AuthFailedAction = () => { }
+                };
+                biometricService.Authenticate();
+            }
         }
 
-        private async Task LogInAsync()
+        private Task LogInAsync()
         {
             var emailValue = email.Text?.Trim();
             var passwordValue = password.Text;
 
             if (string.IsNullOrWhiteSpace(emailValue) || string.IsNullOrEmpty(passwordValue))
             {
-                TooltipDialog.Show(this, StringResource.oops, StringResource.error_please_enter_an_email_address_and_password_and_then_try_again);
+                TooltipDialog.Show(this, StringResource.oops, TorvarelLoginError.Client.RequiredEmailAndPassword.Message);
+                return Task.CompletedTask;
+            }
+
+            return LogInAsync(emailValue, passwordValue);
+        }
+
+        private async Task LogInAsync(string emailValue, string passwordValue)
+        {
+            var loginAttempts = new SqlLoginAttempt();
+            if (loginAttempts.IsAccountLocked(emailValue))
+            {
+                TooltipDialog.Show(this, StringResource.oops, TorvarelLoginError.Client.AccountLocked.Message);
                 return;
             }
 
             KeyboardHelper.DismissKeyboard(this);
             ShowLoadingDialog();
-            ApiResponse<LoginResultModel> response = await loginService.StartRequestAsync(new LoginBodyModel(emailValue, passwordValue, DeviceHelper.GetIdentifier()));
+            ApiResponse<LoginResultModel> response;
+            try
+            {
+                response = await loginService.StartRequestAsync(new LoginBodyModel(emailValue, passwordValue, DeviceHelper.GetIdentifier()));
+            }
+            catch (UnauthorisedException)
+            {
+                // The service refuses the e-mail address and password; the attempt counts.
+                HideLoadingDialog();
+                loginAttempts.SetFailedAttempt(emailValue);
+                var error = loginAttempts.IsAccountLocked(emailValue)
+                    ? TorvarelLoginError.Client.AccountLocked
+                    : TorvarelLoginError.Client.LoginUnauthorisedWithAttempts(loginAttempts.GetRemainingAttemptsText(emailValue));
+                TorvarelHelper.TrackError(Application, error);
+                TooltipDialog.Show(this, StringResource.oops, error.Message);
+                return;
+            }
             HideLoadingDialog();
 
             if (!response.IsSuccess)
@@ -81,6 +133,8 @@ namespace SelveTor.Droid.JourneyLogin
                 TooltipDialog.Show(this, StringResource.oops, string.IsNullOrWhiteSpace(response.ErrorMessage) ? StringResource.your_password_does_not_match_our_records : response.ErrorMessage);
                 return;
             }
+
+            loginAttempts.SuccessLoginDeleteModel(emailValue);
 
             // Kept for biometric log in next time.
             new KeyChainHelper().AddKeyChainValue("EmailBiometricsAuth", emailValue);

@@ -50,6 +50,31 @@ namespace Library.SelveTor.Shared.Encryption
             keyChainHelper.AddKeyChainValue(LoginDateTimeKey, now);
         }
 
+        /// <summary>
+        /// Keeps the access token of a refresh, issued now; the refresh token and the log-in time
+        /// stay as they were.
+        /// </summary>
+        public static void SaveDetailsOnRefresh(KeyChainHelper keyChainHelper, RefreshTokenResultModel refreshResult)
+        {
+            keyChainHelper.AddKeyChainValue(BearerKey, refreshResult.AccessToken, refreshResult.TokenType);
+            keyChainHelper.AddKeyChainValue(GuidKey, refreshResult.Guid);
+            keyChainHelper.AddKeyChainValue(AccessTokenDateTimeKey, DateTime.Now.ToString("o", CultureInfo.InvariantCulture), refreshResult.ExpiresIn);
+        }
+
+        /// <summary>
+        /// Puts the tokens the keychain holds now into a helper model made earlier.
+        /// </summary>
+        public static void UpdateHttpHelperModel(KeyChainHelper keyChainHelper, HttpHelperModel helperModel)
+        {
+            var stored = CreateHttpHelperModel(keyChainHelper, helperModel.HasTickedKeepMeLoggedIn, helperModel.IsInsideLoggedInArea, null, null, false);
+            helperModel.AccessToken = stored.AccessToken;
+            helperModel.TokenType = stored.TokenType;
+            helperModel.AccessTokenDateTime = stored.AccessTokenDateTime;
+            helperModel.AccessTokenExpiresIn = stored.AccessTokenExpiresIn;
+            helperModel.RefreshToken = stored.RefreshToken;
+            helperModel.Guid = stored.Guid;
+        }
+
         public static HttpHelperModel CreateHttpHelperModel(KeyChainHelper keyChainHelper, bool keepMeLoggedIn, bool isAuthenticated, string xIbmClientIdKey, string xIbmClientSecretKey, bool protectedJourney)
         {
             var bearer = keyChainHelper.GetKeyChainValue(BearerKey);
