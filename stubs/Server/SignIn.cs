@@ -4,6 +4,7 @@
 using System.Security.Cryptography;
 using System.Text;
 using Library.SelveTor.Portable.Models.Login;
+using Library.SelveTor.Portable.Models.MyAccount;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -11,7 +12,7 @@ using Microsoft.AspNetCore.WebUtilities;
 
 namespace SelveTor.Server
 {
-    /// <summary>A user of the seed's "users".</summary>
+    /// <summary>A user of the seed's "users", or one who registered since.</summary>
     public sealed class User
     {
         public string Guid { get; set; }
@@ -23,6 +24,13 @@ namespace SelveTor.Server
         public string FirstName { get; set; }
 
         public string LastName { get; set; }
+
+        public string MobileNumber { get; set; }
+
+        public string HomeNumber { get; set; }
+
+        /// <summary>The account's addresses, in the app's model; the first is the primary one.</summary>
+        public List<UserAddressModel> Addresses { get; set; } = new List<UserAddressModel>();
     }
 
     /// <summary>An access token given out: a user's (with the user's guid) or a guest's (with its scope).</summary>

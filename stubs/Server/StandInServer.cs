@@ -55,6 +55,7 @@ namespace SelveTor.Server
             }
 
             SignIn.Map(app, state);
+            Registration.Map(app, state);
             Gateway.Map(app, state);
             HostedFiles.Map(app, state);
             Payment.Map(app, state);

@@ -1,3 +1,4 @@
+using Library.SelveTor.Portable.Models.MyAccount;
 using Newtonsoft.Json;
 
 namespace Library.SelveTor.Portable.Models.WebService.Registration
@@ -37,5 +38,11 @@ namespace Library.SelveTor.Portable.Models.WebService.Registration
         /// </summary>
         [JsonProperty(PropertyName = "marketingPreferences")]
         public MarketingPreferences MarketingPreferences { get; set; } = new MarketingPreferences();
+
+        /// <summary>
+        /// Gets or sets the home address, which becomes the account's primary address.
+        /// </summary>
+        [JsonProperty(PropertyName = "address")]
+        public UserAddressModel Address { get; set; }
     }
 }

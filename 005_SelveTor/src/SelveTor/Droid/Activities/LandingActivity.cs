@@ -16,6 +16,7 @@ using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.JourneyAnonymous;
+using SelveTor.Droid.Registration.Views;
 
 namespace SelveTor.Droid.Activities
 {
@@ -76,6 +77,15 @@ namespace SelveTor.Droid.Activities
             if (OnboardingHelper.ShouldShow(this) | OnboardingHelper.ShouldGuestShow(this))
             {
                 TransitionHelper.StartActivity<GuestModalActivity>(this, FooterViewType.None, TransitionAnimationType.SlideUpDown);
+            }
+
+            // The activation e-mail's link goes on with the registration.
+            if (AppLinkManager.ReferenceData is { ActivityType: ActivityType.SignUpEmailConfirmation } signUpConfirmation)
+            {
+                AppLinkManager.ClearData();
+                var intent = new Intent(this, typeof(RegistrationEmailConfirmationActivity));
+                intent.PutExtra(RegistrationEmailConfirmationActivity.KeyToken, signUpConfirmation.TrackingId);
+                TransitionHelper.StartActivity(this, intent);
             }
         }
 

@@ -8,6 +8,7 @@ namespace SelveTor.Droid.Enums
         TrackItemActivity, // coming from tracking a item, will need to prompt for login
         ConsumerCollection, //coming from landingPageFragment 
         DownloadApp,
-        DeliveryPreferences //coming from deliveryPreferences
+        DeliveryPreferences, //coming from deliveryPreferences
+        SignUpEmailConfirmation // coming from the activation e-mail of a registration
     }
 }

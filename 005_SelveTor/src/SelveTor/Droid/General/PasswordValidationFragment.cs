@@ -28,6 +28,21 @@ namespace SelveTor.Droid.General
     /// </summary>
     public class PasswordValidationFragment<T> : Fragment, IObserver where T : IPasswordValidationViewModelContent
     {
+        /// <summary>
+        /// The rules are checked by the screen's view model of type T.
+        /// </summary>
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            viewModel = new ViewModelProvider(RequireActivity()).Get(Java.Lang.Class.FromType(typeof(T))) as IPasswordValidationViewModelContent;
+        }
+
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+            viewModel.Content.GetValidationResult().Observe(this, this);
+        }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             // With no view model, no view is created, and the tick fields stay null.

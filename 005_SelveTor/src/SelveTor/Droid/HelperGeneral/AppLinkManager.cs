@@ -1,5 +1,7 @@
 using Android.Content;
 using Android.Net;
+using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Portable.Models.WebService.OneLink;
 using SelveTor.Droid.Activities;
 using SelveTor.Droid.Enums;
@@ -44,6 +46,11 @@ namespace SelveTor.Droid.HelperGeneral
             else if (Regex.IsMatch(uriData, @"\b(change-your-delivery-options)\b"))
             {
                 ReferenceData = new AppLinkReferenceData(ActivityType.DeliveryPreferences, string.Empty);
+            }
+            else if (DeepLinkHelper.CreateDeepLinkData(uriData) is { DeepLinkPageType: DeepLinkPageType.SignUpEmailConfirmation } signUpConfirmation)
+            {
+                // The activation e-mail's link: its token verifies the address.
+                ReferenceData = new AppLinkReferenceData(ActivityType.SignUpEmailConfirmation, signUpConfirmation.Data);
             }
 
         }

@@ -50,7 +50,7 @@ namespace SelveTor.Droid.Registration.Views
                 }
 
                 registrationDetails.NewUser.Email = value;
-                TransitionHelper.StartActivity<RegistrationPreferencesActivity>(this, FooterViewType.None, TransitionAnimationType.SlideLeftRight);
+                TransitionHelper.StartActivity<RegistrationNameActivity>(this, FooterViewType.None, TransitionAnimationType.SlideLeftRight);
             };
         }
     }

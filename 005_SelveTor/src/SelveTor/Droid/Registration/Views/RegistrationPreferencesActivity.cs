@@ -9,6 +9,8 @@ using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.General;
+using SelveTor.Droid.HelperUI;
+using SelveTor.Droid.Enums;
 using SelveTor.Droid.Registration.ViewModels;
 using SelveTor.Droid.Registration.ViewModels.LiveDataModels;
 
@@ -16,7 +18,7 @@ namespace SelveTor.Droid.Registration.Views
 {
     /// <summary>
     /// Asks how the user may be contacted about offers, then creates the account; its activation
-    /// link is then sent by e-mail.
+    /// link is then sent by e-mail, and the confirmation screen waits for it.
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class RegistrationPreferencesActivity : BaseActivity, IObserver
@@ -71,7 +73,9 @@ namespace SelveTor.Droid.Registration.Views
 
             if (response.IsSuccess)
             {
-                TooltipDialog.ShowOkDialog(this, StringResource.weve_sent_you_an_email, viewModel.UserEmail ?? string.Empty, Finish);
+                // The registration goes on from the e-mail's link; until then the app waits on the
+                // confirmation screen, and Back leaves it.
+                TransitionHelper.StartActivityNewTask<RegistrationEmailConfirmationActivity>(this, FooterViewType.None, TransitionAnimationType.SlideLeftRight);
                 return;
             }
 
