@@ -56,6 +56,7 @@ namespace SelveTor.Server
 
             SignIn.Map(app, state);
             Registration.Map(app, state);
+            Account.Map(app, state);
             Gateway.Map(app, state);
             HostedFiles.Map(app, state);
             Payment.Map(app, state);

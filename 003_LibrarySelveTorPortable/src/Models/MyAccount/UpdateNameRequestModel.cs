@@ -1,3 +1,5 @@
+using System.Text.Json.Serialization;
+
 namespace Library.SelveTor.Portable.Models.MyAccount
 {
     /// <summary>
@@ -5,5 +7,10 @@ namespace Library.SelveTor.Portable.Models.MyAccount
     /// </summary>
     public class UpdateNameRequestModel
     {
+        [JsonPropertyName("firstName")]
+        public string FirstName { get; set; }
+
+        [JsonPropertyName("lastName")]
+        public string LastName { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Text.Json.Serialization;
+
 namespace Library.SelveTor.Portable.Models.MyAccount
 {
     /// <summary>
@@ -5,5 +7,10 @@ namespace Library.SelveTor.Portable.Models.MyAccount
     /// </summary>
     public class UpdatePhoneNumberRequestModel
     {
+        [JsonPropertyName("mobileNumber")]
+        public string MobileNumber { get; set; }
+
+        [JsonPropertyName("homeNumber")]
+        public string HomeNumber { get; set; }
     }
 }

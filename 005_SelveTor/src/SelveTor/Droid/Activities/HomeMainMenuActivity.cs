@@ -9,12 +9,17 @@ using Library.SelveTor.Portable.Interfaces;
 using Library.SelveTor.Portable.Models;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.HelperNetwork;
+using Library.SelveTor.Shared.Helper;
+using Library.SelveTor.Portable.Utils.Dates;
+using Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Portable.Utils.MonkeyCache;
 using Library.SelveTor.Shared.Network;
 using SelveTor.Droid.Base;
+using SelveTor.Droid.Registration.Views;
+using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
@@ -30,7 +35,10 @@ using SelveTor.Droid.RecycleView.Adapter;
 namespace SelveTor.Droid.Activities
 {
     /// <summary>
-    /// The signed-in home: the user's latest tracked items as cards, and a card for each journey.
+    /// The signed-in home: a greeting by the user's name, which opens the account, the user's
+    /// latest tracked items as cards, and a card for each journey. Reached after a log in or a
+    /// registration, it asks to turn on delivery notifications, the first time and again a month
+    /// after "Maybe later".
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class HomeMainMenuActivity : BaseActivity, IGenericListAdapter, INetworkAndHttpClient<TrackingWidgetModel>
@@ -45,6 +53,7 @@ namespace SelveTor.Droid.Activities
         };
 
         private TrackingWidgetViewAdapter trackingWidgetAdapter;
+        private TextviewPrimary greeting;
 
         public override TorvarelViewType ViewToTrackOnRender => TorvarelViewType.Home;
 
@@ -56,6 +65,10 @@ namespace SelveTor.Droid.Activities
             new CustomToolbar(this, StringResource.home, noBack: true);
             footer = new Footer(this, FooterViewType.Home);
 
+            greeting = FindViewById<TextviewPrimary>(Resource.Id.tv_greeting);
+            greeting.Text = GreetingHelper.GetGreeting();
+            greeting.Click += (s, e) => TransitionHelper.StartActivity<AccountActivity>(this, FooterViewType.Home, TransitionAnimationType.SlideLeftRight);
+
             trackingWidgetAdapter = new TrackingWidgetViewAdapter(new List<TrackingWidgetCard>(), this);
             var trackingWidgets = FindViewById<RecyclerView>(Resource.Id.recycler_view_tracking_widgets);
             trackingWidgets.SetLayoutManager(new LinearLayoutManager(this, LinearLayoutManager.Horizontal, false));
@@ -64,6 +77,12 @@ namespace SelveTor.Droid.Activities
             var homeCards = FindViewById<RecyclerView>(Resource.Id.recycler_view_home_cards);
             homeCards.SetLayoutManager(new LinearLayoutManager(this));
             homeCards.SetAdapter(new GuestMainMenuActivityCardViewAdapter(cards, this));
+
+            if (Intent.GetBooleanExtra("UserEnteredLoginDetailsOrRegistered", false)
+                && (PreferencesHelper.GetIsFirstTimePushNotificationsScreenShown() || PushNotificationHelper.ShowNotificationReminderMonthInAdvance()))
+            {
+                new PushNotificationDialog().Show(SupportFragmentManager, "push_notification_dialog");
+            }
         }
 
         protected override async void OnResume()
@@ -73,6 +92,20 @@ namespace SelveTor.Droid.Activities
             // The tracked items are read again each time the home comes back to the front, so a
             // parcel tracked meanwhile shows up.
             await new HttpClientRequestTrackingWidget(this).StartRequestTrackingWidgetAsync(this);
+
+            // The name is read again too, so a change made in the account shows.
+            try
+            {
+                var details = await new MyAccountService(HttpClientHelper.Instance, BaseHelper.CreateHttpHelperModel(this)).GetUserDetailsAsync();
+                if (details.IsSuccess)
+                {
+                    greeting.Text = GreetingHelper.GetGreeting(details.ResponseBody.FirstName);
+                }
+            }
+            catch (UnauthorisedException)
+            {
+                TokenExpired();
+            }
         }
 
         public void RowClicked(int position, string title = null)

@@ -67,16 +67,34 @@ namespace SelveTor.Droid.HelperGeneral
             {
             }
 
+            // Once sent, the request (or the redirect it followed) is on its own host again, as the
+            // app's code reads it: error mappings and 401 handling look at the address they asked for.
             protected override HttpResponseMessage Send(HttpRequestMessage request, CancellationToken cancellationToken)
             {
+                var requestUri = request.RequestUri;
                 ToServer(request);
-                return base.Send(request, cancellationToken);
+                try
+                {
+                    return base.Send(request, cancellationToken);
+                }
+                finally
+                {
+                    request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = requestUri.Scheme, Host = requestUri.Host, Port = requestUri.Port }.Uri;
+                }
             }
 
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
+                var requestUri = request.RequestUri;
                 ToServer(request);
-                return base.SendAsync(request, cancellationToken);
+                try
+                {
+                    return await base.SendAsync(request, cancellationToken);
+                }
+                finally
+                {
+                    request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = requestUri.Scheme, Host = requestUri.Host, Port = requestUri.Port }.Uri;
+                }
             }
 
             private static void ToServer(HttpRequestMessage request)

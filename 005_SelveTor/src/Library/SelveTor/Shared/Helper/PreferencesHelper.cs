@@ -126,6 +126,11 @@ namespace Library.SelveTor.Shared.Helper
 
         public static void SetDeviceNotificationsReminder(string reminderTicks) => PutString(null, DeviceNotificationsReminderKey, reminderTicks);
 
+        /// <summary>
+        /// True until the notifications prompt has been shown once.
+        /// </summary>
+        public static bool GetIsFirstTimePushNotificationsScreenShown() => GetPreferences().GetBoolean(IsFirstTimePushNotificationsScreenShownKey, true);
+
         public static void SetIsFirstTimePushNotificationsScreenShown(bool isFirstTime) => PutBoolean(null, IsFirstTimePushNotificationsScreenShownKey, isFirstTime);
 
         /// <summary>

@@ -1,0 +1,148 @@
+// Part of the stand-in for the app's remote services: the signed-in user's account on the API host's user service
+// (details, name, phone numbers, addresses, password, closing the account), answered from the user the bearer token
+// names and changed there.
+using System.Text.RegularExpressions;
+using Library.SelveTor.Portable.Models.MyAccount;
+using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Shared.MyAccount;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace SelveTor.Server
+{
+    public static class Account
+    {
+        public static void Map(WebApplication app, ServerState state)
+        {
+            app.MapGet(Path(MyAccountUrl.GetUserDetails()), (HttpRequest request) =>
+                WithUser(state, request, user => Answer.Json(Details(user))));
+
+            app.MapPut(Path(MyAccountUrl.UpdateUserName()), async (HttpRequest request) =>
+            {
+                var body = await Answer.Body<UpdateNameRequestModel>(request);
+                return WithUser(state, request, user =>
+                {
+                    if (string.IsNullOrWhiteSpace(body?.FirstName) || string.IsNullOrWhiteSpace(body.LastName))
+                    {
+                        return Answer.Error(StatusCodes.Status400BadRequest, "E400", "A first and a last name are needed.");
+                    }
+                    user.FirstName = body.FirstName.Trim();
+                    user.LastName = body.LastName.Trim();
+                    return Answer.Json(Details(user));
+                });
+            });
+
+            app.MapPut(Path(MyAccountUrl.UpdatePhoneNumbers()), async (HttpRequest request) =>
+            {
+                var body = await Answer.Body<UpdatePhoneNumberRequestModel>(request);
+                return WithUser(state, request, user =>
+                {
+                    if (body == null || !IsPhoneNumberOrEmpty(body.MobileNumber) || !IsPhoneNumberOrEmpty(body.HomeNumber))
+                    {
+                        return Answer.Error(StatusCodes.Status400BadRequest, "E400", "That is not a phone number.");
+                    }
+                    user.MobileNumber = NullIfBlank(body.MobileNumber);
+                    user.HomeNumber = NullIfBlank(body.HomeNumber);
+                    return Answer.Json(new UpdatePhoneNumberResponseModel());
+                });
+            });
+
+            app.MapGet(Path(MyAccountUrl.GetAddresses()), (HttpRequest request) =>
+                WithUser(state, request, user => Answer.Json(user.Addresses)));
+
+            app.MapPut(Path(MyAccountUrl.GetAddresses()) + "/{addressId:int}", async (HttpRequest request, int addressId) =>
+            {
+                var body = await Answer.Body<UserAddressModel>(request);
+                return WithUser(state, request, user =>
+                {
+                    var index = user.Addresses.FindIndex(x => x.ID == addressId);
+                    if (index < 0)
+                    {
+                        return Answer.Error(StatusCodes.Status404NotFound, "E404", "The account has no address " + addressId + ".");
+                    }
+                    if (body == null || string.IsNullOrWhiteSpace(body.PostCode))
+                    {
+                        return Answer.Error(StatusCodes.Status400BadRequest, "E400", "An address needs a postcode.");
+                    }
+                    body.ID = addressId;
+                    user.Addresses[index] = body;
+                    return Answer.Json(new UpdateAddressResponseModel());
+                });
+            });
+
+            // A wrong current password is the code the app reads as that.
+            app.MapPut(Path(MyAccountUrl.ChangePassword()), async (HttpRequest request) =>
+            {
+                var body = await Answer.Body<ChangePasswordRequestModel>(request);
+                return WithUser(state, request, user =>
+                {
+                    if (body == null || body.CurrentPassword != user.Password)
+                    {
+                        return Answer.Error(StatusCodes.Status400BadRequest, "E1315", "The current password is not right.");
+                    }
+                    if (string.IsNullOrEmpty(body.NewPassword) || body.NewPassword.Length < 8)
+                    {
+                        return Answer.Error(StatusCodes.Status400BadRequest, "E400", "The new password needs at least 8 characters.");
+                    }
+                    user.Password = body.NewPassword;
+                    return Answer.Json(new DeleteAccountAndChangePasswordResponseModel());
+                });
+            });
+
+            // Closing the account takes its password; the user's tokens end with it.
+            app.MapDelete(Path(MyAccountUrl.DeleteAccount()), async (HttpRequest request) =>
+            {
+                var body = await Answer.Body<DeleteAccountRequestModel>(request);
+                return WithUser(state, request, user =>
+                {
+                    if (body == null || body.Password != user.Password)
+                    {
+                        return Answer.Error(StatusCodes.Status401Unauthorized, "E1396", "The password is not right.");
+                    }
+                    state.Users.Remove(user);
+                    foreach (var token in state.RefreshTokens.Where(x => x.Value == user.Guid).Select(x => x.Key).ToList())
+                    {
+                        state.RefreshTokens.Remove(token);
+                    }
+                    foreach (var issued in state.AccessTokens.Values.Where(x => x.UserGuid == user.Guid))
+                    {
+                        issued.Expires = DateTime.MinValue;
+                    }
+                    return Answer.Json(new DeleteAccountAndChangePasswordResponseModel());
+                });
+            });
+        }
+
+        private static string Path(string url) => new Uri(url).AbsolutePath;
+
+        /// <summary>The answer for the request's signed-in user, made under Gate; 401 when the token names none.</summary>
+        private static IResult WithUser(ServerState state, HttpRequest request, Func<User, IResult> answer)
+        {
+            var user = state.SignedInUser(request);
+            if (user == null)
+            {
+                return Answer.Error(StatusCodes.Status401Unauthorized, "E401", "The request has no valid access token.");
+            }
+            lock (state.Gate)
+            {
+                return answer(user);
+            }
+        }
+
+        private static UserDetailsResponseModel Details(User user)
+        {
+            return new UserDetailsResponseModel
+            {
+                FirstName = user.FirstName,
+                LastName = user.LastName,
+                Email = user.Email,
+                MobileNumber = user.MobileNumber,
+                HomeNumber = user.HomeNumber
+            };
+        }
+
+        private static bool IsPhoneNumberOrEmpty(string number) => string.IsNullOrWhiteSpace(number) || Regex.IsMatch(number.Trim(), PersonalDetailsHelper.PhoneNumberPattern);
+
+        private static string NullIfBlank(string value) => string.IsNullOrWhiteSpace(value) ? null : value.Trim();
+    }
+}
