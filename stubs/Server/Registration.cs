@@ -18,6 +18,9 @@ namespace SelveTor.Server
 
         public bool Verified { get; set; }
 
+        /// <summary>The activation e-mail's link, as the server wrote it.</summary>
+        public string Link { get; set; }
+
         public DateTime Expires { get; set; }
     }
 
@@ -53,6 +56,8 @@ namespace SelveTor.Server
 
                 var email = details.Email.Trim();
                 var pending = new PendingRegistration { Uuid = Guid.NewGuid().ToString(), Details = details, Expires = DateTime.UtcNow.Add(LinkLifetime) };
+                var site = new Uri(RegistrationUrl.GetUrl()).GetLeftPart(UriPartial.Authority);
+                pending.Link = site + DeepLinkHelper.SignUpEmailConfirmationPath + Guid.NewGuid().ToString("N") + "/" + Uri.EscapeDataString(TokenMarker + "/" + pending.Uuid);
                 lock (state.Gate)
                 {
                     if (state.Users.Any(x => string.Equals(x.Email, email, StringComparison.OrdinalIgnoreCase)))
@@ -68,9 +73,7 @@ namespace SelveTor.Server
                     state.Registrations[pending.Uuid] = pending;
                 }
 
-                var site = new Uri(RegistrationUrl.GetUrl()).GetLeftPart(UriPartial.Authority);
-                var link = site + DeepLinkHelper.SignUpEmailConfirmationPath + Guid.NewGuid().ToString("N") + "/" + Uri.EscapeDataString(TokenMarker + "/" + pending.Uuid);
-                Console.WriteLine("[server] e-mail to " + email + ": confirm your e-mail address at " + link);
+                Console.WriteLine("[server] e-mail to " + email + ": confirm your e-mail address at " + pending.Link);
                 return Answer.Json(new RegistrationResponse());
             });
 

@@ -74,5 +74,50 @@ namespace SelveTor.Tests.Library
             // An anonymous token does not make the user signed in.
             Assert.True(LoginTokenHelper.IsAnonymousUser);
         }
+
+        [Fact]
+        public void RefreshKeepsTheNewAccessTokenWithItsLifetimeAndLeavesTheSignIn()
+        {
+            LoginTokenHelper.SaveDetailsOnLogin(keyChain, LoginResult(), "someone@example.com");
+            var madeEarlier = LoginTokenHelper.CreateHttpHelperModel(keyChain, true, true, null, null, false);
+            var loggedInAt = madeEarlier.LoginDateTime;
+
+            LoginTokenHelper.SaveDetailsOnRefresh(keyChain, new RefreshTokenResultModel { AccessToken = "access-2", TokenType = "Bearer", ExpiresIn = "60", Guid = "user-guid-1" });
+            LoginTokenHelper.UpdateHttpHelperModel(keyChain, madeEarlier);
+
+            Assert.Equal("access-2", madeEarlier.AccessToken);
+            Assert.Equal("60", madeEarlier.AccessTokenExpiresIn);
+            Assert.Equal("refresh-1", madeEarlier.RefreshToken);
+            Assert.Equal(loggedInAt, LoginTokenHelper.CreateHttpHelperModel(keyChain, true, true, null, null, false).LoginDateTime);
+            Assert.False(LoginTokenHelper.IsAnonymousUser);
+            Assert.True(TokenHelper.IsAccessTokenValid(madeEarlier.AccessToken, madeEarlier.AccessTokenDateTime, madeEarlier.AccessTokenExpiresIn));
+        }
+
+        [Theory]
+        // The token's own lifetime in seconds, when it has one, else 1.9 hours (6840 s).
+        [InlineData("access", -59, "60", true)]
+        [InlineData("access", -61, "60", false)]
+        [InlineData("access", -6800, null, true)]
+        [InlineData("access", -6900, null, false)]
+        [InlineData("access", -6900, "not a number", false)]
+        [InlineData("", 0, "60", false)]
+        public void AccessTokenHoldsForItsLifetime(string accessToken, int issuedSecondsAgo, string expiresIn, bool valid)
+        {
+            Assert.Equal(valid, TokenHelper.IsAccessTokenValid(accessToken, DateTime.Now.AddSeconds(issuedSecondsAgo), expiresIn));
+        }
+
+        [Theory]
+        // A refresh token holds 364 days from the log in, and only refreshes for a user who chose to stay logged in.
+        [InlineData("refresh", 363, true, true, true)]
+        [InlineData("refresh", 365, true, false, false)]
+        [InlineData("refresh", 1, false, true, false)]
+        [InlineData("", 1, true, false, false)]
+        public void RefreshTokenRenewsTheSignInForAYear(string refreshToken, int loggedInDaysAgo, bool keepMeLoggedIn, bool valid, bool refreshes)
+        {
+            var loginDateTime = DateTime.Now.AddDays(-loggedInDaysAgo);
+
+            Assert.Equal(valid, TokenHelper.IsRefreshTokenValid(refreshToken, loginDateTime));
+            Assert.Equal(refreshes, TokenHelper.ShouldRefreshAccessToken(refreshToken, loginDateTime, keepMeLoggedIn));
+        }
     }
 }
