@@ -218,11 +218,17 @@ namespace Android.App
 
 		public void SetOnKeyListener (IDialogInterfaceOnKeyListener onKeyListener) => this.onKeyListener = onKeyListener;
 
-		/// <summary>Puts the dialog on top of the screen; the show listeners are told on the UI loop.</summary>
+		/// <summary>
+		/// Puts the dialog on top of the screen; the show listeners are told on the UI loop. A dialog already there that
+		/// was hidden shows again.
+		/// </summary>
 		public virtual void Show ()
 		{
-			if (showing)
+			if (showing) {
+				if (window != null && window.HasDecor)
+					window.Decor.Visibility = ViewStates.Visible;
 				return;
+			}
 			EnsureCreated ();
 			OnStart ();
 			showing = true;

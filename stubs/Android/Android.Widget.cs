@@ -413,6 +413,23 @@ namespace Android.Widget
 
 		public Text.Method.IMovementMethod MovementMethod { get; set; }
 
+		/// <summary>
+		/// What a tap on the words linkText in the text does: with the link movement method, the link (ClickableSpan)
+		/// under them is clicked. Answers whether there was a link there.
+		/// </summary>
+		public bool TapLink (string linkText)
+		{
+			int index = string.IsNullOrEmpty (linkText) ? -1 : Text.IndexOf (linkText, StringComparison.Ordinal);
+			if (index < 0 || !(MovementMethod is Text.Method.LinkMovementMethod) || !(text is Text.SpannableString spannable))
+				return false;
+			foreach (var span in spannable.SpansAt (index))
+				if (span is Text.Style.ClickableSpan link) {
+					link.OnClick (this);
+					return true;
+				}
+			return false;
+		}
+
 		public Text.Method.ITransformationMethod TransformationMethod { get; set; }
 
 		public Text.Method.IKeyListener KeyListener { get; set; }

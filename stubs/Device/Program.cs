@@ -34,6 +34,7 @@ namespace SelveTor.Device
         private const string Commands =
             "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
             "click ID          tap the view with that id\n" +
+            "click ID TEXT     tap the link that reads TEXT in the text of the view with that id\n" +
             "type ID TEXT      set the text of the text field with that id (TEXT is the rest of the line)\n" +
             "check ID          toggle the checkbox or switch with that id\n" +
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
@@ -42,7 +43,8 @@ namespace SelveTor.Device
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
             "ID is the id's name in the layout (login_button); the framework's own ids may have android: in front (android:button1 is an\n" +
-            "alert dialog's positive button, button2 its negative one).";
+            "alert dialog's positive button, button2 its negative one). ID[N] is the view N (from 0) of those with that id, as screen\n" +
+            "lists them from the top window (rb_allow[1] in the second row of a list).";
 
         public static int Main(string[] args)
         {
@@ -196,7 +198,14 @@ namespace SelveTor.Device
                     PrintScreen();
                     break;
                 case "click":
-                    Click(id);
+                    if (rest.Trim().Length > 0)
+                    {
+                        ClickLink(id, rest.Trim());
+                    }
+                    else
+                    {
+                        Click(id);
+                    }
                     break;
                 case "type":
                     TypeInto(id, rest);
@@ -336,21 +345,31 @@ namespace SelveTor.Device
             }
         }
 
-        /// <summary>The first shown view with that id name, looking in the top window first (dialogs, then the activity).</summary>
-        private static View Find(string name)
+        /// <summary>
+        /// The first shown view with that id name, looking in the top window first (dialogs, then the activity); with
+        /// "[N]" after the name, the view N (from 0) of those.
+        /// </summary>
+        private static View Find(string asked)
         {
+            var name = asked;
+            int skip = 0;
+            var bracket = name.IndexOf('[');
+            if (bracket > 0 && name.EndsWith("]") && int.TryParse(name.Substring(bracket + 1, name.Length - bracket - 2), out skip) && skip >= 0)
+            {
+                name = name.Substring(0, bracket);
+            }
             foreach (var root in ActivityStack.VisibleRoots.Reverse())
             {
                 foreach (var view in ShownViews(root))
                 {
                     var idName = IdName(view);
-                    if (idName != null && (idName == name || idName == "android:" + name))
+                    if (idName != null && (idName == name || idName == "android:" + name) && skip-- == 0)
                     {
                         return view;
                     }
                 }
             }
-            Console.WriteLine("no view with the id " + name + " is showing");
+            Console.WriteLine("no view with the id " + asked + " is showing");
             return null;
         }
 
@@ -383,6 +402,22 @@ namespace SelveTor.Device
             var description = Describe(view);
             ActivityStack.Tap(view);
             Console.WriteLine("tapped " + description);
+        }
+
+        private static void ClickLink(string id, string linkText)
+        {
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            var description = Describe(view);
+            if (!(view is TextView textView) || !textView.TapLink(linkText))
+            {
+                Console.WriteLine("there is no link \"" + linkText + "\" in " + description);
+                return;
+            }
+            Console.WriteLine("tapped the link \"" + linkText + "\" in " + description);
         }
 
         private static void TypeInto(string id, string text)

@@ -1,9 +1,12 @@
 // Stand-in for the analytics SDK's C# wrapper (Torvarel): the consent manager of an instance. It holds
 // the user's consent status and categories as they were last set, and the time they were set, so that
-// the instance can tell when consent has expired.
+// the instance can tell when consent has expired. Given a file, it keeps them there as the SDK keeps
+// them on the device, so a later start of the app finds them.
 
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 namespace Torvarel
 {
@@ -54,11 +57,28 @@ namespace Torvarel
 
         ConsentStatus userConsentStatus = ConsentStatus.Unknown;
         List<ConsentCategory> userConsentCategories = new List<ConsentCategory>();
+        readonly string file;
 
         public ConsentManager(ConsentPolicy? policy, ConsentExpiry expiry)
+            : this(policy, expiry, null)
+        {
+        }
+
+        /// <summary>
+        /// The consent kept in the file, when there is one, is the consent the manager starts with.
+        /// </summary>
+        internal ConsentManager(ConsentPolicy? policy, ConsentExpiry expiry, string file)
         {
             Policy = policy;
             Expiry = expiry;
+            this.file = file;
+            if (file != null && File.Exists(file))
+            {
+                var stored = JsonSerializer.Deserialize<StoredConsent>(File.ReadAllText(file));
+                userConsentStatus = stored.Status;
+                userConsentCategories = stored.Categories ?? new List<ConsentCategory>();
+                LastUpdatedUtc = stored.LastUpdatedUtc;
+            }
         }
 
         public ConsentPolicy? Policy { get; }
@@ -80,6 +100,7 @@ namespace Torvarel
             {
                 userConsentStatus = value;
                 LastUpdatedUtc = DateTime.UtcNow;
+                Store();
             }
         }
 
@@ -93,6 +114,7 @@ namespace Torvarel
             {
                 userConsentCategories = value;
                 LastUpdatedUtc = DateTime.UtcNow;
+                Store();
             }
         }
 
@@ -114,6 +136,31 @@ namespace Torvarel
             userConsentStatus = ConsentStatus.Unknown;
             userConsentCategories = new List<ConsentCategory>();
             LastUpdatedUtc = null;
+            Store();
+        }
+
+        void Store()
+        {
+            if (file == null)
+            {
+                return;
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, JsonSerializer.Serialize(new StoredConsent
+            {
+                Status = userConsentStatus,
+                Categories = userConsentCategories,
+                LastUpdatedUtc = LastUpdatedUtc
+            }));
+        }
+
+        sealed class StoredConsent
+        {
+            public ConsentStatus Status { get; set; }
+
+            public List<ConsentCategory> Categories { get; set; }
+
+            public DateTime? LastUpdatedUtc { get; set; }
         }
     }
 }

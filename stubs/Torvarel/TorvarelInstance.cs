@@ -1,6 +1,7 @@
 // Stand-in for the analytics SDK's C# wrapper (Torvarel): the tag manager instance. Nothing is sent:
 // tracked events and views are kept in memory in the order they were tracked, the visitor ID is
 // generated when the instance is created, and the data layer is a dictionary held by the instance.
+// The user's consent is kept in the instance's folder on the device, when it has one.
 
 using System;
 using System.Collections.Generic;
@@ -16,8 +17,13 @@ namespace Torvarel
         DateTime? notifiedExpiryOf;
 
         public TorvarelInstance(TorvarelConfig config)
+            : this(config, null)
         {
-            ConsentManager = new ConsentManager(config.ConsentPolicy, config.ConsentExpiry);
+        }
+
+        internal TorvarelInstance(TorvarelConfig config, string directory)
+        {
+            ConsentManager = new ConsentManager(config.ConsentPolicy, config.ConsentExpiry, directory == null ? null : System.IO.Path.Combine(directory, "consent.json"));
             visitorId = Guid.NewGuid().ToString("N").ToUpperInvariant();
         }
 

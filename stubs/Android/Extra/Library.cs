@@ -44,6 +44,14 @@ namespace Android.Text
 				throw new Java.Lang.IndexOutOfBoundsException ($"setSpan ({start} ... {end}) ends beyond length {text.Length}");
 			spans.Add ((what, start, end, flags));
 		}
+
+		/// <summary>The spans over the character at index, in the order they were set.</summary>
+		internal IEnumerable<Java.Lang.Object> SpansAt (int index)
+		{
+			foreach (var span in spans)
+				if (span.Start <= index && index < span.End)
+					yield return span.What;
+		}
 	}
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the analytics SDK's C# wrapper (Torvarel.Droid): builds tag manager instances for an
-// Android application.
+// Android application, each keeping what it stores in a folder of the application's files.
 
 using Android.App;
 
@@ -16,7 +16,7 @@ namespace Torvarel.Droid
 
         public ITorvarel CreateInstance(TorvarelConfig config)
         {
-            return new TorvarelInstance(config);
+            return new TorvarelInstance(config, Application == null ? null : System.IO.Path.Combine(Application.FilesDir.AbsolutePath, "torvarel"));
         }
     }
 }

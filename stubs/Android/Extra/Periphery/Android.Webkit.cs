@@ -1,8 +1,9 @@
 // Stand-in for the Android platform (Mono.Android): Android.Webkit. A WebView here renders nothing: it records the
 // address it loads and, on the UI loop, tells its WebViewClient and WebChromeClient that the page started and finished
 // loading, as a device does. It fetches only the pages of PageServer (this machine's stand-in for the app's servers),
-// and follows their redirects as the page's own. Scripts are not run; EvaluateJavascript calls back with null.
-// Cookies are kept in memory.
+// and follows their redirects as the page's own, and reads the app's own pages (file:///android_asset/) from its
+// assets. Scripts are not run: a "javascript:" address is kept as the last script given to the page, and
+// EvaluateJavascript calls back with null. Cookies are kept in memory.
 
 using System;
 using System.Collections.Generic;
@@ -308,7 +309,11 @@ namespace Android.Webkit
 			}
 		}
 
-		public override string ToString () => base.ToString () + (Url == null ? "" : " " + Url) + (Title == null ? "" : " \"" + Title + "\"");
+		/// <summary>The last script given to the page shown through a "javascript:" address, else null.</summary>
+		public string Script { get; private set; }
+
+		public override string ToString () => base.ToString () + (Url == null ? "" : " " + Url) + (Title == null ? "" : " \"" + Title + "\"")
+			+ (Script == null ? "" : " script " + Script);
 
 		int initialScale;
 
@@ -319,8 +324,10 @@ namespace Android.Webkit
 		{
 			if (url == null)
 				throw new ArgumentNullException (nameof (url));
-			if (url.StartsWith ("javascript:", StringComparison.OrdinalIgnoreCase))
+			if (url.StartsWith ("javascript:", StringComparison.OrdinalIgnoreCase)) {
+				Script = url.Substring ("javascript:".Length);
 				return;
+			}
 			Load (url, url, null, false, false);
 		}
 
@@ -350,6 +357,7 @@ namespace Android.Webkit
 			Url = url;
 			OriginalUrl = originalUrl;
 			Data = data;
+			Script = null;
 			UiLoop.Post (() => {
 				if (generation != loadGeneration)
 					return;
@@ -360,7 +368,10 @@ namespace Android.Webkit
 				client.OnPageStarted (this, url, null);
 				if (generation != loadGeneration)
 					return;
-				if (data == null && IsOnPageServer (url)) {
+				if (data == null && url.StartsWith (AssetPages, StringComparison.Ordinal)) {
+					var asset = System.IO.Path.Combine (Android.Content.Res.AssetManager.Directory, url.Substring (AssetPages.Length));
+					Data = File.Exists (asset) ? File.ReadAllText (asset) : null;
+				} else if (data == null && IsOnPageServer (url)) {
 					using var response = pageClient.Send (new HttpRequestMessage (HttpMethod.Get, url));
 					if (generation != loadGeneration)
 						return;
@@ -377,6 +388,8 @@ namespace Android.Webkit
 				WebViewClient.OnPageFinished (this, url);
 			});
 		}
+
+		const string AssetPages = "file:///android_asset/";
 
 		static bool IsOnPageServer (string url)
 			=> PageServer != null && System.Uri.TryCreate (url, UriKind.Absolute, out var uri)

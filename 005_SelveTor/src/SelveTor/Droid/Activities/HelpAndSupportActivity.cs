@@ -4,9 +4,12 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
+using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
+using Library.SelveTor.Portable.Utils;
+using Newtonsoft.Json;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
@@ -52,8 +55,8 @@ namespace SelveTor.Droid.Activities
                 },
                 new HelpRow
                 {
-                    Title = StringResource.opening_hours,
-                    Action = () => TransitionHelper.StartActivity<HelpOpeningHoursActivity>(this, thisViewType, TransitionAnimationType.SlideLeftRight)
+                    Title = string.Format(StringResource.opening_hours, " "),
+                    Action = ShowOpeningHours
                 },
                 new HelpRow
                 {
@@ -63,13 +66,38 @@ namespace SelveTor.Droid.Activities
                 new HelpRow
                 {
                     Title = StringResource.help,
-                    Action = () => LinkHelper.OpenUrl(this, HelpCustomerExperienceUrl.Get())
+                    Action = () => LinkHelper.OpenUrl(this, UrlStringResource.contact_us)
                 }
             };
 
             var recyclerView = FindViewById<RecyclerView>(Resource.Id.recycler_view);
             recyclerView.SetLayoutManager(new LinearLayoutManager(this));
             recyclerView.SetAdapter(new BaseListViewAdapter(this, rows));
+        }
+
+        /// <summary>
+        /// Fetches the customer help opening hours for HelpOpeningHoursHelper, then shows them: the
+        /// holiday hours while a holiday period is on display, else the regular hours.
+        /// </summary>
+        private async void ShowOpeningHours()
+        {
+            ShowLoadingDialog();
+            try
+            {
+                var json = await HttpClientHelper.Instance.GetStringAsync(HelpCustomerExperienceUrl.Get());
+                HelpOpeningHoursHelper.HelpOpeningHourInstance = JsonConvert.DeserializeObject<HelpOpeningHourResponseModel>(json);
+            }
+            catch (Exception)
+            {
+                HideLoadingDialog();
+                AlertHelper.ShowOkDialog(this, null, StringResource.sorry_there_was_a_problem_, null, false);
+                return;
+            }
+            HideLoadingDialog();
+
+            var intent = new Intent(this, typeof(HelpOpeningHoursActivity));
+            intent.PutExtra(HelpOpeningHoursActivity.KeyIsHolidayHours, HelpOpeningHoursHelper.IsCurrentDateWithinDisplayPeriod());
+            TransitionHelper.StartActivity(this, intent, thisViewType, TransitionAnimationType.SlideLeftRight);
         }
 
         /// <summary>

@@ -4,8 +4,11 @@ using Android.Views;
 using Android.Webkit;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Portable.Utils.MonkeyCache;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.General;
+using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.WebViewClients;
 
 namespace SelveTor.Droid.Activities
@@ -16,7 +19,7 @@ namespace SelveTor.Droid.Activities
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class PrivacyNoticeActivity : BaseActivity
     {
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.activity_privacy_notice);
@@ -29,7 +32,17 @@ namespace SelveTor.Droid.Activities
             webView.Settings.DomStorageEnabled = true;
             webView.SetWebViewClient(new StaticFileWebViewClient(this, thisViewType, loadingDialog));
             ShowLoadingDialog();
-            webView.LoadUrl(RmHostedPrivacyNoticeUrl.Get());
+
+            // The page as the cache keeps it (fetched at most once a day), shown at its own address
+            // so that its links route as the hosted page's.
+            var page = await MonkeyCacheRmHostedHtmlResource.GetPrivacyNotice(HttpClientHelper.Instance);
+            if (page == null)
+            {
+                HideLoadingDialog();
+                AlertHelper.ShowOkDialog(this, null, StringResource.sorry_there_was_a_problem_, Finish, false);
+                return;
+            }
+            webView.LoadDataWithBaseURL(RmHostedPrivacyNoticeUrl.Get(), page.Html, "text/html", "UTF-8", null);
         }
     }
 }

@@ -4,9 +4,12 @@ using Android.Views;
 using Android.Webkit;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Portable.Utils.MonkeyCache;
 using Library.SelveTor.Portable.Torvarel;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.General;
+using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.WebViewClients;
 
 namespace SelveTor.Droid.Activities
@@ -19,7 +22,7 @@ namespace SelveTor.Droid.Activities
     {
         public override TorvarelViewType ViewToTrackOnRender => TorvarelViewType.TermsOfUse;
 
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.activity_terms_of_use);
@@ -32,7 +35,17 @@ namespace SelveTor.Droid.Activities
             webView.Settings.DomStorageEnabled = true;
             webView.SetWebViewClient(new StaticFileWebViewClient(this, thisViewType, loadingDialog));
             ShowLoadingDialog();
-            webView.LoadUrl(RmHostedTermsOfUseUrl.Get());
+
+            // The page as the cache keeps it (fetched at most once a day), shown at its own address
+            // so that its links route as the hosted page's.
+            var page = await MonkeyCacheRmHostedHtmlResource.GetTermsOfUse(HttpClientHelper.Instance);
+            if (page == null)
+            {
+                HideLoadingDialog();
+                AlertHelper.ShowOkDialog(this, null, StringResource.sorry_there_was_a_problem_, Finish, false);
+                return;
+            }
+            webView.LoadDataWithBaseURL(RmHostedTermsOfUseUrl.Get(), page.Html, "text/html", "UTF-8", null);
         }
     }
 }

@@ -23,6 +23,7 @@ using AndroidX.Fragment.App;
 using Android.Views;
 using Android.Widget;
 using Library.SelveTor.Shared.Registration;
+using Library.SelveTor.Portable.Utils.MonkeyCache;
 
 namespace SelveTor.Droid.General
 {
@@ -52,11 +53,13 @@ namespace SelveTor.Droid.General
 
         /// <summary>
         /// Navigation goes straight through only when both the terms and the privacy policy flags
-        /// are stored; if either one is missing, the dialog is shown again.
+        /// are stored and neither hosted page has changed since the user agreed; otherwise the
+        /// dialog is shown again.
         /// </summary>
         public void CheckAgreedTnC()
         {
-            if (PreferencesHelper.GetAgreedTnC(Activity) && PreferencesHelper.GetAgreedPrivacyPolicy(Activity))
+            if (PreferencesHelper.GetAgreedTnC(Activity) && PreferencesHelper.GetAgreedPrivacyPolicy(Activity)
+                && MonkeyCacheRmHostedHtmlResource.GetAgreedTermsOfUseAndPrivacyNotice(HttpClientHelper.Instance))
             {
                 // Returning users log the same agreed event as a fresh acceptance, so analytics
                 // counts both as passing the gate.
@@ -114,6 +117,7 @@ namespace SelveTor.Droid.General
             TorvarelHelper.TrackEvent(Activity.Application, GetOnAgreedTnCEvent(), null);
             PreferencesHelper.SetAgreedTnC(Activity);
             PreferencesHelper.SetAgreedPrivacyPolicy(Activity);
+            MonkeyCacheRmHostedHtmlResource.SetAgreedTermsOfUseAndPrivacyNotice();
 
             // A pending app link is acted on only here, after a fresh acceptance; the
             // already-agreed path calls NavigateForward without looking at it.
