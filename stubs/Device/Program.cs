@@ -18,6 +18,7 @@ using Google.Android.Material.Snackbar;
 using Google.Android.Material.TextField;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using SelveTor.Server;
+using Xamarin.Google.Android.Play.Core.AppUpdate;
 
 namespace SelveTor.Device
 {
@@ -27,9 +28,10 @@ namespace SelveTor.Device
         private const string DeviceDirVariable = "SELVETOR_DEVICE_DIR";
 
         private const string Usage =
-            "SelveTor.Device [--device-dir DIR] [--server-data FILE]\n" +
+            "SelveTor.Device [--device-dir DIR] [--server-data FILE] [--store-version-code N]\n" +
             "  --device-dir DIR     keep the device's data (preferences, databases, cache) in DIR; a new folder is a fresh device\n" +
-            "  --server-data FILE   start the app's servers (stubs/Server) on this machine with the seed FILE, and point the app at them";
+            "  --server-data FILE   start the app's servers (stubs/Server) on this machine with the seed FILE, and point the app at them\n" +
+            "  --store-version-code N  the app store offers version code N of the app (an update when N is above the app's own)";
 
         private const string Commands =
             "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
@@ -64,6 +66,11 @@ namespace SelveTor.Device
                     // The server lives as long as the device program.
                     var server = StandInServer.Start(Path.GetFullPath(args[++i]));
                     Environment.SetEnvironmentVariable(BaseUrl.ServerUrlVariable, server.Url);
+                }
+                else if (args[i] == "--store-version-code" && i + 1 < args.Length && int.TryParse(args[i + 1], out var storeVersionCode))
+                {
+                    AppUpdateManagerFactory.StoreVersionCode = storeVersionCode;
+                    i++;
                 }
                 else if (args[i] == "--help" || args[i] == "-h")
                 {
@@ -346,8 +353,8 @@ namespace SelveTor.Device
         }
 
         /// <summary>
-        /// The first shown view with that id name, looking in the top window first (dialogs, then the activity); with
-        /// "[N]" after the name, the view N (from 0) of those.
+        /// The first shown view with that id name, looking in the top window first (dialogs, then the activity, then a
+        /// snackbar); with "[N]" after the name, the view N (from 0) of those.
         /// </summary>
         private static View Find(string asked)
         {
@@ -358,7 +365,9 @@ namespace SelveTor.Device
             {
                 name = name.Substring(0, bracket);
             }
-            foreach (var root in ActivityStack.VisibleRoots.Reverse())
+            // The windows from the top, then the snackbar showing (its text and action).
+            var snackbar = Snackbar.Shown.LastOrDefault(x => x.IsShown);
+            foreach (var root in ActivityStack.VisibleRoots.Reverse().Append(snackbar?.View))
             {
                 foreach (var view in ShownViews(root))
                 {
@@ -400,7 +409,11 @@ namespace SelveTor.Device
                 return;
             }
             var description = Describe(view);
-            ActivityStack.Tap(view);
+            if (!ActivityStack.Tap(view))
+            {
+                // A snackbar lies over the windows, outside them.
+                view.PerformClick();
+            }
             Console.WriteLine("tapped " + description);
         }
 

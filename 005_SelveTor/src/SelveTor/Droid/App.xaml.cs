@@ -128,11 +128,13 @@ namespace SelveTor.Droid
                 RmAppGatewayGeneralSettingsManager.Instance.Init(apiResponse?.ResponseBody?.RmAppGatewayGeneralSettings, true);
                 PennyBlackManager.Instance.Init(apiResponse?.ResponseBody?.PennyBlackSettings, true);
 
-                // The update warnings are paced from the first settings that come (the launcher
-                // has started the store's update check); the adverts are cached for the home.
-                if (apiResponse.ResponseBody.AppUpdates != null && AppUpdateManager.Instance.CurrentView == null)
+                // The update warnings are paced from the first settings that come, which the
+                // store's update check then weighs; the adverts are cached for the home.
+                var activity = GetCurrentActivity();
+                if (apiResponse.ResponseBody.AppUpdates != null && AppUpdateManager.Instance.CurrentView == null && activity != null)
                 {
-                    AppUpdateManager.Instance.Init(GetCurrentActivity(), apiResponse.ResponseBody.AppUpdates);
+                    AppUpdateManager.Instance.Init(activity, apiResponse.ResponseBody.AppUpdates);
+                    AppUpdateManager.Instance.StartUpdateCheck(activity);
                 }
                 if (apiResponse.ResponseBody.AppAdverts != null)
                 {

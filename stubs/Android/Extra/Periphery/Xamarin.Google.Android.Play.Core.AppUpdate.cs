@@ -1,5 +1,9 @@
-// Stand-in for the Android platform (Play Core binding): Xamarin.Google.Android.Play.Core.AppUpdate. The store has no
-// newer version of the app: the update info says no update is available and nothing is being installed.
+// Stand-in for the Android platform (Play Core binding): Xamarin.Google.Android.Play.Core.AppUpdate. The store offers
+// the version of the app set in AppUpdateManagerFactory.StoreVersionCode (the device's --store-version-code); an update
+// is available while that is above the installed version code, else there is none. An update flow shows the store's
+// prompt over the activity: Update (button1) or No thanks (button2), answered to the activity's OnActivityResult as OK
+// or cancelled. An accepted flexible update downloads in a moment; CompleteUpdate, or an accepted immediate update,
+// installs it. The app is not restarted after an install: the store has no newer version from then on.
 
 using System;
 using Android.App;
@@ -17,14 +21,17 @@ namespace Xamarin.Google.Android.Play.Core.AppUpdate
 		readonly int updateAvailability;
 		readonly int installStatus;
 
-		internal AppUpdateInfo (string packageName, int updateAvailability, int installStatus)
+		internal AppUpdateInfo (string packageName, int updateAvailability, int installStatus, int availableVersionCode)
 		{
 			PackageName = packageName;
 			this.updateAvailability = updateAvailability;
 			this.installStatus = installStatus;
+			AvailableVersionCode = availableVersionCode;
 		}
 
 		public string PackageName { get; }
+
+		public int AvailableVersionCode { get; }
 
 		public int UpdateAvailability () => updateAvailability;
 
@@ -51,23 +58,85 @@ namespace Xamarin.Google.Android.Play.Core.AppUpdate
 		{
 		}
 
+		/// <summary>The version code of the app that the store offers this device; null when it offers none.</summary>
+		public static int? StoreVersionCode { get; set; }
+
 		public static IAppUpdateManager Create (Context context)
 			=> new StoreAppUpdateManager (context ?? throw new ArgumentNullException (nameof (context)));
 	}
 
-	/// <summary>The store's answer on this device: no update.</summary>
+	/// <summary>The store's answer on this device. What it has installed or downloaded is the device's, for every manager.</summary>
 	sealed class StoreAppUpdateManager : Java.Lang.Object, IAppUpdateManager
 	{
+		static readonly TimeSpan DownloadTime = TimeSpan.FromSeconds (1);
+		static readonly object gate = new object ();
+		static int installedVersionCode;
+		static int downloadedVersionCode;
+		static DateTime downloadDone;
+
 		readonly string packageName;
 
 		public StoreAppUpdateManager (Context context) => packageName = context.PackageName;
 
-		public Task AppUpdateInfo => new CompletedTask (new AppUpdateInfo (packageName, UpdateAvailability.UpdateNotAvailable, InstallStatus.Unknown));
+		public Task AppUpdateInfo {
+			get {
+				lock (gate) {
+					var offered = AppUpdateManagerFactory.StoreVersionCode ?? 0;
+					var installed = Math.Max (installedVersionCode, AppManifest.VersionCode);
+					var installStatus = downloadedVersionCode == 0 ? InstallStatus.Unknown
+						: DateTime.UtcNow < downloadDone ? InstallStatus.Downloading : InstallStatus.Downloaded;
+					var availability = offered > installed ? UpdateAvailability.UpdateAvailable : UpdateAvailability.UpdateNotAvailable;
+					return new CompletedTask (new AppUpdateInfo (packageName, availability, installStatus, offered));
+				}
+			}
+		}
 
-		/// <summary>There is no downloaded update to install.</summary>
-		public Task CompleteUpdate () => new CompletedTask (null);
+		/// <summary>Installs a downloaded update; without one there is nothing to install.</summary>
+		public Task CompleteUpdate ()
+		{
+			lock (gate) {
+				if (downloadedVersionCode != 0 && DateTime.UtcNow >= downloadDone) {
+					installedVersionCode = downloadedVersionCode;
+					downloadedVersionCode = 0;
+				}
+			}
+			return new CompletedTask (null);
+		}
 
-		/// <summary>A flow starts only for an update the store offers; none is offered here, so none starts.</summary>
-		public bool StartUpdateFlowForResult (AppUpdateInfo appUpdateInfo, int appUpdateType, Activity activity, int requestCode) => false;
+		/// <summary>
+		/// Shows the store's prompt for an update it offers (type 0 flexible, 1 immediate); answers false, showing
+		/// nothing, when there is no update to offer.
+		/// </summary>
+		public bool StartUpdateFlowForResult (AppUpdateInfo appUpdateInfo, int appUpdateType, Activity activity, int requestCode)
+		{
+			if (appUpdateInfo == null || activity == null || appUpdateInfo.UpdateAvailability () != UpdateAvailability.UpdateAvailable)
+				return false;
+			var versionCode = appUpdateInfo.AvailableVersionCode;
+			var prompt = new AlertDialog.Builder (activity)
+				.SetTitle (appUpdateType == 1 ? "Update required" : "Update available")
+				.SetMessage ("A new version of the app (version code " + versionCode + ") is in the store.")
+				.SetCancelable (false)
+				.SetPositiveButton ("Update", (s, e) => {
+					lock (gate) {
+						if (appUpdateType == 1)
+							installedVersionCode = versionCode;
+						else {
+							downloadedVersionCode = versionCode;
+							downloadDone = DateTime.UtcNow + DownloadTime;
+						}
+					}
+					Answer (activity, requestCode, Result.Ok);
+				})
+				.SetNegativeButton ("No thanks", (s, e) => Answer (activity, requestCode, Result.Canceled))
+				.Create ();
+			prompt.Show ();
+			return true;
+		}
+
+		static void Answer (Activity activity, int requestCode, Result result)
+			=> UiLoop.Post (() => {
+				if (!activity.IsDestroyed)
+					activity.PerformActivityResult (requestCode, result, null, null);
+			});
 	}
 }

@@ -4,7 +4,6 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.Torvarel;
-using SelveTor.Droid.AppUpdates;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Enums;
@@ -32,8 +31,6 @@ namespace SelveTor.Droid.Activities
             {
                 AppLinkManager.CreateUriReferenceData(Intent.Data);
             }
-
-            AppUpdateManager.Instance.StartUpdateCheck(this);
 
             if (!LoginTokenHelper.IsAnonymousUser)
             {

@@ -28,9 +28,9 @@ namespace SelveTor.Droid.AppUpdates
         /// Request codes passed to StartUpdateFlowForResult so the activity result can tell the two
         /// flows apart.
         /// </summary>
-        protected const int flexibleUpdateResultCode = 300;
+        public const int flexibleUpdateResultCode = 300;
 
-        protected const int immediateUpdateResultCode = 200;
+        public const int immediateUpdateResultCode = 200;
 
         private IAppUpdateManager updateManager;
 

@@ -8,6 +8,7 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Torvarel;
+using SelveTor.Droid.AppUpdates;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
@@ -84,6 +85,24 @@ namespace SelveTor.Droid.Base
             {
                 AccView.SendAccessibilityEvent(Android.Views.Accessibility.EventTypes.ViewFocused);
                 AccView = null;
+            }
+        }
+
+        /// <summary>
+        /// The store's update flows answer here: a dismissed immediate update closes the app, an
+        /// accepted flexible one starts its download.
+        /// </summary>
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+
+            if (requestCode == AppUpdateManager.immediateUpdateResultCode && resultCode != Result.Ok)
+            {
+                AppUpdateManager.Instance.ImmediateUpdateDismissed(this);
+            }
+            else if (requestCode == AppUpdateManager.flexibleUpdateResultCode && resultCode == Result.Ok)
+            {
+                AppUpdateManager.Instance.FlexDownloadStarted();
             }
         }
 
