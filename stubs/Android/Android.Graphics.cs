@@ -613,6 +613,8 @@ namespace Android.Graphics.Drawables
 		public override int IntrinsicWidth => Bitmap?.Width ?? -1;
 
 		public override int IntrinsicHeight => Bitmap?.Height ?? -1;
+
+		public override string ToString () => Bitmap == null ? "bitmap" : "bitmap " + Bitmap.Width + "x" + Bitmap.Height;
 	}
 
 	[Register ("android/graphics/drawable/InsetDrawable", DoNotGenerateAcw = true)]

@@ -1,6 +1,6 @@
 // Part of the stand-in for the app's remote services: the files that the web site hosts for the app (the hosted app
-// config, the terms of use and privacy notice pages, the size guide and the green credentials), each on the path of
-// the address that the app reads it from.
+// config, the terms of use and privacy notice pages, the size guide, the green credentials and the images of the
+// adverts and promotions), each on the path of the address that the app reads it from.
 using System.Globalization;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -31,6 +31,12 @@ namespace SelveTor.Server
             MapJson(app, RmHostedSizeGuideUrl.Get(), state.Seed.Read<JsonObject>("sizeGuide"));
             MapPage(app, RmHostedTermsOfUseUrl.Get(), state.Seed.Read<HostedPage>("termsOfUse"));
             MapPage(app, RmHostedPrivacyNoticeUrl.Get(), state.Seed.Read<HostedPage>("privacyNotice"));
+            // The seed's images, by path, as base64 PNG.
+            foreach (var image in state.Seed.ReadNewtonsoft<Dictionary<string, string>>("hostedImages") ?? new Dictionary<string, string>())
+            {
+                var bytes = Convert.FromBase64String(image.Value);
+                app.MapGet(image.Key, () => Results.Bytes(bytes, "image/png"));
+            }
         }
 
         private static void MapJson(WebApplication app, string url, object model)

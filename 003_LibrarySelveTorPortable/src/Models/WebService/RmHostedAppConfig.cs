@@ -4,12 +4,16 @@ using Newtonsoft.Json;
 namespace Library.SelveTor.Portable.Models.WebService
 {
     /// <summary>
-    /// The hosted app config file. Theme and its parts stay null when the file leaves them out.
+    /// The hosted app config file. Theme, the promotions and their parts stay null when the file
+    /// leaves them out.
     /// </summary>
     public class RmHostedAppConfig
     {
         [JsonProperty(PropertyName = "theme")]
         public RmHostedAppConfigTheme Theme { get; set; }
+
+        [JsonProperty(PropertyName = "appPromotions")]
+        public AppPromotions AppPromotions { get; set; }
     }
 
     public class RmHostedAppConfigTheme

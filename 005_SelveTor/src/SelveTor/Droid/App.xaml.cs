@@ -21,6 +21,7 @@ using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.JourneyPennyBlack;
 using Library.SelveTor.Shared.AppUpdate;
 using Library.SelveTor.Shared.Adverts;
+using Library.SelveTor.Shared.Promotions;
 using SelveTor.Droid.AppUpdates;
 
 namespace SelveTor.Droid
@@ -152,6 +153,8 @@ namespace SelveTor.Droid
             if (apiResponse != null && apiResponse.IsSuccess && apiResponse.ResponseBody != null)
             {
                 RmHostedAppConfigManager.Instance.Init(apiResponse?.ResponseBody);
+                // The promotions come with the hosted config, their banner images through the same client.
+                await PromotionCardManager.Instance.Init(apiResponse.ResponseBody.AppPromotions, HttpClientHelper.ImpersonateBrowserInstance);
             }
         }
     }

@@ -64,6 +64,9 @@ namespace SelveTor.Droid.Activities
             var homeCards = FindViewById<RecyclerView>(Resource.Id.recycler_view_home_cards);
             homeCards.SetLayoutManager(new LinearLayoutManager(this));
             homeCards.SetAdapter(new GuestMainMenuActivityCardViewAdapter(cards, this));
+
+            AdvertCarouselAdapter.Show(this, FindViewById<RecyclerView>(Resource.Id.recycler_view_carousel));
+            new ServiceMessageBanner(this).Show(InformationMessagePageIds.Home);
         }
 
         protected override async void OnResume()

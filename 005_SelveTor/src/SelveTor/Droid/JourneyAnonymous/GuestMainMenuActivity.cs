@@ -52,6 +52,9 @@ namespace SelveTor.Droid.JourneyAnonymous
             recyclerView.SetLayoutManager(new LinearLayoutManager(this));
             recyclerView.SetAdapter(new GuestMenuHorizontalCardViewAdapter(cards, this, this));
 
+            AdvertCarouselAdapter.Show(this, FindViewById<RecyclerView>(Resource.Id.recycler_view_carousel));
+            new ServiceMessageBanner(this).Show(InformationMessagePageIds.Home);
+
             var logIn = FindViewById<ButtonPrimary>(Resource.Id.btn_log_in);
             logIn.Text = StringResource.log_in;
             logIn.Click += (s, e) => new LoginTnCService(this).CheckAgreedTnC();

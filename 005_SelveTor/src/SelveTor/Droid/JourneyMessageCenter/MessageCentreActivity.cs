@@ -12,6 +12,7 @@ using SelveTor.Droid.Base;
 using SelveTor.Droid.Dialogs;
 using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.JourneyD2DPromotions;
 using SelveTor.Droid.RecycleView.ViewHolder;
 
 namespace SelveTor.Droid.JourneyMessageCenter
@@ -38,26 +39,13 @@ namespace SelveTor.Droid.JourneyMessageCenter
             recyclerView.SetAdapter(new MessagesAdapter(this, PromotionCardManager.Instance.GetPromotions()));
         }
 
+        /// <summary>
+        /// A message opens the cards of its promotion set in their bottom sheet.
+        /// </summary>
         private void ShowMessage(Promotion message)
         {
-            var dialog = new TooltipDialog(this, message.Title, message.Text, null, null, canClose: true, useClickableUrl: false);
-
-            var action = message.ButtonJourneyTypeId.HasValue
-                ? InternalJourneyLink.CreateInternalJourneyAction(this, thisViewType, message.ButtonJourneyTypeId)
-                : !string.IsNullOrWhiteSpace(message.ButtonNavigationUrl)
-                    ? () => LinkHelper.OpenUrl(this, message.ButtonNavigationUrl)
-                    : null;
-
-            if (action != null && !string.IsNullOrWhiteSpace(message.ButtonText))
-            {
-                dialog.AddPositiveButton(this, message.ButtonText, action);
-            }
-            else
-            {
-                dialog.AddPositiveButton(this, StringResource.ok, () => { });
-            }
-
-            dialog.Show();
+            new D2DPromotionBottomSheetFragment(PromotionCardManager.Instance.GetPromotionsBySetID(message.PromotionSetId))
+                .Show(SupportFragmentManager, nameof(D2DPromotionBottomSheetFragment));
         }
 
         /// <summary>

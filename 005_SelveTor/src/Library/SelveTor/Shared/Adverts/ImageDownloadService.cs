@@ -1,19 +1,16 @@
-using System.Net;
 using System.Threading.Tasks;
+using SelveTor.Droid.HelperGeneral;
 
 namespace Library.SelveTor.Shared.Adverts
 {
     public class ImageDownloadService
     {
         /// <summary>
-        /// The image id is used directly as the download address.
+        /// The image id is used directly as the download address, fetched with the app's client.
         /// </summary>
         public async Task<byte[]> DownloadAsync(string imageId)
         {
-            using (var webClient = new WebClient())
-            {
-                return await webClient.DownloadDataTaskAsync(imageId);
-            }
+            return await HttpClientHelper.Instance.GetByteArrayAsync(imageId);
         }
     }
 }
