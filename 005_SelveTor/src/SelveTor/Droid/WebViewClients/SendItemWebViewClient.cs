@@ -73,8 +73,13 @@ namespace SelveTor.Droid.WebViewClients
 
         private void DisplayEnjoyingOurAppDialog()
         {
-            // The flag is set even when the dialog can't be shown, so later thank-you matches
-            // won't try again.
+            // The page's start and finish (and the link to it) each queue a delayed call; only the
+            // first shows the dialog. The flag is set even when the dialog can't be shown, so
+            // later thank-you matches won't try again.
+            if (_hasDialogShown)
+            {
+                return;
+            }
             _hasDialogShown = true;
             if (_activity != null && _activity is SendItemHybridActivity && !_activity.IsFinishing && !_activity.IsDestroyed)
             {
@@ -88,7 +93,8 @@ namespace SelveTor.Droid.WebViewClients
         private void CheckForPaymentThankYouPage(string url)
         {
             // Both the page start and finish events can match; _hasDialogShown becomes true only
-            // after the 1500 ms delay, so several delayed calls may be queued.
+            // after the 1500 ms delay, so several delayed calls may be queued, of which the first
+            // shows the dialog.
             if (url.Contains(PaymentThankYouPath, StringComparison.OrdinalIgnoreCase) || url.Contains("Payment%7CThankYou", StringComparison.OrdinalIgnoreCase))
             {            
                 if (!LoginTokenHelper.IsAnonymousUser && AppReviewManager.Instance.ShouldDialogBeShown() && !_hasDialogShown)
