@@ -30,6 +30,12 @@ namespace SelveTor.Tests.Device
         /// </summary>
         public static string[] Run(string deviceDirectory, string serverUrl, params string[] commands)
         {
+            return RunWithOptions(deviceDirectory, serverUrl, new string[0], commands);
+        }
+
+        /// <summary>Runs the device as Run does, with more of the device program's options (such as --store-version-code N).</summary>
+        public static string[] RunWithOptions(string deviceDirectory, string serverUrl, string[] options, params string[] commands)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardInput = true,
@@ -48,6 +54,10 @@ namespace SelveTor.Tests.Device
             else
             {
                 start.Environment["SELVETOR_SERVER_URL"] = serverUrl;
+            }
+            foreach (var option in options)
+            {
+                start.ArgumentList.Add(option);
             }
 
             using var process = Process.Start(start);

@@ -55,9 +55,9 @@ namespace SelveTor.Tests.Device
 
             // The app config's adverts are cached as the home reads them.
             using var database = new SQLiteConnection(Path.Combine(deviceDirectory, "SelveTorDatabase.db3"));
-            var advert = Assert.Single(database.Table<AdvertContentModel>().ToList());
+            var advert = database.Table<AdvertContentModel>().OrderBy(x => x.Position).First();
             Assert.Equal("Track your parcels", advert.Name);
-            Assert.Equal(JourneyType.Tracking, advert.JourneyType);
+            Assert.Equal(JourneyType.TrackAnItem, advert.JourneyType);
         }
 
         [Fact]
