@@ -18,6 +18,7 @@ using Google.Android.Material.Snackbar;
 using Google.Android.Material.TextField;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using SelveTor.Server;
+using Xamarin.Google.Android.Play.Core.AppUpdate;
 
 namespace SelveTor.Device
 {
@@ -27,13 +28,15 @@ namespace SelveTor.Device
         private const string DeviceDirVariable = "SELVETOR_DEVICE_DIR";
 
         private const string Usage =
-            "SelveTor.Device [--device-dir DIR] [--server-data FILE]\n" +
+            "SelveTor.Device [--device-dir DIR] [--server-data FILE] [--store-version-code N]\n" +
             "  --device-dir DIR     keep the device's data (preferences, databases, cache) in DIR; a new folder is a fresh device\n" +
-            "  --server-data FILE   start the app's servers (stubs/Server) on this machine with the seed FILE, and point the app at them";
+            "  --server-data FILE   start the app's servers (stubs/Server) on this machine with the seed FILE, and point the app at them\n" +
+            "  --store-version-code N  the app store offers version code N of the app (an update when N is above the app's own)";
 
         private const string Commands =
             "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
             "click ID          tap the view with that id\n" +
+            "click ID TEXT     tap the link that reads TEXT in the text of the view with that id\n" +
             "type ID TEXT      set the text of the text field with that id (TEXT is the rest of the line)\n" +
             "check ID          toggle the checkbox or switch with that id\n" +
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
@@ -45,7 +48,8 @@ namespace SelveTor.Device
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
             "ID is the id's name in the layout (login_button); the framework's own ids may have android: in front (android:button1 is an\n" +
-            "alert dialog's positive button, button2 its negative one).";
+            "alert dialog's positive button, button2 its negative one). ID[N] is the view N (from 0) of those with that id, as screen\n" +
+            "lists them from the top window (rb_allow[1] in the second row of a list).";
 
         public static int Main(string[] args)
         {
@@ -65,6 +69,11 @@ namespace SelveTor.Device
                     // The server lives as long as the device program.
                     var server = StandInServer.Start(Path.GetFullPath(args[++i]));
                     Environment.SetEnvironmentVariable(BaseUrl.ServerUrlVariable, server.Url);
+                }
+                else if (args[i] == "--store-version-code" && i + 1 < args.Length && int.TryParse(args[i + 1], out var storeVersionCode))
+                {
+                    AppUpdateManagerFactory.StoreVersionCode = storeVersionCode;
+                    i++;
                 }
                 else if (args[i] == "--help" || args[i] == "-h")
                 {
@@ -199,7 +208,14 @@ namespace SelveTor.Device
                     PrintScreen();
                     break;
                 case "click":
-                    Click(id);
+                    if (rest.Trim().Length > 0)
+                    {
+                        ClickLink(id, rest.Trim());
+                    }
+                    else
+                    {
+                        Click(id);
+                    }
                     break;
                 case "type":
                     TypeInto(id, rest);
@@ -345,21 +361,33 @@ namespace SelveTor.Device
             }
         }
 
-        /// <summary>The first shown view with that id name, looking in the top window first (dialogs, then the activity).</summary>
-        private static View Find(string name)
+        /// <summary>
+        /// The first shown view with that id name, looking in the top window first (dialogs, then the activity, then a
+        /// snackbar); with "[N]" after the name, the view N (from 0) of those.
+        /// </summary>
+        private static View Find(string asked)
         {
-            foreach (var root in ActivityStack.VisibleRoots.Reverse())
+            var name = asked;
+            int skip = 0;
+            var bracket = name.IndexOf('[');
+            if (bracket > 0 && name.EndsWith("]") && int.TryParse(name.Substring(bracket + 1, name.Length - bracket - 2), out skip) && skip >= 0)
+            {
+                name = name.Substring(0, bracket);
+            }
+            // The windows from the top, then the snackbar showing (its text and action).
+            var snackbar = Snackbar.Shown.LastOrDefault(x => x.IsShown);
+            foreach (var root in ActivityStack.VisibleRoots.Reverse().Append(snackbar?.View))
             {
                 foreach (var view in ShownViews(root))
                 {
                     var idName = IdName(view);
-                    if (idName != null && (idName == name || idName == "android:" + name))
+                    if (idName != null && (idName == name || idName == "android:" + name) && skip-- == 0)
                     {
                         return view;
                     }
                 }
             }
-            Console.WriteLine("no view with the id " + name + " is showing");
+            Console.WriteLine("no view with the id " + asked + " is showing");
             return null;
         }
 
@@ -390,8 +418,28 @@ namespace SelveTor.Device
                 return;
             }
             var description = Describe(view);
-            ActivityStack.Tap(view);
+            if (!ActivityStack.Tap(view))
+            {
+                // A snackbar lies over the windows, outside them.
+                view.PerformClick();
+            }
             Console.WriteLine("tapped " + description);
+        }
+
+        private static void ClickLink(string id, string linkText)
+        {
+            var view = Find(id);
+            if (view == null)
+            {
+                return;
+            }
+            var description = Describe(view);
+            if (!(view is TextView textView) || !textView.TapLink(linkText))
+            {
+                Console.WriteLine("there is no link \"" + linkText + "\" in " + description);
+                return;
+            }
+            Console.WriteLine("tapped the link \"" + linkText + "\" in " + description);
         }
 
         private static void TypeInto(string id, string text)

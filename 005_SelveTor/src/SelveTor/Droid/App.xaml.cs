@@ -21,6 +21,7 @@ using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.JourneyPennyBlack;
 using Library.SelveTor.Shared.AppUpdate;
 using Library.SelveTor.Shared.Adverts;
+using Library.SelveTor.Shared.Promotions;
 using SelveTor.Droid.AppUpdates;
 
 namespace SelveTor.Droid
@@ -128,11 +129,13 @@ namespace SelveTor.Droid
                 RmAppGatewayGeneralSettingsManager.Instance.Init(apiResponse?.ResponseBody?.RmAppGatewayGeneralSettings, true);
                 PennyBlackManager.Instance.Init(apiResponse?.ResponseBody?.PennyBlackSettings, true);
 
-                // The update warnings are paced from the first settings that come (the launcher
-                // has started the store's update check); the adverts are cached for the home.
-                if (apiResponse.ResponseBody.AppUpdates != null && AppUpdateManager.Instance.CurrentView == null)
+                // The update warnings are paced from the first settings that come, which the
+                // store's update check then weighs; the adverts are cached for the home.
+                var activity = GetCurrentActivity();
+                if (apiResponse.ResponseBody.AppUpdates != null && AppUpdateManager.Instance.CurrentView == null && activity != null)
                 {
-                    AppUpdateManager.Instance.Init(GetCurrentActivity(), apiResponse.ResponseBody.AppUpdates);
+                    AppUpdateManager.Instance.Init(activity, apiResponse.ResponseBody.AppUpdates);
+                    AppUpdateManager.Instance.StartUpdateCheck(activity);
                 }
                 if (apiResponse.ResponseBody.AppAdverts != null)
                 {
@@ -150,6 +153,8 @@ namespace SelveTor.Droid
             if (apiResponse != null && apiResponse.IsSuccess && apiResponse.ResponseBody != null)
             {
                 RmHostedAppConfigManager.Instance.Init(apiResponse?.ResponseBody);
+                // The promotions come with the hosted config, their banner images through the same client.
+                await PromotionCardManager.Instance.Init(apiResponse.ResponseBody.AppPromotions, HttpClientHelper.ImpersonateBrowserInstance);
             }
         }
     }

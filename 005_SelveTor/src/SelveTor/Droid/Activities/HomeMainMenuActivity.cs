@@ -78,6 +78,9 @@ namespace SelveTor.Droid.Activities
             homeCards.SetLayoutManager(new LinearLayoutManager(this));
             homeCards.SetAdapter(new GuestMainMenuActivityCardViewAdapter(cards, this));
 
+            AdvertCarouselAdapter.Show(this, FindViewById<RecyclerView>(Resource.Id.recycler_view_carousel));
+            new ServiceMessageBanner(this).Show(InformationMessagePageIds.Home);
+
             if (Intent.GetBooleanExtra("UserEnteredLoginDetailsOrRegistered", false)
                 && (PreferencesHelper.GetIsFirstTimePushNotificationsScreenShown() || PushNotificationHelper.ShowNotificationReminderMonthInAdvance()))
             {

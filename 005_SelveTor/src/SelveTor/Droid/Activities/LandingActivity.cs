@@ -8,7 +8,6 @@ using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.Torvarel;
-using SelveTor.Droid.AppUpdates;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Enums;
@@ -40,8 +39,6 @@ namespace SelveTor.Droid.Activities
             {
                 AppLinkManager.CreateUriReferenceData(Intent.Data);
             }
-
-            AppUpdateManager.Instance.StartUpdateCheck(this);
 
             if (!LoginTokenHelper.IsAnonymousUser)
             {
