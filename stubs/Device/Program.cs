@@ -36,7 +36,7 @@ namespace SelveTor.Device
             "click ID          tap the view with that id\n" +
             "type ID TEXT      set the text of the text field with that id (TEXT is the rest of the line)\n" +
             "check ID          toggle the checkbox or switch with that id\n" +
-            "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
+            "row LIST-ID N     tap row N (from 0) of the list with that id; turn the number picker with that id to row N\n" +
             "web ID URL        the page in the web view with that id follows a link to URL\n" +
             "back              press Back\n" +
             "help              this list\n" +
@@ -453,6 +453,12 @@ namespace SelveTor.Device
                 Console.WriteLine(Describe(view) + " is not a list");
                 return;
             }
+            if (view is NumberPicker picker)
+            {
+                picker.Value = picker.MinValue + n;
+                Console.WriteLine("turned " + Describe(view) + " to row " + n);
+                return;
+            }
             var item = view is RecyclerView recycler ? recycler.FindViewHolderForAdapterPosition(n)?.ItemView : list.GetChildAt(n);
             if (item == null)
             {
@@ -472,7 +478,8 @@ namespace SelveTor.Device
             }
             else
             {
-                ActivityStack.Tap(item);
+                // A finger on a row that takes no taps itself lands on the view in it that does.
+                ActivityStack.Tap(item.Clickable ? item : ShownViews(item).FirstOrDefault(x => x.Clickable) ?? item);
             }
             Console.WriteLine("tapped row " + n + " of " + Describe(view) + ": " + description);
         }

@@ -11,6 +11,7 @@ namespace SelveTor.Server
         {
             Seed = seed;
             LoadSignIn();
+            LoadRedelivery();
         }
 
         public Seed Seed { get; }

@@ -45,8 +45,25 @@ namespace Library.SelveTor.Portable.SiteScraper.Builder
             GetAttributeValues(page, scraperTestStream);
 
             var url = Model.Steps[0].Url;
-            Doc = Scrapper.Load(url);
+            Doc = LoadPage(url);
             return this;
+        }
+
+        /// <summary>
+        /// HtmlWeb fetches with its own HTTP stack, so when BaseUrl names a server that answers for
+        /// every host of the app, the page is fetched from it with the url's path and query, as the
+        /// app's HTTP clients do.
+        /// </summary>
+        private HtmlDocument LoadPage(string url)
+        {
+            var serverUrl = Library.SelveTor.Portable.Network.ApiUrls.BaseUrl.GetServerUrl();
+            if (serverUrl != null)
+            {
+                var server = new Uri(serverUrl);
+                url = new UriBuilder(url) { Scheme = server.Scheme, Host = server.Host, Port = server.Port }.Uri.ToString();
+            }
+
+            return Scrapper.Load(url);
         }
 
         /// <summary>
@@ -146,7 +163,7 @@ namespace Library.SelveTor.Portable.SiteScraper.Builder
         {
             if (!string.IsNullOrWhiteSpace(step.Url))
             {
-                Doc = Scrapper.Load(step.Url);
+                Doc = LoadPage(step.Url);
             }
 
             

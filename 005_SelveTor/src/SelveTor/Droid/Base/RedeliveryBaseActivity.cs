@@ -5,6 +5,7 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Shared.Helper;
 using SelveTor.Droid.Dialogs;
+using SelveTor.Droid.HelperGeneral;
 
 namespace SelveTor.Droid.Base
 {
@@ -85,6 +86,15 @@ namespace SelveTor.Droid.Base
         /// </summary>
         public virtual void Success(RedeliveryModel model)
         {
+        }
+
+        /// <summary>
+        /// The form's pages go through the scraper's client, whose cookies keep the site's session
+        /// from one step to the next.
+        /// </summary>
+        HttpClient INetworkAndHttpClient<RedeliveryModel>.GetHttpClient()
+        {
+            return HttpClientHelper.ScrapperInstance;
         }
 
         /// <summary>

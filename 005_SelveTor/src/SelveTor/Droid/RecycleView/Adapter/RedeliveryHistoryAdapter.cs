@@ -102,19 +102,18 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 {
                     var redelivery = list[position];
                     vh.ModelId = redelivery.Id;
-                    // Trim runs before the null check, so a null ReferenceNumber or EmailAddress
-                    // throws. A blank value shows "-".
-                    vh.tv_reference_number_value.Text = string.IsNullOrWhiteSpace(redelivery.ReferenceNumber.Trim()) ? "-" : redelivery.ReferenceNumber;
+                    // A blank value shows "-".
+                    vh.tv_reference_number_value.Text = string.IsNullOrWhiteSpace(redelivery.ReferenceNumber) ? "-" : redelivery.ReferenceNumber;
                     vh.tv_date_value.Text = redelivery.Date;
                     vh.tv_address_value.Text = Library.SelveTor.Portable.Utils.RedeliveryHelper.GetAddressDisplayNewLine(redelivery.Address);
                     vh.tv_option_value.Text = redelivery.RedeliveryWhereType;
-                    vh.tv_email_value.Text = string.IsNullOrWhiteSpace(redelivery.EmailAddress.Trim()) ? "-" : redelivery.EmailAddress;
+                    vh.tv_email_value.Text = string.IsNullOrWhiteSpace(redelivery.EmailAddress) ? "-" : redelivery.EmailAddress;
 
                     // The reference number is read one digit at a time for TalkBack.
                     vh.ll_reference_number.ContentDescription = Library.SelveTor.Portable.SharedResources.StringResource.redelivery_reference + "," + Accessibility.TalkBackHelper.ReadNumbersByOne(vh.tv_reference_number_value.Text);
                     vh.ll_date.ContentDescription = Library.SelveTor.Portable.SharedResources.StringResource.due_to_be_delivered + "," + vh.tv_date_value.Text;
                     vh.ll_address.ContentDescription = Library.SelveTor.Portable.SharedResources.StringResource.your_chosen_location + "," + vh.tv_address_value.Text;
-                    if (string.IsNullOrWhiteSpace(redelivery.EmailAddress.Trim()))
+                    if (string.IsNullOrWhiteSpace(redelivery.EmailAddress))
                     {
                         // An empty email is read as "not provided" instead of "-".
                         vh.ll_email.ContentDescription = Library.SelveTor.Portable.SharedResources.StringResource.email + "," + Library.SelveTor.Portable.SharedResources.StringResource.not_provided;
