@@ -109,6 +109,9 @@ namespace SelveTor.Server
 
         private const string SessionCookie = "SSESSredelivery";
 
+        /// <summary>How far from the card's address an office may be to be offered.</summary>
+        private const float NearbyMiles = 25;
+
         public static void Map(WebApplication app, ServerState state)
         {
             app.MapGet(new Uri(RedeliveryUrl.RedeliveryStep1()).AbsolutePath, () =>
@@ -514,7 +517,7 @@ namespace SelveTor.Server
                 && date <= DateTime.Today && date > DateTime.Today.AddDays(-state.Redelivery.DaysHeld);
         }
 
-        /// <summary>The offices of the type (all when null), nearest the card's address first, each with its distance in miles.</summary>
+        /// <summary>The offices of the type (all when null) within reach of the card's address, nearest first, each with its distance in miles.</summary>
         private static IEnumerable<OfficeLocation> OfficesNear(ServerState state, RedeliveryCard card, string type)
         {
             return state.Redelivery.Offices
@@ -533,6 +536,7 @@ namespace SelveTor.Server
                         Distance = Miles(card.Latitude, card.Longitude, x.LocationDetails.Latitude, x.LocationDetails.Longitude)
                     }
                 })
+                .Where(x => x.LocationDetails.Distance <= NearbyMiles)
                 .OrderBy(x => x.LocationDetails.Distance);
         }
 

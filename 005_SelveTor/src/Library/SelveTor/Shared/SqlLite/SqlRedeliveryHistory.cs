@@ -52,13 +52,13 @@ namespace Library.SelveTor.Shared.SqlLite
 		{
 			string guid = new KeyChainHelper().GetKeyChainValue("guid").Key;
 
-			// Entries with no guid are treated as belonging to the current device both when
-			// pruning and when listing.
+			// Entries with no guid (a guest's, which read back as empty) are treated as belonging
+			// to the current device both when pruning and when listing.
 			var twelveMonthsAgo = DateTime.Now.AddDays(-365);
 			// Deleting items older than 12 months
-			GetItems()?.Where(item => (item.Guid == guid || item.Guid == null) && item.TimeStamp <= twelveMonthsAgo).OrderByDescending(item => item.TimeStamp).ToList()?.ForEach(item => Delete(item));
+			GetItems()?.Where(item => (item.Guid == guid || string.IsNullOrEmpty(item.Guid)) && item.TimeStamp <= twelveMonthsAgo).OrderByDescending(item => item.TimeStamp).ToList()?.ForEach(item => Delete(item));
 
-			List<RedeliveryHistoryModel> list = GetItems()?.Where(item => item.Guid == guid || item.Guid == null).OrderByDescending(item => item.TimeStamp)?.ToList();
+			List<RedeliveryHistoryModel> list = GetItems()?.Where(item => item.Guid == guid || string.IsNullOrEmpty(item.Guid)).OrderByDescending(item => item.TimeStamp)?.ToList();
 
 			return list;
 		}
