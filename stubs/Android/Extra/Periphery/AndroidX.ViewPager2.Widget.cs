@@ -76,14 +76,18 @@ namespace AndroidX.ViewPager2.Widget
 			set => layoutManager.Orientation = value;
 		}
 
-		/// <summary>The adapter; its pages are bound by the pager's RecyclerView, and the first page becomes current.</summary>
+		/// <summary>The adapter; its pages are bound by the pager's RecyclerView, and the first page becomes current once
+		/// the pager is laid out (its callbacks hear of it on the UI loop, after the code that set the adapter).</summary>
 		public RecyclerView.Widget.RecyclerView.Adapter Adapter {
 			get => recyclerView.GetAdapter ();
 			set {
 				recyclerView.SetAdapter (value);
 				currentItem = 0;
 				if ((value?.ItemCount ?? 0) > 0)
-					DispatchSelected (0);
+					Android.App.UiLoop.Post (() => {
+						if (Adapter == value && currentItem == 0)
+							DispatchSelected (0);
+					});
 			}
 		}
 
