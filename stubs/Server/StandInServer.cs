@@ -61,6 +61,7 @@ namespace SelveTor.Server
             HostedFiles.Map(app, state);
             Payment.Map(app, state);
             CustomerHelp.Map(app, state);
+            Redelivery.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
