@@ -472,7 +472,8 @@ namespace SelveTor.Device
             }
             else
             {
-                ActivityStack.Tap(item);
+                // The finger lands on what fills the row: the row itself, or else the first view in it that takes taps.
+                ActivityStack.Tap(item.Clickable ? item : ShownViews(item).FirstOrDefault(x => x.Clickable) ?? item);
             }
             Console.WriteLine("tapped row " + n + " of " + Describe(view) + ": " + description);
         }

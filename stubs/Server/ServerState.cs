@@ -11,6 +11,8 @@ namespace SelveTor.Server
         {
             Seed = seed;
             LoadSignIn();
+            LoadTracking();
+            LoadDeliveryChange();
         }
 
         public Seed Seed { get; }

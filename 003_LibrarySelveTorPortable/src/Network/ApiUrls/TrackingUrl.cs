@@ -47,9 +47,6 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         }
         
         /// <summary>
-        /// Same path as the history call; the mail piece id in the query picks the entry to delete.
-        /// </summary>
-        /// <summary>
         /// Returns at most maxItems history entries.
         /// </summary>
         public static string GetTrackingHistory(string guid, string clientIdKey, int maxItems)
@@ -57,6 +54,9 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
             return baseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?limit=" + maxItems;
         }
 
+        /// <summary>
+        /// Same path as the history call; the mail piece id in the query picks the entry to delete.
+        /// </summary>
         public static string GetTrackingDelete(string guid, string clientIdKey, string referenceNumber)
         {
             return baseUrl + trackingUrl + "user/" + guid + "/history/" + clientIdKey + "?mailPieceId=" + referenceNumber;
@@ -78,6 +78,15 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         public static string GetTrackingSafePlace(string imageHref)
         {
             return baseUrl + imageHref;
+        }
+
+        /// <summary>
+        /// The href of the signature taken when the item was delivered, for the image calls above
+        /// and below.
+        /// </summary>
+        public static string GetTrackingSignatureHref(string referenceNumber)
+        {
+            return trackingUrl + referenceNumber + "/signature";
         }
 
         /// <summary>

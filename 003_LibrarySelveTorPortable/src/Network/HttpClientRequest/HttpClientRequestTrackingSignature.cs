@@ -38,10 +38,12 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         }
 
         /// <summary>
-        /// A protected journey fetches the image from the protected host.
+        /// The signature of the item with that reference number; a protected journey fetches it
+        /// from the protected host.
         /// </summary>
-        public void StartRequestSignatureImage(string imageHref, bool protectedJourney)
+        public void StartRequestSignatureImage(string referenceNumber, bool protectedJourney)
         {
+            var imageHref = TrackingUrl.GetTrackingSignatureHref(referenceNumber);
             url = protectedJourney ? TrackingUrl.GetProtectedTrackingSignatureImage(imageHref) : TrackingUrl.GetTrackingSignatureImage(imageHref);
             StartRequest();
         }

@@ -152,17 +152,20 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
             {
                 var response = await CreateHttpResponseMessage();
 
-                // printing some debugging messages
-                PrintDebug("Start Service", request.RequestUri.ToString());
-                PrintDebug("Method Type", request.Method.ToString());
-                PrintDebug("Body", body);
-                foreach (var header in request.Headers)
+                // printing some debugging messages, when a request with a URI has been recorded
+                if (request?.RequestUri != null)
                 {
-                    foreach (var value in header.Value)
+                    PrintDebug("Start Service", request.RequestUri.ToString());
+                    PrintDebug("Method Type", request.Method.ToString());
+                    PrintDebug("Body", body);
+                    foreach (var header in request.Headers)
                     {
-                        // Authorization values are masked, so the token never reaches the debug
-                        // log.
-                        PrintDebug("Header", header.Key + ":" + (string.Equals(header.Key, "Authorization", StringComparison.OrdinalIgnoreCase) ? "***" : value));
+                        foreach (var value in header.Value)
+                        {
+                            // Authorization values are masked, so the token never reaches the
+                            // debug log.
+                            PrintDebug("Header", header.Key + ":" + (string.Equals(header.Key, "Authorization", StringComparison.OrdinalIgnoreCase) ? "***" : value));
+                        }
                     }
                 }
                 PrintDebug("Status Name", response.StatusCode.ToString());

@@ -87,7 +87,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.WithoutClientReque
 
         protected override void GetResponseStringOK(string responseString)
         {
-            var token = JsonConvert.DeserializeObject<AnonLoginResultModel>(responseString);
+            var token = JsonHelper.Deserialize<AnonLoginResultModel>(responseString);
 
             // A reply without a token gives nothing to store, so it is reported as a failure.
             if (string.IsNullOrEmpty(token?.AccessToken))

@@ -19,9 +19,8 @@ namespace SelveTor.Droid.Base
     /// <summary>
     /// The tracking pipeline behind the track-an-item screen: sets the layout and the toolbar with
     /// its delete button, then lets the screen build its body. A reference number is checked
-    /// first; a domestic or international item number is tracked at once, any other valid number
-    /// is a passport application number and is validated first. A found item opens the result
-    /// screen.
+    /// first; a passport application number is validated first, any other valid number is tracked
+    /// at once. A found item opens the result screen.
     /// </summary>
     public abstract class TrackAnItemBaseActivity : BaseActivity, INetworkAndHttpClient<TrackingEventsApiModel>
     {
@@ -29,6 +28,12 @@ namespace SelveTor.Droid.Base
         /// Request code of every result screen opened from here.
         /// </summary>
         protected const int TrackingResultRequestCode = 101;
+
+        /// <summary>
+        /// A valid reference of this length (eleven hexadecimal characters, which name no kind of
+        /// mail piece) is a passport application number.
+        /// </summary>
+        private const int PanNumberLength = 11;
 
         public const string KeyTrackingNumber = "key_tracking_number";
         public const string KeyTrackingModel = "key_tracking_model";
@@ -104,14 +109,14 @@ namespace SelveTor.Droid.Base
                 return;
             }
 
-            if (validation.IsValrifen)
-            {
-                await StartTrackingRequestAsync(referenceNumber, CyberSecurityEdgeServerSetting.IsEnabled & LoginTokenHelper.IsAnonymousUser);
-            }
-            else
+            if (referenceNumber.Length == PanNumberLength)
             {
                 TrackAnItemActivity.PanNumber = referenceNumber;
                 await StartTrackingValidatePanNumberAsync(referenceNumber);
+            }
+            else
+            {
+                await StartTrackingRequestAsync(referenceNumber, CyberSecurityEdgeServerSetting.IsEnabled & LoginTokenHelper.IsAnonymousUser);
             }
         }
 
@@ -160,7 +165,7 @@ namespace SelveTor.Droid.Base
 
             var intent = new Intent(this, typeof(TrackAnItemResultActivity));
             intent.PutExtra(KeyTrackingNumber, model?.MailPieces?.MailPieceId ?? GetTrackingNumber());
-            intent.PutExtra(KeyTrackingModel, JsonHelper.Serialize(model));
+            intent.PutExtra(KeyTrackingModel, Newtonsoft.Json.JsonConvert.SerializeObject(model));
             TransitionHelper.StartActivityForResult(this, intent, TrackingResultRequestCode, thisViewType);
         }
 

@@ -973,6 +973,14 @@ namespace SelveTor.Droid.JourneyTrackAnItem
             {
                 SenderLogoConnectionManager?.RefreshToken_Success(model);
             }
+            else if (model.anonTokenType == AnonTokenType.Torvevio)
+            {
+                _torvevioConnectionManager?.RefreshToken_Success(model);
+            }
+            else if (model.anonTokenType == AnonTokenType.ProgressToken)
+            {
+                zn?.RefreshToken_Success(model);
+            }
         }
 
         /// <summary>
@@ -1033,6 +1041,14 @@ namespace SelveTor.Droid.JourneyTrackAnItem
             if (model.anonTokenType == AnonTokenType.TrackingBasedAnon)
             {
                 SenderLogoConnectionManager?.RefreshToken_Failed();
+            }
+            else if (model.anonTokenType == AnonTokenType.Torvevio)
+            {
+                _torvevioConnectionManager?.RefreshToken_Failed();
+            }
+            else if (model.anonTokenType == AnonTokenType.ProgressToken)
+            {
+                zn?.RefreshToken_Failed();
             }
         }
         /// <summary>

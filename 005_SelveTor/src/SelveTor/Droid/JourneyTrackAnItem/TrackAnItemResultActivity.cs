@@ -68,7 +68,7 @@ namespace SelveTor.Droid.JourneyTrackAnItem
             footer = new Footer(this, thisViewType);
 
             trackingNumber = Intent.GetStringExtra(KeyTrackingNumber);
-            var model = JsonHelper.Deserialize<TrackingEventsApiModel>(Intent.GetStringExtra(KeyTrackingModel));
+            var model = Newtonsoft.Json.JsonConvert.DeserializeObject<TrackingEventsApiModel>(Intent.GetStringExtra(KeyTrackingModel) ?? string.Empty);
             if (model?.MailPieces != null)
             {
                 mailPieces = model.MailPieces;
