@@ -410,14 +410,20 @@ namespace AndroidX.Fragment.App
 			var view = OnCreateView (OnGetLayoutInflater (null), container, null);
 			View = view;
 			if (view != null) {
-				if (container != null && view.Parent == null)
-					container.AddView (view);
+				PlaceView (view, container);
 				if (IsHidden)
 					view.Visibility = ViewStates.Gone;
 				OnViewCreated (view, null);
 			}
 			State = FragmentState.ViewCreated;
 			childFragmentManager?.DispatchState (FragmentState.ViewCreated);
+		}
+
+		/// <summary>Puts the view just made where it shows, before OnViewCreated: in its container.</summary>
+		internal virtual void PlaceView (View view, ViewGroup container)
+		{
+			if (container != null && view.Parent == null)
+				container.AddView (view);
 		}
 
 		internal virtual void PerformActivityCreated ()
@@ -1220,16 +1226,23 @@ namespace AndroidX.Fragment.App
 			base.PerformCreateView (ShowsDialog ? null : container);
 		}
 
+		/// <summary>A dialog's view becomes the dialog's content as soon as it is made, as AndroidX does.</summary>
+		internal override void PlaceView (View view, ViewGroup container)
+		{
+			if (!ShowsDialog || dialog == null) {
+				base.PlaceView (view, container);
+				return;
+			}
+			if (view.Parent != null)
+				throw new Java.Lang.IllegalStateException ("DialogFragment can not be attached to a container view");
+			dialog.SetContentView (view);
+		}
+
 		internal override void PerformActivityCreated ()
 		{
 			base.PerformActivityCreated ();
 			if (!ShowsDialog || dialog == null)
 				return;
-			if (View != null) {
-				if (View.Parent != null)
-					throw new Java.Lang.IllegalStateException ("DialogFragment can not be attached to a container view");
-				dialog.SetContentView (View);
-			}
 			dialog.OwnerActivity = Activity;
 			dialog.SetCancelable (Cancelable);
 			dialog.SetOnCancelListener (this);

@@ -34,6 +34,7 @@ namespace AndroidX.RecyclerView.Widget
 		readonly List<IOnItemTouchListener> itemTouchListeners = new List<IOnItemTouchListener> ();
 		bool binding;
 		bool bindAgain;
+		bool bindOnAttach;
 
 		public RecyclerView (Context context)
 			: base (context)
@@ -78,7 +79,20 @@ namespace AndroidX.RecyclerView.Widget
 				adapter.Attach (this);
 				adapter.OnAttachedToRecyclerView (this);
 			}
-			BindAll ();
+			// A list not yet in a window is laid out, and asks its adapter for rows, once it is.
+			if (IsAttachedToWindow)
+				BindAll ();
+			else
+				bindOnAttach = true;
+		}
+
+		protected override void OnAttachedToWindow ()
+		{
+			base.OnAttachedToWindow ();
+			if (bindOnAttach) {
+				bindOnAttach = false;
+				BindAll ();
+			}
 		}
 
 		public void SwapAdapter (Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter (adapter);
