@@ -174,8 +174,8 @@ namespace Android.Content.PM
 
 		public virtual Permission CheckPermission (string permName, string packageName) => IsGranted (permName) ? Permission.Granted : Permission.Denied;
 
-		/// <summary>This device has no camera, GPS, NFC or fingerprint reader.</summary>
-		public virtual bool HasSystemFeature (string name) => false;
+		/// <summary>This device has a camera (what it sees is typed: the device's scan command), and no GPS, NFC or fingerprint reader.</summary>
+		public virtual bool HasSystemFeature (string name) => name == FeatureCamera || name == FeatureCameraAny;
 
 		public virtual Intent GetLaunchIntentForPackage (string packageName) => null;
 

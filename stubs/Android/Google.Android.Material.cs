@@ -497,7 +497,8 @@ namespace Google.Android.Material.TextField
 
 		public Typeface Typeface { get; set; }
 
-		public override string ToString () => base.ToString () + (Hint == null ? "" : " hint \"" + Hint + "\"") + (Error == null ? "" : " error \"" + Error + "\"");
+		public override string ToString () => base.ToString () + (Hint == null ? "" : " hint \"" + Hint + "\"") + (Error == null ? "" : " error \"" + Error + "\"")
+			+ (IsEndIconVisible ? " [end icon" + (string.IsNullOrEmpty (EndIconContentDescription) ? "" : " \"" + EndIconContentDescription + "\"") + "]" : "");
 	}
 
 	[Register ("com/google/android/material/textfield/TextInputEditText", DoNotGenerateAcw = true)]

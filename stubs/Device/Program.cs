@@ -38,6 +38,7 @@ namespace SelveTor.Device
             "check ID          toggle the checkbox or switch with that id\n" +
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
             "web ID URL        the page in the web view with that id follows a link to URL\n" +
+            "scan TEXT         the camera sees the barcode TEXT: the scanning screen showing reads it\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -182,6 +183,7 @@ namespace SelveTor.Device
         {
             // command, id and the rest of the line as typed (a text to type may hold spaces)
             var command = Word(ref line);
+            var afterCommand = line.Trim();
             var id = Word(ref line);
             var rest = line;
 
@@ -209,6 +211,9 @@ namespace SelveTor.Device
                     break;
                 case "web":
                     FollowLink(id, rest.Trim());
+                    break;
+                case "scan":
+                    Scan(afterCommand);
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -381,6 +386,13 @@ namespace SelveTor.Device
                 return;
             }
             var description = Describe(view);
+            if (view is TextInputLayout field && field.IsEndIconVisible)
+            {
+                // A text field's frame takes taps on its end icon.
+                field.PerformEndIconClick();
+                Console.WriteLine("tapped the end icon of " + description);
+                return;
+            }
             ActivityStack.Tap(view);
             Console.WriteLine("tapped " + description);
         }
@@ -472,7 +484,7 @@ namespace SelveTor.Device
             }
             else
             {
-                // The finger lands on what fills the row: the row itself, or else the first view in it that takes taps.
+                // A finger on a row that takes no taps itself lands on the view in it that does.
                 ActivityStack.Tap(item.Clickable ? item : ShownViews(item).FirstOrDefault(x => x.Clickable) ?? item);
             }
             Console.WriteLine("tapped row " + n + " of " + Describe(view) + ": " + description);
@@ -497,6 +509,30 @@ namespace SelveTor.Device
             }
             webView.NavigateFromPage(url);
             Console.WriteLine("the page in " + Describe(view) + " follows a link to " + url);
+        }
+
+        /// <summary>
+        /// What the camera sees: the scanning screen showing (the scanner library's ICameraScannerResult) reads the text
+        /// as a barcode.
+        /// </summary>
+        private static void Scan(string text)
+        {
+            if (text.Length == 0)
+            {
+                Console.WriteLine("scan needs what the camera sees, e.g. scan TT123456785GB");
+                return;
+            }
+            var current = ActivityStack.Dialogs.Count == 0 ? ActivityStack.Current : null;
+            var barcodeResult = current?.GetType().GetInterface("ICameraScannerResult")?.GetMethod("BarcodeResult");
+            if (barcodeResult != null)
+            {
+                barcodeResult.Invoke(current, new object[] { text });
+                Console.WriteLine("the camera read the barcode " + text);
+            }
+            else
+            {
+                Console.WriteLine("no scanning screen is showing: the camera sees nothing");
+            }
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>
