@@ -220,6 +220,7 @@ namespace SelveTor.Server
                     item.Summary.LastEventName = eventName;
                     item.Summary.LastEventDateTime = now;
                     item.Summary.SummaryLine = option.OptionName + " on " + optionRequest.OptionDetails.RequestedActionDateTime.ToString("dddd d MMMM", CultureInfo.InvariantCulture) + ", as you asked.";
+                    item.DeliveryDaysAhead = (optionRequest.OptionDetails.RequestedActionDateTime.Date - DateTime.Today).Days;
 
                     return Answer.Newtonsoft(new RedeliveryInflightOptionsPostModel { MailPieceId = item.MailPieceId, Status = "ACCEPTED" });
                 }

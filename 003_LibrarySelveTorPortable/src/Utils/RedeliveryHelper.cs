@@ -64,27 +64,28 @@ namespace Library.SelveTor.Portable.Utils
         }
 
         /// <summary>
-        /// The heading above the address on the thank-you screen, chosen by the option's suffix.
+        /// The heading above the address on the thank-you screen, chosen by the option's suffix:
+        /// its code or its name.
         /// </summary>
         public static string GetThankYouAddressTitle(string optionType)
         {
-            if (HasSuffix(optionType, RedeliveryOptionSuffixType.PFN))
+            if (HasSuffix(optionType, RedeliveryOptionSuffixType.PFN) || HasSuffix(optionType, RedeliveryOptionSuffixType.TryMyNeighbours))
             {
                 return StringResource.to_a_neighbour;
             }
-            if (HasSuffix(optionType, RedeliveryOptionSuffixType.SFP))
+            if (HasSuffix(optionType, RedeliveryOptionSuffixType.SFP) || HasSuffix(optionType, RedeliveryOptionSuffixType.ChooseASafePlace))
             {
                 return StringResource.safeplace;
             }
-            if (HasSuffix(optionType, RedeliveryOptionSuffixType.CHG))
+            if (HasSuffix(optionType, RedeliveryOptionSuffixType.CHG) || HasSuffix(optionType, RedeliveryOptionSuffixType.DeliverToAnotherAddress))
             {
                 return StringResource.deliver_to_another_address;
             }
-            if (HasSuffix(optionType, RedeliveryOptionSuffixType.POL))
+            if (HasSuffix(optionType, RedeliveryOptionSuffixType.POL) || HasSuffix(optionType, RedeliveryOptionSuffixType.CollectFromPostOffice))
             {
                 return StringResource.collect_from_post_office_r;
             }
-            if (HasSuffix(optionType, RedeliveryOptionSuffixType.CSP) || HasSuffix(optionType, RedeliveryOptionSuffixType.CO))
+            if (HasSuffix(optionType, RedeliveryOptionSuffixType.CSP) || HasSuffix(optionType, RedeliveryOptionSuffixType.CO) || HasSuffix(optionType, RedeliveryOptionSuffixType.CollectFromDeliveryOffice))
             {
                 return StringResource.collect_from_delivery_office;
             }

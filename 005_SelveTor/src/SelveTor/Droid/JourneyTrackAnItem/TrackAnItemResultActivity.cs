@@ -7,6 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Interfaces;
 using Library.SelveTor.Portable.Models.Login;
+using Library.SelveTor.Portable.Models.RedeliveryInflight;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
@@ -23,6 +24,7 @@ using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.JourneyMyHistory;
+using SelveTor.Droid.JourneyRedelivery.Inflight;
 using SelveTor.Droid.RecycleView;
 using SelveTor.Droid.RecycleView.Adapter;
 using ResultOptions = SelveTor.Droid.RecycleView.Adapter.TrackAnItemResultAdapter.TrackAnItemResultOptions;
@@ -143,7 +145,11 @@ namespace SelveTor.Droid.JourneyTrackAnItem
                     break;
                 case ResultOptions.DeliveryOptions:
                     TorvarelHelper.TrackView(Application, TorvarelViewType.TrackAnItem_ResultWithDeliveryOptions);
-                    LinkHelper.OpenUrl(this, mailPieces.Links.DeliveryChangeOption.Href);
+                    RedeliveryInflightProgressModel.Instance.Reset();
+                    RedeliveryInflightProgressModel.Instance.SetMailPiece(mailPieces);
+                    var intent = new Intent(this, typeof(RedeliveryInflightOptionsActivity));
+                    intent.PutExtra(RedeliveryInflightOptionsActivity.KeyReferenceNumber, mailPieces.MailPieceId);
+                    TransitionHelper.StartActivity(this, intent, thisViewType);
                     break;
                 case ResultOptions.HowWasYourDelivery:
                     TransitionHelper.StartActivity<DeliveryFeedbackActivity>(this, thisViewType);

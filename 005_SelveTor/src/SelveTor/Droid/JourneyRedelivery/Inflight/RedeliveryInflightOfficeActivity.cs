@@ -122,7 +122,7 @@ namespace SelveTor.Droid.JourneyRedelivery.Inflight
             var details = office.OfficeDetails;
             var address = new RIOptionsPostAddress(details.Name, string.Empty, details.Address1, details.Address2, details.Address3, details.Address4, details.Address5,
                 string.Empty, details.Town, details.County, details.Postcode, string.Empty);
-            var optionDetails = new RIOptionsPostOptionDetails(DateTime.Now, DateTime.UtcNow, optionType, email);
+            var optionDetails = new RIOptionsPostOptionDetails(DateTime.Now, RedeliveryInflightProgressModel.Instance.DeliveryDate, optionType, email);
 
             _ = inflightConnectionManager.StartOptionsSubmitRequestAsync(referenceNumber, postcode, optionDetails, address, null);
         }
