@@ -166,9 +166,14 @@ namespace Android.Content
 				StartActivity (intent);
 		}
 
-		/// <summary>This device runs no services; the intent is recorded like one for another app.</summary>
+		/// <summary>A service of the app is made and started on the UI loop; an intent for another app's is recorded.</summary>
 		public virtual ComponentName StartService (Intent service)
 		{
+			var type = service?.ComponentType;
+			if (type != null && typeof (Android.App.Service).IsAssignableFrom (type) && !type.IsAbstract) {
+				UiLoop.Post (() => Android.App.Service.Start (type, service));
+				return service.Component;
+			}
 			ActivityStack.RecordService (service);
 			return service?.Component;
 		}
@@ -796,9 +801,17 @@ namespace Android.Content
 			}
 		}
 
-		/// <summary>Delivers the broadcast on the UI loop to each receiver whose filter has its action.</summary>
+		/// <summary>
+		/// Delivers the broadcast on the UI loop: one naming a receiver class of the app to a new receiver of that class,
+		/// else to each registered receiver whose filter has its action.
+		/// </summary>
 		internal static void Send (Context sender, Intent intent)
 		{
+			var type = intent?.ComponentType;
+			if (type != null && typeof (BroadcastReceiver).IsAssignableFrom (type) && !type.IsAbstract) {
+				UiLoop.Post (() => ((BroadcastReceiver) Activator.CreateInstance (type, true)).OnReceive (Application.Context, intent));
+				return;
+			}
 			List<(Context Context, BroadcastReceiver Receiver, IntentFilter Filter)> targets;
 			lock (registered)
 				targets = registered.Where (r => r.Filter != null && r.Filter.HasAction (intent?.Action)).ToList ();

@@ -1,6 +1,6 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, web, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// type, check, row, web, scan, push, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
 // prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
 // app's servers (stubs/Server) in its own process and points the app at it.
 using System;
@@ -39,6 +39,8 @@ namespace SelveTor.Device
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
             "web ID URL        the page in the web view with that id follows a link to URL\n" +
             "scan TEXT         the camera sees the barcode TEXT: the scanning screen showing reads it\n" +
+            "push TEXT         a push message whose data is TEXT comes to the app (screen lists the notifications showing;\n" +
+            "                  row notifications N taps notification N)\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -150,6 +152,7 @@ namespace SelveTor.Device
             try
             {
                 ActivityStack.StartApplication(applicationType ?? typeof(Application));
+                Firebase.Messaging.FirebaseMessagingService.DeviceStarted();
                 ActivityStack.Launch(launcherType);
             }
             catch (Exception e)
@@ -215,6 +218,9 @@ namespace SelveTor.Device
                 case "scan":
                     Scan(afterCommand);
                     break;
+                case "push":
+                    Push(afterCommand);
+                    break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
                     break;
@@ -275,6 +281,11 @@ namespace SelveTor.Device
             if (snackbar != null)
             {
                 Console.WriteLine("last snackbar \"" + OneLine(snackbar.Text) + "\"" + (snackbar.ActionText == null ? "" : " [" + snackbar.ActionText + "]"));
+            }
+            var notifications = NotificationManager.Shown;
+            for (int i = 0; i < notifications.Count; i++)
+            {
+                Console.WriteLine("notification " + i + " " + OneLine(notifications[i].ToString()));
             }
         }
 
@@ -455,6 +466,12 @@ namespace SelveTor.Device
                 Console.WriteLine("row needs a list id and a row number from 0, e.g. row results_list 0");
                 return;
             }
+            if (id == "notifications")
+            {
+                // The notification shade.
+                Console.WriteLine(NotificationManager.Tap(n) ? "tapped notification " + n : "no notification " + n + " is showing");
+                return;
+            }
             var view = Find(id);
             if (view == null)
             {
@@ -533,6 +550,19 @@ namespace SelveTor.Device
             {
                 Console.WriteLine("no scanning screen is showing: the camera sees nothing");
             }
+        }
+
+        /// <summary>A push message comes to the app, its data the text.</summary>
+        private static void Push(string text)
+        {
+            if (text.Length == 0)
+            {
+                Console.WriteLine("push needs the message's data, e.g. push RT987654325GB");
+                return;
+            }
+            Console.WriteLine(Firebase.Messaging.FirebaseMessagingService.Deliver(new Dictionary<string, string> { ["data"] = text })
+                ? "a push message came with the data " + text
+                : "the app takes no push messages");
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>

@@ -60,6 +60,7 @@ namespace SelveTor.Server
             Payment.Map(app, state);
             Tracking.Map(app, state);
             DeliveryChanges.Map(app, state);
+            Push.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();

@@ -1,6 +1,6 @@
 // Stand-in for the Android platform (Mono.Android): the members that the app's base screens, dialogs and background
-// work call and the rest of the stand-in lacks: a background service, which this device never runs (StartService
-// only records the intent), and writing a bitmap out as a PNG image. A bitmap here keeps only its size, so the image
+// work call and the rest of the stand-in lacks: a background service, which the device makes and starts on the UI loop
+// when the app starts one of its own (StartService), and writing a bitmap out as a PNG image. A bitmap here keeps only its size, so the image
 // written has that size and blank (transparent) pixels.
 
 using System;
@@ -51,6 +51,16 @@ namespace Android.App
 		public void StopSelf ()
 		{
 			OnDestroy ();
+		}
+
+		static int lastStartId;
+
+		/// <summary>Makes the app's service of that type and starts it with the intent, as the system does.</summary>
+		internal static void Start (Type type, Intent intent)
+		{
+			var service = (Service) Activator.CreateInstance (type, true);
+			service.OnCreate ();
+			service.OnStartCommand (intent, 0, ++lastStartId);
 		}
 	}
 }

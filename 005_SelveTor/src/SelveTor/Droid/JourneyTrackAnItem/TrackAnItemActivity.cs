@@ -105,13 +105,20 @@ namespace SelveTor.Droid.JourneyTrackAnItem
 
         /// <summary>
         /// Entry point for the screen. Views, listeners and the first history request are set up in
-        /// AddBody, which the base class drives; this override adds only the overlay images on top
-        /// of that.
+        /// AddBody, which the base class drives; this override adds the overlay images on top of
+        /// that, and keeps the item of a tapped push notification for OnResume.
         /// </summary>
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             RenderOverlayImages();
+
+            // A tapped push notification hands over its item, which OnResume tracks.
+            var pushData = Intent?.GetStringExtra(SelveTorFirebaseMessagingService.KeyData);
+            if (!string.IsNullOrWhiteSpace(pushData))
+            {
+                AppLinkManager.CreateFirebaseReferenceData(pushData);
+            }
         }
 
         /// <summary>

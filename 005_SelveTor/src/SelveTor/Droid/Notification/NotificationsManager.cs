@@ -1,9 +1,11 @@
 using Android.App;
+using Android.Content;
 using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.Notification;
 using SelveTor.Droid.HelperGeneral;
+using SelveTor.Droid.NetworkBackground;
 using System.Net.Http;
 
 namespace SelveTor.Droid.Notification
@@ -19,6 +21,8 @@ namespace SelveTor.Droid.Notification
         public override HttpClient GetHttpClient() => HttpClientHelper.Instance;
         public override HttpHelperModel GetHelperModel() => BaseHelper.CreateHttpHelperModel(Application.Context);
         public override KeyChainHelper GetKeyChainHelper() => new KeyChainHelper();
+
+        protected override void SubscribePushNotifications() => Application.Context.SendBroadcast(new Intent(Application.Context, typeof(UploadBroadcastReceiver)));
 
         /// <summary>
         /// Lazily created on first access with no locking, so two threads racing on the first call

@@ -32,6 +32,14 @@ namespace Library.SelveTor.Shared.Notification
         /// </summary>
         private bool isApiCalled = false;
 
+        /// <summary>
+        /// Subscribes the signed-in device to push notifications; the platform sends its
+        /// registration and the tracked items waiting to be subscribed.
+        /// </summary>
+        protected virtual void SubscribePushNotifications()
+        {
+        }
+
         public abstract HttpClient GetHttpClient();
         public abstract HttpHelperModel GetHelperModel();
         public abstract KeyChainHelper GetKeyChainHelper();
@@ -119,6 +127,7 @@ namespace Library.SelveTor.Shared.Notification
             if (TokenHelper.IsAccessTokenValid(accessToken, tokenDate, tokenExpiresIn) && !isApiCalled)
             { 
                 isApiCalled = true;
+                SubscribePushNotifications();
                 await GetNotificationsAsync();
             }
             // Cleared even when no refresh ran, so this can reset the flag while a refresh from
