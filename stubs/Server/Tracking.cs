@@ -33,6 +33,8 @@ namespace SelveTor.Server
 
         public Preadvice Preadvice { get; set; }
 
+        public GreenCredentialsModel GreenCredentials { get; set; }
+
         /// <summary>Days from today to the estimated delivery; null when there is no estimate.</summary>
         public int? DeliveryDaysAhead { get; set; }
 
@@ -139,6 +141,7 @@ namespace SelveTor.Server
                 LastEventCode = item.Summary.LastEventCode,
                 LastEventDateTime = DateTime.TryParse(item.Summary.LastEventDateTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out var last) ? last : null,
                 Status = StatusCodes.Status200OK.ToString(),
+                GreenCredentials = item.GreenCredentials,
                 Preadvice = item.Preadvice == null ? null : new Preadvice
                 {
                     SenderName = item.Preadvice.SenderName,

@@ -80,6 +80,12 @@ namespace Library.SelveTor.Portable.Models.WebService
         public DeliveryInfo DeliveryInfo { get; set; }
 
         /// <summary>
+        /// The item's carbon emission; null when the response leaves it out.
+        /// </summary>
+        [JsonProperty(PropertyName = "greenCredentials")]
+        public GreenCredentialsModel GreenCredentials { get; set; }
+
+        /// <summary>
         /// These are public fields without JsonProperty. Newtonsoft still reads and writes them
         /// under their own field names.
         /// </summary>

@@ -16,6 +16,7 @@ using Microsoft.Maui.ApplicationModel;
 using Library.SelveTor.Portable.Network.HttpClientRequest;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Shared.GreenCredentials;
+using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.RmAppGateway;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.JourneyPennyBlack;
@@ -125,6 +126,7 @@ namespace SelveTor.Droid
             if (apiResponse != null && apiResponse.IsSuccess && apiResponse.ResponseBody != null)
             {
                 GreenCredentialsManager.Instance.Init(apiResponse?.ResponseBody?.GreenCredentialsSettings);
+                await GreenCredentialsHelper.UpdateJsonFileAsync(HttpClientHelper.ImpersonateBrowserInstance);
                 RmAppGatewayGeneralSettingsManager.Instance.Init(apiResponse?.ResponseBody?.RmAppGatewayGeneralSettings, true);
                 PennyBlackManager.Instance.Init(apiResponse?.ResponseBody?.PennyBlackSettings, true);
 

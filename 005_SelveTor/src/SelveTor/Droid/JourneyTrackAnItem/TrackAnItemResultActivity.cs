@@ -179,7 +179,9 @@ namespace SelveTor.Droid.JourneyTrackAnItem
 
         private void GreenCredentialsClick()
         {
-            new TrackAnItemGreenCredentialsFragment().Show(SupportFragmentManager.BeginTransaction(), "green_credentials_fragment");
+            var arguments = new Bundle();
+            arguments.PutString(TrackAnItemGreenCredentialsFragment.KeyGreenCredentials, JsonHelper.Serialize(mailPieces.GreenCredentials));
+            new TrackAnItemGreenCredentialsFragment { Arguments = arguments }.Show(SupportFragmentManager.BeginTransaction(), "green_credentials_fragment");
         }
 
         private void DogAwarenessClick()

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace Library.SelveTor.Shared.GreenCredentials
+namespace Library.SelveTor.Portable.Models.WebService
 {
     /// <summary>
     /// The carbon emission of one tracked item: TotalCO2e in grams, DataAccuracy "estimated",
