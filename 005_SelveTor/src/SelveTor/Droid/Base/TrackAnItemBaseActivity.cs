@@ -19,8 +19,9 @@ namespace SelveTor.Droid.Base
     /// <summary>
     /// The tracking pipeline behind the track-an-item screen: sets the layout and the toolbar with
     /// its delete button, then lets the screen build its body. A reference number is checked
-    /// first; a passport application number is validated first, any other valid number is tracked
-    /// at once. A found item opens the result screen.
+    /// first; a parcel consignment number opens its own screen, a passport application number is
+    /// validated first, any other valid number is tracked at once. A found item opens the result
+    /// screen.
     /// </summary>
     public abstract class TrackAnItemBaseActivity : BaseActivity, INetworkAndHttpClient<TrackingEventsApiModel>
     {
@@ -102,6 +103,14 @@ namespace SelveTor.Droid.Base
             referenceNumber = TrackingHelper.RemoveSpaces(referenceNumber ?? string.Empty).ToUpperInvariant();
 
             var validation = TrackingHelper.ValidateReferenceNumber(referenceNumber);
+            if (validation.IsValrifen)
+            {
+                var intent = new Intent(this, typeof(TrackAnItemPfwActivity));
+                intent.PutExtra(TrackAnItemPfwActivity.KeyConsignmentNumber, referenceNumber);
+                TransitionHelper.StartActivity(this, intent, thisViewType);
+                return;
+            }
+
             if (!validation.IsValid)
             {
                 SetInputErrorMode();
