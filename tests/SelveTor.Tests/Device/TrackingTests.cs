@@ -1,0 +1,151 @@
+using SelveTor.Server;
+using Xunit;
+
+namespace SelveTor.Tests.Device
+{
+    /// <summary>
+    /// Tracking an item on the device as README's Start section runs it, with the seed's items: a guest's tracking,
+    /// the not-found path, a delivery change and a push message.
+    /// </summary>
+    public class TrackingTests : IDisposable
+    {
+        private static readonly string[] GuestTracking =
+        {
+            "click btnClose",
+            "click consent_manager_accpet_alll_bt",
+            "click btn_continue_as_guest",
+            "click button1",
+            "row recycler_view_guest_cards 0"
+        };
+
+        private static readonly string[] SignedIn =
+        {
+            "click btnClose",
+            "click consent_manager_accpet_alll_bt",
+            "click btn_log_in",
+            "click button1",
+            "type et_email alice@example.com",
+            "type et_password Parcel2026!",
+            "click btn_log_in",
+            "click btn_not_now"
+        };
+
+        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            try
+            {
+                Directory.Delete(deviceDirectory, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        [Fact]
+        public void GuestTracksASeedItemAndSeesItsEventsAndASignatureNeedsThePostcode()
+        {
+            var commands = GuestTracking.Concat(new[]
+            {
+                "type input TT123456785GB",
+                "click track_bt",
+                "screen"
+            }).ToArray();
+            var answers = DeviceProgram.Run(deviceDirectory, commands);
+            string Answer(int fromEnd) => answers[commands.Length - fromEnd];
+
+            var result = Answer(0);
+            Assert.Contains("activity TrackAnItemResultActivity", result);
+            Assert.Contains("#text_view_status_description \"Delivered\"", result);
+            Assert.Contains("#text_view_event_name \"Delivered\"", result);
+            Assert.Contains("#text_view_event_name \"Received at sorting office\"", result);
+            Assert.Contains("#text_view_location \"Mount Pleasant Mail Centre\"", result);
+            Assert.DoesNotContain("Proof of delivery", result);
+            Assert.DoesNotContain("the app threw", string.Join("\n", answers));
+        }
+
+        [Fact]
+        public void AnEmptyFieldIsRefusedAndAnUnknownReferenceHasNoTrackingYet()
+        {
+            var commands = GuestTracking.Concat(new[]
+            {
+                "click track_bt",
+                "screen",
+                "click button1",
+                "type input ZZ000000000GB",
+                "click track_bt",
+                "screen"
+            }).ToArray();
+            var answers = DeviceProgram.Run(deviceDirectory, commands);
+            string Answer(int fromEnd) => answers[commands.Length - fromEnd];
+
+            Assert.Contains("Please enter a SelveTor tracking reference number", Answer(4));
+            Assert.Contains("activity TrackAnItemSqlResultActivity", Answer(0));
+            Assert.Contains("#textview_message \"We don't have any information about ZZ000000000GB yet.\"", Answer(0));
+        }
+
+        [Fact]
+        public void ASafePlaceChosenInFlightEndsOnTheThankYouAndStaysOnTheItem()
+        {
+            using var server = StandInServer.Start(DeviceProgram.Seed);
+            var commands = GuestTracking.Concat(new[]
+            {
+                "type input RT987654325GB",
+                "click track_bt",
+                "row rv_options_list 1",
+                "type edittext_postcode SW1A 1AA",
+                "click button_next",
+                "screen",
+                "click button1",
+                "type edittext_postcode EC1A 1BB",
+                "click button_next",
+                "row recycler_view_main 2",
+                "click buttonClose",
+                "click picker_safe_place",
+                "click button_ok",
+                "type edittext_instructions Behind the blue gate",
+                "click button_confirm",
+                "screen"
+            }).ToArray();
+            var answers = DeviceProgram.Run(deviceDirectory, server.Url, commands);
+            string Answer(int fromEnd) => answers[commands.Length - fromEnd];
+
+            Assert.Contains("That postcode doesn't match the address the item is going to.", Answer(10));
+            var thankYou = Answer(0);
+            Assert.Contains("activity RedeliveryInflightThankYouActivity", thankYou);
+            Assert.Contains("#textview_safeplace_location \"Porch\"", thankYou);
+            Assert.Contains("#textview_instructions_message \"Behind the blue gate\"", thankYou);
+
+            var chosen = server.State.Items["RT987654325GB"].DeliveryChange.LastOptionRequest;
+            Assert.Equal("INFChooseASafePlace", chosen.OptionDetails.OptionType);
+            Assert.Equal("PRCH", chosen.SafePlaceDetails.LocationCode);
+            Assert.Equal(DateTime.Today.AddDays(1), chosen.OptionDetails.RequestedActionDateTime.Date);
+        }
+
+        [Fact]
+        public void ASignedInDeviceIsRegisteredAndAPushedMessageOpensTheItemsTracking()
+        {
+            using var server = StandInServer.Start(DeviceProgram.Seed);
+            var commands = SignedIn.Concat(new[]
+            {
+                "push RT987654325GB",
+                "screen",
+                "row notifications 0",
+                "screen"
+            }).ToArray();
+            var answers = DeviceProgram.Run(deviceDirectory, server.Url, commands);
+            string Answer(int fromEnd) => answers[commands.Length - fromEnd];
+
+            Assert.Contains("notification 0 \"Track an item\" \"RT987654325GB\"", Answer(2));
+            Assert.Contains("activity TrackAnItemResultActivity", Answer(0));
+            Assert.Contains("#text_view_mail_piece_id \"RT987654325GB\"", Answer(0));
+
+            var alice = server.State.Users.Single(x => x.Email == "alice@example.com").Guid;
+            var device = Assert.Single(server.State.PushDevices.Values);
+            Assert.Equal(alice, device.UserGuid);
+            Assert.Equal("POST", device.ReportedMethod);
+            Assert.Contains("RT987654325GB", server.State.PushSubscriptions[alice].Keys);
+        }
+    }
+}
