@@ -126,7 +126,7 @@ namespace SelveTor.Server
         /// today, the link to its delivery changes while they are open, and its sender's logo on this server.
         /// Called under Gate.
         /// </summary>
-        public MailPieces ToMailPiece(HttpRequest request, TrackedItem item)
+        public MailPieces ToMailPiece(TrackedItem item)
         {
             var estimatedDate = item.DeliveryDaysAhead == null ? string.Empty : DateTime.Today.AddDays(item.DeliveryDaysAhead.Value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             var mailPiece = new MailPieces
@@ -145,7 +145,7 @@ namespace SelveTor.Server
                 Preadvice = item.Preadvice == null ? null : new Preadvice
                 {
                     SenderName = item.Preadvice.SenderName,
-                    SenderLogo = Senders.Any(x => x.SenderName == item.Preadvice.SenderName) ? Tracking.SenderLogoUrl(request, item.Preadvice.SenderName) : null
+                    SenderLogo = Senders.Any(x => x.SenderName == item.Preadvice.SenderName) ? Tracking.SenderLogoUrl(item.Preadvice.SenderName) : null
                 }
             };
             if (item.DeliveryChange?.IsOpen(item) == true)
@@ -174,13 +174,13 @@ namespace SelveTor.Server
 
         public static void Map(WebApplication app, ServerState state)
         {
-            app.MapGet(Path + "senders/logos", (HttpRequest request) =>
+            app.MapGet(Path + "senders/logos", () =>
             {
                 lock (state.Gate)
                 {
                     return Answer.Newtonsoft(new SenderLogoMappingModel
                     {
-                        Senders = state.Senders.Select(x => new SenderLogoDetails { SenderName = x.SenderName, SenderLogoUrl = SenderLogoUrl(request, x.SenderName) }).ToList()
+                        Senders = state.Senders.Select(x => new SenderLogoDetails { SenderName = x.SenderName, SenderLogoUrl = SenderLogoUrl(x.SenderName) }).ToList()
                     });
                 }
             });
@@ -212,7 +212,7 @@ namespace SelveTor.Server
                     {
                         state.AddToHistory(user, item.MailPieceId);
                     }
-                    return Answer.Json(new TrackingEventsApiModel { MailPieces = state.ToMailPiece(request, item) });
+                    return Answer.Json(new TrackingEventsApiModel { MailPieces = state.ToMailPiece(item) });
                 }
             });
 
@@ -295,7 +295,7 @@ namespace SelveTor.Server
         }
 
         /// <summary>Where the sender's logo is on this server, as the app asks for it on the API host.</summary>
-        public static string SenderLogoUrl(HttpRequest request, string senderName)
+        public static string SenderLogoUrl(string senderName)
         {
             return BaseUrl.GetSelveTorUrl() + Path + "senders/logos/" + Uri.EscapeDataString(senderName);
         }
@@ -389,7 +389,7 @@ namespace SelveTor.Server
                 return Answer.Newtonsoft(new TrackingSummaryApiModel
                 {
                     MailPieces = ids.Select(id => state.Items.TryGetValue(id, out var item)
-                        ? state.ToMailPiece(request, item)
+                        ? state.ToMailPiece(item)
                         : new MailPieces { MailPieceId = id, Status = StatusCodes.Status404NotFound.ToString(), Error = new ErrorModel { ErrorCode = "E1142" } }).ToList()
                 });
             }
@@ -409,7 +409,7 @@ namespace SelveTor.Server
                     .Where(x => x.UserGuid == user.Guid && state.Items.TryGetValue(x.MailPieceId, out var item) && !Library.SelveTor.Portable.Utils.TrackingHelper.IsEventDelivered(item.Summary.LastEventCode))
                     .Select(x =>
                     {
-                        var mailPiece = state.ToMailPiece(request, state.Items[x.MailPieceId]);
+                        var mailPiece = state.ToMailPiece(state.Items[x.MailPieceId]);
                         return new MyTrackedItems.MailPieces
                         {
                             MailPieceId = mailPiece.MailPieceId,
