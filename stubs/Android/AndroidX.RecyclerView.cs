@@ -1,6 +1,7 @@
 // Stand-in for the AndroidX RecyclerView library. Nothing scrolls off screen here: once it has an adapter and a layout
-// manager, a RecyclerView makes and binds a view holder for every item (OnCreateViewHolder by item view type, then
-// OnBindViewHolder) and holds their item views as its children, so a screen shows all its rows. The adapter's
+// manager (and, for a new adapter, once it is in a window), a RecyclerView makes and binds a view holder for every item
+// (OnCreateViewHolder by item view type, then OnBindViewHolder) and holds their item views as its children, so a screen
+// shows all its rows. The adapter's
 // Notify* calls bind again; holders are reused by view type, as the recycled view pool does.
 
 using System;
@@ -34,6 +35,7 @@ namespace AndroidX.RecyclerView.Widget
 		readonly List<IOnItemTouchListener> itemTouchListeners = new List<IOnItemTouchListener> ();
 		bool binding;
 		bool bindAgain;
+		bool bindOnAttach;
 
 		public RecyclerView (Context context)
 			: base (context)
@@ -78,7 +80,20 @@ namespace AndroidX.RecyclerView.Widget
 				adapter.Attach (this);
 				adapter.OnAttachedToRecyclerView (this);
 			}
-			BindAll ();
+			// A list not yet in a window is laid out, and asks its adapter for rows, once it is.
+			if (IsAttachedToWindow)
+				BindAll ();
+			else
+				bindOnAttach = true;
+		}
+
+		protected override void OnAttachedToWindow ()
+		{
+			base.OnAttachedToWindow ();
+			if (bindOnAttach) {
+				bindOnAttach = false;
+				BindAll ();
+			}
 		}
 
 		public void SwapAdapter (Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter (adapter);

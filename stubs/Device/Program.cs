@@ -1,6 +1,6 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, web, link, finger, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// type, check, row, web, link, finger, scan, push, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
 // prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
 // app's servers (stubs/Server) in its own process and points the app at it.
 using System;
@@ -44,6 +44,9 @@ namespace SelveTor.Device
             "link URL          open URL as a tap on a link to it elsewhere on the phone (an e-mail) does: in the app's activity\n" +
             "                  that takes such links, else in the browser\n" +
             "finger ok|fail    the enrolled finger (ok) or another one (fail) touches the fingerprint sensor\n" +
+            "scan TEXT         the camera sees the barcode TEXT: the scanning screen showing reads it\n" +
+            "push TEXT         a push message whose data is TEXT comes to the app (screen lists the notifications showing;\n" +
+            "                  row notifications N taps notification N)\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -161,6 +164,7 @@ namespace SelveTor.Device
             try
             {
                 ActivityStack.StartApplication(applicationType ?? typeof(Application));
+                Firebase.Messaging.FirebaseMessagingService.DeviceStarted();
                 ActivityStack.Launch(launcherType);
             }
             catch (Exception e)
@@ -194,6 +198,7 @@ namespace SelveTor.Device
         {
             // command, id and the rest of the line as typed (a text to type may hold spaces)
             var command = Word(ref line);
+            var afterCommand = line.Trim();
             var id = Word(ref line);
             var rest = line;
 
@@ -234,6 +239,12 @@ namespace SelveTor.Device
                     break;
                 case "finger":
                     Finger(id);
+                    break;
+                case "scan":
+                    Scan(afterCommand);
+                    break;
+                case "push":
+                    Push(afterCommand);
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -295,6 +306,11 @@ namespace SelveTor.Device
             if (snackbar != null)
             {
                 Console.WriteLine("last snackbar \"" + OneLine(snackbar.Text) + "\"" + (snackbar.ActionText == null ? "" : " [" + snackbar.ActionText + "]"));
+            }
+            var notifications = NotificationManager.Shown;
+            for (int i = 0; i < notifications.Count; i++)
+            {
+                Console.WriteLine("notification " + i + " " + OneLine(notifications[i].ToString()));
             }
         }
 
@@ -418,6 +434,13 @@ namespace SelveTor.Device
                 return;
             }
             var description = Describe(view);
+            if (view is TextInputLayout field && field.IsEndIconVisible)
+            {
+                // A text field's frame takes taps on its end icon.
+                field.PerformEndIconClick();
+                Console.WriteLine("tapped the end icon of " + description);
+                return;
+            }
             if (!ActivityStack.Tap(view))
             {
                 // A snackbar lies over the windows, outside them.
@@ -498,6 +521,12 @@ namespace SelveTor.Device
             if (!int.TryParse(position.Trim(), out int n) || n < 0)
             {
                 Console.WriteLine("row needs a list id and a row number from 0, e.g. row results_list 0");
+                return;
+            }
+            if (id == "notifications")
+            {
+                // The notification shade.
+                Console.WriteLine(NotificationManager.Tap(n) ? "tapped notification " + n : "no notification " + n + " is showing");
                 return;
             }
             var view = Find(id);
@@ -615,6 +644,43 @@ namespace SelveTor.Device
             }
             prompt.Touch(answer == "ok");
             Console.WriteLine(answer == "ok" ? "the enrolled finger touched the sensor" : "another finger touched the sensor");
+        }
+
+        /// <summary>
+        /// What the camera sees: the scanning screen showing (the scanner library's ICameraScannerResult) reads the text
+        /// as a barcode.
+        /// </summary>
+        private static void Scan(string text)
+        {
+            if (text.Length == 0)
+            {
+                Console.WriteLine("scan needs what the camera sees, e.g. scan TT123456785GB");
+                return;
+            }
+            var current = ActivityStack.Dialogs.Count == 0 ? ActivityStack.Current : null;
+            var barcodeResult = current?.GetType().GetInterface("ICameraScannerResult")?.GetMethod("BarcodeResult");
+            if (barcodeResult != null)
+            {
+                barcodeResult.Invoke(current, new object[] { text });
+                Console.WriteLine("the camera read the barcode " + text);
+            }
+            else
+            {
+                Console.WriteLine("no scanning screen is showing: the camera sees nothing");
+            }
+        }
+
+        /// <summary>A push message comes to the app, its data the text.</summary>
+        private static void Push(string text)
+        {
+            if (text.Length == 0)
+            {
+                Console.WriteLine("push needs the message's data, e.g. push RT987654325GB");
+                return;
+            }
+            Console.WriteLine(Firebase.Messaging.FirebaseMessagingService.Deliver(new Dictionary<string, string> { ["data"] = text })
+                ? "a push message came with the data " + text
+                : "the app takes no push messages");
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>

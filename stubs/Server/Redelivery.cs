@@ -361,7 +361,7 @@ namespace SelveTor.Server
 
         private static IResult Dates(ServerState state, HttpRequest request)
         {
-            if (!HasToken(state, request))
+            if (!state.HasValidToken(request))
             {
                 return Answer.Error(StatusCodes.Status401Unauthorized, "E7", "The request has no valid token.");
             }
@@ -390,7 +390,7 @@ namespace SelveTor.Server
 
         private static async Task<IResult> Schedule(ServerState state, HttpRequest request)
         {
-            if (!HasToken(state, request))
+            if (!state.HasValidToken(request))
             {
                 return Answer.Error(StatusCodes.Status401Unauthorized, "E7", "The request has no valid token.");
             }
@@ -460,7 +460,7 @@ namespace SelveTor.Server
 
         private static IResult OfficeLocations(ServerState state, HttpRequest request)
         {
-            if (!HasToken(state, request))
+            if (!state.HasValidToken(request))
             {
                 return Answer.Error(StatusCodes.Status401Unauthorized, "E7", "The request has no valid token.");
             }
@@ -469,7 +469,8 @@ namespace SelveTor.Server
                 var card = state.Redelivery.Cards.FirstOrDefault(x => Postcode(x.Postcode) == Postcode(request.Query["postCode"]));
                 if (card == null)
                 {
-                    return Answer.Error(StatusCodes.Status404NotFound, "E1457", "No locations are known near that postcode.");
+                    // No card was left there: the offices of the postcode's area, as for an item in flight.
+                    return DeliveryChanges.OfficesInArea(state, request.Query["postCode"], int.TryParse(request.Query["numberOfLocations"], out var number) ? number : null, request.Query["locationType"]);
                 }
 
                 var type = request.Query["locationType"].ToString() switch { "POL" => "PO", "CSP" => "DO", _ => null };
@@ -560,16 +561,6 @@ namespace SelveTor.Server
         {
             return (postcode ?? string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
         }
-
-        /// <summary>True when the request carries an access token the server gave out (a user's or a guest's) that has not expired.</summary>
-        private static bool HasToken(ServerState state, HttpRequest request)
-        {
-            var header = request.Headers.Authorization.ToString();
-            var token = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? header.Substring(7).Trim() : null;
-            lock (state.Gate)
-            {
-                return token != null && state.AccessTokens.TryGetValue(token, out var issued) && issued.Expires > DateTime.UtcNow;
-            }
         }
     }
 }

@@ -12,6 +12,8 @@ namespace SelveTor.Server
             Seed = seed;
             LoadSignIn();
             LoadRedelivery();
+            LoadTracking();
+            LoadDeliveryChange();
         }
 
         public Seed Seed { get; }

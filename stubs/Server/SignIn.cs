@@ -111,14 +111,27 @@ namespace SelveTor.Server
         /// <summary>The user whose unexpired access token the request carries (Authorization: Bearer), else null.</summary>
         public User SignedInUser(HttpRequest request)
         {
-            var header = request.Headers.Authorization.ToString();
-            var token = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? header.Substring(7).Trim() : null;
             lock (Gate)
             {
-                return FindAccessToken(token) is { } issued && issued.UserGuid != null && issued.Expires > DateTime.UtcNow
+                return FindAccessToken(BearerToken(request)) is { } issued && issued.UserGuid != null && issued.Expires > DateTime.UtcNow
                     ? Users.FirstOrDefault(x => x.Guid == issued.UserGuid)
                     : null;
             }
+        }
+
+        /// <summary>Whether the request carries an unexpired access token that the server gave out, a user's or a guest's.</summary>
+        public bool HasValidToken(HttpRequest request)
+        {
+            lock (Gate)
+            {
+                return FindAccessToken(BearerToken(request)) is { } issued && issued.Expires > DateTime.UtcNow;
+            }
+        }
+
+        private static string BearerToken(HttpRequest request)
+        {
+            var header = request.Headers.Authorization.ToString();
+            return header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? header.Substring(7).Trim() : null;
         }
     }
 

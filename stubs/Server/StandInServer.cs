@@ -62,6 +62,9 @@ namespace SelveTor.Server
             Payment.Map(app, state);
             CustomerHelp.Map(app, state);
             Redelivery.Map(app, state);
+            Tracking.Map(app, state);
+            DeliveryChanges.Map(app, state);
+            Push.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();

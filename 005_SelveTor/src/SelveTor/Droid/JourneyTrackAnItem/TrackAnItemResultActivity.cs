@@ -7,6 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Interfaces;
 using Library.SelveTor.Portable.Models.Login;
+using Library.SelveTor.Portable.Models.RedeliveryInflight;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
@@ -23,6 +24,7 @@ using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.JourneyMyHistory;
+using SelveTor.Droid.JourneyRedelivery.Inflight;
 using SelveTor.Droid.RecycleView;
 using SelveTor.Droid.RecycleView.Adapter;
 using ResultOptions = SelveTor.Droid.RecycleView.Adapter.TrackAnItemResultAdapter.TrackAnItemResultOptions;
@@ -68,7 +70,7 @@ namespace SelveTor.Droid.JourneyTrackAnItem
             footer = new Footer(this, thisViewType);
 
             trackingNumber = Intent.GetStringExtra(KeyTrackingNumber);
-            var model = JsonHelper.Deserialize<TrackingEventsApiModel>(Intent.GetStringExtra(KeyTrackingModel));
+            var model = Newtonsoft.Json.JsonConvert.DeserializeObject<TrackingEventsApiModel>(Intent.GetStringExtra(KeyTrackingModel) ?? string.Empty);
             if (model?.MailPieces != null)
             {
                 mailPieces = model.MailPieces;
@@ -143,7 +145,11 @@ namespace SelveTor.Droid.JourneyTrackAnItem
                     break;
                 case ResultOptions.DeliveryOptions:
                     TorvarelHelper.TrackView(Application, TorvarelViewType.TrackAnItem_ResultWithDeliveryOptions);
-                    LinkHelper.OpenUrl(this, mailPieces.Links.DeliveryChangeOption.Href);
+                    RedeliveryInflightProgressModel.Instance.Reset();
+                    RedeliveryInflightProgressModel.Instance.SetMailPiece(mailPieces);
+                    var intent = new Intent(this, typeof(RedeliveryInflightOptionsActivity));
+                    intent.PutExtra(RedeliveryInflightOptionsActivity.KeyReferenceNumber, mailPieces.MailPieceId);
+                    TransitionHelper.StartActivity(this, intent, thisViewType);
                     break;
                 case ResultOptions.HowWasYourDelivery:
                     TransitionHelper.StartActivity<DeliveryFeedbackActivity>(this, thisViewType);
@@ -173,7 +179,9 @@ namespace SelveTor.Droid.JourneyTrackAnItem
 
         private void GreenCredentialsClick()
         {
-            new TrackAnItemGreenCredentialsFragment().Show(SupportFragmentManager.BeginTransaction(), "green_credentials_fragment");
+            var arguments = new Bundle();
+            arguments.PutString(TrackAnItemGreenCredentialsFragment.KeyGreenCredentials, JsonHelper.Serialize(mailPieces.GreenCredentials));
+            new TrackAnItemGreenCredentialsFragment { Arguments = arguments }.Show(SupportFragmentManager.BeginTransaction(), "green_credentials_fragment");
         }
 
         private void DogAwarenessClick()
