@@ -33,6 +33,7 @@ namespace Android.Content.Res
 		static Dictionary<int, KeyValuePair<string, string>> namesById;
 		static Dictionary<string, int> idsByName;
 		static Dictionary<string, string> values;
+		static Dictionary<string, XElement> styles;
 		static string loadedDirectory;
 		static int nextDynamicId = 0x7f0f0000;
 
@@ -222,6 +223,7 @@ namespace Android.Content.Res
 				return;
 			lock (gate) {
 				var result = new Dictionary<string, string> (StringComparer.Ordinal);
+				var styleElements = new Dictionary<string, XElement> (StringComparer.Ordinal);
 				var root = Directory;
 				var folder = Path.Combine (root, "values");
 				if (System.IO.Directory.Exists (folder)) {
@@ -243,12 +245,37 @@ namespace Android.Content.Res
 								kind = (string) element.Attribute ("type") ?? "item";
 							if (kind == "color" || kind == "dimen" || kind == "string" || kind == "bool" || kind == "integer" || kind == "fraction")
 								result [kind + "/" + name] = element.Value.Trim ();
+							else if (kind == "style")
+								styleElements [name] = element;
 						}
 					}
 				}
 				values = result;
+				styles = styleElements;
 				loadedDirectory = root;
 			}
+		}
+
+		/// <summary>
+		/// The value a theme (one of the app's styles, then its parents among the app's styles) gives an attribute,
+		/// such as "@drawable/x"; null when none gives it.
+		/// </summary>
+		internal static string GetThemeValue (string theme, string attribute)
+		{
+			EnsureValues ();
+			for (int depth = 0; theme != null && depth < 20; depth++) {
+				if (!styles.TryGetValue (theme, out var style))
+					return null;
+				var item = style.Elements ("item").LastOrDefault (x => (string) x.Attribute ("name") == attribute);
+				if (item != null)
+					return item.Value.Trim ();
+				var parent = (string) style.Attribute ("parent");
+				if (parent != null)
+					theme = parent.StartsWith ("@style/", StringComparison.Ordinal) ? parent.Substring (7) : parent;
+				else
+					theme = theme.LastIndexOf ('.') is int dot && dot > 0 ? theme.Substring (0, dot) : null;
+			}
+			return null;
 		}
 
 		/// <summary>The text of a values resource, following @kind/name references.</summary>

@@ -138,7 +138,33 @@ namespace Android.Content.Res
 
 			public TypedArray ObtainStyledAttributes (int [] attrs) => new TypedArray (null, attrs);
 
-			public bool ResolveAttribute (int resid, TypedValue outValue, bool resolveRefs) => false;
+			/// <summary>
+			/// The value the app's theme (the manifest's android:theme) gives the attribute: a reference such as
+			/// "@drawable/x" (a "?attr/y" one is resolved in turn when resolveRefs is set). False when the theme
+			/// gives the attribute nothing.
+			/// </summary>
+			public bool ResolveAttribute (int resid, TypedValue outValue, bool resolveRefs)
+			{
+				for (int depth = 0; depth < 10; depth++) {
+					if (!AppResources.TryGetName (resid, out var kind, out var name) || kind != "attr")
+						return false;
+					var value = AppResources.GetThemeValue (AppManifest.Theme, name);
+					if (value == null)
+						return false;
+					var id = AppResources.ResolveReference (value);
+					if (value.StartsWith ("?", StringComparison.Ordinal) && resolveRefs) {
+						resid = id;
+						continue;
+					}
+					if (id == 0)
+						return false;
+					outValue.Type = value.StartsWith ("?", StringComparison.Ordinal) ? TypedValue.TypeAttribute : TypedValue.TypeReference;
+					outValue.Data = id;
+					outValue.ResourceId = value.StartsWith ("?", StringComparison.Ordinal) ? 0 : id;
+					return true;
+				}
+				return false;
+			}
 		}
 	}
 

@@ -842,6 +842,7 @@ namespace Android.Content
 		static string packageName;
 		static string versionName;
 		static int versionCode;
+		static string theme;
 
 		static void Load ()
 		{
@@ -856,6 +857,9 @@ namespace Android.Content
 				packageName = (string) root.Attribute ("package");
 				versionName = (string) root.Attribute (XName.Get ("versionName", AndroidNamespace));
 				int.TryParse ((string) root.Attribute (XName.Get ("versionCode", AndroidNamespace)), out versionCode);
+				var themeReference = (string) root.Element ("application")?.Attribute (XName.Get ("theme", AndroidNamespace));
+				if (themeReference != null && themeReference.StartsWith ("@style/", StringComparison.Ordinal))
+					theme = themeReference.Substring (7);
 			} catch (Exception) {
 			}
 		}
@@ -878,6 +882,14 @@ namespace Android.Content
 			get {
 				Load ();
 				return versionCode == 0 ? 1 : versionCode;
+			}
+		}
+
+		/// <summary>The name of the app's theme, the style its application element names; null when it names none.</summary>
+		internal static string Theme {
+			get {
+				Load ();
+				return theme;
 			}
 		}
 	}

@@ -170,6 +170,9 @@ namespace Android.Util
 	[Register ("android/util/TypedValue", DoNotGenerateAcw = true)]
 	public partial class TypedValue : Java.Lang.Object
 	{
+		public const int TypeReference = 1;
+		public const int TypeAttribute = 2;
+
 		public TypedValue ()
 		{
 		}

@@ -1,7 +1,7 @@
 // Stand-in for the AndroidX RecyclerView library. Nothing scrolls off screen here: once it has an adapter and a layout
 // manager, a RecyclerView makes and binds a view holder for every item (OnCreateViewHolder by item view type, then
 // OnBindViewHolder) and holds their item views as its children, so a screen shows all its rows. The adapter's
-// Notify* calls bind again; holders are reused by view type, as the recycled view pool does.
+// Notify* calls bind again; holders marked recyclable are reused by view type, as the recycled view pool does.
 
 using System;
 using System.Collections.Generic;
@@ -232,7 +232,7 @@ namespace AndroidX.RecyclerView.Widget
 					int count = adapter.ItemCount;
 					for (int position = 0; position < count; position++) {
 						int viewType = adapter.GetItemViewType (position);
-						var holder = pool.FirstOrDefault (h => h.ItemViewType == viewType);
+						var holder = pool.FirstOrDefault (h => h.ItemViewType == viewType && h.IsRecyclable);
 						if (holder != null) {
 							pool.Remove (holder);
 						} else {

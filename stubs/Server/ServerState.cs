@@ -11,6 +11,8 @@ namespace SelveTor.Server
         {
             Seed = seed;
             LoadSignIn();
+            LoadSending();
+            LoadAddresses();
         }
 
         public Seed Seed { get; }
