@@ -34,7 +34,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
 
         protected override Task<HttpResponseMessage> CreateHttpResponseMessage()
         {
-            var request = new HttpRequestMessage
+            request = new HttpRequestMessage
             {
                 Method = HttpMethod.Get,
                 RequestUri = new System.Uri(url),
