@@ -174,8 +174,11 @@ namespace Android.Content.PM
 
 		public virtual Permission CheckPermission (string permName, string packageName) => IsGranted (permName) ? Permission.Granted : Permission.Denied;
 
-		/// <summary>This device has no camera, GPS, NFC or fingerprint reader.</summary>
-		public virtual bool HasSystemFeature (string name) => false;
+		/// <summary>
+		/// This device has a camera, whose scanner reads what the device's scan command shows it; it has no GPS, NFC
+		/// or fingerprint reader.
+		/// </summary>
+		public virtual bool HasSystemFeature (string name) => name == FeatureCamera || name == FeatureCameraAny;
 
 		public virtual Intent GetLaunchIntentForPackage (string packageName) => null;
 

@@ -1,8 +1,8 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, web, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
-// prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
-// app's servers (stubs/Server) in its own process and points the app at it.
+// type, check, row, web, scan, location, back, help, quit), does them as the user's hand would, runs the UI loop until
+// it is idle and prints what happened, each answer followed by a blank line. With --server-data it first starts the
+// stand-in for the app's servers (stubs/Server) in its own process and points the app at it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,11 +33,13 @@ namespace SelveTor.Device
 
         private const string Commands =
             "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
-            "click ID          tap the view with that id\n" +
+            "click ID [N]      tap the view with that id (the Nth showing one, from 0, when several show it)\n" +
             "type ID TEXT      set the text of the text field with that id (TEXT is the rest of the line)\n" +
             "check ID          toggle the checkbox or switch with that id\n" +
             "row LIST-ID N     tap row N (from 0) of the list with that id\n" +
             "web ID URL        the page in the web view with that id follows a link to URL\n" +
+            "scan TEXT         the camera of the scanning screen showing reads a barcode holding TEXT\n" +
+            "location LAT LNG  location is on and the phone is at that latitude and longitude (decimal degrees)\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -196,7 +198,7 @@ namespace SelveTor.Device
                     PrintScreen();
                     break;
                 case "click":
-                    Click(id);
+                    Click(id, rest);
                     break;
                 case "type":
                     TypeInto(id, rest);
@@ -209,6 +211,12 @@ namespace SelveTor.Device
                     break;
                 case "web":
                     FollowLink(id, rest.Trim());
+                    break;
+                case "scan":
+                    Scan((id + " " + rest).Trim());
+                    break;
+                case "location":
+                    SetLocation(id, rest.Trim());
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -336,15 +344,18 @@ namespace SelveTor.Device
             }
         }
 
-        /// <summary>The first shown view with that id name, looking in the top window first (dialogs, then the activity).</summary>
-        private static View Find(string name)
+        /// <summary>
+        /// The first shown view with that id name (or the Nth, from 0), looking in the top window first (dialogs, then
+        /// the activity).
+        /// </summary>
+        private static View Find(string name, int index = 0)
         {
             foreach (var root in ActivityStack.VisibleRoots.Reverse())
             {
                 foreach (var view in ShownViews(root))
                 {
                     var idName = IdName(view);
-                    if (idName != null && (idName == name || idName == "android:" + name))
+                    if (idName != null && (idName == name || idName == "android:" + name) && index-- == 0)
                     {
                         return view;
                     }
@@ -373,9 +384,9 @@ namespace SelveTor.Device
             }
         }
 
-        private static void Click(string id)
+        private static void Click(string id, string index)
         {
-            var view = Find(id);
+            var view = Find(id, int.TryParse(index.Trim(), out int n) && n >= 0 ? n : 0);
             if (view == null)
             {
                 return;
@@ -496,6 +507,39 @@ namespace SelveTor.Device
             }
             webView.NavigateFromPage(url);
             Console.WriteLine("the page in " + Describe(view) + " follows a link to " + url);
+        }
+
+        /// <summary>
+        /// The camera reads a barcode: the scanning screen showing (the activity that takes scanner results,
+        /// ICameraScannerResult) hears its text through BarcodeResult.
+        /// </summary>
+        private static void Scan(string text)
+        {
+            var activity = ActivityStack.Current;
+            var result = activity?.GetType().GetInterfaces().FirstOrDefault(x => x.Name == "ICameraScannerResult")?.GetMethod("BarcodeResult");
+            if (text.Length == 0 || result == null)
+            {
+                Console.WriteLine(text.Length == 0 ? "scan needs the text of the barcode, e.g. scan AB123456789GB" : "no scanning screen is showing");
+                return;
+            }
+            result.Invoke(activity, new object[] { text });
+            Console.WriteLine("the camera read " + text);
+        }
+
+        /// <summary>Location is switched on and the phone is at the position; the app's location requests hear it.</summary>
+        private static void SetLocation(string latitude, string longitude)
+        {
+            var style = System.Globalization.NumberStyles.Float;
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (!double.TryParse(latitude, style, culture, out var lat) || !double.TryParse(longitude, style, culture, out var lng)
+                || Math.Abs(lat) > 90 || Math.Abs(lng) > 180)
+            {
+                Console.WriteLine("location needs a latitude and a longitude in degrees, e.g. location 51.5033 -0.1196");
+                return;
+            }
+            Android.Locations.LocationManager.DeviceLocationEnabled = true;
+            Android.Locations.LocationManager.DeviceLocation = new Android.Locations.Location(Android.Locations.LocationManager.GpsProvider) { Latitude = lat, Longitude = lng, Accuracy = 5 };
+            Console.WriteLine("the phone is at " + lat.ToString(culture) + ", " + lng.ToString(culture) + " with location on");
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>

@@ -16,6 +16,16 @@ namespace Library.SelveTor.Portable.Utils
             Converters = { new JsonConverterBoolean(), new JsonConverterDateTime(), new JsonConverterNumberToString() }
         };
 
+        /// <summary>
+        /// Writing needs no reader of numbers as text; that converter takes every string, and so
+        /// the keys of a dictionary too, which it can't write.
+        /// </summary>
+        static readonly JsonSerializerOptions writeOptions = new JsonSerializerOptions
+        {
+            PropertyNameCaseInsensitive = true,
+            Converters = { new JsonConverterBoolean(), new JsonConverterDateTime() }
+        };
+
         public static string Serialize(object value)
         {
             return Serialize(value, null);
@@ -26,7 +36,7 @@ namespace Library.SelveTor.Portable.Utils
         /// </summary>
         public static string Serialize(object value, Type type)
         {
-            return JsonSerializer.Serialize(value, type ?? value?.GetType() ?? typeof(object), options);
+            return JsonSerializer.Serialize(value, type ?? value?.GetType() ?? typeof(object), writeOptions);
         }
 
         /// <summary>

@@ -60,6 +60,16 @@ namespace Android.Locations
 		/// <summary>When the position was found, in milliseconds since 1970 (UTC).</summary>
 		public long Time { get; set; }
 
+		/// <summary>The distance to the other position in metres, on a sphere of the earth's mean radius.</summary>
+		public float DistanceTo (Location dest)
+		{
+			const double radius = 6371008.8;
+			double lat1 = Latitude * Math.PI / 180, lat2 = dest.Latitude * Math.PI / 180;
+			double dLat = lat2 - lat1, dLng = (dest.Longitude - Longitude) * Math.PI / 180;
+			double a = Math.Sin (dLat / 2) * Math.Sin (dLat / 2) + Math.Cos (lat1) * Math.Cos (lat2) * Math.Sin (dLng / 2) * Math.Sin (dLng / 2);
+			return (float) (2 * radius * Math.Asin (Math.Min (1, Math.Sqrt (a))));
+		}
+
 		public override string ToString () => "Location[" + Provider + " " + Latitude.ToString (System.Globalization.CultureInfo.InvariantCulture) + "," + Longitude.ToString (System.Globalization.CultureInfo.InvariantCulture) + " acc=" + Accuracy + "]";
 	}
 
