@@ -1,6 +1,6 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, web, link, finger, scan, push, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// type, check, row, web, link, finger, scan, push, location, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
 // prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
 // app's servers (stubs/Server) in its own process and points the app at it.
 using System;
@@ -47,6 +47,7 @@ namespace SelveTor.Device
             "scan TEXT         the camera sees the barcode TEXT: the scanning screen showing reads it\n" +
             "push TEXT         a push message whose data is TEXT comes to the app (screen lists the notifications showing;\n" +
             "                  row notifications N taps notification N)\n" +
+            "location LAT LNG  location is on and the phone is at that latitude and longitude (decimal degrees)\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -245,6 +246,9 @@ namespace SelveTor.Device
                     break;
                 case "push":
                     Push(afterCommand);
+                    break;
+                case "location":
+                    SetLocation(id, rest.Trim());
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -681,6 +685,22 @@ namespace SelveTor.Device
             Console.WriteLine(Firebase.Messaging.FirebaseMessagingService.Deliver(new Dictionary<string, string> { ["data"] = text })
                 ? "a push message came with the data " + text
                 : "the app takes no push messages");
+        }
+
+        /// <summary>Location is switched on and the phone is at the position; the app's location requests hear it.</summary>
+        private static void SetLocation(string latitude, string longitude)
+        {
+            var style = System.Globalization.NumberStyles.Float;
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (!double.TryParse(latitude, style, culture, out var lat) || !double.TryParse(longitude, style, culture, out var lng)
+                || Math.Abs(lat) > 90 || Math.Abs(lng) > 180)
+            {
+                Console.WriteLine("location needs a latitude and a longitude in degrees, e.g. location 51.5033 -0.1196");
+                return;
+            }
+            Android.Locations.LocationManager.DeviceLocationEnabled = true;
+            Android.Locations.LocationManager.DeviceLocation = new Android.Locations.Location(Android.Locations.LocationManager.GpsProvider) { Latitude = lat, Longitude = lng, Accuracy = 5 };
+            Console.WriteLine("the phone is at " + lat.ToString(culture) + ", " + lng.ToString(culture) + " with location on");
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>

@@ -14,6 +14,8 @@ namespace SelveTor.Server
             LoadRedelivery();
             LoadTracking();
             LoadDeliveryChange();
+            LoadSending();
+            LoadAddresses();
         }
 
         public Seed Seed { get; }

@@ -65,6 +65,9 @@ namespace SelveTor.Server
             Tracking.Map(app, state);
             DeliveryChanges.Map(app, state);
             Push.Map(app, state);
+            Sending.Map(app, state);
+            ProofOfPosting.Map(app, state);
+            AddressFinder.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
