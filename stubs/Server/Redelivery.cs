@@ -561,6 +561,5 @@ namespace SelveTor.Server
         {
             return (postcode ?? string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
         }
-        }
     }
 }
