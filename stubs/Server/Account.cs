@@ -1,9 +1,11 @@
 // Part of the stand-in for the app's remote services: the signed-in user's account on the API host's user service
-// (details, name, phone numbers, addresses, password, closing the account), answered from the user the bearer token
-// names and changed there.
+// (details, name, phone numbers, addresses, delivery preferences, password, closing the account), answered from the
+// user the bearer token names and changed there.
 using System.Text.RegularExpressions;
 using Library.SelveTor.Portable.Models.MyAccount;
+using Library.SelveTor.Portable.Models.MyAccount.DeliveryPreferenceModels;
 using Library.SelveTor.Portable.Network.ApiUrls;
+using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.MyAccount;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -69,6 +71,43 @@ namespace SelveTor.Server
                     return Answer.Json(new UpdateAddressResponseModel());
                 });
             });
+
+            // An account that has set no preference answers the code the app reads as that.
+            app.MapGet(Path(MyAccountUrl.DeliveryPreferencesUrl()), (HttpRequest request) =>
+                WithUser(state, request, user => user.DeliveryPreferences.Count == 0
+                    ? Answer.Error(StatusCodes.Status404NotFound, DeliveryPreferenceHelper.PreferenceNotSetErrorCode, "No delivery preference is set.")
+                    : Answer.Json(new DeliveryPreferenceTopModel { DeliveryPreferenceModel = user.DeliveryPreferences })));
+
+            // A preference replaces the one of its type and subtype; the time it is sent is the customer's consent.
+            app.MapPut(Path(MyAccountUrl.DeliveryPreferenceUrl()), async (HttpRequest request) =>
+            {
+                var body = await Answer.Body<DeliveryPreferenceModel>(request);
+                return WithUser(state, request, user =>
+                {
+                    if (PreferenceError(body, user) is { } error)
+                    {
+                        return Answer.Error(StatusCodes.Status400BadRequest, "E400", error);
+                    }
+                    var kept = user.DeliveryPreferences.FirstOrDefault(x => SameText(x.Type, body.Type) && SameText(x.Subtype, body.Subtype));
+                    var preference = new DeliveryPreferenceModel
+                    {
+                        Id = kept?.Id ?? (user.DeliveryPreferences.Select(x => int.TryParse(x.Id, out var id) ? id : 0).DefaultIfEmpty().Max() + 1).ToString(),
+                        Type = body.Type,
+                        Subtype = body.Subtype,
+                        Value = body.Value.Trim(),
+                        Instructions = NullIfBlank(body.Instructions),
+                        ConsentDate = DateTime.UtcNow.ToString("o")
+                    };
+                    user.DeliveryPreferences.Remove(kept);
+                    user.DeliveryPreferences.Add(preference);
+                    return Answer.Json(preference);
+                });
+            });
+
+            app.MapDelete(Path(MyAccountUrl.DeliveryPreferenceUrl()) + "/{id}", (HttpRequest request, string id) =>
+                WithUser(state, request, user => user.DeliveryPreferences.RemoveAll(x => x.Id == id) == 0
+                    ? Answer.Error(StatusCodes.Status404NotFound, "E404", "The account has no delivery preference " + id + ".")
+                    : Answer.Json(new DeliveryPreferenceTopModel { DeliveryPreferenceModel = user.DeliveryPreferences })));
 
             // A wrong current password is the code the app reads as that.
             app.MapPut(Path(MyAccountUrl.ChangePassword()), async (HttpRequest request) =>
@@ -140,6 +179,34 @@ namespace SelveTor.Server
                 HomeNumber = user.HomeNumber
             };
         }
+
+        /// <summary>
+        /// Why the preference can't be kept, or null: it needs a kind and a value; a safe place (other than opting out)
+        /// needs an address where one is offered, a description and instructions of the lengths the app allows, and no bin.
+        /// </summary>
+        private static string PreferenceError(DeliveryPreferenceModel preference, User user)
+        {
+            if (preference == null || (string.IsNullOrWhiteSpace(preference.Type) && string.IsNullOrWhiteSpace(preference.Subtype)) || string.IsNullOrWhiteSpace(preference.Value))
+            {
+                return "A delivery preference needs a type and a value.";
+            }
+            if (!DeliveryPreferenceHelper.IsSafeplacePreference(preference) || DeliveryPreferenceHelper.IsOptOut(preference.Value))
+            {
+                return null;
+            }
+            var address = user.Addresses.FirstOrDefault(x => x.IsPrimary) ?? user.Addresses.FirstOrDefault();
+            if (address == null || DeliveryPreferenceHelper.GetSafeplaceStatus(address.Dps, address.DpsFlag) != SafePlaceStatus.SafeplaceAvailable)
+            {
+                return "A safe place can't be set for the account's address.";
+            }
+            if (preference.Value.Trim().Length > DeliveryPreferenceHelper.SafeplaceDescriptionMaxLength || (preference.Instructions?.Trim().Length ?? 0) > DeliveryPreferenceHelper.SafeplaceInstructionsMaxLength)
+            {
+                return "The safe place's description or instructions are too long.";
+            }
+            return DeliveryPreferenceHelper.SafePlaceDescriptionHasBins(preference.Value, preference.Instructions) ? "A bin is not a safe place." : null;
+        }
+
+        private static bool SameText(string a, string b) => string.Equals(a ?? string.Empty, b ?? string.Empty, StringComparison.OrdinalIgnoreCase);
 
         private static bool IsPhoneNumberOrEmpty(string number) => string.IsNullOrWhiteSpace(number) || Regex.IsMatch(number.Trim(), PersonalDetailsHelper.PhoneNumberPattern);
 

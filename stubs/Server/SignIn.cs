@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Library.SelveTor.Portable.Models.Login;
 using Library.SelveTor.Portable.Models.MyAccount;
+using Library.SelveTor.Portable.Models.MyAccount.DeliveryPreferenceModels;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -31,6 +32,9 @@ namespace SelveTor.Server
 
         /// <summary>The account's addresses, in the app's model; the first is the primary one.</summary>
         public List<UserAddressModel> Addresses { get; set; } = new List<UserAddressModel>();
+
+        /// <summary>The delivery preferences the user has set, in the app's model.</summary>
+        public List<DeliveryPreferenceModel> DeliveryPreferences { get; set; } = new List<DeliveryPreferenceModel>();
     }
 
     /// <summary>An access token given out: a user's (with the user's guid) or a guest's (with its scope).</summary>

@@ -53,6 +53,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string a_bin_cannot_be_a_safeplace {
+            get {
+                return ResourceManager.GetString("a_bin_cannot_be_a_safeplace", resourceCulture);
+            }
+        }
+        
         public static string a_confirmation_was_sent_to {
             get {
                 return ResourceManager.GetString("a_confirmation_was_sent_to", resourceCulture);
@@ -68,6 +74,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string a_nearby_address {
             get {
                 return ResourceManager.GetString("a_nearby_address", resourceCulture);
+            }
+        }
+        
+        public static string a_safeplace_is_not_available_for_your_address {
+            get {
+                return ResourceManager.GetString("a_safeplace_is_not_available_for_your_address", resourceCulture);
+            }
+        }
+        
+        public static string a_safeplace_is_not_available_where_households_share_an_address {
+            get {
+                return ResourceManager.GetString("a_safeplace_is_not_available_where_households_share_an_address", resourceCulture);
             }
         }
         
@@ -3767,6 +3785,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string please_update_your_address_to_set_a_safeplace {
+            get {
+                return ResourceManager.GetString("please_update_your_address_to_set_a_safeplace", resourceCulture);
+            }
+        }
+        
         public static string post_office_drop_off_charge {
             get {
                 return ResourceManager.GetString("post_office_drop_off_charge", resourceCulture);
@@ -6257,6 +6281,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string you_have_opted_out_of_safeplace_deliveries {
+            get {
+                return ResourceManager.GetString("you_have_opted_out_of_safeplace_deliveries", resourceCulture);
+            }
+        }
+        
         public static string you_need_a_tracking_number_or_indicia_ {
             get {
                 return ResourceManager.GetString("you_need_a_tracking_number_or_indicia_", resourceCulture);
@@ -6368,6 +6398,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string your_customer_reference_number_is {
             get {
                 return ResourceManager.GetString("your_customer_reference_number_is", resourceCulture);
+            }
+        }
+        
+        public static string your_delivery_preferences_have_been_deleted {
+            get {
+                return ResourceManager.GetString("your_delivery_preferences_have_been_deleted", resourceCulture);
+            }
+        }
+        
+        public static string your_delivery_preferences_have_been_updated {
+            get {
+                return ResourceManager.GetString("your_delivery_preferences_have_been_updated", resourceCulture);
             }
         }
         

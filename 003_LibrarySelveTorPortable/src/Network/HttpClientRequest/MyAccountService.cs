@@ -5,13 +5,14 @@ using System.Threading;
 using System.Threading.Tasks;
 using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.MyAccount;
+using Library.SelveTor.Portable.Models.MyAccount.DeliveryPreferenceModels;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Torvarel.Errors;
 
 namespace Library.SelveTor.Portable.Network.HttpClientRequest
 {
     /// <summary>
-    /// Authenticated profile, address, password and account-deletion calls. Each call gets a fresh
+    /// Authenticated profile, address, delivery preference, password and account-deletion calls. Each call gets a fresh
     /// timeout of networkTimeoutInSecs, which defaults to 30.
     /// </summary>
     public class MyAccountService : HttpClientWrapper
@@ -77,6 +78,38 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             this.url = MyAccountUrl.DeleteAccount();
             return this.UpdateWhenCompleted(
                 this.DeleteAsync<DeleteAccountRequestModel, DeleteAccountAndChangePasswordResponseModel>(url, new CancellationTokenSource(TimeSpan.FromSeconds(networkTimeoutInSecs)).Token,requestModel));
+        }
+
+        /// <summary>
+        /// The preferences the account has set; an account that has set none gets error code
+        /// DeliveryPreferenceHelper.PreferenceNotSetErrorCode.
+        /// </summary>
+        public Task<ApiResponse<DeliveryPreferenceTopModel>> GetDeliveryPreferencesAsync()
+        {
+            this.url = MyAccountUrl.DeliveryPreferencesUrl();
+            return this.UpdateWhenCompleted(
+                this.GetAsync<DeliveryPreferenceTopModel>(url, new CancellationTokenSource(TimeSpan.FromSeconds(networkTimeoutInSecs)).Token));
+        }
+
+        /// <summary>
+        /// Sets a preference, or changes the one of the same type and subtype; the answer is the
+        /// preference as kept, with its id and consent date.
+        /// </summary>
+        public Task<ApiResponse<DeliveryPreferenceModel>> SetDeliveryPreferenceAsync(DeliveryPreferenceModel requestModel)
+        {
+            this.url = MyAccountUrl.DeliveryPreferenceUrl();
+            return this.UpdateWhenCompleted(
+                this.PutAsync<DeliveryPreferenceModel, DeliveryPreferenceModel>(url, new CancellationTokenSource(TimeSpan.FromSeconds(networkTimeoutInSecs)).Token, requestModel));
+        }
+
+        /// <summary>
+        /// Deletes a preference by its id; the answer is the preferences left.
+        /// </summary>
+        public Task<ApiResponse<DeliveryPreferenceTopModel>> DeleteDeliveryPreferenceAsync(string id)
+        {
+            this.url = MyAccountUrl.DeleteDeliveryPreferenceUrl(id);
+            return this.UpdateWhenCompleted(
+                this.DeleteAsync<DeliveryPreferenceTopModel>(url, new CancellationTokenSource(TimeSpan.FromSeconds(networkTimeoutInSecs)).Token));
         }
 
         public override IApiErrorMapper GetApiErrorMapper()

@@ -9,6 +9,12 @@ namespace Library.SelveTor.Portable.Models.MyAccount.DeliveryPreferenceModels
     public class DeliveryPreferenceModel
     {
         /// <summary>
+        /// The account's id of a preference that is set, used in the delete URL.
+        /// </summary>
+        [JsonProperty(PropertyName = "id")]
+        public string Id { get; set; }
+
+        /// <summary>
         /// The kind of preference, e.g. accessibility needs.
         /// </summary>
         [JsonProperty(PropertyName = "type")]
@@ -25,6 +31,12 @@ namespace Library.SelveTor.Portable.Models.MyAccount.DeliveryPreferenceModels
         /// </summary>
         [JsonProperty(PropertyName = "value")]
         public string Value { get; set; }
+
+        /// <summary>
+        /// The customer's instructions for finding a safe place.
+        /// </summary>
+        [JsonProperty(PropertyName = "instructions")]
+        public string Instructions { get; set; }
 
         /// <summary>
         /// When the customer agreed to the preference; blank while it is not set.
