@@ -11,6 +11,7 @@ namespace SelveTor.Server
         {
             Seed = seed;
             LoadSignIn();
+            LoadCollections();
         }
 
         public Seed Seed { get; }

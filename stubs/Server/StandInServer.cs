@@ -58,6 +58,8 @@ namespace SelveTor.Server
             Gateway.Map(app, state);
             HostedFiles.Map(app, state);
             Payment.Map(app, state);
+            ConsumerCollections.Map(app, state);
+            AddressFinder.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
