@@ -43,4 +43,17 @@ public class JsonConverterNumberToString : JsonConverter<object>
     {
         writer.WriteStringValue(value.ToString());
     }
+
+    /// <summary>
+    /// The keys of a dictionary with string keys are read and written as they are.
+    /// </summary>
+    public override object ReadAsPropertyName(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+    {
+        return reader.GetString();
+    }
+
+    public override void WriteAsPropertyName(Utf8JsonWriter writer, object value, JsonSerializerOptions options)
+    {
+        writer.WritePropertyName(value.ToString());
+    }
 }
