@@ -18,7 +18,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
 {
     /// <summary>
     /// Opens a payment transaction for booked collections (and shipments), giving the hosted
-    /// payment page to load next.
+    /// payment page to load next when there is a price.
     /// </summary>
     public class HttpClientRequestTransactions : HttpClientRequestBase<TransactionsResponseModel>
     {
@@ -58,9 +58,10 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
 
         protected override void GetResponseStringOK(string responseString)
         {
-            // Without a payment page there is nothing to pay on, so that counts as a failure.
+            // A transaction with nothing to pay comes without a payment page; the callers go
+            // straight on to the result then.
             var transaction = JsonConvert.DeserializeObject<TransactionsResponseModel>(responseString);
-            if (string.IsNullOrEmpty(transaction?.HostedPaymentUrl))
+            if (transaction == null)
             {
                 ReturnFailedNetworkByErrorCode(HttpStatusCodeType.NoStatus, string.Empty);
             }
