@@ -4,6 +4,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -67,6 +68,8 @@ namespace Android.App
 		static readonly AutoResetEvent signal = new AutoResetEvent (false);
 		static readonly UiSynchronizationContext context = new UiSynchronizationContext ();
 		static long sequence;
+		// The handlers' work run during the RunUntilIdle in progress, by owner and key.
+		static HashSet<(object, object)> ranWhileWaiting;
 		static int outstandingOperations;
 		static Thread loopThread;
 
@@ -167,6 +170,8 @@ namespace Android.App
 					if (next == null)
 						break;
 					count++;
+					if (next.Owner != null)
+						ranWhileWaiting?.Add ((next.Owner, next.Key));
 					RunItem (next.Action);
 				}
 			} finally {
@@ -207,6 +212,20 @@ namespace Android.App
 		{
 			var quiet = quietPeriod ?? DefaultQuietPeriod;
 			var deadline = DateTime.UtcNow + timeout;
+			ranWhileWaiting = new HashSet<(object, object)> ();
+			try {
+				return WaitUntilIdle (deadline, quiet);
+			} finally {
+				ranWhileWaiting = null;
+			}
+		}
+
+		/// <summary>
+		/// Runs work until nothing is due but the next ticks of timers, work that a handler posts again after it ran in
+		/// this wait (a countdown's second); those run in later waits.
+		/// </summary>
+		static bool WaitUntilIdle (DateTime deadline, TimeSpan quiet)
+		{
 			while (true) {
 				RunPending ();
 				var now = DateTime.UtcNow;
@@ -214,7 +233,7 @@ namespace Android.App
 					return false;
 				DateTime nextDue;
 				lock (gate)
-					nextDue = items.Count > 0 ? items [0].Due : DateTime.MaxValue;
+					nextDue = items.Where (i => i.Owner == null || !ranWhileWaiting.Contains ((i.Owner, i.Key))).Select (i => i.Due).DefaultIfEmpty (DateTime.MaxValue).First ();
 				bool busy = OutstandingOperations > 0;
 				if (nextDue <= deadline || busy) {
 					var until = nextDue < deadline ? nextDue : deadline;
@@ -228,7 +247,7 @@ namespace Android.App
 				var quietWait = deadline - now < quiet ? deadline - now : quiet;
 				if (!signal.WaitOne (quietWait) && OutstandingOperations == 0) {
 					lock (gate) {
-						if (items.Count == 0 || items [0].Due > deadline)
+						if (!items.Any (i => i.Due <= deadline && (i.Owner == null || !ranWhileWaiting.Contains ((i.Owner, i.Key)))))
 							return true;
 					}
 				}

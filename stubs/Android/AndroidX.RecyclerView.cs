@@ -1,7 +1,8 @@
 // Stand-in for the AndroidX RecyclerView library. Nothing scrolls off screen here: once it has an adapter and a layout
 // manager, a RecyclerView makes and binds a view holder for every item (OnCreateViewHolder by item view type, then
 // OnBindViewHolder) and holds their item views as its children, so a screen shows all its rows. The adapter's
-// Notify* calls bind again; holders are reused by view type, as the recycled view pool does.
+// Notify* calls bind again; holders are reused by view type, as the recycled view pool does, but those kept out of
+// reuse.
 
 using System;
 using System.Collections.Generic;
@@ -232,7 +233,8 @@ namespace AndroidX.RecyclerView.Widget
 					int count = adapter.ItemCount;
 					for (int position = 0; position < count; position++) {
 						int viewType = adapter.GetItemViewType (position);
-						var holder = pool.FirstOrDefault (h => h.ItemViewType == viewType);
+						// A holder kept out of reuse (IsRecyclable false) is not bound again: a new one is made.
+						var holder = pool.FirstOrDefault (h => h.ItemViewType == viewType && h.IsRecyclable);
 						if (holder != null) {
 							pool.Remove (holder);
 						} else {
