@@ -90,7 +90,8 @@ namespace SelveTor.Droid.Activities
             var item = captureItems?.FirstOrDefault(x => x.Id == id);
             if (item != null && item.Type == "Address")
             {
-                new AddressFindRetrieve(this, CreateHttpHelperModel()).StartRetrieve(id);
+                // The forms filled from here read the delivery point suffix from Field1.
+                new AddressFindRetrieve(this, CreateHttpHelperModel(), new List<AddressFindFieldFormat> { AddressFindFieldFormat.PAFDeliveryPointSuffix }).StartRetrieve(id);
             }
             else
             {
