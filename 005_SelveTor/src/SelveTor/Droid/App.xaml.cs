@@ -127,6 +127,7 @@ namespace SelveTor.Droid
                 GreenCredentialsManager.Instance.Init(apiResponse?.ResponseBody?.GreenCredentialsSettings);
                 RmAppGatewayGeneralSettingsManager.Instance.Init(apiResponse?.ResponseBody?.RmAppGatewayGeneralSettings, true);
                 PennyBlackManager.Instance.Init(apiResponse?.ResponseBody?.PennyBlackSettings, true);
+                Survey.SurveyManager.Instance.Init(apiResponse.ResponseBody.EnableAbandonSurvey);
 
                 // The update warnings are paced from the first settings that come (the launcher
                 // has started the store's update check); the adverts are cached for the home.

@@ -74,6 +74,8 @@ namespace SelveTor.Droid.Base
             base.OnResume();
 
             ((App)Application).SetCurrentActivity(this);
+            // The page a journey was left on, for the survey that asks why.
+            Survey.SurveyManager.Instance.SetLastPageName(GetType().Name);
 
             if (ViewToTrackOnRender != null)
             {
