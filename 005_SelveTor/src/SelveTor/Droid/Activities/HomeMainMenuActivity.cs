@@ -40,6 +40,7 @@ namespace SelveTor.Droid.Activities
             new HomeCard { Title = StringResource.track, CardIconId = Resource.Drawable.icn_track_status_on_it_way },
             new HomeCard { Title = StringResource.send, CardIconId = Resource.Drawable.sendanitem_greycopy12x },
             new HomeCard { Title = StringResource.missed_your_delivery, CardIconId = Resource.Drawable.card_redelivery, IsRedelivery = true },
+            new HomeCard { Title = StringResource.arrange_a_parcel_collection, CardIconId = Resource.Drawable.card_redelivery },
             new HomeCard { Title = StringResource.get_proof_of_, CardIconId = Resource.Drawable.icn_track_steps_delivered },
             new HomeCard { Title = StringResource.view_delivery_preferences_title, CardIconId = Resource.Drawable.icn_track_steps_left_with_neighbour }
         };
@@ -77,6 +78,13 @@ namespace SelveTor.Droid.Activities
 
         public void RowClicked(int position, string title = null)
         {
+            // Collections open their journey as a link to it would.
+            if (cards[position].Title == StringResource.arrange_a_parcel_collection)
+            {
+                this.CreateInternalJourneyAction(FooterViewType.Home, Library.SelveTor.Portable.Models.WebService.AppConfig.JourneyType.ConsumerCollections, cards[position].Title)?.Invoke();
+                return;
+            }
+
             switch (HomeCardTypeResourceMap.GetEnumFromString(cards[position].Title))
             {
                 case HomeVerticalCardType.Track:
