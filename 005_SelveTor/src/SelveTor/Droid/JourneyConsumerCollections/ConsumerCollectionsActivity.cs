@@ -57,9 +57,12 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             TransitionHelper.StartActivity<ConsumerCollectionsWeightActivity>(this, thisViewType);
         }
 
+        /// <summary>
+        /// The user's collections; one opened from the list goes back to this screen.
+        /// </summary>
         private void ViewCollectionsClick(object sender, EventArgs e)
         {
-            TransitionHelper.StartActivity<ConsumerCollectionsMyCollectionActivity>(this, thisViewType);
+            TransitionHelper.StartActivity<ConsumerCollectionsMyCollectionsActivity>(this, thisViewType);
         }
     }
 }
