@@ -40,9 +40,9 @@ namespace SelveTor.Droid.Activities
             new HomeCard { Title = StringResource.track, CardIconId = Resource.Drawable.icn_track_status_on_it_way },
             new HomeCard { Title = StringResource.send, CardIconId = Resource.Drawable.sendanitem_greycopy12x },
             new HomeCard { Title = StringResource.missed_your_delivery, CardIconId = Resource.Drawable.card_redelivery, IsRedelivery = true },
-            new HomeCard { Title = StringResource.arrange_a_parcel_collection, CardIconId = Resource.Drawable.card_redelivery },
             new HomeCard { Title = StringResource.get_proof_of_, CardIconId = Resource.Drawable.icn_track_steps_delivered },
-            new HomeCard { Title = StringResource.view_delivery_preferences_title, CardIconId = Resource.Drawable.icn_track_steps_left_with_neighbour }
+            new HomeCard { Title = StringResource.view_delivery_preferences_title, CardIconId = Resource.Drawable.icn_track_steps_left_with_neighbour },
+            new HomeCard { Title = StringResource.arrange_a_parcel_collection, CardIconId = Resource.Drawable.card_redelivery }
         };
 
         private TrackingWidgetViewAdapter trackingWidgetAdapter;
