@@ -134,7 +134,10 @@ namespace SelveTor.Droid.JourneyConsumerCollections
                 ProgressModelInstance.PrepareCollectionEdit(model);
                 AlertHelper.ShowOkDialog(this, string.Empty, StringResource.your_collection_has_been_updated, () =>
                 {
-                    TransitionHelper.StartActivityClearSingleTop<ConsumerCollectionsConfirmationActivity>(this, thisViewType, TransitionAnimationType.None);
+                    // The confirmation shown before the amend is closed and made again, so it shows
+                    // the amended collection.
+                    var intent = new Android.Content.Intent(this, typeof(ConsumerCollectionsConfirmationActivity)).SetFlags(Android.Content.ActivityFlags.ClearTop);
+                    TransitionHelper.StartActivity(this, intent, thisViewType, TransitionAnimationType.None);
                 }, false);
                 return;
             }
