@@ -505,6 +505,20 @@ namespace SelveTor.Server
             var details = new ConsumerCollectionsResponseModel();
             foreach (var asked in items ?? Enumerable.Empty<Item>())
             {
+                if (IsShipment(asked))
+                {
+                    details.Items.Add(new Item
+                    {
+                        ItemReference = asked.ItemReference,
+                        ItemPrice = asked.ItemPrice,
+                        PackageFormatIdentifier = asked.PackageFormatIdentifier,
+                        ItemServiceName = asked.ItemServiceName,
+                        CollectionTypeDescription = asked.CollectionTypeDescription,
+                        IsEligibleForSafePlace = asked.IsEligibleForSafePlace,
+                        WeightInGrams = asked.WeightInGrams
+                    });
+                    continue;
+                }
                 var item = state.CollectionSettings.Items.FirstOrDefault(x => string.Equals(x.Reference, asked?.ItemBarcodeId?.Trim(), StringComparison.OrdinalIgnoreCase));
                 if (item != null)
                 {
@@ -541,15 +555,24 @@ namespace SelveTor.Server
                 .Any(x => x.CollectionId != exceptId && x.CollectionStatus == OrderPlaced && x.Items.Any(i => i.ItemBarcodeId == reference));
         }
 
+        /// <summary>
+        /// An item of a shipment just bought in the send journey, known by the shipment's identifier; the send journey's
+        /// service keeps the shipment and prices its collection.
+        /// </summary>
+        private static bool IsShipment(Item item)
+        {
+            return item != null && string.IsNullOrWhiteSpace(item.ItemBarcodeId) && !string.IsNullOrWhiteSpace(item.ItemReference);
+        }
+
         /// <summary>The items must be known parcels that no other placed collection holds, and no more than the most.</summary>
         private static IResult CheckItems(ServerState state, ConsumerCollectionsRequestModel body, string collectionId)
         {
-            var references = body?.Items?.Select(x => x?.ItemBarcodeId?.Trim().ToUpperInvariant()).ToList() ?? new List<string>();
+            var references = body?.Items?.Select(x => IsShipment(x) ? x.ItemReference : x?.ItemBarcodeId?.Trim().ToUpperInvariant()).ToList() ?? new List<string>();
             if (references.Count == 0 || references.Count > state.CollectionSettings.MaxItems || references.Distinct().Count() != references.Count)
             {
                 return Error(StatusCodes.Status400BadRequest, "E1694", "A collection takes from 1 to " + state.CollectionSettings.MaxItems + " different items.");
             }
-            foreach (var reference in references)
+            foreach (var reference in body.Items.Where(x => !IsShipment(x)).Select(x => x?.ItemBarcodeId?.Trim().ToUpperInvariant()))
             {
                 var item = state.CollectionSettings.Items.FirstOrDefault(x => x.Reference == reference);
                 if (item?.Kind != "Parcel" || IsInPlacedCollection(state, reference, collectionId))
