@@ -20,6 +20,40 @@ namespace SelveTor.Tests.Portable
         }
 
         [Theory]
+        [InlineData("1 kg - 2 kgs", 2000, "1 kg - 2 kgs")]
+        [InlineData("2 kg", -1, "")]
+        [InlineData(null, 1500, "")]
+        [InlineData(null, -1, "")]
+        public void WeightBandIsKnownOnlyByItsLabelOrItsTopWeight(string label, int grams, string labelOfGrams)
+        {
+            if (label != null)
+            {
+                Assert.Equal(grams, ConsumerCollectionsHelper.GetWeightValue(label));
+            }
+            Assert.Equal(labelOfGrams, ConsumerCollectionsHelper.GetWeightKey(grams));
+        }
+
+        [Theory]
+        [InlineData(3725, "2m 5s")]
+        [InlineData(180, "3m")]
+        [InlineData(45, "45s")]
+        public void HeldTimeShowsItsMinutesAndSeconds(int seconds, string expected)
+        {
+            Assert.Equal(expected, ConsumerCollectionsHelper.GetReservedTimeString(TimeSpan.FromSeconds(seconds)));
+        }
+
+        [Theory]
+        [InlineData("Shed", "20006", true)]
+        [InlineData("My porch", "20010", true)]
+        [InlineData("Shed", "12", false)]
+        [InlineData("", "20006", false)]
+        [InlineData("Shed", "shed", false)]
+        public void SafePlaceNeedsItsTextAndAKnownCode(string text, string code, bool expected)
+        {
+            Assert.Equal(expected, new SafePlaceDetails(text, code).HasCorrectValue());
+        }
+
+        [Theory]
         [InlineData("00:00", "10:00", "by")]
         [InlineData("09:00", "12:00", "between")]
         [InlineData("", "12:00", "none")]
