@@ -128,6 +128,7 @@ namespace SelveTor.Server
         private void LoadCollections()
         {
             CollectionSettings = Seed.ReadNewtonsoft<CollectionSettings>("collections") ?? new CollectionSettings();
+            var users = Seed.Read<List<User>>("users") ?? new List<User>();
             var window = ConsumerCollections.WindowStart(CollectionSettings);
             foreach (var booking in CollectionSettings.Bookings)
             {
@@ -138,7 +139,7 @@ namespace SelveTor.Server
                 details.SenderDetails = new SenderDetails { SenderName = booking.SenderName, SenderEmail = booking.SenderEmail };
                 details.Address = booking.Address ?? new Address();
                 details.CollectionDateTime = ConsumerCollections.WorkingDay(CollectionSettings, DateTime.Today, booking.WorkingDaysFromToday).Add(window);
-                var owner = Users.FirstOrDefault(x => string.Equals(x.Email, booking.Owner, StringComparison.OrdinalIgnoreCase));
+                var owner = users.FirstOrDefault(x => string.Equals(x.Email, booking.Owner, StringComparison.OrdinalIgnoreCase));
                 Collections[booking.CollectionId] = new BookedCollection { Details = details, OwnerGuid = owner?.Guid };
                 lastCollectionNumber = Math.Max(lastCollectionNumber, int.TryParse(booking.CollectionId.Substring(4), out var number) ? number : 0);
             }

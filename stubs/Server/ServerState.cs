@@ -10,8 +10,8 @@ namespace SelveTor.Server
         public ServerState(Seed seed)
         {
             Seed = seed;
-            LoadSignIn();
             LoadCollections();
+            LoadSignIn();
         }
 
         public Seed Seed { get; }

@@ -57,9 +57,9 @@ namespace SelveTor.Server
             SignIn.Map(app, state);
             Gateway.Map(app, state);
             HostedFiles.Map(app, state);
-            Payment.Map(app, state);
             ConsumerCollections.Map(app, state);
             AddressFinder.Map(app, state);
+            Payment.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
