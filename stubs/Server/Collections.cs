@@ -151,16 +151,6 @@ namespace SelveTor.Server
             return "CCAB" + (++lastCollectionNumber).ToString("D10", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Whether the request carries an unexpired access token, a user's or a guest's.</summary>
-        public bool HasAccessToken(HttpRequest request)
-        {
-            var header = request.Headers.Authorization.ToString();
-            var token = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? header.Substring(7).Trim() : null;
-            lock (Gate)
-            {
-                return token != null && AccessTokens.TryGetValue(token, out var issued) && issued.Expires > DateTime.UtcNow;
-            }
-        }
     }
 
     public static class ConsumerCollections
@@ -180,7 +170,7 @@ namespace SelveTor.Server
                 TimeSlots(state, request, dps, itemCount));
 
             app.MapPost(collections, async (HttpRequest request) =>
-                !state.HasAccessToken(request) ? Unauthorized() : Book(state, await Answer.Body<ConsumerCollectionsRequestModel>(request), state.SignedInUser(request)));
+                Book(state, await Answer.Body<ConsumerCollectionsRequestModel>(request), state.SignedInUser(request)));
 
             app.MapGet(new Uri(ConsumerCollectionsPendingUrl.Get(1, 1)).AbsolutePath, (HttpRequest request, int pageNumber, int pageSize) =>
                 MyCollections(state, state.SignedInUser(request), pageNumber, pageSize));
@@ -195,16 +185,15 @@ namespace SelveTor.Server
             });
 
             app.MapPut(collections + "/{id}", async (HttpRequest request, string id) =>
-                !state.HasAccessToken(request) ? Unauthorized() : Update(state, id, await Answer.Body<ConsumerCollectionsRequestModel>(request)));
+                Update(state, id, await Answer.Body<ConsumerCollectionsRequestModel>(request)));
 
-            app.MapDelete(collections + "/{id}", (HttpRequest request, string id) =>
-                !state.HasAccessToken(request) ? Unauthorized() : Delete(state, id));
+            app.MapDelete(collections + "/{id}", (string id) => Delete(state, id));
 
             app.MapPut(collections + "/{id}/status", async (HttpRequest request, string id) =>
-                !state.HasAccessToken(request) ? Unauthorized() : Cancel(state, id, await Answer.Body<ConsumerCollectionsCancelResponseModel>(request)));
+                Cancel(state, id, await Answer.Body<ConsumerCollectionsCancelResponseModel>(request)));
 
             app.MapPost(new Uri(TransactionsUrl.Get()).AbsolutePath, async (HttpRequest request) =>
-                !state.HasAccessToken(request) ? Unauthorized() : Transaction(state, request, await Answer.Body<TransactionsRequestModel>(request)));
+                Transaction(state, request, await Answer.Body<TransactionsRequestModel>(request)));
 
             app.MapPost(new Uri(AbandonSurveyUrl.GetSurveyUrl()).AbsolutePath, async (HttpRequest request) =>
             {
@@ -410,7 +399,7 @@ namespace SelveTor.Server
         {
             if (user == null)
             {
-                return Unauthorized();
+                return Error(StatusCodes.Status401Unauthorized, "E1401", "A user's collections are listed for the user signed in.");
             }
             if (pageNumber < 1 || pageSize < 1)
             {
@@ -705,29 +694,25 @@ namespace SelveTor.Server
             return Error(StatusCodes.Status404NotFound, "E1723", "There is no collection " + id + ".");
         }
 
-        private static IResult Unauthorized()
-        {
-            return Error(StatusCodes.Status401Unauthorized, "E1401", "The request needs a valid access token.");
-        }
-
         /// <summary>The error body that the collections' request classes read: its first error's code.</summary>
         private static IResult Error(int status, string code, string description)
         {
-            return Answer.Newtonsoft(new ConsumerCollectionsErrorResponseModel<ApiError>
-            {
-                HttpCode = status.ToString(CultureInfo.InvariantCulture),
-                HttpMessage = ReasonPhrases.GetReasonPhrase(status),
-                Errors = { new ApiError { ErrorCode = code, ErrorDescription = description } }
-            }, status);
+            return Error(status, new ApiError { ErrorCode = code, ErrorDescription = description });
         }
 
+        /// <summary>The time slots' error body, whose errors have names of their own.</summary>
         private static IResult SlotsError(int status, string code, string description)
         {
-            return Answer.Newtonsoft(new ConsumerCollectionsErrorResponseModel<ConsumerCollectionsTimeSlotsApiError>
+            return Error(status, new ConsumerCollectionsTimeSlotsApiError { ErrorCode = code, ErrorDescription = description });
+        }
+
+        private static IResult Error<TError>(int status, TError error)
+        {
+            return Answer.Newtonsoft(new ConsumerCollectionsErrorResponseModel<TError>
             {
                 HttpCode = status.ToString(CultureInfo.InvariantCulture),
                 HttpMessage = ReasonPhrases.GetReasonPhrase(status),
-                Errors = { new ConsumerCollectionsTimeSlotsApiError { ErrorCode = code, ErrorDescription = description } }
+                Errors = { error }
             }, status);
         }
     }
