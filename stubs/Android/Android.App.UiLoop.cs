@@ -204,9 +204,9 @@ namespace Android.App
 		public static bool RunUntilIdle (TimeSpan timeout) => RunUntilIdle (timeout, null);
 
 		/// <summary>
-		/// Runs queued work until the loop is idle: nothing due, no delayed work due before the timeout, no async void
-		/// method of the loop still running, and nothing posted for a quiet period (the continuation of an await that is
-		/// still waiting arrives as a post). Answers false when the timeout came first.
+		/// Runs queued work until the loop is idle: nothing due, no delayed work due before the timeout but the next ticks
+		/// of timers, no async void method of the loop still running, and nothing posted for a quiet period (the
+		/// continuation of an await that is still waiting arrives as a post). Answers false when the timeout came first.
 		/// </summary>
 		public static bool RunUntilIdle (TimeSpan timeout, TimeSpan? quietPeriod)
 		{
@@ -221,9 +221,11 @@ namespace Android.App
 		}
 
 		/// <summary>
-		/// Runs work until nothing is due but the next ticks of timers, work that a handler posts again after it ran in
-		/// this wait (a countdown's second); those run in later waits.
+		/// A handler's work that already ran in this wait and is posted again: a timer's next tick (a countdown's second),
+		/// which runs in a later wait.
 		/// </summary>
+		static bool IsNextTick (Item item) => item.Owner != null && ranWhileWaiting.Contains ((item.Owner, item.Key));
+
 		static bool WaitUntilIdle (DateTime deadline, TimeSpan quiet)
 		{
 			while (true) {
@@ -233,7 +235,7 @@ namespace Android.App
 					return false;
 				DateTime nextDue;
 				lock (gate)
-					nextDue = items.Where (i => i.Owner == null || !ranWhileWaiting.Contains ((i.Owner, i.Key))).Select (i => i.Due).DefaultIfEmpty (DateTime.MaxValue).First ();
+					nextDue = items.Where (i => !IsNextTick (i)).Select (i => i.Due).DefaultIfEmpty (DateTime.MaxValue).First ();
 				bool busy = OutstandingOperations > 0;
 				if (nextDue <= deadline || busy) {
 					var until = nextDue < deadline ? nextDue : deadline;
@@ -247,7 +249,7 @@ namespace Android.App
 				var quietWait = deadline - now < quiet ? deadline - now : quiet;
 				if (!signal.WaitOne (quietWait) && OutstandingOperations == 0) {
 					lock (gate) {
-						if (!items.Any (i => i.Due <= deadline && (i.Owner == null || !ranWhileWaiting.Contains ((i.Owner, i.Key)))))
+						if (!items.Any (i => i.Due <= deadline && !IsNextTick (i)))
 							return true;
 					}
 				}
