@@ -1,8 +1,7 @@
 // Stand-in for the AndroidX RecyclerView library. Nothing scrolls off screen here: once it has an adapter and a layout
 // manager, a RecyclerView makes and binds a view holder for every item (OnCreateViewHolder by item view type, then
 // OnBindViewHolder) and holds their item views as its children, so a screen shows all its rows. The adapter's
-// Notify* calls bind again; holders are reused by view type, as the recycled view pool does, but those kept out of
-// reuse.
+// Notify* calls bind again; holders are reused by view type, as the recycled view pool does.
 
 using System;
 using System.Collections.Generic;
