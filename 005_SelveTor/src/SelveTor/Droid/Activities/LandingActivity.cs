@@ -21,6 +21,9 @@ namespace SelveTor.Droid.Activities
     /// ways in: log in, register or go on as a guest, each behind the terms gate. A signed-in user
     /// goes straight to the home.
     /// </summary>
+    // A collection's link (collection?id=...), which a signed-in user's tracking opens in the collections' web journey.
+    [IntentFilter(new[] { Android.Content.Intent.ActionView }, Categories = new[] { Android.Content.Intent.CategoryDefault, Android.Content.Intent.CategoryBrowsable },
+        DataScheme = "https", DataHost = "www.postal-service.example", DataPathPrefix = "/collection")]
     [Activity(MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait)]
     public class LandingActivity : ConsentManagerActivity
     {
