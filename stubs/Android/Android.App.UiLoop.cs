@@ -4,6 +4,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -67,6 +68,8 @@ namespace Android.App
 		static readonly AutoResetEvent signal = new AutoResetEvent (false);
 		static readonly UiSynchronizationContext context = new UiSynchronizationContext ();
 		static long sequence;
+		// The handlers' work run during the RunUntilIdle in progress, by owner and key.
+		static HashSet<(object, object)> ranWhileWaiting;
 		static int outstandingOperations;
 		static Thread loopThread;
 
@@ -167,6 +170,8 @@ namespace Android.App
 					if (next == null)
 						break;
 					count++;
+					if (next.Owner != null)
+						ranWhileWaiting?.Add ((next.Owner, next.Key));
 					RunItem (next.Action);
 				}
 			} finally {
@@ -199,14 +204,30 @@ namespace Android.App
 		public static bool RunUntilIdle (TimeSpan timeout) => RunUntilIdle (timeout, null);
 
 		/// <summary>
-		/// Runs queued work until the loop is idle: nothing due, no delayed work due before the timeout, no async void
-		/// method of the loop still running, and nothing posted for a quiet period (the continuation of an await that is
-		/// still waiting arrives as a post). Answers false when the timeout came first.
+		/// Runs queued work until the loop is idle: nothing due, no delayed work due before the timeout but the next ticks
+		/// of timers, no async void method of the loop still running, and nothing posted for a quiet period (the
+		/// continuation of an await that is still waiting arrives as a post). Answers false when the timeout came first.
 		/// </summary>
 		public static bool RunUntilIdle (TimeSpan timeout, TimeSpan? quietPeriod)
 		{
 			var quiet = quietPeriod ?? DefaultQuietPeriod;
 			var deadline = DateTime.UtcNow + timeout;
+			ranWhileWaiting = new HashSet<(object, object)> ();
+			try {
+				return WaitUntilIdle (deadline, quiet);
+			} finally {
+				ranWhileWaiting = null;
+			}
+		}
+
+		/// <summary>
+		/// A handler's work that already ran in this wait and is posted again: a timer's next tick (a countdown's second),
+		/// which runs in a later wait.
+		/// </summary>
+		static bool IsNextTick (Item item) => item.Owner != null && ranWhileWaiting.Contains ((item.Owner, item.Key));
+
+		static bool WaitUntilIdle (DateTime deadline, TimeSpan quiet)
+		{
 			while (true) {
 				RunPending ();
 				var now = DateTime.UtcNow;
@@ -214,7 +235,7 @@ namespace Android.App
 					return false;
 				DateTime nextDue;
 				lock (gate)
-					nextDue = items.Count > 0 ? items [0].Due : DateTime.MaxValue;
+					nextDue = items.Where (i => !IsNextTick (i)).Select (i => i.Due).DefaultIfEmpty (DateTime.MaxValue).First ();
 				bool busy = OutstandingOperations > 0;
 				if (nextDue <= deadline || busy) {
 					var until = nextDue < deadline ? nextDue : deadline;
@@ -228,7 +249,7 @@ namespace Android.App
 				var quietWait = deadline - now < quiet ? deadline - now : quiet;
 				if (!signal.WaitOne (quietWait) && OutstandingOperations == 0) {
 					lock (gate) {
-						if (items.Count == 0 || items [0].Due > deadline)
+						if (!items.Any (i => i.Due <= deadline && !IsNextTick (i)))
 							return true;
 					}
 				}

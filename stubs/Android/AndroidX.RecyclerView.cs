@@ -247,6 +247,7 @@ namespace AndroidX.RecyclerView.Widget
 					int count = adapter.ItemCount;
 					for (int position = 0; position < count; position++) {
 						int viewType = adapter.GetItemViewType (position);
+						// A holder kept out of reuse (IsRecyclable false) is not bound again: a new one is made.
 						var holder = pool.FirstOrDefault (h => h.ItemViewType == viewType && h.IsRecyclable);
 						if (holder != null) {
 							pool.Remove (holder);

@@ -1,6 +1,7 @@
-// Part of the stand-in for the app's remote services: the address finder behind the API host (/addressfind/v1), a
-// small stand-in. "find" gives the seed's "addresses" whose postcode starts with the text or whose address holds it,
-// as address items; "retrieve" gives the address of an item's id.
+// Part of the stand-in for the app's remote services: the address finder on the API host (/addressfind/v1/), over the
+// seed's "addresses". A search by text finds the addresses whose postcode or first line holds it, a search in a
+// container the addresses of that postcode, and a retrieve gives one address in full, with the extra fields asked for
+// (field1format={PAFDeliveryPointSuffix} gives its delivery point suffix).
 using Library.SelveTor.Portable.Models.AddressFind;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Microsoft.AspNetCore.Builder;
@@ -8,38 +9,61 @@ using Microsoft.AspNetCore.Http;
 
 namespace SelveTor.Server
 {
-    public sealed partial class ServerState
+    /// <summary>An address of the seed's "addresses": the finder's full address and its delivery point suffix.</summary>
+    public sealed class FinderAddress
     {
-        /// <summary>The addresses the finder knows: the seed's "addresses".</summary>
-        public List<AddressModel> Addresses { get; private set; }
+        public AddressModel Address { get; set; }
 
-        private void LoadAddresses()
-        {
-            Addresses = Seed.Read<List<AddressModel>>("addresses") ?? new List<AddressModel>();
-        }
+        public string DeliveryPointSuffix { get; set; }
     }
 
     public static class AddressFinder
     {
         public static void Map(WebApplication app, ServerState state)
         {
-            app.MapGet(new Uri(FindAddressPostcodeUrl.GetCaptureTextUrl(string.Empty)).AbsolutePath, (string text, string container) =>
+            var addresses = state.Seed.Read<List<FinderAddress>>("addresses") ?? new List<FinderAddress>();
+            foreach (var address in addresses.Select(x => x.Address))
             {
-                var search = Compact(text ?? container);
-                var items = search.Length == 0
-                    ? new List<AddressModel>()
-                    : state.Addresses.Where(x => Compact(x.PostalCode).StartsWith(search) || Compact(x.Label).Contains(search) || x.Id == (container ?? text)).ToList();
+                address.Label = string.Join("\n", new[] { address.Company, address.Line1, address.Line2, address.Line3, address.City, address.PostalCode }.Where(x => !string.IsNullOrWhiteSpace(x)));
+            }
+
+            var find = new Uri(FindAddressPostcodeUrl.GetCaptureTextUrl(string.Empty)).AbsolutePath;
+            app.MapGet(find, (string text, string container) =>
+            {
+                var found = container != null
+                    ? addresses.Where(x => Compact(x.Address.PostalCode) == Compact(container))
+                    : addresses.Where(x => !string.IsNullOrWhiteSpace(text)
+                        && (Compact(x.Address.PostalCode).Contains(Compact(text)) || x.Address.Line1.Contains(text.Trim(), StringComparison.OrdinalIgnoreCase)));
                 return Answer.Json(new AddressFindCaptureModel
                 {
-                    Items = items.Select(x => new CaptureItem { Id = x.Id, Type = "Address", Text = x.Line1, Description = x.City + ", " + x.PostalCode }).ToList()
+                    Items = found.Select(x => new CaptureItem
+                    {
+                        Id = x.Address.Id,
+                        Type = "Address",
+                        Text = x.Address.Line1,
+                        Highlight = string.Empty,
+                        Description = x.Address.City + " " + x.Address.PostalCode
+                    }).ToList()
                 });
             });
 
-            app.MapGet(new Uri(FindAddressPostcodeUrl.GetRetrieveUrl(string.Empty)).AbsolutePath, (string id) =>
-                Answer.Json(new AddressFindRetrieveModel { Items = state.Addresses.Where(x => x.Id == id).ToList() }));
+            var retrieve = new Uri(FindAddressPostcodeUrl.GetRetrieveUrl(string.Empty)).AbsolutePath;
+            app.MapGet(retrieve, (string id, string field1format) =>
+            {
+                var found = addresses.FirstOrDefault(x => x.Address.Id == id);
+                if (found == null)
+                {
+                    return Answer.Error(StatusCodes.Status404NotFound, "1001", "There is no address " + id + ".");
+                }
+                var address = Newtonsoft.Json.JsonConvert.DeserializeObject<AddressModel>(Newtonsoft.Json.JsonConvert.SerializeObject(found.Address));
+                address.Field1 = field1format == "{" + AddressFindFieldFormat.PAFDeliveryPointSuffix + "}" ? found.DeliveryPointSuffix : string.Empty;
+                return Answer.Json(new AddressFindRetrieveModel { Items = { address } });
+            });
         }
 
-        /// <summary>The text in upper case without spaces or line breaks, as postcodes are compared.</summary>
-        private static string Compact(string text) => new string((text ?? string.Empty).Where(x => !char.IsWhiteSpace(x)).ToArray()).ToUpperInvariant();
+        private static string Compact(string text)
+        {
+            return (text ?? string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
+        }
     }
 }

@@ -304,7 +304,11 @@ namespace SelveTor.Server
             app.MapGet(PathOf(SendAnItemUrl.GetShippingServices(0)), (string country, string weight) => ShippingServices(state, country, weight));
             app.MapPost(shipmentsPath, async (HttpRequest request) => await SaveShipment(state, request, false));
             app.MapPut(shipmentsPath, async (HttpRequest request) => await SaveShipment(state, request, true));
-            app.MapPost(PathOf(TransactionsUrl.Get()), async (HttpRequest request) => await NewTransaction(state, request));
+            app.MapPost(PathOf(TransactionsUrl.Get()), async (HttpRequest request) =>
+            {
+                var body = await Answer.Body<TransactionsRequestModel>(request);
+                return body?.ShipmentIdentifiers?.Count > 0 ? NewTransaction(state, request, body) : ConsumerCollections.Transaction(state, request, body);
+            });
             app.MapGet(PathOf(SendAnItemUrl.GetShippingTransactionsIdentifier("{id}")), (string id) => TransactionState(state, id));
             app.MapGet(PathOf(SendAnItemUrl.GetShipmentLabels("{ids}")), (string ids) => Labels(state, ids));
             app.MapGet(PathOf(SendAnItemUrl.GetShipmentQRCode("{ids}")), (string ids) => QrCodes(state, ids));
@@ -447,9 +451,8 @@ namespace SelveTor.Server
         /// Opens a transaction for unpaid shipments and gives the address of its payment page. Shipments that are
         /// unknown or paid already are refused (400, E1453).
         /// </summary>
-        private static async Task<IResult> NewTransaction(ServerState state, HttpRequest request)
+        private static IResult NewTransaction(ServerState state, HttpRequest request, TransactionsRequestModel body)
         {
-            var body = await Answer.Body<TransactionsRequestModel>(request);
             var user = state.SignedInUser(request);
             string paymentCode;
             decimal amount;

@@ -11,11 +11,11 @@ namespace SelveTor.Server
         {
             Seed = seed;
             LoadSignIn();
+            LoadCollections();
             LoadRedelivery();
             LoadTracking();
             LoadDeliveryChange();
             LoadSending();
-            LoadAddresses();
         }
 
         public Seed Seed { get; }

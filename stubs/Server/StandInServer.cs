@@ -59,6 +59,8 @@ namespace SelveTor.Server
             Account.Map(app, state);
             Gateway.Map(app, state);
             HostedFiles.Map(app, state);
+            ConsumerCollections.Map(app, state);
+            AddressFinder.Map(app, state);
             Payment.Map(app, state);
             CustomerHelp.Map(app, state);
             Redelivery.Map(app, state);
@@ -67,7 +69,6 @@ namespace SelveTor.Server
             Push.Map(app, state);
             Sending.Map(app, state);
             ProofOfPosting.Map(app, state);
-            AddressFinder.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();

@@ -130,6 +130,7 @@ namespace SelveTor.Droid
                 await GreenCredentialsHelper.UpdateJsonFileAsync(HttpClientHelper.ImpersonateBrowserInstance);
                 RmAppGatewayGeneralSettingsManager.Instance.Init(apiResponse?.ResponseBody?.RmAppGatewayGeneralSettings, true);
                 PennyBlackManager.Instance.Init(apiResponse?.ResponseBody?.PennyBlackSettings, true);
+                Survey.SurveyManager.Instance.Init(apiResponse.ResponseBody.EnableAbandonSurvey);
 
                 // The update warnings are paced from the first settings that come, which the
                 // store's update check then weighs; the adverts are cached for the home.

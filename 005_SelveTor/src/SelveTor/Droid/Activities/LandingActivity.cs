@@ -26,6 +26,9 @@ namespace SelveTor.Droid.Activities
     /// goes straight to the home, once an expired access token is refreshed; a sign-in that can't
     /// be renewed is forgotten. It takes the web site's links to the app.
     /// </summary>
+    // A collection's link (collection?id=...), which a signed-in user's tracking opens in the collections' web journey.
+    [IntentFilter(new[] { Android.Content.Intent.ActionView }, Categories = new[] { Android.Content.Intent.CategoryDefault, Android.Content.Intent.CategoryBrowsable },
+        DataScheme = "https", DataHost = "www.postal-service.example", DataPathPrefix = "/collection")]
     [Activity(MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait)]
     [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "https", DataHost = "www.postal-service.example",
         DataPathPrefixes = new[] { DeepLinkHelper.TrackYourItemPath, DeepLinkHelper.TrackingResultsPath, DeepLinkHelper.SignUpEmailConfirmationPath, DeepLinkHelper.DownloadAppPath, DeepLinkHelper.ChangeDeliveryOptionsPath }, AutoVerify = true)]
