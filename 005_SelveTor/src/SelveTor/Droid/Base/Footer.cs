@@ -1,11 +1,13 @@
 using Android.Graphics;
 using Android.Views;
 using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.Models.WebService.AppConfig;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Shared.Encryption;
 using SelveTor.Droid.Activities;
 using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
+using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
 using SelveTor.Droid.Interface;
 using SelveTor.Droid.JourneyAnonymous;
@@ -58,8 +60,7 @@ namespace SelveTor.Droid.Base
 
             SetUpTab(Resource.Id.footer_home, StringResource.home, FooterViewType.Home, OpenHome);
             SetUpTab(Resource.Id.footer_track_an_item, StringResource.track_an_item, FooterViewType.TrackAnItem, OpenTrackAnItem);
-            SetUpTab(Resource.Id.footer_send_an_item, StringResource.send_an_item, FooterViewType.SendAnItem,
-                () => TransitionHelper.StartActivityClearSingleTop<SendAnItemStep1Activity>(activity, FooterViewType.SendAnItem, TransitionAnimationType.None));
+            SetUpTab(Resource.Id.footer_send_an_item, StringResource.send_an_item, FooterViewType.SendAnItem, OpenSendAnItem);
             SetUpTab(Resource.Id.footer_find_an_item, StringResource.services_near_you, FooterViewType.FindAnItem,
                 () => TransitionHelper.StartActivityClearSingleTop<ServicesNearYouActivity>(activity, FooterViewType.FindAnItem, TransitionAnimationType.None));
             SetUpTab(Resource.Id.footer_more, StringResource.more, FooterViewType.More,
@@ -117,6 +118,21 @@ namespace SelveTor.Droid.Base
             {
                 TransitionHelper.StartActivityClearSingleTop<HomeMainMenuActivity>(activity, FooterViewType.Home, TransitionAnimationType.None);
             }
+        }
+
+        /// <summary>
+        /// The native journey's requests carry the user's token, so a guest sends through the web
+        /// journey, as the guest home's card does.
+        /// </summary>
+        private void OpenSendAnItem()
+        {
+            if (LoginTokenHelper.IsAnonymousUser)
+            {
+                activity.CreateInternalJourneyAction(FooterViewType.SendAnItem, JourneyType.HybridSendAnItem)?.Invoke();
+                return;
+            }
+
+            TransitionHelper.StartActivityClearSingleTop<SendAnItemStep1Activity>(activity, FooterViewType.SendAnItem, TransitionAnimationType.None);
         }
 
         /// <summary>
