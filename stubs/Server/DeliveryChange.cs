@@ -1,7 +1,8 @@
 // Part of the stand-in for the app's remote services: changing the delivery of an item in flight. It answers from
-// each seed item's "deliveryChange" (the options it offers, on which days, and its safe places) and the seed's
-// "offices" (post offices and delivery offices to collect from). The option chosen is kept on the item: the next
-// options show it as the last request, and the item's tracking gets an event for it.
+// each seed item's "deliveryChange" (the options it offers, on which days, and its safe places); the post offices and
+// delivery offices to collect from are the office locations of the places near the item's postcode. The option
+// chosen is kept on the item: the next options show it as the last request, and the item's tracking gets an event
+// for it.
 using System.Globalization;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
@@ -53,22 +54,8 @@ namespace SelveTor.Server
         public List<int> DaysAhead { get; set; } = new List<int>();
     }
 
-    public sealed partial class ServerState
-    {
-        /// <summary>The post offices and delivery offices of the seed's "offices".</summary>
-        public List<OfficeLocation> Offices { get; private set; }
-
-        private void LoadDeliveryChange()
-        {
-            Offices = Seed.ReadNewtonsoft<List<OfficeLocation>>("offices") ?? new List<OfficeLocation>();
-        }
-    }
-
     public static class DeliveryChanges
     {
-        /// <summary>The location types the app asks for, with the office types they name.</summary>
-        private static readonly Dictionary<string, string> OfficeTypes = new Dictionary<string, string> { ["CSP"] = "DO", ["POL"] = "PO" };
-
         public static void Map(WebApplication app, ServerState state)
         {
             var path = new Uri(RedeliveryInflightUrl.RedeliveryOptionsSubmit("{mailPieceId}")).AbsolutePath.Replace("%7B", "{").Replace("%7D", "}");
@@ -247,25 +234,6 @@ namespace SelveTor.Server
             });
         }
 
-        /// <summary>The offices of the type asked for (CSP delivery offices, POL post offices) in the postcode's area, nearest first.</summary>
-        internal static IResult OfficesInArea(ServerState state, string postCode, int? numberOfLocations, string locationType)
-        {
-            var area = Area(postCode);
-            if (area == null)
-            {
-                return Answer.Error(StatusCodes.Status400BadRequest, "E1454", "The postcode is not right.");
-            }
-            OfficeTypes.TryGetValue(locationType ?? string.Empty, out var type);
-            lock (state.Gate)
-            {
-                return Answer.Json(state.Offices
-                    .Where(x => (type == null || x.Type == type) && Area(x.OfficeDetails.Postcode) == area)
-                    .OrderBy(x => x.LocationDetails.Distance)
-                    .Take(numberOfLocations ?? 30)
-                    .ToList());
-            }
-        }
-
         /// <summary>The item with delivery changes open for the postcode, else the error that the app reads.</summary>
         private static IResult Check(ServerState state, string mailPieceId, string postcode, out TrackedItem item)
         {
@@ -289,13 +257,6 @@ namespace SelveTor.Server
         {
             var plain = new string((postcode ?? string.Empty).Where(char.IsLetterOrDigit).ToArray()).ToUpperInvariant();
             return plain.Length >= 5 && char.IsDigit(plain[^3]) ? plain.Substring(0, plain.Length - 3) + " " + plain[^3] : null;
-        }
-
-        /// <summary>The postcode's area (its leading letters), or null when it is not a postcode.</summary>
-        private static string Area(string postcode)
-        {
-            var sector = Sector(postcode);
-            return sector == null ? null : new string(sector.TakeWhile(char.IsLetter).ToArray());
         }
     }
 }

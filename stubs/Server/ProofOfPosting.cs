@@ -1,5 +1,6 @@
 // Part of the stand-in for the app's remote services: proof of posting on the app gateway. It finds a parcel postbox
-// by the barcode on it (its place, and its address) from the seed's "sending" postboxes, and gives the electronic
+// by the barcode on it (its place, and its address) among the parcel postboxes of the seed's "places", whose box id is
+// that barcode, and gives the electronic
 // proof of posting of a paid item put into one: a PDF certificate of posting, made from the item and the postbox, and
 // kept from the first time it is asked for.
 using System.Globalization;
@@ -10,22 +11,6 @@ using Microsoft.AspNetCore.Http;
 
 namespace SelveTor.Server
 {
-    /// <summary>A parcel postbox of the seed: the barcode on it, where it stands and its address.</summary>
-    public sealed class Postbox
-    {
-        public string Barcode { get; set; }
-
-        public double Latitude { get; set; }
-
-        public double Longitude { get; set; }
-
-        public string AddressLine1 { get; set; }
-
-        public string City { get; set; }
-
-        public string Postcode { get; set; }
-    }
-
     /// <summary>An item's posting as first certified: into which postbox, and when.</summary>
     public sealed class Posting
     {
@@ -39,8 +24,9 @@ namespace SelveTor.Server
         /// <summary>The certified postings, by the item's tracking number or indicia.</summary>
         public Dictionary<string, Posting> Postings { get; } = new Dictionary<string, Posting>(StringComparer.OrdinalIgnoreCase);
 
-        public Postbox PostboxOf(string barcode) =>
-            Sending.Postboxes.FirstOrDefault(x => string.Equals(x.Barcode, barcode?.Trim(), StringComparison.OrdinalIgnoreCase));
+        /// <summary>The parcel postbox of the places with that barcode, or null.</summary>
+        public OfficeLocation PostboxOf(string barcode) =>
+            Places.FirstOrDefault(x => x.Type == "PPB" && string.Equals(x.BoxId, barcode?.Trim(), StringComparison.OrdinalIgnoreCase));
     }
 
     public static class ProofOfPosting
@@ -52,7 +38,7 @@ namespace SelveTor.Server
                 var postbox = state.PostboxOf(barcode);
                 return postbox == null
                     ? NotFound("E1143")
-                    : Answer.Newtonsoft(new ProofOfPostingModel { Barcode = postbox.Barcode, Latitude = postbox.Latitude, Longitude = postbox.Longitude });
+                    : Answer.Newtonsoft(new ProofOfPostingModel { Barcode = postbox.BoxId, Latitude = postbox.LocationDetails.Latitude, Longitude = postbox.LocationDetails.Longitude });
             });
 
             app.MapGet(PathOf(ProofOfPostingUrl.GetParcelPostboxAddress("{barcode}")), (string barcode) =>
@@ -60,7 +46,7 @@ namespace SelveTor.Server
                 var postbox = state.PostboxOf(barcode);
                 return postbox == null
                     ? NotFound("E1143")
-                    : Answer.Json(new ParcelPostboxAddressModel { AddressLine1 = postbox.AddressLine1, City = postbox.City, Postcode = postbox.Postcode });
+                    : Answer.Json(new ParcelPostboxAddressModel { AddressLine1 = postbox.OfficeDetails.Name, City = postbox.OfficeDetails.Town, Postcode = postbox.OfficeDetails.Postcode });
             });
 
             app.MapGet(PathOf(ProofOfPostingUrl.GetEpop("{reference}", "")), (string reference, string barcode) => Certificate(state, reference, barcode));
@@ -101,7 +87,7 @@ namespace SelveTor.Server
                     {
                         return NotFound("E1146");
                     }
-                    posting = new Posting { PostboxBarcode = state.PostboxOf(barcode).Barcode, PostedOn = DateTime.Now };
+                    posting = new Posting { PostboxBarcode = state.PostboxOf(barcode).BoxId, PostedOn = DateTime.Now };
                     state.Postings[reference] = posting;
                 }
 
@@ -113,7 +99,7 @@ namespace SelveTor.Server
                     "Item: " + reference.ToUpperInvariant(),
                     "Service: " + service?.ShippingServiceDisplayName,
                     "To: " + string.Join(", ", new[] { to.FirstName + " " + to.LastName, to.City, to.Postcode }.Where(x => !string.IsNullOrWhiteSpace(x))),
-                    "Posted in: " + string.Join(", ", postbox.AddressLine1, postbox.City, postbox.Postcode) + " (postbox " + postbox.Barcode + ")",
+                    "Posted in: " + string.Join(", ", postbox.OfficeDetails.Name, postbox.OfficeDetails.Town, postbox.OfficeDetails.Postcode) + " (postbox " + postbox.BoxId + ")",
                     "Posted on: " + posting.PostedOn.ToString("d MMMM yyyy, HH:mm", CultureInfo.InvariantCulture)
                 };
                 return Results.Bytes(Documents.Pdf("Certificate of posting", lines), "application/pdf");

@@ -1,7 +1,7 @@
 // Part of the stand-in for the app's remote services: redelivery. The web site's redelivery form (details from the
 // card, when and where to redeliver, check details, confirmation) as the pages that the app's scraper reads, and the
-// redelivery API's dates, schedule and office locations; both from the seed's "redelivery" cards and post offices.
-// Each booking is kept with its confirmation number.
+// redelivery API's dates and schedule; both from the seed's "redelivery" cards and the post offices of the seed's
+// "places" near each card's postcode. Each booking is kept with its confirmation number.
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
@@ -29,14 +29,9 @@ namespace SelveTor.Server
 
         /// <summary>How many items wait for the card's address.</summary>
         public int Items { get; set; } = 1;
-
-        /// <summary>Where the card's address is, for the offices near it.</summary>
-        public double Latitude { get; set; }
-
-        public double Longitude { get; set; }
     }
 
-    /// <summary>The seed's "redelivery": the cards, the post offices, how long items are held and how many days are offered.</summary>
+    /// <summary>The seed's "redelivery": the cards, how long items are held and how many days are offered.</summary>
     public sealed class RedeliverySettings
     {
         public int DaysHeld { get; set; } = 18;
@@ -45,8 +40,6 @@ namespace SelveTor.Server
         public int RedeliveryDays { get; set; } = 6;
 
         public List<RedeliveryCard> Cards { get; set; } = new List<RedeliveryCard>();
-
-        public List<OfficeLocation> Offices { get; set; } = new List<OfficeLocation>();
     }
 
     /// <summary>A booked redelivery.</summary>
@@ -109,9 +102,6 @@ namespace SelveTor.Server
 
         private const string SessionCookie = "SSESSredelivery";
 
-        /// <summary>How far from the card's address an office may be to be offered.</summary>
-        private const float NearbyMiles = 25;
-
         public static void Map(WebApplication app, ServerState state)
         {
             app.MapGet(new Uri(RedeliveryUrl.RedeliveryStep1()).AbsolutePath, () =>
@@ -127,7 +117,6 @@ namespace SelveTor.Server
 
             app.MapGet(new Uri(RedeliveryUrl.GetRedeliveryDates("p", "d")).AbsolutePath, (HttpRequest request) => Dates(state, request));
             app.MapPost(new Uri(RedeliveryUrl.GetRedeliverySchedule()).AbsolutePath, async (HttpRequest request) => await Schedule(state, request));
-            app.MapGet(new Uri(RedeliveryInflightUrl.OfficeLocations("p", false, false)).AbsolutePath, (HttpRequest request) => OfficeLocations(state, request));
         }
 
         // The web site's form.
@@ -458,27 +447,6 @@ namespace SelveTor.Server
             }
         }
 
-        private static IResult OfficeLocations(ServerState state, HttpRequest request)
-        {
-            if (!state.HasValidToken(request))
-            {
-                return Answer.Error(StatusCodes.Status401Unauthorized, "E7", "The request has no valid token.");
-            }
-            lock (state.Gate)
-            {
-                var card = state.Redelivery.Cards.FirstOrDefault(x => Postcode(x.Postcode) == Postcode(request.Query["postCode"]));
-                if (card == null)
-                {
-                    // No card was left there: the offices of the postcode's area, as for an item in flight.
-                    return DeliveryChanges.OfficesInArea(state, request.Query["postCode"], int.TryParse(request.Query["numberOfLocations"], out var number) ? number : null, request.Query["locationType"]);
-                }
-
-                var type = request.Query["locationType"].ToString() switch { "POL" => "PO", "CSP" => "DO", _ => null };
-                var count = int.TryParse(request.Query["numberOfLocations"], out var n) && n > 0 ? n : 30;
-                return Answer.Json(OfficesNear(state, card, type).Take(count).ToList());
-            }
-        }
-
         // Shared by the form and the API.
 
         private static RedeliveryBooking Book(ServerState state, RedeliveryCard card, DateTime date, string address, string email, string phone)
@@ -518,36 +486,11 @@ namespace SelveTor.Server
                 && date <= DateTime.Today && date > DateTime.Today.AddDays(-state.Redelivery.DaysHeld);
         }
 
-        /// <summary>The offices of the type (all when null) within reach of the card's address, nearest first, each with its distance in miles.</summary>
+        /// <summary>The offices of the type within reach of the card's postcode, nearest first, each with its distance in miles.</summary>
         private static IEnumerable<OfficeLocation> OfficesNear(ServerState state, RedeliveryCard card, string type)
         {
-            return state.Redelivery.Offices
-                .Where(x => type == null || x.Type == type)
-                .Select(x => new OfficeLocation
-                {
-                    BoxId = x.BoxId,
-                    Type = x.Type,
-                    OfficeDetails = x.OfficeDetails,
-                    BusinessDays = x.BusinessDays,
-                    Facilities = x.Facilities,
-                    LocationDetails = new Locationdetails
-                    {
-                        Latitude = x.LocationDetails.Latitude,
-                        Longitude = x.LocationDetails.Longitude,
-                        Distance = Miles(card.Latitude, card.Longitude, x.LocationDetails.Latitude, x.LocationDetails.Longitude)
-                    }
-                })
-                .Where(x => x.LocationDetails.Distance <= NearbyMiles)
-                .OrderBy(x => x.LocationDetails.Distance);
-        }
-
-        /// <summary>The great-circle distance, to a tenth of a mile.</summary>
-        private static float Miles(double latitude1, double longitude1, double latitude2, double longitude2)
-        {
-            double Radians(double degrees) => degrees * Math.PI / 180;
-            var a = Math.Pow(Math.Sin(Radians(latitude2 - latitude1) / 2), 2)
-                + Math.Cos(Radians(latitude1)) * Math.Cos(Radians(latitude2)) * Math.Pow(Math.Sin(Radians(longitude2 - longitude1) / 2), 2);
-            return (float)Math.Round(3958.8 * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a)), 1);
+            var position = state.PositionOf(card.Postcode);
+            return position == null ? Enumerable.Empty<OfficeLocation>() : state.PlacesNear(position.Value.Latitude, position.Value.Longitude, x => x.Type == type);
         }
 
         private static string OfficeAddress(OfficeLocation office)

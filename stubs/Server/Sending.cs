@@ -13,7 +13,7 @@ using Microsoft.AspNetCore.Http;
 
 namespace SelveTor.Server
 {
-    /// <summary>The seed's "sending": the services on offer, the users' past orders and the parcel postboxes.</summary>
+    /// <summary>The seed's "sending": the services on offer and the users' past orders.</summary>
     public sealed class SendingSeed
     {
         /// <summary>How many days a label may be posted after it is bought.</summary>
@@ -25,8 +25,6 @@ namespace SelveTor.Server
         public List<SendingService> Services { get; set; } = new List<SendingService>();
 
         public List<PastOrder> Orders { get; set; } = new List<PastOrder>();
-
-        public List<Postbox> Postboxes { get; set; } = new List<Postbox>();
     }
 
     /// <summary>A shipping service, the weights it takes and its package formats; ProductCode is its product on labels.</summary>

@@ -14,7 +14,7 @@ namespace SelveTor.Server
             LoadCollections();
             LoadRedelivery();
             LoadTracking();
-            LoadDeliveryChange();
+            LoadPlaces();
             LoadSending();
         }
 

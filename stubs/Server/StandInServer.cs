@@ -61,6 +61,7 @@ namespace SelveTor.Server
             HostedFiles.Map(app, state);
             ConsumerCollections.Map(app, state);
             AddressFinder.Map(app, state);
+            Places.Map(app, state);
             Payment.Map(app, state);
             CustomerHelp.Map(app, state);
             Redelivery.Map(app, state);
