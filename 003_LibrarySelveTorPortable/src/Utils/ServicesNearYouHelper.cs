@@ -1125,12 +1125,14 @@ namespace Library.SelveTor.Portable.Utils
                 if (bd.BusinessDay.Equals(day, StringComparison.InvariantCultureIgnoreCase))
                 {
                     // As for today, post offices ignore seasonal times. Only the first entry's
-                    // OpensAt is shown, prefixed with "re-opens at ".
+                    // OpensAt is shown, prefixed with "re-opens at "; a day marked closed is
+                    // skipped as for today.
                     List<Openingtime> openingTimeList = useSeasonalTimes && type != "PO" ? bd.SeasonalOpeningTimes : bd.OpeningTimes;
 
                     if (openingTimeList != null &&
                         openingTimeList.Count > 0 &&
-                        !string.IsNullOrWhiteSpace(openingTimeList[0].OpensAt))
+                        !string.IsNullOrWhiteSpace(openingTimeList[0].OpensAt) &&
+                        openingTimeList[0].OpensAt != StringResource.closed)
                     {
                         return closedConjunctionText + openingTimeList[0].OpensAt;
                     }

@@ -59,7 +59,7 @@ namespace Library.SelveTor.Portable.Utils.DropOff
                 {
                     Type = ServicesNearYouLocationType.ParcelPostbox,
                     Description = "Parcel Postbox",
-                    SubTypes = new[] { "BB" }
+                    SubTypes = new[] { "PPB" }
                 },
                 new ShippingLocation
                 {

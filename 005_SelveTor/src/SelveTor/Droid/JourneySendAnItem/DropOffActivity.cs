@@ -54,10 +54,15 @@ namespace SelveTor.Droid.Base
             buttonFind.Click += FindNearestClick;
         }
 
+        /// <summary>
+        /// Services near you, showing only the places where the item's service can be dropped off.
+        /// </summary>
         private void FindNearestClick(object sender, EventArgs e)
         {
             TorvarelHelper.TrackEvent(Application, TorvarelViewType.SendAnItem_FindNearestDropOff.FindNearestDropOffEvent);
-            TransitionHelper.StartActivity<ServicesNearYouActivity>(this, FooterViewType.FindAnItem);
+            var intent = new Android.Content.Intent(this, typeof(ServicesNearYouActivity));
+            intent.PutExtra(ShippingServiceIdentifier, Intent.GetStringExtra(ShippingServiceIdentifier));
+            TransitionHelper.StartActivity(this, intent, FooterViewType.FindAnItem);
         }
     }
 }

@@ -177,9 +177,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                         .SetTextColor(Library.SelveTor.Shared.Helper.ColorHelper.RedHexD40918);
 
                     // These views are hidden here and made visible again in the other branch,
-                    // because recycled holders keep their last visibility. text_view_location_type
-                    // is only hidden, never set visible, so it stays hidden on a holder that once
-                    // showed a competition row.
+                    // because recycled holders keep their last visibility.
                     servicesNearYouHolder.text_view_open_time.Visibility = ViewStates.Gone;
                     servicesNearYouHolder.text_view_location_type.Visibility = ViewStates.Gone;
                     servicesNearYouHolder.text_view_distance.Visibility = ViewStates.Gone;
@@ -202,6 +200,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
                     servicesNearYouHolder.text_view_open_time.Visibility =
                         ViewStates.Visible;
                     servicesNearYouHolder.text_view_distance.Visibility =
+                        ViewStates.Visible;
+                    servicesNearYouHolder.text_view_location_type.Visibility =
                         ViewStates.Visible;
                     servicesNearYouHolder.text_view_open_time.Text =
                         openingHoursModel.time;
