@@ -1,7 +1,10 @@
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Models.ServicesNearYou;
 using Library.SelveTor.Portable.Models.WebService;
+using Library.SelveTor.Portable.SharedResources;
+using Library.SelveTor.Portable.Torvarel.Errors;
 using Library.SelveTor.Portable.Utils;
+using Library.SelveTor.Portable.Utils.DropOff;
 using Xunit;
 
 namespace SelveTor.Tests.Portable
@@ -177,6 +180,48 @@ namespace SelveTor.Tests.Portable
             Assert.Equal(ServicesNearYouOpeningHoursType.Closed, status.locationType);
             Assert.Equal("Closed Now", status.message);
             Assert.Equal("re-opens at 02:15", status.time);
+        }
+
+        [Fact]
+        public void ANextDayMarkedClosedIsPassedOverForTheNextOpening()
+        {
+            var today = DateTime.Now.DayOfWeek;
+            var office = Location("po", "PO");
+            foreach (var day in Weekdays)
+            {
+                var offset = ((int)Enum.Parse<DayOfWeek>(day) - (int)today + 7) % 7;
+                // Today and tomorrow are marked closed as the service marks a closed day, then open from the day after.
+                var opens = offset < 2 ? StringResource.closed : $"0{offset}:45";
+                WithDay(office, day, opens, offset < 2 ? StringResource.closed : "17:00");
+            }
+
+            var status = ServicesNearYouHelper.GetOpeningMessageAndTime(office);
+
+            Assert.Equal(ServicesNearYouOpeningHoursType.Closed, status.locationType);
+            Assert.Equal("re-opens at 02:45", status.time);
+        }
+
+        [Theory]
+        [InlineData("OLP1", "PB IB PP PPB DO PO")]
+        [InlineData("TOLP24", "PB IB PP PPB DO")]
+        [InlineData("SDOLP1PM", "DO PO")]
+        public void AServicesDropOffPlacesAreOfTheTypesTheListShows(string service, string types)
+        {
+            var dropOffTypes = DropOffLocationMapper.GetShippingServiceInfo(service).Locations.SelectMany(x => x.SubTypes).ToArray();
+
+            // The types are those of the places the list shows (a parcel postbox is "PPB" there).
+            Assert.Equal(types.Split(' '), dropOffTypes);
+        }
+
+        [Theory]
+        [InlineData(HttpStatusCodeType.ResourceNotFound_404, "1428", nameof(StringResource.error_http_404_no_results_in_location))]
+        [InlineData(HttpStatusCodeType.BadRequest_400, "1429", nameof(StringResource.error_http_400_invalid_postcode))]
+        [InlineData(HttpStatusCodeType.NoStatus, "Addressy", nameof(StringResource.error_addressy))]
+        public void TheServersAnswersForAPostcodeOrPositionWithoutPlacesGiveTheirOwnMessages(HttpStatusCodeType status, string code, string message)
+        {
+            var error = TorvarelServicesNearYouError.Network.GetNetworkErrorModel(status, code);
+
+            Assert.Equal(StringResource.ResourceManager.GetString(message), error.Message);
         }
 
         [Theory]
