@@ -5,6 +5,7 @@
 // app's servers (stubs/Server) in its own process and points the app at it.
 using System;
 using System.Collections.Generic;
+using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -102,6 +103,7 @@ namespace SelveTor.Device
 
             UiLoop.Install();
             UiLoop.UnhandledException += ReportError;
+            DiagnosticListener.AllListeners.Subscribe(new HttpRequestsInFlight());
             if (!Start())
             {
                 return 1;
@@ -701,6 +703,41 @@ namespace SelveTor.Device
             Android.Locations.LocationManager.DeviceLocationEnabled = true;
             Android.Locations.LocationManager.DeviceLocation = new Android.Locations.Location(Android.Locations.LocationManager.GpsProvider) { Latitude = lat, Longitude = lng, Accuracy = 5 };
             Console.WriteLine("the phone is at " + lat.ToString(culture) + ", " + lng.ToString(culture) + " with location on");
+        }
+
+        /// <summary>
+        /// Counts the app's HTTP requests as work of the UI loop while they are in flight, so that a command's answer
+        /// waits for the screen that their answers bring (through the diagnostics that every HttpClient reports).
+        /// </summary>
+        private sealed class HttpRequestsInFlight : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                {
+                    listener.Subscribe(this, name => name.StartsWith("System.Net.Http.HttpRequestOut", StringComparison.Ordinal));
+                }
+            }
+
+            public void OnNext(KeyValuePair<string, object> diagnostic)
+            {
+                if (diagnostic.Key == "System.Net.Http.HttpRequestOut.Start")
+                {
+                    UiLoop.Context.OperationStarted();
+                }
+                else if (diagnostic.Key == "System.Net.Http.HttpRequestOut.Stop")
+                {
+                    UiLoop.Context.OperationCompleted();
+                }
+            }
+
+            public void OnCompleted()
+            {
+            }
+
+            public void OnError(Exception error)
+            {
+            }
         }
 
         /// <summary>An exception the app threw on the main thread, which would stop it on a phone.</summary>
