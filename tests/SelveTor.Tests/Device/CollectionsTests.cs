@@ -7,21 +7,9 @@ namespace SelveTor.Tests.Device
     /// Parcel collections on the device from README's start, as alice: booking one from the home's card, paying for
     /// it, leaving it, and looking up, amending and cancelling the collections booked.
     /// </summary>
-    public class CollectionsTests : IDisposable
+    public class CollectionsTests : DeviceTest
     {
-        private static readonly string[] LogIn =
-        {
-            "click btnClose",
-            "click consent_manager_accpet_alll_bt",
-            "click btn_log_in",
-            "click button1",
-            "type et_email alice@example.com",
-            "type et_password Parcel2026!",
-            "click btn_log_in",
-            "click btn_not_now",
-            "row recycler_view_home_cards 5",
-            "click button_book_a_collection"
-        };
+        private static readonly string[] LogIn = AliceHome.Concat(new[] { "row recycler_view_home_cards 5", "click button_book_a_collection" }).ToArray();
 
         /// <summary>From the reference typed on the start of the booking to its checkout, with all boxes ticked.</summary>
         private static string[] ToCheckout(string reference) => new[]
@@ -49,8 +37,6 @@ namespace SelveTor.Tests.Device
             "check cbPersonalCustomerTermsAndConditions",
             "check cbCAgree4"
         };
-
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
 
         [Fact]
         public void FreeCollectionIsBookedToItsConfirmationAndListedInMyCollections()
@@ -179,17 +165,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("\"Your collection has been cancelled\"", answers[19]);
             Assert.Contains("#tv_collection_status \"Cancelled\"", answers[21]);
             Assert.DoesNotContain("#btn_amend", answers[21]);
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
         }
     }
 }

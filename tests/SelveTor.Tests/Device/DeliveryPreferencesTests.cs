@@ -5,23 +5,13 @@ namespace SelveTor.Tests.Device
     /// <summary>
     /// The account's delivery preferences on the stand-in device, as README's start section runs it, with a seed user.
     /// </summary>
-    public class DeliveryPreferencesTests : IDisposable
+    public class DeliveryPreferencesTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void SafePlaceAndAccessibilityNeedAreKeptAndTheSafePlaceDeleted()
         {
-            var answers = DeviceProgram.Run(deviceDirectory, new[]
+            var answers = Run(AliceHome.Concat(new[]
             {
-                "click btnClose",
-                "click consent_manager_accpet_alll_bt",
-                "click btn_log_in",
-                "click button1",
-                "type et_email alice@example.com",
-                "type et_password Parcel2026!",
-                "click btn_log_in",
-                "click btn_not_now",
                 "click buttonMaybeLater",
                 "click tv_greeting",
                 "row recycler_view 1",
@@ -47,7 +37,7 @@ namespace SelveTor.Tests.Device
                 "click button1",
                 "click button1",
                 "screen"
-            });
+            }).ToArray());
 
             Assert.Contains("A bin can't be a safeplace", answers[19]);
             Assert.Contains("#tv_delivery_preference_description \"Shed\"", answers[28]);
@@ -55,17 +45,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("#tv_delivery_preference_description \"Set a safeplace for your items\"", answers[33]);
             Assert.Contains("#tv_delivery_preference_description \"Knock louder\"", answers[33]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
         }
     }
 }

@@ -97,3 +97,41 @@ namespace SelveTor.Tests.Device
         }
     }
 }
+
+namespace SelveTor.Tests.Device
+{
+    /// <summary>
+    /// A test of the app on a device folder of its own, a fresh phone, deleted afterwards.
+    /// </summary>
+    public abstract class DeviceTest : IDisposable
+    {
+        /// <summary>README's start to the guest home: skip the onboarding, accept the consent pages, go on as a guest, agree to the terms.</summary>
+        protected static readonly string[] GuestHome =
+        {
+            "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_continue_as_guest", "click button1"
+        };
+
+        /// <summary>README's start to alice's home: log in as alice@example.com, and "Maybe later" to the biometric log in.</summary>
+        protected static readonly string[] AliceHome =
+        {
+            "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_log_in", "click button1",
+            "type et_email alice@example.com", "type et_password Parcel2026!", "click btn_log_in", "click btn_not_now"
+        };
+
+        protected readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
+
+        /// <summary>Runs the device on this test's folder with its own servers, as README starts it.</summary>
+        protected string[] Run(params string[] commands) => DeviceProgram.Run(deviceDirectory, commands);
+
+        public virtual void Dispose()
+        {
+            try
+            {
+                Directory.Delete(deviceDirectory, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}

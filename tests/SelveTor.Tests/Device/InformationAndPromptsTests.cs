@@ -7,18 +7,8 @@ namespace SelveTor.Tests.Device
     /// prompt, the adverts and the service messages, as a user reaches them on the device started as
     /// README's Start section says.
     /// </summary>
-    public class InformationAndPromptsTests : IDisposable
+    public class InformationAndPromptsTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
-        private static readonly string[] GuestHome =
-        {
-            "click btnClose",
-            "click consent_manager_accpet_alll_bt",
-            "click btn_continue_as_guest",
-            "click button1"
-        };
-
         [Fact]
         public void TermsOfUseFromMoreShowTheHostedPage()
         {
@@ -70,20 +60,14 @@ namespace SelveTor.Tests.Device
         [Fact]
         public void ReviewPromptAfterTheHybridSendsThankYouPageOpensTheSurveyOnThumbsDown()
         {
-            var answers = Run(
-                "click btnClose",
-                "click consent_manager_accpet_alll_bt",
-                "click btn_log_in",
-                "click button1",
-                "type et_email alice@example.com",
-                "type et_password Parcel2026!",
-                "click btn_log_in",
-                "click btn_not_now",
+            var answers = Run(AliceHome.Concat(new[]
+            {
                 "row recycler_view_carousel 5",
                 "web web_view https://send.selvetor.com/payment/thankyou",
                 "screen",
                 "click image_thumbs_down",
-                "screen");
+                "screen"
+            }).ToArray());
 
             Assert.Contains("activity SendItemHybridActivity", answers[11]);
             Assert.Single(answers[11].Split('\n'), line => line == "dialog EnjoyingOurAppDialog");
@@ -119,22 +103,15 @@ namespace SelveTor.Tests.Device
             Assert.DoesNotContain("ll_service_message", answers[2]);
         }
 
-        private string[] Run(params string[] commands) => DeviceProgram.Run(deviceDirectory, commands);
-
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (var directory in new[] { deviceDirectory, deviceDirectory + "-store" })
+            base.Dispose();
+            try
             {
-                try
-                {
-                    Directory.Delete(directory, true);
-                }
-                catch (DirectoryNotFoundException)
-                {
-                }
-                catch (IOException)
-                {
-                }
+                Directory.Delete(deviceDirectory + "-store", true);
+            }
+            catch (IOException)
+            {
             }
         }
     }

@@ -6,10 +6,8 @@ namespace SelveTor.Tests.Device
     /// Log in, the fingerprint log in, the kept sign-in and log out on the stand-in device, as README's start section
     /// runs it, with the seed's users.
     /// </summary>
-    public class LoginTests : IDisposable
+    public class LoginTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void WrongPasswordIsRefusedAndTheRightOneReachesTheHomeThroughTheFingerprintOffer()
         {
@@ -83,19 +81,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("activity HomeMainMenuActivity", answers[11]);
             Assert.Contains("Ben", answers[11]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        private string[] Run(params string[] commands) => DeviceProgram.Run(deviceDirectory, commands);
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
         }
     }
 }

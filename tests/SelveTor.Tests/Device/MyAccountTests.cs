@@ -5,22 +5,13 @@ namespace SelveTor.Tests.Device
     /// <summary>
     /// The account screens on the stand-in device, as README's start section runs it, with a seed user.
     /// </summary>
-    public class MyAccountTests : IDisposable
+    public class MyAccountTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void ChangedNameIsShownAgainAndAWrongCurrentPasswordIsRefused()
         {
-            var answers = Run(
-                "click btnClose",
-                "click consent_manager_accpet_alll_bt",
-                "click btn_log_in",
-                "click button1",
-                "type et_email alice@example.com",
-                "type et_password Parcel2026!",
-                "click btn_log_in",
-                "click btn_not_now",
+            var answers = Run(AliceHome.Concat(new[]
+            {
                 "click buttonMaybeLater",
                 "click tv_greeting",
                 "row recycler_view 0",
@@ -37,7 +28,8 @@ namespace SelveTor.Tests.Device
                 "screen",
                 "click tv_greeting",
                 "row recycler_view 0",
-                "screen");
+                "screen"
+            }).ToArray());
 
             Assert.Contains("activity ManageAccountActivity", answers[12]);
             Assert.Contains("#et_first_name \"Alice\"", answers[12]);
@@ -47,19 +39,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("Alicia", answers[22]);
             Assert.Contains("#et_first_name \"Alicia\"", answers[25]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        private string[] Run(params string[] commands) => DeviceProgram.Run(deviceDirectory, commands);
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
         }
     }
 }

@@ -6,16 +6,10 @@ namespace SelveTor.Tests.Device
     /// Books a redelivery on the device as README's "Book a redelivery" does: the details from a seed card on the
     /// web site's form, when and where, the contact details, then the confirmation and the history.
     /// </summary>
-    public class RedeliveryTests : IDisposable
+    public class RedeliveryTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
-        private static readonly string[] GuestDetailsFromCard =
+        private static readonly string[] GuestDetailsFromCard = GuestHome.Concat(new[]
         {
-            "click btnClose",
-            "click consent_manager_accpet_alll_bt",
-            "click btn_continue_as_guest",
-            "click button1",
             "click footer_more",
             "click LinearLayoutBookARedelivery",
             "click button_book_redelivery",
@@ -26,7 +20,7 @@ namespace SelveTor.Tests.Device
             "type edittext_building_number 10",
             "type edittext_street Downing Street",
             "type edittext_city_town London"
-        };
+        }).ToArray();
 
         [Fact]
         public void GuestBooksASeedCardFromItsDetailsAndFindsItInTheHistory()
@@ -77,19 +71,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("dialog AlertDialog \"Oops\"", screen);
             Assert.Contains("\"We can't find a card left at the postcode SW1A2BB. Please check the postcode of the address on the card.\"", screen);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        private string[] Run(params string[] commands)
-        {
-            return DeviceProgram.Run(deviceDirectory, commands);
-        }
-
-        public void Dispose()
-        {
-            if (Directory.Exists(deviceDirectory))
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
         }
     }
 }

@@ -7,10 +7,8 @@ namespace SelveTor.Tests.Device
     /// Registration on the stand-in device against a server the test holds, so that it can read the activation
     /// e-mail's link that the server writes.
     /// </summary>
-    public class RegistrationTests : IDisposable
+    public class RegistrationTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void NewUserConfirmsTheLinkChoosesAPasswordAndLogsInWhileTheSameAddressIsRefusedAgain()
         {
@@ -90,17 +88,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("activity HomeMainMenuActivity", answers[36]);
             Assert.Contains("Dana", answers[36]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
         }
     }
 }

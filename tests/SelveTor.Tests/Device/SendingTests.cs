@@ -7,14 +7,8 @@ namespace SelveTor.Tests.Device
     /// Sending an item, the sending history and proof of posting, typed on the device against the app's servers with
     /// README's seed, as a signed-in user.
     /// </summary>
-    public class SendingTests : IDisposable
+    public class SendingTests : DeviceTest
     {
-        private static readonly string[] LogIn =
-        {
-            "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_log_in", "click button1",
-            "type et_email alice@example.com", "type et_password Parcel2026!", "click btn_log_in", "click btn_not_now"
-        };
-
         /// <summary>From the Send tab to the payment page: a Tracked 48 small parcel of 500 g for Ben, from and billed to Alice.</summary>
         private static readonly string[] SendToPayment =
         {
@@ -28,12 +22,10 @@ namespace SelveTor.Tests.Device
             "check cb_copy_address", "click button_next", "click button_no", "click button_confirm", "check cb_terms", "click button_pay"
         };
 
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void NativeSendEndsOnTheRefusedPaymentsMessageAndItsTryAgain()
         {
-            var commands = LogIn.Concat(SendToPayment).ToList();
+            var commands = AliceHome.Concat(SendToPayment).ToList();
             // A phone number with letters is refused by the recipient's own check first.
             var recipientConfirm = commands.IndexOf("click button_next");
             commands.InsertRange(recipientConfirm, new[] { "type edit_text_recipient_phone_number 07abc", "click button_next", "screen", "click button1", "type edit_text_recipient_phone_number 07700900123" });
@@ -58,7 +50,7 @@ namespace SelveTor.Tests.Device
             using var server = StandInServer.Start(DeviceProgram.Seed);
             server.State.PaymentsAnswerPaid = true;
 
-            var commands = LogIn.Concat(SendToPayment).Concat(new[] { "screen", "click bt_next", "screen", "row rv_shipping_option 0", "screen" }).ToArray();
+            var commands = AliceHome.Concat(SendToPayment).Concat(new[] { "screen", "click bt_next", "screen", "row rv_shipping_option 0", "screen" }).ToArray();
             var answers = DeviceProgram.Run(deviceDirectory, server.Url, commands);
             var last = commands.Length;
             var all = string.Join("\n", answers);
@@ -82,7 +74,7 @@ namespace SelveTor.Tests.Device
         [Fact]
         public void HistoryListsTheSeedOrdersAndGivesTheLabelOfTheFirst()
         {
-            var commands = LogIn.Concat(new[] { "click footer_more", "click LinearLayoutMyPostageReceipts", "screen", "click order_history_label_item_button", "screen" }).ToArray();
+            var commands = AliceHome.Concat(new[] { "click footer_more", "click LinearLayoutMyPostageReceipts", "screen", "click order_history_label_item_button", "screen" }).ToArray();
             var answers = DeviceProgram.Run(deviceDirectory, commands);
             var last = commands.Length;
 
@@ -103,7 +95,7 @@ namespace SelveTor.Tests.Device
             var shipment = server.State.Shipments["SHP90000001"];
             var labelBarcode = shipment.LabelBarcode(server.State.SendingServiceOf(shipment));
 
-            var commands = LogIn.Concat(new[]
+            var commands = AliceHome.Concat(new[]
             {
                 "row recycler_view_home_cards 3", "screen", "click btn_add_proof", "click btn_scan_postbox", "scan " + labelBarcode, "screen",
                 "location 53.7965 -1.5478", "click btn_scan_postbox", "scan 102030A", "screen",
@@ -113,26 +105,15 @@ namespace SelveTor.Tests.Device
             var last = commands.Length;
             var all = string.Join("\n", answers);
 
-            Assert.Contains("#tv_landing_message \"Use the app to get your proof\"", answers[LogIn.Length + 2]);
-            Assert.Contains("Parcel postbox location barcode\\nTT900000019GB", answers[LogIn.Length + 6]);
+            Assert.Contains("#tv_landing_message \"Use the app to get your proof\"", answers[AliceHome.Length + 2]);
+            Assert.Contains("Parcel postbox location barcode\\nTT900000019GB", answers[AliceHome.Length + 6]);
             // Leeds is far from the London postbox: the location error; in London the postbox is confirmed.
-            Assert.Contains("#ll_location_error", answers[LogIn.Length + 10]);
-            Assert.Contains("Parcel postbox, Belvedere Road, London, SE1 7PB\\nTT900000019GB", answers[LogIn.Length + 13]);
-            Assert.Contains("#tv_certificate_title \"Proof of postage pending\"", answers[LogIn.Length + 15]);
+            Assert.Contains("#ll_location_error", answers[AliceHome.Length + 10]);
+            Assert.Contains("Parcel postbox, Belvedere Road, London, SE1 7PB\\nTT900000019GB", answers[AliceHome.Length + 13]);
+            Assert.Contains("#tv_certificate_title \"Proof of postage pending\"", answers[AliceHome.Length + 15]);
             Assert.Contains("#tvProofOfPostageMailPieceid \"TT900000019GB\"", answers[last]);
             Assert.DoesNotContain("the app threw", all);
             Assert.Equal("0000102030", server.State.Postings["TT900000019GB"].PostboxBarcode);
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (DirectoryNotFoundException)
-            {
-            }
         }
     }
 }

@@ -7,20 +7,10 @@ namespace SelveTor.Tests.Device
     /// Services near you, the drop-off places of a sent item and finding an address, typed on the device against the
     /// app's servers with README's seed: the places near Exeter's EX1 1EZ and the addresses of Cathedral Close.
     /// </summary>
-    public class ServicesNearYouTests : IDisposable
+    public class ServicesNearYouTests : DeviceTest
     {
-        private static readonly string[] GuestServicesNearYou =
-        {
-            "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_continue_as_guest", "click button1", "click footer_find_an_item"
-        };
+        private static readonly string[] GuestServicesNearYou = GuestHome.Append("click footer_find_an_item").ToArray();
 
-        private static readonly string[] LogIn =
-        {
-            "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_log_in", "click button1",
-            "type et_email alice@example.com", "type et_password Parcel2026!", "click btn_log_in", "click btn_not_now"
-        };
-
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
 
         /// <summary>The titles of the list's rows, in their order.</summary>
         private static string[] Rows(string screen)
@@ -92,13 +82,13 @@ namespace SelveTor.Tests.Device
         [Fact]
         public void TheDropOffOfAnOrderInTheHistoryListsOnlyThePlacesItsServiceTakes()
         {
-            var commands = LogIn.Concat(new[]
+            var commands = AliceHome.Concat(new[]
             {
                 "click footer_more", "click LinearLayoutMyPostageReceipts", "click order_history_label_printed[1]", "screen",
                 "click button_find_nearest_drop_off", "type edittext_search EX1 1EZ", "click button_search", "screen"
             }).ToArray();
             var answers = DeviceProgram.Run(deviceDirectory, commands);
-            var start = LogIn.Length;
+            var start = AliceHome.Length;
 
             Assert.Contains("activity DropOffActivity", answers[start + 4]);
             Assert.Contains("As you’ve bought a Tracked 24 item", answers[start + 4]);
@@ -112,14 +102,14 @@ namespace SelveTor.Tests.Device
         public void AnAddressFoundInItsStreetsContainerReplacesTheAccountsAddressOnTheServer()
         {
             using var server = SelveTor.Server.StandInServer.Start(DeviceProgram.Seed);
-            var commands = LogIn.Concat(new[]
+            var commands = AliceHome.Concat(new[]
             {
                 "click tv_greeting", "row recycler_view 1", "row recycler_view 0",
                 "type et_valitdation Cathedral", "click btn_find_address", "screen",
                 "click ll_selector_card", "screen", "click ll_selector_card[1]", "screen", "click ll_selector_card", "screen"
             }).ToArray();
             var answers = DeviceProgram.Run(deviceDirectory, server.Url, commands);
-            var start = LogIn.Length;
+            var start = AliceHome.Length;
 
             Assert.Contains("#tv_address_2 \"Exeter EX1 1EZ - Many addresses\"", answers[start + 6]);
             Assert.Contains("#tv_address_1 \"6 Cathedral Close\"", answers[start + 8]);
@@ -129,14 +119,6 @@ namespace SelveTor.Tests.Device
             var address = server.State.Users.Single(x => x.Email == "alice@example.com").Addresses.Single();
             Assert.Equal(("6", "Cathedral Close", "EX1 1EZ"), (address.PropertyNumber, address.Street, address.PostCode));
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        public void Dispose()
-        {
-            if (Directory.Exists(deviceDirectory))
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
         }
     }
 }

@@ -10,10 +10,8 @@ namespace SelveTor.Tests.Device
     /// Starts the app on the stand-in device as README's Start section does (the device program
     /// with a fresh device folder and the app's servers) and types commands to it.
     /// </summary>
-    public class StartTests : IDisposable
+    public class StartTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void GuestAcceptsTheConsentPagesAgreesToTheTermsAndReachesTheHomeCards()
         {
@@ -90,19 +88,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("activity LandingActivity", answers[3]);
             Assert.Contains("dialog AlertDialog \"App terms of use\"", answers[3]);
             Assert.Contains("activity GuestMainMenuActivity", answers[5]);
-        }
-
-        private string[] Run(params string[] commands) => DeviceProgram.Run(deviceDirectory, commands);
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
         }
     }
 }

@@ -7,41 +7,10 @@ namespace SelveTor.Tests.Device
     /// Tracking an item on the device as README's Start section runs it, with the seed's items: a guest's tracking,
     /// the not-found path, a delivery change and a push message.
     /// </summary>
-    public class TrackingTests : IDisposable
+    public class TrackingTests : DeviceTest
     {
-        private static readonly string[] GuestTracking =
-        {
-            "click btnClose",
-            "click consent_manager_accpet_alll_bt",
-            "click btn_continue_as_guest",
-            "click button1",
-            "row recycler_view_guest_cards 0"
-        };
+        private static readonly string[] GuestTracking = GuestHome.Append("row recycler_view_guest_cards 0").ToArray();
 
-        private static readonly string[] SignedIn =
-        {
-            "click btnClose",
-            "click consent_manager_accpet_alll_bt",
-            "click btn_log_in",
-            "click button1",
-            "type et_email alice@example.com",
-            "type et_password Parcel2026!",
-            "click btn_log_in",
-            "click btn_not_now"
-        };
-
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
 
         [Fact]
         public void GuestTracksASeedItemAndSeesItsEventsAndASignatureNeedsThePostcode()
@@ -127,7 +96,7 @@ namespace SelveTor.Tests.Device
         public void ASignedInDeviceIsRegisteredAndAPushedMessageOpensTheItemsTracking()
         {
             using var server = StandInServer.Start(DeviceProgram.Seed);
-            var commands = SignedIn.Concat(new[]
+            var commands = AliceHome.Concat(new[]
             {
                 "push RT987654325GB",
                 "screen",
