@@ -1,7 +1,7 @@
 // Stand-in for the Android platform (Mono.Android): the device's activity manager and window list. It starts the
 // application, runs the lifecycle of the activities it starts (one task, a stack), keeps the dialogs that are showing
-// and the toasts shown, records intents meant for other apps, and lets the program playing the device find the
-// visible views, tap them and press Back.
+// and the toasts shown, records intents meant for other apps (but for the camera app's picture, which it takes), and
+// lets the program playing the device find the visible views, tap them and press Back.
 
 using System;
 using System.Collections.Generic;
@@ -189,11 +189,14 @@ namespace Android.App
 			if (type == null || !typeof (Activity).IsAssignableFrom (type)) {
 				if (intent.Component != null && type == null)
 					throw new ActivityNotFoundException ("Unable to find explicit activity class " + intent.Component.FlattenToString ());
-				RecordExternal (intent);
+				var photo = intent.Action == Provider.MediaStore.ActionImageCapture ? intent.GetParcelableExtra (Provider.MediaStore.ExtraOutput) as Net.Uri : null;
+				if (photo == null)
+					RecordExternal (intent);
 				if (requestCode >= 0 && source is Activity caller)
 					UiLoop.Post (() => {
+						var result = photo != null && TakePicture (caller, photo) ? Result.Ok : Result.Canceled;
 						if (!caller.IsDestroyed)
-							caller.PendingResults.Add ((requestCode, Result.Canceled, null, resultTarget));
+							caller.PendingResults.Add ((requestCode, result, null, resultTarget));
 						if (caller == Current)
 							DeliverResults (caller);
 					});
@@ -211,6 +214,20 @@ namespace Android.App
 			var target = intent.ChooserTarget ?? intent;
 			Console.WriteLine ("[device] no app here handles " + target);
 			RaiseChanged ();
+		}
+
+		/// <summary>
+		/// The phone's camera app, asked for a picture with an output address: what it sees is a small plain image, which
+		/// it writes there as a PNG; answers whether it could.
+		/// </summary>
+		static bool TakePicture (Context context, Net.Uri output)
+		{
+			try {
+				using (var stream = context.ContentResolver.OpenOutputStream (output))
+					return Graphics.Bitmap.CreateBitmap (640, 480, Graphics.Bitmap.Config.Argb8888).Compress (Graphics.Bitmap.CompressFormat.Png, 100, stream);
+			} catch (Exception e) when (e is System.IO.IOException || e is UnauthorizedAccessException || e is Java.IO.IOException) {
+				return false;
+			}
 		}
 
 		internal static void RecordService (Intent service)

@@ -820,7 +820,7 @@ namespace Android.Content
 		}
 	}
 
-	/// <summary>The content providers of other apps; this device has none.</summary>
+	/// <summary>The content providers: the app's own FileProvider opens its files; this device has no other.</summary>
 	[Register ("android/content/ContentResolver", DoNotGenerateAcw = true)]
 	public partial class ContentResolver : Java.Lang.Object
 	{
@@ -832,7 +832,7 @@ namespace Android.Content
 
 		public Stream OpenInputStream (Android.Net.Uri uri)
 		{
-			var path = uri?.Path;
+			var path = AndroidX.Core.Content.FileProvider.FileOf (uri) ?? uri?.Path;
 			if (path == null || !File.Exists (path))
 				throw new Java.IO.FileNotFoundException (uri?.ToString ());
 			return File.OpenRead (path);
@@ -840,7 +840,7 @@ namespace Android.Content
 
 		public Stream OpenOutputStream (Android.Net.Uri uri)
 		{
-			var path = uri?.Path;
+			var path = AndroidX.Core.Content.FileProvider.FileOf (uri) ?? uri?.Path;
 			if (path == null)
 				throw new Java.IO.FileNotFoundException (uri?.ToString ());
 			return File.Create (path);

@@ -7,7 +7,7 @@ namespace Android.Net
 {
 	/// <summary>A URI kept as its text, with the parts System.Uri reads from it.</summary>
 	[Register ("android/net/Uri", DoNotGenerateAcw = true)]
-	public abstract partial class Uri : Java.Lang.Object
+	public abstract partial class Uri : Java.Lang.Object, Android.OS.IParcelable
 	{
 		protected Uri ()
 		{

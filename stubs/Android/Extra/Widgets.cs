@@ -160,5 +160,9 @@ namespace AndroidX.Core.Content
 	{
 		public static Android.Net.Uri GetUriForFile (Android.Content.Context context, string authority, Java.IO.File file)
 			=> Android.Net.Uri.Parse ("content://" + authority + "/files" + file.AbsolutePath);
+
+		/// <summary>The file behind an address that GetUriForFile made, or null for another address.</summary>
+		internal static string FileOf (Android.Net.Uri uri)
+			=> uri?.Scheme == "content" && uri.Path.StartsWith ("/files/", StringComparison.Ordinal) ? uri.Path.Substring ("/files".Length) : null;
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Android platform (Mono.Android): Android.Provider, the names of the system settings and of the
-// settings screens. The device's id (Settings.Secure.AndroidId) is one fixed value for this machine.
+// settings screens, and the camera app's picture request. The device's id (Settings.Secure.AndroidId) is one fixed
+// value for this machine.
 
 using System;
 using System.Security.Cryptography;
@@ -46,5 +47,17 @@ namespace Android.Provider
 				return Convert.ToHexString (hash, 0, 8).ToLowerInvariant ();
 			}
 		}
+	}
+
+	/// <summary>The media store's names: the camera app's picture request and the address it writes the picture to.</summary>
+	[Register ("android/provider/MediaStore", DoNotGenerateAcw = true)]
+	public sealed partial class MediaStore : Java.Lang.Object
+	{
+		MediaStore ()
+		{
+		}
+
+		public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
+		public const string ExtraOutput = "output";
 	}
 }

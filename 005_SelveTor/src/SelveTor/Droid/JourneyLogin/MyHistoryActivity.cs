@@ -11,8 +11,12 @@ using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
 using Library.SelveTor.Shared.Encryption;
 using Library.SelveTor.Shared.Helper;
+using Library.SelveTor.Shared.SqlLite;
+using Library.SelveTor.Shared.Torvarel;
 using SelveTor.Droid.Base;
+using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Dialogs;
+using SelveTor.Droid.Enums;
 using SelveTor.Droid.General;
 using SelveTor.Droid.HelperGeneral;
 using SelveTor.Droid.HelperUI;
@@ -24,6 +28,8 @@ namespace SelveTor.Droid.JourneyLogin
     /// <summary>
     /// The signed-in user's sending history. Each transaction's buttons (labels, QR codes, proof
     /// of posting, collections) are the adapter's; the answers of its requests come back here.
+    /// Its second tab lists the paper postage receipts kept on the device (SqlMyProofsOfPosting),
+    /// with the way to add one.
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class MyHistoryActivity : BaseActivity,
@@ -33,6 +39,9 @@ namespace SelveTor.Droid.JourneyLogin
         INetworkAndHttpClient<ConsumerCollectionsCancelResponseModel>
     {
         private OrderHistoryAdapter adapter;
+        private PostageReceiptsAdapter receiptsAdapter;
+        private ButtonTab tabOrderHistory;
+        private ButtonTab tabPostageReceipts;
 
         public override TorvarelViewType ViewToTrackOnRender => TorvarelViewType.PurchaseHistory;
 
@@ -48,12 +57,57 @@ namespace SelveTor.Droid.JourneyLogin
             var recyclerView = FindViewById<RecyclerView>(Resource.Id.recycler_view);
             recyclerView.SetLayoutManager(new LinearLayoutManager(this));
             recyclerView.SetAdapter(adapter);
+
+            receiptsAdapter = new PostageReceiptsAdapter(this);
+            var receiptsView = FindViewById<RecyclerView>(Resource.Id.recycler_view_receipts);
+            receiptsView.SetLayoutManager(new LinearLayoutManager(this));
+            receiptsView.SetAdapter(receiptsAdapter);
+
+            var addReceipt = FindViewById<ButtonPrimary>(Resource.Id.btn_add_receipt);
+            addReceipt.Text = StringResource.add_a_new_postage_receipt;
+            addReceipt.Click += (s, e) =>
+            {
+                TorvarelHelper.TrackEvent(Application, TorvarelViewType.MyProofsOfPosting.AddANewPostageReceipt);
+                TransitionHelper.StartActivity<PostageReceiptsAddActivity>(this, animType: TransitionAnimationType.SlideLeftRight);
+            };
+
+            tabOrderHistory = FindViewById<ButtonTab>(Resource.Id.btn_tab_order_history);
+            tabOrderHistory.Text = StringResource.order_history;
+            tabOrderHistory.SetRoundedCorners(ButtonTabType.Left, ButtonTabColor.Grey);
+            tabOrderHistory.Click += (s, e) =>
+            {
+                TorvarelHelper.TrackEvent(Application, TorvarelViewType.PurchaseHistory.TogglePurchaseHistoryEvent);
+                ShowReceipts(false);
+            };
+
+            tabPostageReceipts = FindViewById<ButtonTab>(Resource.Id.btn_tab_postage_receipts);
+            tabPostageReceipts.Text = StringResource.postage_receipts;
+            tabPostageReceipts.SetRoundedCorners(ButtonTabType.Right, ButtonTabColor.Grey);
+            tabPostageReceipts.Click += (s, e) =>
+            {
+                TorvarelHelper.TrackEvent(Application, TorvarelViewType.PurchaseHistory.TogglePaperReceiptsEvent);
+                ShowReceipts(true);
+                TorvarelHelper.TrackView(Application, TorvarelViewType.MyProofsOfPosting);
+            };
+            ShowReceipts(false);
         }
 
         protected override async void OnResume()
         {
             base.OnResume();
+            receiptsAdapter.UpdateList(new SqlMyProofsOfPosting().GetItemsOrdered(this));
             await LoadHistoryAsync();
+        }
+
+        /// <summary>
+        /// Shows the paper postage receipts, or the orders.
+        /// </summary>
+        private void ShowReceipts(bool receipts)
+        {
+            tabOrderHistory.UpdateSelectedMode(!receipts);
+            tabPostageReceipts.UpdateSelectedMode(receipts);
+            FindViewById(Resource.Id.recycler_view).Visibility = receipts ? ViewStates.Gone : ViewStates.Visible;
+            FindViewById(Resource.Id.ll_postage_receipts).Visibility = receipts ? ViewStates.Visible : ViewStates.Gone;
         }
 
         private async Task LoadHistoryAsync()
