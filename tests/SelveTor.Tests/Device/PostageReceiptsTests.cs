@@ -5,17 +5,13 @@ namespace SelveTor.Tests.Device
     /// <summary>
     /// Paper postage receipts in the sending history, typed on the device with README's seed, as a signed-in user.
     /// </summary>
-    public class PostageReceiptsTests : IDisposable
+    public class PostageReceiptsTests : DeviceTest
     {
-        private readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void AReceiptPhotographedAndNamedIsListedRenamedAndDeleted()
         {
-            var commands = new List<string>
+            var commands = new List<string>(AliceHome)
             {
-                "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_log_in", "click button1",
-                "type et_email alice@example.com", "type et_password Parcel2026!", "click btn_log_in", "click btn_not_now",
                 "click footer_more", "click LinearLayoutMyPostageReceipts", "click btn_tab_postage_receipts",
                 "click btn_add_receipt", "click btn_save", "screen"
             };
@@ -28,7 +24,7 @@ namespace SelveTor.Tests.Device
             var opened = commands.Count;
             commands.AddRange(new[] { "click btn_delete", "click button1", "screen" });
 
-            var answers = DeviceProgram.Run(deviceDirectory, commands.ToArray());
+            var answers = Run(commands.ToArray());
 
             Assert.Contains("Give this receipt a meaningful name", answers[emptyName]);
             Assert.Contains("#textviewPaperReceiptName \"Parcel to Ben\"", answers[listed]);
@@ -39,17 +35,6 @@ namespace SelveTor.Tests.Device
             Assert.Contains("activity MyHistoryActivity", answers[commands.Count]);
             Assert.DoesNotContain("paper_receipt_item_Root", answers[commands.Count]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                Directory.Delete(deviceDirectory, true);
-            }
-            catch (DirectoryNotFoundException)
-            {
-            }
         }
     }
 }
