@@ -23,6 +23,11 @@ namespace Android.App
 		static readonly List<Toast> toasts = new List<Toast> ();
 		static readonly List<Intent> externalIntents = new List<Intent> ();
 		static int startedCount;
+		// A finger taps the view it tapped last only after reading the screen: the app's single-click views ignore a
+		// second tap within a second, measured by a timer that a busy phone fires late.
+		static readonly TimeSpan sameViewTapPause = TimeSpan.FromSeconds (2);
+		static View lastTapped;
+		static DateTime lastTapTime;
 
 		/// <summary>Raised after the stack, the showing dialogs or the toasts changed.</summary>
 		public static event EventHandler Changed;
@@ -137,12 +142,18 @@ namespace Android.App
 		/// <summary>
 		/// What a tap on the view does: touch down and up through the activity's DispatchTouchEvent (touch listeners
 		/// first, then the view's OnTouchEvent, which clicks a clickable view). A view that is not shown or not enabled
-		/// takes no tap; answers whether the view was tapped.
+		/// takes no tap; answers whether the view was tapped. The view tapped last is tapped again after a pause.
 		/// </summary>
 		public static bool Tap (View view)
 		{
 			if (view == null || !view.IsShown)
 				return false;
+			while (view == lastTapped && DateTime.UtcNow < lastTapTime + sameViewTapPause) {
+				UiLoop.RunPending ();
+				System.Threading.Thread.Sleep (20);
+			}
+			lastTapped = view;
+			lastTapTime = DateTime.UtcNow;
 			var time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds ();
 			var down = MotionEvent.Obtain (time, time, MotionEventActions.Down, view.Width / 2f, view.Height / 2f, MetaKeyStates.None);
 			var up = MotionEvent.Obtain (time, time + 50, MotionEventActions.Up, view.Width / 2f, view.Height / 2f, MetaKeyStates.None);
