@@ -1178,13 +1178,14 @@ namespace AndroidX.Fragment.App
 			manager.BeginTransaction ().Add (this, tag).CommitNow ();
 		}
 
-		public virtual void Dismiss () => DismissInternal (false);
+		public virtual void Dismiss () => DismissInternal (false, false);
 
-		public virtual void DismissAllowingStateLoss () => DismissInternal (true);
+		public virtual void DismissAllowingStateLoss () => DismissInternal (true, false);
 
-		public virtual void DismissNow () => DismissInternal (false);
+		public virtual void DismissNow () => DismissInternal (false, false);
 
-		void DismissInternal (bool allowStateLoss)
+		/// <summary>Closes the dialog; when the app closes it (not the dialog itself), OnDismiss is called as on a phone.</summary>
+		void DismissInternal (bool allowStateLoss, bool fromOnDismiss)
 		{
 			if (dismissed)
 				return;
@@ -1193,6 +1194,8 @@ namespace AndroidX.Fragment.App
 			if (dialog != null) {
 				dialog.SetOnDismissListener (null);
 				dialog.Dismiss ();
+				if (!fromOnDismiss)
+					OnDismiss (dialog);
 			}
 			viewDestroyed = true;
 			if (Manager != null && Manager.Contains (this))
@@ -1206,7 +1209,7 @@ namespace AndroidX.Fragment.App
 		public virtual void OnDismiss (IDialogInterface dialog)
 		{
 			if (!viewDestroyed)
-				DismissInternal (true);
+				DismissInternal (true, true);
 		}
 
 		public override LayoutInflater OnGetLayoutInflater (Bundle savedInstanceState)

@@ -1,6 +1,6 @@
 // Stand-in for the phone: the device that runs the app SelveTor.Droid on the Android stand-in. It starts the app's
 // Application and its launcher activity, then reads typed commands from standard input, one a line (screen, click,
-// type, check, row, web, link, finger, scan, push, location, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
+// type, check, row, web, link, finger, scan, push, location, ar, back, help, quit), does them as the user's hand would, runs the UI loop until it is idle and
 // prints what happened, each answer followed by a blank line. With --server-data it first starts the stand-in for the
 // app's servers (stubs/Server) in its own process and points the app at it.
 using System;
@@ -29,10 +29,11 @@ namespace SelveTor.Device
         private const string DeviceDirVariable = "SELVETOR_DEVICE_DIR";
 
         private const string Usage =
-            "SelveTor.Device [--device-dir DIR] [--server-data FILE] [--store-version-code N]\n" +
+            "SelveTor.Device [--device-dir DIR] [--server-data FILE] [--store-version-code N] [--no-ar]\n" +
             "  --device-dir DIR     keep the device's data (preferences, databases, cache) in DIR; a new folder is a fresh device\n" +
             "  --server-data FILE   start the app's servers (stubs/Server) on this machine with the seed FILE, and point the app at them\n" +
-            "  --store-version-code N  the app store offers version code N of the app (an update when N is above the app's own)";
+            "  --store-version-code N  the app store offers version code N of the app (an update when N is above the app's own)\n" +
+            "  --no-ar              the phone has no AR (ARCore is not installed)";
 
         private const string Commands =
             "screen            the views showing: the activity's, then each dialog's on top, the last toast and snackbar\n" +
@@ -49,6 +50,7 @@ namespace SelveTor.Device
             "push TEXT         a push message whose data is TEXT comes to the app (screen lists the notifications showing;\n" +
             "                  row notifications N taps notification N)\n" +
             "location LAT LNG  location is on and the phone is at that latitude and longitude (decimal degrees)\n" +
+            "ar aim X Y Z      the AR camera, 1.3 m above the floor's middle (0 0 0), points its centre at X Y Z (metres, y up)\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -79,6 +81,10 @@ namespace SelveTor.Device
                 {
                     AppUpdateManagerFactory.StoreVersionCode = storeVersionCode;
                     i++;
+                }
+                else if (args[i] == "--no-ar")
+                {
+                    Google.AR.Core.ArWorld.Available = false;
                 }
                 else if (args[i] == "--help" || args[i] == "-h")
                 {
@@ -251,6 +257,9 @@ namespace SelveTor.Device
                     break;
                 case "location":
                     SetLocation(id, rest.Trim());
+                    break;
+                case "ar":
+                    Ar(id, rest.Trim());
                     break;
                 case "back":
                     Console.WriteLine(ActivityStack.Back() ? "pressed Back" : "nothing is showing to go back from");
@@ -703,6 +712,26 @@ namespace SelveTor.Device
             Android.Locations.LocationManager.DeviceLocationEnabled = true;
             Android.Locations.LocationManager.DeviceLocation = new Android.Locations.Location(Android.Locations.LocationManager.GpsProvider) { Latitude = lat, Longitude = lng, Accuracy = 5 };
             Console.WriteLine("the phone is at " + lat.ToString(culture) + ", " + lng.ToString(culture) + " with location on");
+        }
+
+        /// <summary>The AR camera is aimed at a point: the AR scenes showing get a new frame.</summary>
+        private static void Ar(string what, string point)
+        {
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            var values = point.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                .Select(v => float.TryParse(v, System.Globalization.NumberStyles.Float, culture, out var f) ? f : float.NaN).ToArray();
+            if (what != "aim" || values.Length != 3 || values.Any(float.IsNaN))
+            {
+                Console.WriteLine("ar needs aim and a point in metres, e.g. ar aim 0.2 0 -0.8");
+                return;
+            }
+            if (!Google.AR.Core.ArWorld.Available)
+            {
+                Console.WriteLine("this phone has no AR camera");
+                return;
+            }
+            Google.AR.Core.ArWorld.AimAt(values[0], values[1], values[2]);
+            Console.WriteLine("the AR camera points at " + string.Join(" ", values.Select(v => v.ToString(culture))));
         }
 
         /// <summary>

@@ -217,6 +217,10 @@ namespace AndroidX.ViewPager.Widget
 		{
 		}
 
+		internal TextView PrevText => prevText;
+
+		internal TextView NextText => nextText;
+
 		internal void UpdateText (int currentItem, PagerAdapter adapter)
 		{
 			int count = adapter?.Count ?? 0;
@@ -226,18 +230,26 @@ namespace AndroidX.ViewPager.Widget
 		}
 	}
 
-	/// <summary>A title strip that also marks the current page's tab with an indicator colour.</summary>
+	/// <summary>A title strip that also marks the current page's tab with an indicator colour; a tap on the page before's or after's tab turns its pager to that page.</summary>
 	[Register ("androidx/viewpager/widget/PagerTabStrip", DoNotGenerateAcw = true)]
 	public partial class PagerTabStrip : PagerTitleStrip
 	{
 		public PagerTabStrip (Context context)
-			: base (context)
+			: this (context, null)
 		{
 		}
 
 		public PagerTabStrip (Context context, IAttributeSet attrs)
 			: base (context, attrs)
 		{
+			PrevText.Click += (sender, e) => Turn (-1);
+			NextText.Click += (sender, e) => Turn (1);
+		}
+
+		void Turn (int by)
+		{
+			if (Parent is ViewPager pager)
+				pager.CurrentItem = pager.CurrentItem + by;
 		}
 
 		protected PagerTabStrip (IntPtr javaReference, JniHandleOwnership transfer)

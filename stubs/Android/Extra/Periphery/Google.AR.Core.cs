@@ -1,6 +1,9 @@
-// Stand-in for the Android platform (ARCore binding): Google.AR.Core. This device cannot do AR: ARCore reports the
-// device as not capable, and a session cannot be made (ARCore is not installed). The types the app uses exist with
-// their plain behaviour: poses, configurations and hit results keep what they are given.
+// Stand-in for the Android platform (ARCore binding): Google.AR.Core. The device has AR unless ArWorld.Available is off
+// (the device's --no-ar): then ARCore reports the device as not capable and a session cannot be made (ARCore is not
+// installed). With AR, the camera stands 1.3 m above a floor of 4 m by 4 m around the origin and its centre points
+// where ArWorld.AimAt says (the device's ar aim); a session's frames track the camera, the floor is found once plane
+// finding is on, and a hit test meets the floor where the camera's centre line does. Poses, configurations and hit
+// results keep what they are given.
 
 using System;
 using System.Collections.Generic;
@@ -23,8 +26,8 @@ namespace Google.AR.Core
 
 		public static ArCoreApk Instance => instance;
 
-		/// <summary>This device is not capable of AR.</summary>
-		public virtual Availability CheckAvailability (Context context) => Availability.UnsupportedDeviceNotCapable;
+		/// <summary>Installed on a device with AR, else not capable.</summary>
+		public virtual Availability CheckAvailability (Context context) => ArWorld.Available ? Availability.SupportedInstalled : Availability.UnsupportedDeviceNotCapable;
 
 		[Register ("com/google/ar/core/ArCoreApk$Availability", DoNotGenerateAcw = true)]
 		public sealed partial class Availability : Java.Lang.Enum
@@ -59,6 +62,35 @@ namespace Google.AR.Core
 			public static Availability SupportedApkTooOld { get; } = new Availability ("SUPPORTED_APK_TOO_OLD", true, false, false, false);
 			public static Availability SupportedInstalled { get; } = new Availability ("SUPPORTED_INSTALLED", true, false, false, false);
 		}
+	}
+
+	/// <summary>What the device's AR camera sees: whether there is AR, the floor, and the point the camera's centre is aimed at.</summary>
+	public static class ArWorld
+	{
+		/// <summary>The camera's height above the floor, in metres; it stands over the origin.</summary>
+		public const float CameraHeight = 1.3f;
+
+		static float [] aim = { 0, CameraHeight, -1 };
+
+		/// <summary>Whether the device has AR (ARCore installed on a capable device).</summary>
+		public static bool Available { get; set; } = true;
+
+		/// <summary>The point, in metres (y up, the floor at 0), that the centre of the camera is aimed at: at first straight ahead, level.</summary>
+		public static float [] Aim => (float []) aim.Clone ();
+
+		/// <summary>Raised when the camera is aimed elsewhere, so the scenes showing get a new frame.</summary>
+		public static event Action Changed;
+
+		public static void AimAt (float x, float y, float z)
+		{
+			aim = new [] { x, y, z };
+			Changed?.Invoke ();
+		}
+
+		internal static void Change () => Changed?.Invoke ();
+
+		/// <summary>The floor: a horizontal plane at height 0, 4 m by 4 m around the origin.</summary>
+		internal static Plane Floor { get; } = new Plane (Plane.Type.HorizontalUpwardFacing, Pose.Identity, 4, 4);
 	}
 
 	/// <summary>Whether something is tracked by AR.</summary>
@@ -234,7 +266,7 @@ namespace Google.AR.Core
 
 		public Camera Camera { get; }
 
-		/// <summary>What a ray through the screen point hits, nearest first.</summary>
+		/// <summary>What a ray through the screen point hits, nearest first: the line through the camera's centre, as the app's points are its centre.</summary>
 		public IList<HitResult> HitTest (float xPx, float yPx) => new List<HitResult> (hits);
 	}
 
@@ -391,19 +423,82 @@ namespace Google.AR.Core
 		}
 	}
 
-	/// <summary>An AR session. ARCore is not installed on this device, so none can be made.</summary>
+	/// <summary>An AR session over the device's camera. Without AR on the device none can be made.</summary>
 	[Register ("com/google/ar/core/Session", DoNotGenerateAcw = true)]
 	public partial class Session : Java.Lang.Object
 	{
 		Config config;
 		bool closed;
+		bool floorFound;
 
-		/// <summary>Throws UnavailableArcoreNotInstalledException: ARCore is not installed here.</summary>
+		/// <summary>Throws UnavailableArcoreNotInstalledException where the device has no AR.</summary>
 		public Session (Context context)
 		{
 			if (context == null)
 				throw new ArgumentNullException (nameof (context));
-			throw new UnavailableArcoreNotInstalledException ();
+			if (!ArWorld.Available)
+				throw new UnavailableArcoreNotInstalledException ();
+		}
+
+		internal bool Resumed { get; private set; }
+
+		/// <summary>
+		/// The frame of this moment: the camera tracking at its place, aimed where ArWorld says; once plane finding is on
+		/// the floor is found, and the camera's centre line hits it where the line goes down to it.
+		/// </summary>
+		internal Frame Update ()
+		{
+			var aim = ArWorld.Aim;
+			float dx = aim [0], dy = aim [1] - ArWorld.CameraHeight, dz = aim [2];
+			var length = (float) Math.Sqrt (dx * dx + dy * dy + dz * dz);
+			if (length > 0) {
+				dx /= length;
+				dy /= length;
+				dz /= length;
+			}
+			var camera = new Camera (TrackingState.Tracking, new Pose (new [] { 0, ArWorld.CameraHeight, 0 }, LookRotation (dx, dy, dz)));
+			var hits = new List<HitResult> ();
+			var planeFinding = (config ?? new Config (this)).PlaneFinding;
+			if (planeFinding != Config.PlaneFindingMode.Disabled && planeFinding != Config.PlaneFindingMode.Vertical)
+				floorFound = true;
+			if (floorFound && dy < 0) {
+				var t = ArWorld.CameraHeight / -dy;
+				hits.Add (new HitResult (new Pose (new [] { dx * t, 0, dz * t }, null), ArWorld.Floor, t));
+			}
+			return new Frame (camera, hits);
+		}
+
+		/// <summary>The rotation that turns the camera's forward (-z) to the direction, keeping y up.</summary>
+		static float [] LookRotation (float fx, float fy, float fz)
+		{
+			// The camera's axes: back = -forward, right = up x back, up = back x right.
+			float bx = -fx, by = -fy, bz = -fz;
+			float rx = bz, ry = 0, rz = -bx;
+			var rl = (float) Math.Sqrt (rx * rx + rz * rz);
+			if (rl < 1e-6f) {
+				rx = 1;
+				rz = 0;
+			} else {
+				rx /= rl;
+				rz /= rl;
+			}
+			float ux = by * rz - bz * ry, uy = bz * rx - bx * rz, uz = bx * ry - by * rx;
+			float m00 = rx, m01 = ux, m02 = bx, m10 = ry, m11 = uy, m12 = by, m20 = rz, m21 = uz, m22 = bz;
+			float trace = m00 + m11 + m22;
+			if (trace > 0) {
+				var s = (float) Math.Sqrt (trace + 1) * 2;
+				return new [] { (m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s };
+			}
+			if (m00 > m11 && m00 > m22) {
+				var s = (float) Math.Sqrt (1 + m00 - m11 - m22) * 2;
+				return new [] { 0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s };
+			}
+			if (m11 > m22) {
+				var s = (float) Math.Sqrt (1 + m11 - m00 - m22) * 2;
+				return new [] { (m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s };
+			}
+			var s2 = (float) Math.Sqrt (1 + m22 - m00 - m11) * 2;
+			return new [] { (m02 + m20) / s2, (m12 + m21) / s2, 0.25f * s2, (m10 - m01) / s2 };
 		}
 
 		/// <summary>A copy of the configuration in use.</summary>
@@ -414,18 +509,22 @@ namespace Google.AR.Core
 			if (closed)
 				throw new Java.Lang.IllegalStateException ("Session is closed");
 			this.config = new Config (config ?? throw new ArgumentNullException (nameof (config)));
+			ArWorld.Change ();
 		}
 
 		public void Resume ()
 		{
 			if (closed)
 				throw new Java.Lang.IllegalStateException ("Session is closed");
+			Resumed = true;
 		}
 
-		public void Pause ()
+		public void Pause () => Resumed = false;
+
+		public void Close ()
 		{
+			closed = true;
+			Resumed = false;
 		}
-
-		public void Close () => closed = true;
 	}
 }

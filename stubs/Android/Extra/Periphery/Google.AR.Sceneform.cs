@@ -1,7 +1,8 @@
 // Stand-in for the Android platform (Sceneform binding): Google.AR.Sceneform, the scene graph. Nodes keep their place,
 // rotation and scale relative to their parent, and their world values are worked out for real; rays hit the boxes of
-// their renderables. Nothing is rendered and, with no AR on this device, the scene gets no camera frames, so its
-// update listeners are not called.
+// their renderables. Nothing is rendered. An AR scene view with a resumed session gets a camera frame whenever what the
+// camera sees may have changed (the view resumed, the session configured, the camera aimed elsewhere, a touch): the
+// scene's camera takes the AR camera's pose, and the scene's nodes and update listeners are updated with the frame.
 
 using System;
 using System.Collections.Generic;
@@ -349,6 +350,15 @@ namespace Google.AR.Sceneform
 
 		public void RemoveOnUpdateListener (IOnUpdateListener onUpdateListener) => updateListeners.Remove (onUpdateListener);
 
+		/// <summary>A frame: each active node is updated, then each update listener.</summary>
+		internal void DispatchUpdate (FrameTime frameTime)
+		{
+			foreach (var node in Descendants ().Where (n => n.IsActive).ToList ())
+				node.DispatchUpdate (frameTime);
+			foreach (var listener in updateListeners.ToList ())
+				listener.OnUpdate (frameTime);
+		}
+
 		/// <summary>The nearest active node whose collision box the ray meets; an empty result when none is met.</summary>
 		public HitTestResult HitTest (Ray ray)
 		{
@@ -421,41 +431,103 @@ namespace Google.AR.Sceneform
 		public override bool OnTouchEvent (MotionEvent e) => Scene.DispatchTouchEvent (e) || base.OnTouchEvent (e);
 	}
 
-	/// <summary>A scene view over the AR camera. With no AR session on this device there are no frames: ArFrame is null.</summary>
+	/// <summary>A scene view over the AR camera: while resumed with a session it gets the camera's frames; else ArFrame is null.</summary>
 	[Register ("com/google/ar/sceneform/ArSceneView", DoNotGenerateAcw = true)]
 	public partial class ArSceneView : SceneView
 	{
+		static readonly List<WeakReference<ArSceneView>> views = new List<WeakReference<ArSceneView>> ();
+		static readonly DateTime started = DateTime.UtcNow;
+		Frame frame;
+		DateTime lastFrame = DateTime.UtcNow;
+		bool framePosted;
+
+		static ArSceneView ()
+		{
+			ArWorld.Changed += () => {
+				lock (views) {
+					views.RemoveAll (v => !v.TryGetTarget (out _));
+					foreach (var reference in views)
+						if (reference.TryGetTarget (out var view))
+							view.PostFrame ();
+				}
+			};
+		}
+
 		public ArSceneView (Context context)
 			: base (context)
 		{
+			Register ();
 		}
 
 		public ArSceneView (Context context, IAttributeSet attrs)
 			: base (context, attrs)
 		{
+			Register ();
 		}
 
 		protected ArSceneView (IntPtr javaReference, JniHandleOwnership transfer)
 			: base (javaReference, transfer)
 		{
+			Register ();
+		}
+
+		void Register ()
+		{
+			lock (views)
+				views.Add (new WeakReference<ArSceneView> (this));
+		}
+
+		/// <summary>The next frame comes on the UI thread, once for any number of changes before it.</summary>
+		void PostFrame ()
+		{
+			if (framePosted || Session == null || Paused || Destroyed)
+				return;
+			framePosted = true;
+			new global::Android.OS.Handler (global::Android.OS.Looper.MainLooper).Post (NextFrame);
+		}
+
+		void NextFrame ()
+		{
+			framePosted = false;
+			if (Session == null || !Session.Resumed || Paused || Destroyed)
+				return;
+			frame = Session.Update ();
+			var pose = frame.Camera.Pose;
+			Scene.Camera.WorldPosition = new Vector3 (pose.Tx (), pose.Ty (), pose.Tz ());
+			Scene.Camera.WorldRotation = new Quaternion (pose.Qx (), pose.Qy (), pose.Qz (), pose.Qw ());
+			var now = DateTime.UtcNow;
+			var frameTime = new FrameTime ((float) (now - lastFrame).TotalSeconds, (float) (now - started).TotalSeconds);
+			lastFrame = now;
+			Scene.DispatchUpdate (frameTime);
 		}
 
 		public Session Session { get; private set; }
 
+		/// <summary>Sets the view's session up; a view that has one already keeps it (the second is ignored, with a warning).</summary>
 		public void SetupSession (Session session)
 		{
-			if (Session != null)
-				throw new Java.Lang.IllegalStateException ("ArSceneView already has a session.");
+			if (Session != null) {
+				global::Android.Util.Log.Warn ("ArSceneView", "The session has already been setup, cannot set it up again.");
+				return;
+			}
 			Session = session ?? throw new ArgumentNullException (nameof (session));
 		}
 
 		/// <summary>The latest AR frame; none arrive without AR.</summary>
-		public Frame ArFrame => null;
+		public Frame ArFrame => frame;
 
 		public override void Resume ()
 		{
 			Session?.Resume ();
 			base.Resume ();
+			PostFrame ();
+		}
+
+		public override bool OnTouchEvent (MotionEvent e)
+		{
+			var handled = base.OnTouchEvent (e);
+			PostFrame ();
+			return handled;
 		}
 
 		public override void Pause ()

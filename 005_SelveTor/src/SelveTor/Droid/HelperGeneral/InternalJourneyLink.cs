@@ -183,7 +183,8 @@ internal static class InternalJourneyLink
                 case JourneyType.ARParcelSizer:
                     return () =>
                     {
-                        // This case opens no screen; it only records the event.
+                        TransitionHelper.StartActivity<ArMeasureActivity>(context, viewType, TransitionAnimationType.None);
+
                         if (!string.IsNullOrWhiteSpace(torvarelDesc))
                         {
                             TorvarelCall(context, torvarelDesc, TorvarelViewType.ArParcelSizer);
