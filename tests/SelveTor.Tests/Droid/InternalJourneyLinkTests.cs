@@ -16,6 +16,7 @@ using SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews;
 using SelveTor.Droid.JourneyMyAccount;
 using SelveTor.Droid.JourneyPayAFee;
 using SelveTor.Droid.JourneyRedelivery;
+using SelveTor.Droid.JourneySendAnItem;
 using SelveTor.Droid.JourneyServicesNearYou;
 using SelveTor.Tests.Library;
 using Torvarel;
@@ -105,6 +106,7 @@ namespace SelveTor.Tests.Droid
         [InlineData(JourneyType.TrackAnItem, null, FooterViewType.TrackAnItem)]
         [InlineData(JourneyType.ECommerceRedelivery, typeof(RedeliveryActivity), FooterViewType.TrackAnItem)]
         [InlineData(JourneyType.HybridSendAnItem, typeof(SendItemHybridActivity), FooterViewType.Home)]
+        [InlineData(JourneyType.ARParcelSizer, typeof(ArMeasureActivity), FooterViewType.TrackAnItem)]
         [InlineData(JourneyType.HybridOtherServices, typeof(OtherServicesActivity), FooterViewType.More)]
         [InlineData(JourneyType.CounterfeitStampScanner, typeof(CounterfeitStampScannerActivity), FooterViewType.Home)]
         public void SignedInUserIsTakenToTheJourneysScreenWhenTheActionRuns(JourneyType journey, Type screenType, FooterViewType footer)
@@ -194,7 +196,7 @@ namespace SelveTor.Tests.Droid
 
             CreateAction(JourneyType.ARParcelSizer, torvarelDesc: "Measure\r\nyour parcel")();
 
-            Assert.Empty(screen.Started);
+            Assert.Equal(typeof(ArMeasureActivity).FullName, OnlyStarted().Component.ClassName);
             var recorded = Assert.Single(events.Skip(before));
             Assert.EndsWith("Click 'Measure your parcel'", (string)recorded.Data["eventName"]);
 
@@ -202,7 +204,7 @@ namespace SelveTor.Tests.Droid
             CreateAction(JourneyType.ManageAddress, torvarelDesc: "Addresses")();
 
             Assert.Equal(before + 1, events.Count);
-            Assert.Single(screen.Started);
+            Assert.Equal(3, screen.Started.Count);
         }
     }
 }

@@ -42,8 +42,16 @@ namespace SelveTor.Tests.Library
             var manager = new AdvertCardManager();
             await manager.InitAsync(LocalAdverts(Advert(1, "stale")));
 
-            // This device has no AR, so the parcel sizer card is left out.
-            await manager.InitAsync(LocalAdverts(Advert(5, "tracking"), Advert(1, "send"), Advert(2, "parcel_sizer_home")));
+            // A phone without AR leaves the parcel sizer card out.
+            Google.AR.Core.ArWorld.Available = false;
+            try
+            {
+                await manager.InitAsync(LocalAdverts(Advert(5, "tracking"), Advert(1, "send"), Advert(2, "parcel_sizer_home")));
+            }
+            finally
+            {
+                Google.AR.Core.ArWorld.Available = true;
+            }
 
             WithDeliveryPreferencesShown(true, () =>
             {
@@ -51,6 +59,9 @@ namespace SelveTor.Tests.Library
                 Assert.Equal(new[] { "send", "tracking" }, adverts.Select(x => x.Description));
                 Assert.Equal(new[] { 1, 2 }, adverts.Select(x => x.Position));
             });
+
+            await manager.InitAsync(LocalAdverts(Advert(5, "tracking"), Advert(2, "parcel_sizer_home")));
+            WithDeliveryPreferencesShown(true, () => Assert.Equal(new[] { "parcel_sizer_home", "tracking" }, manager.GetAdverts().Select(x => x.Description)));
         }
 
         [Fact]
