@@ -78,7 +78,7 @@ namespace Google.AR.Core
 		/// <summary>The point, in metres (y up, the floor at 0), that the centre of the camera is aimed at: at first straight ahead, level.</summary>
 		public static float [] Aim => (float []) aim.Clone ();
 
-		/// <summary>Raised when the camera is aimed elsewhere, so the scenes showing get a new frame.</summary>
+		/// <summary>Raised when what the camera sees may change (it is aimed elsewhere, a session is configured), so the scenes showing get a new frame.</summary>
 		public static event Action Changed;
 
 		public static void AimAt (float x, float y, float z)

@@ -260,7 +260,7 @@ namespace Google.AR.Sceneform
 		}
 	}
 
-	/// <summary>The scene's camera; with no AR it stays at the origin, looking forward.</summary>
+	/// <summary>The scene's camera: it takes the AR camera's pose with each frame; with no AR it stays at the origin, looking forward.</summary>
 	[Register ("com/google/ar/sceneform/Camera", DoNotGenerateAcw = true)]
 	public partial class Camera : Node
 	{
