@@ -16,6 +16,7 @@ namespace SelveTor.Server
             LoadTracking();
             LoadPlaces();
             LoadSending();
+            LoadStamps();
         }
 
         public Seed Seed { get; }

@@ -70,6 +70,7 @@ namespace SelveTor.Server
             Push.Map(app, state);
             Sending.Map(app, state);
             ProofOfPosting.Map(app, state);
+            Stamps.Map(app, state);
 
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();

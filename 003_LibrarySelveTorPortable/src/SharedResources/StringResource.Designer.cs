@@ -5537,6 +5537,12 @@ namespace Library.SelveTor.Portable.SharedResources {
             }
         }
         
+        public static string this_barcode_is_printed_postage_not_a_stamp {
+            get {
+                return ResourceManager.GetString("this_barcode_is_printed_postage_not_a_stamp", resourceCulture);
+            }
+        }
+        
         public static string this_device_cannot_handle_the_image_capture_intent {
             get {
                 return ResourceManager.GetString("this_device_cannot_handle_the_image_capture_intent", resourceCulture);
@@ -5570,6 +5576,18 @@ namespace Library.SelveTor.Portable.SharedResources {
         public static string this_service_is_not_available_for_tracking {
             get {
                 return ResourceManager.GetString("this_service_is_not_available_for_tracking", resourceCulture);
+            }
+        }
+        
+        public static string this_stamp_is_genuine {
+            get {
+                return ResourceManager.GetString("this_stamp_is_genuine", resourceCulture);
+            }
+        }
+        
+        public static string this_stamp_may_be_counterfeit {
+            get {
+                return ResourceManager.GetString("this_stamp_may_be_counterfeit", resourceCulture);
             }
         }
         

@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
@@ -76,12 +77,14 @@ namespace SelveTor.Droid.JourneyPennyBlack
         }
 
         /// <summary>
-        /// Playback needs the protected media player, which this device does not have; the video
-        /// is chosen instead.
+        /// The video plays on its own page, and its row is chosen.
         /// </summary>
         internal void GoToPlayVideo(Media media)
         {
             SetChosenMedia(media);
+            var intent = new Intent(this, typeof(PB5WebviewActivity));
+            intent.PutExtra(PB5WebviewActivity.KeyVideoUrl, media.VideoPath);
+            TransitionHelper.StartActivity(this, intent, thisViewType);
         }
 
         private void ButtonNextClick(object sender, System.EventArgs e)

@@ -15,12 +15,13 @@ namespace SelveTor.Droid.JourneyPennyBlack
     /// <summary>
     /// The shop's barcoded stamps page, or the Sunday upgrade page of the stamp scanned last, in
     /// a web view. The caller names the page with KeyWebViewClientType; links that leave the shop
-    /// open in the browser.
+    /// open in the browser. A video's address in KeyVideoUrl plays that video instead.
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class PB5WebviewActivity : PBBaseActivity
     {
         public static string KeyWebViewClientType = "key_webview_client_type";
+        public static string KeyVideoUrl = "key_video_url";
 
         public override TorvarelViewType ViewToTrackOnRender => null;
 
@@ -39,7 +40,7 @@ namespace SelveTor.Droid.JourneyPennyBlack
             webView.SetWebViewClient(new PennyBlackWebViewClient(this, loadingDialog, clientType));
 
             ShowLoadingDialog();
-            webView.LoadUrl(clientType == PennyBlackWebViewClientType.StampUpgrade ? PennyBlackUrl.GetSundayUpgradeUrl(barcodeParser) : PennyBlackUrl.GetSelveTorShopUrl());
+            webView.LoadUrl(Intent.GetStringExtra(KeyVideoUrl) ?? (clientType == PennyBlackWebViewClientType.StampUpgrade ? PennyBlackUrl.GetSundayUpgradeUrl(barcodeParser) : PennyBlackUrl.GetSelveTorShopUrl()));
         }
     }
 }

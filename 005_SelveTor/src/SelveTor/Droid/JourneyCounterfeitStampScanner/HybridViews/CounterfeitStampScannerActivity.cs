@@ -4,12 +4,15 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
+using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Interfaces;
 using Library.SelveTor.Portable.Models.Login;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel;
+using Library.SelveTor.Portable.Utils.Barcode;
 using Library.SelveTor.Shared.Encryption;
+using Library.SelveTor.Shared.SqlLite;
 using SelveTor.Droid.Activities;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.ConnectionManager;
@@ -22,7 +25,8 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
 {
     /// <summary>
     /// Checks whether a stamp is genuine: its barcode is scanned and validated. A link leads to
-    /// help about stamp fraud.
+    /// help about stamp fraud. Printed postage is told apart from a stamp without asking, and a
+    /// guest has a number of checks before being asked to log in.
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class CounterfeitStampScannerActivity : BaseActivity,
@@ -50,7 +54,15 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
 
             var scan = FindViewById<ButtonPrimary>(Resource.Id.btn_scan);
             scan.Text = StringResource.scan_a_barcode;
-            scan.Click += (s, e) => StartActivityForResult(new Intent(this, typeof(CameraBarcodeScannerActivity)), StampBarcodeRequestCode);
+            scan.Click += (s, e) =>
+            {
+                if (LoginTokenHelper.IsAnonymousUser && new SqlAnonStampValidateCounter().GetRemainingUsages() <= 0)
+                {
+                    ShowLoginRegisterDialog(StringResource.you_reached_your_daily_usage_limit, StringResource.to_get_started_youll_need_to_log_in_to_your_, () => { }, false);
+                    return;
+                }
+                StartActivityForResult(new Intent(this, typeof(CameraBarcodeScannerActivity)), StampBarcodeRequestCode);
+            };
 
             var help = FindViewById<TextviewPrimary>(Resource.Id.tv_help);
             help.Text = StringResource.help;
@@ -65,18 +77,60 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
             {
                 scannedBarcode = data.GetStringExtra("BarcodeResultString");
                 result.Text = scannedBarcode;
+
+                var printedPostage = BarcodeHelper.GetDataFrom2DBarcode(scannedBarcode);
+                if (printedPostage != null)
+                {
+                    ShowResult(StampValidateResult.PrintedStamp, printedPostage.ProductDetails.Name);
+                    return;
+                }
+
+                if (LoginTokenHelper.IsAnonymousUser)
+                {
+                    new SqlAnonStampValidateCounter().DecreaseUsageCounter();
+                }
                 await stampValidateConnectionManager.StartRequestStampValidate(scannedBarcode, true);
             }
         }
 
-        void INetworkAndHttpClient<StampValidateResponseApiModel>.Success(StampValidateResponseApiModel model)
+        private void ShowResult(StampValidateResult stampValidateResult, string detail)
         {
-            RunOnUiThread(() => TooltipDialog.Show(this, StringResource.counterfeit_stamp_scanner, scannedBarcode));
+            var title = stampValidateResult switch
+            {
+                StampValidateResult.GenuineStamp => StringResource.this_stamp_is_genuine,
+                StampValidateResult.CounterfeitStamp => StringResource.this_stamp_may_be_counterfeit,
+                StampValidateResult.PrintedStamp => StringResource.this_barcode_is_printed_postage_not_a_stamp,
+                _ => StringResource.invalid
+            };
+            var message = stampValidateResult == StampValidateResult.InvalidStampFormat || stampValidateResult == StampValidateResult.Unknown
+                ? StringResource.sorry_we_dont_recognise_that_barcode_please_ensure_you_
+                : detail;
+            result.Text = title;
+            TooltipDialog.Show(this, title, message);
         }
 
+        void INetworkAndHttpClient<StampValidateResponseApiModel>.Success(StampValidateResponseApiModel model)
+        {
+            RunOnUiThread(() => ShowResult(model.Result, scannedBarcode));
+        }
+
+        /// <summary>
+        /// A barcode the server finds in no stamp's form (code 1733) is not recognised; other
+        /// failures show their own message.
+        /// </summary>
         void INetworkAndHttpClient<StampValidateResponseApiModel>.FailedNetwork(NetworkError model)
         {
-            RunOnUiThread(() => TooltipDialog.Show(this, model?.Title ?? StringResource.invalid, model?.Message ?? StringResource.sorry_we_dont_recognise_that_barcode_please_ensure_you_));
+            RunOnUiThread(() =>
+            {
+                if (string.IsNullOrEmpty(model?.Message))
+                {
+                    ShowResult(StampValidateResult.InvalidStampFormat, null);
+                }
+                else
+                {
+                    TooltipDialog.Show(this, model.Title ?? StringResource.oops, model.Message);
+                }
+            });
         }
 
         /// <summary>

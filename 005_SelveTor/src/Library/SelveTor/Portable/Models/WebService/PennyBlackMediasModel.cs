@@ -26,5 +26,11 @@ namespace Library.SelveTor.Portable.Models.WebService
 
         [JsonProperty(PropertyName = "title")]
         public string Title { get; set; }
+
+        /// <summary>
+        /// Where the video plays, opened when its thumbnail is tapped.
+        /// </summary>
+        [JsonProperty(PropertyName = "videoPath")]
+        public string VideoPath { get; set; }
     }
 }
