@@ -335,7 +335,7 @@ namespace Android.Content.Res
 		{
 			if (!TryGetName (id, out var kind, out var name))
 				throw new Resources.NotFoundException ("Color resource ID #0x" + id.ToString ("x"));
-			var list = LoadColorStateList (name);
+			var list = LoadColorStateList (name, kind);
 			if (list != null)
 				return list;
 			var value = GetValue ("color", name);
@@ -344,9 +344,10 @@ namespace Android.Content.Res
 			return ColorStateList.ValueOf (new global::Android.Graphics.Color (ParseColor (value)));
 		}
 
-		static ColorStateList LoadColorStateList (string name)
+		/// <summary>A state list of colours in color/NAME.xml, or in the folder of the resource's own kind (a drawable's selector).</summary>
+		static ColorStateList LoadColorStateList (string name, string kind = "color")
 		{
-			var file = FindFile ("color", name);
+			var file = FindFile (kind, name);
 			if (file == null)
 				return null;
 			var document = XDocument.Load (file);

@@ -117,9 +117,12 @@ namespace SelveTor.Droid.JourneyPennyBlack
 
         void INetworkAndHttpClient<PennyBlackMediasModel>.FinishedNetwork() => RunOnMainThread(HideLoadingDialog);
 
+        /// <summary>
+        /// The video already linked to the stamp, else the campaign's default, comes first.
+        /// </summary>
         void INetworkAndHttpClient<PennyBlackMediasModel>.Success(PennyBlackMediasModel model)
         {
-            RunOnMainThread(() => adapter.UpdateList(model));
+            RunOnMainThread(() => adapter.UpdateList(PennyBlackManager.Instance.MoveDefaultMediaToTopOfTheList(model, PreviouslySelectedVideoId)));
         }
 
         void INetworkAndHttpClient<PennyBlackMediasModel>.FailedNetwork(NetworkError model)
