@@ -344,7 +344,7 @@ namespace Android.Content.Res
 			return ColorStateList.ValueOf (new global::Android.Graphics.Color (ParseColor (value)));
 		}
 
-		/// <summary>A state list of colours in color/NAME.xml, or in the folder of the resource's own kind (a drawable's selector).</summary>
+		/// <summary>The state list of colours in KIND/NAME.xml: color/ for a color resource, drawable/ for a drawable's selector.</summary>
 		static ColorStateList LoadColorStateList (string name, string kind = "color")
 		{
 			var file = FindFile (kind, name);

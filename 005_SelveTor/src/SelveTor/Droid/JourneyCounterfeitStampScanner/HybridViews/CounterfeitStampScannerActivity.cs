@@ -93,6 +93,9 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
             }
         }
 
+        /// <summary>
+        /// What the stamp was found to be, on the screen and in a dialog with the detail given.
+        /// </summary>
         private void ShowResult(StampValidateResult stampValidateResult, string detail)
         {
             var title = stampValidateResult switch
@@ -115,8 +118,8 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
         }
 
         /// <summary>
-        /// A barcode the server finds in no stamp's form (code 1733) is not recognised; other
-        /// failures show their own message.
+        /// The stamp errors (codes 1733 to 1735) carry no message: the barcode is not recognised.
+        /// Other failures show their own message.
         /// </summary>
         void INetworkAndHttpClient<StampValidateResponseApiModel>.FailedNetwork(NetworkError model)
         {
