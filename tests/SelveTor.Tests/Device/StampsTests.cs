@@ -4,19 +4,23 @@ namespace SelveTor.Tests.Device
 {
     /// <summary>
     /// The counterfeit stamp checker and the barcoded stamps' videos, typed on the device with README's seed, as a
-    /// guest: the home's carousel opens the checker (its 15th advert) and the stamps page (its 14th).
+    /// guest: the home's carousel opens the checker and the stamps page.
     /// </summary>
     public class StampsTests : DeviceTest
     {
         private const string Genuine = "JGB S110000000017170570100001202614BD000000000000000000";
         private const string Unlinked = "JGB S110000000017170570200002202614BD000000000000000000";
         private const string NotIssued = "JGB S110000000017170579900099202614BD000000000000000000";
+        /// <summary>The carousel's adverts of the stamps page and of the counterfeit stamp checker.</summary>
+        private const string StampsPage = "row recycler_view_carousel 13";
+        private const string StampChecker = "row recycler_view_carousel 14";
+
         private const string PrintedPostage = "JGB 621510ABCDEFGHIJK0000250G  25005032400601AB123456789GB12  SW1A1AA1AGBREC1A1BBN";
 
         [Fact]
         public void EachScanShowsWhatTheStampWasFoundToBe()
         {
-            var commands = new List<string>(GuestHome) { "row recycler_view_carousel 14" };
+            var commands = new List<string>(GuestHome) { StampChecker };
             var results = new List<int>();
             foreach (var barcode in new[] { Genuine, NotIssued, "hello", PrintedPostage })
             {
@@ -37,7 +41,7 @@ namespace SelveTor.Tests.Device
         [Fact]
         public void AGuestPastTheirChecksIsAskedToLogIn()
         {
-            var commands = new List<string>(GuestHome) { "row recycler_view_carousel 14" };
+            var commands = new List<string>(GuestHome) { StampChecker };
             for (var i = 0; i < 10; i++)
             {
                 commands.AddRange(new[] { "click btn_scan", "scan " + NotIssued, "click button1" });
@@ -56,7 +60,7 @@ namespace SelveTor.Tests.Device
         {
             var commands = new List<string>(GuestHome)
             {
-                "row recycler_view_carousel 13", "click btn_barcoded_stamps", "scan " + Genuine, "screen",
+                StampsPage, "click btn_barcoded_stamps", "scan " + Genuine, "screen",
                 "click fl_play_thumbnail_select[1]", "screen", "back", "back",
                 "click btn_barcoded_stamps", "scan " + Unlinked, "click rb_add_a_video[2]", "click button_next",
                 "click btn_barcoded_stamps", "scan " + Unlinked, "screen"
