@@ -45,7 +45,7 @@ namespace SelveTor.Tests.Device
         [Fact]
         public void TheParcelSizerAdvertMeasuresAndOpensTheWebSendJourney()
         {
-            var commands = GuestHome.Concat(new[] { "row recycler_view_carousel 13", "screen" }).Concat(Measure(2)).ToArray();
+            var commands = GuestHome.Concat(new[] { "row recycler_view_carousel 15", "screen" }).Concat(Measure(2)).ToArray();
             var answers = Run(commands);
             var last = commands.Length;
 
