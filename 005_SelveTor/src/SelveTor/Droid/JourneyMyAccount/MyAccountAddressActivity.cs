@@ -274,7 +274,11 @@ namespace SelveTor.Droid.JourneyMyAccount
             if (!response.IsSuccess)
             {
                 TooltipDialog.Show(this, StringResource.oops, response.ErrorMessage ?? StringResource.something_went_wrong_please_);
+                return;
             }
+
+            // The list that OnResume asks for may be answered before the change is saved.
+            await LoadAddressesAsync();
         }
     }
 }
