@@ -698,6 +698,9 @@ namespace AndroidX.Fragment.App
 			if (fragment.Removing)
 				return FragmentState.Initializing;
 			var target = hostState;
+			// A layout's fragment keeps the view it was inflated with while its host is still being created.
+			if (fragment.FromLayout && fragment.View != null && target == FragmentState.Created)
+				target = FragmentState.ViewCreated;
 			if (fragment.IsDetached && target > FragmentState.Created)
 				target = FragmentState.Created;
 			return target;

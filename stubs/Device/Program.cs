@@ -51,6 +51,7 @@ namespace SelveTor.Device
             "                  row notifications N taps notification N)\n" +
             "location LAT LNG  location is on and the phone is at that latitude and longitude (decimal degrees)\n" +
             "ar aim X Y Z      the AR camera, 1.3 m above the floor's middle (0 0 0), points its centre at X Y Z (metres, y up)\n" +
+            "ar image NAME     the AR camera sees the image NAME (a special stamp's picture)\n" +
             "back              press Back\n" +
             "help              this list\n" +
             "quit              stop (so does the end of the input)\n" +
@@ -717,12 +718,23 @@ namespace SelveTor.Device
         /// <summary>The AR camera is aimed at a point: the AR scenes showing get a new frame.</summary>
         private static void Ar(string what, string point)
         {
+            if (what == "image" && point.Length > 0)
+            {
+                if (!Google.AR.Core.ArWorld.Available)
+                {
+                    Console.WriteLine("this phone has no AR camera");
+                    return;
+                }
+                Google.AR.Core.ArWorld.See(point);
+                Console.WriteLine("the AR camera sees the image " + point);
+                return;
+            }
             var culture = System.Globalization.CultureInfo.InvariantCulture;
             var values = point.Split(' ', StringSplitOptions.RemoveEmptyEntries)
                 .Select(v => float.TryParse(v, System.Globalization.NumberStyles.Float, culture, out var f) ? f : float.NaN).ToArray();
             if (what != "aim" || values.Length != 3 || values.Any(float.IsNaN))
             {
-                Console.WriteLine("ar needs aim and a point in metres, e.g. ar aim 0.2 0 -0.8");
+                Console.WriteLine("ar needs aim and a point in metres, e.g. ar aim 0.2 0 -0.8, or image and an image's name");
                 return;
             }
             if (!Google.AR.Core.ArWorld.Available)

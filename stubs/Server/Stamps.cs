@@ -1,7 +1,8 @@
 // Part of the stand-in for the app's remote services: barcoded stamps. Stamp validation tells a stamp that the server
 // issued, and has not been used, from one it did not issue or that was already used; the content service lists the
 // video messages of a stamp's campaign, finds the one linked to a scanned stamp, links one to it, and plays each video
-// on a page of its own. The seed's "stamps" section holds the stamps issued and the videos.
+// on a page of its own; the embedded digital messages service gives an AR special stamp's video by its reference id.
+// The seed's "stamps" section holds the stamps issued, the videos and the special stamps' videos.
 using System.Text;
 using System.Web;
 using Library.SelveTor.Portable.Enums;
@@ -22,6 +23,17 @@ namespace SelveTor.Server
 
         /// <summary>The video linked to a stamp, by the stamp's barcode.</summary>
         public Dictionary<string, string> Mapped { get; set; } = new Dictionary<string, string>();
+
+        /// <summary>The AR special stamps' videos, by reference id.</summary>
+        public List<SpecialStampVideo> SpecialStamps { get; set; } = new List<SpecialStampVideo>();
+    }
+
+    /// <summary>The video message that an AR special stamp plays.</summary>
+    public sealed class SpecialStampVideo
+    {
+        public string ReferenceId { get; set; }
+
+        public string Title { get; set; }
     }
 
     /// <summary>A stamp's barcode as issued, and whether the stamp has been through the post already.</summary>
@@ -99,6 +111,21 @@ namespace SelveTor.Server
                     state.StampVideoLinks[barcode] = id;
                 }
                 return Answer.Newtonsoft(new PennyBlackMapModel { Id = id, ReferenceId = barcode });
+            });
+
+            var media = PathOf(PennyBlackUrl.GetMedia("", 1, ""));
+
+            app.MapGet(media, (string referenceId, HttpRequest request) =>
+            {
+                var video = state.Stamps.SpecialStamps.FirstOrDefault(x => string.Equals(x.ReferenceId, referenceId, StringComparison.OrdinalIgnoreCase));
+                return video == null
+                    ? Answer.Error(StatusCodes.Status404NotFound, "E1404", "No special stamp's video has that reference id")
+                    : Answer.Json(new EmbeddedDigitalMessagesResponse
+                    {
+                        Id = video.ReferenceId,
+                        Title = video.Title,
+                        VideoPath = request.Scheme + "://" + request.Host + media + "/" + Uri.EscapeDataString(video.ReferenceId) + ".mp4"
+                    });
             });
 
             app.MapGet(medias + "/{id}/video", (string id) =>

@@ -2,8 +2,10 @@
 // (the device's --no-ar): then ARCore reports the device as not capable and a session cannot be made (ARCore is not
 // installed). With AR, the camera stands 1.3 m above a floor of 4 m by 4 m around the origin and its centre points
 // where ArWorld.AimAt says (the device's ar aim); a session's frames track the camera, the floor is found once plane
-// finding is on, and a hit test meets the floor where the camera's centre line does. Poses, configurations and hit
-// results keep what they are given.
+// finding is on, and a hit test meets the floor where the camera's centre line does. When ArWorld.See names an image
+// (the device's ar image), the next frame of a session whose augmented image database holds that name has the image
+// among its updated trackables, tracked. A database file is the images' names, one a line. Poses, configurations and
+// hit results keep what they are given.
 
 using System;
 using System.Collections.Generic;
@@ -88,6 +90,19 @@ namespace Google.AR.Core
 		}
 
 		internal static void Change () => Changed?.Invoke ();
+
+		/// <summary>The image the camera saw last, and how many sightings there have been: each is one new frame's.</summary>
+		internal static string SeenImage { get; private set; }
+
+		internal static int Sightings { get; private set; }
+
+		/// <summary>The camera sees the image of that name (a stamp's picture held in front of it).</summary>
+		public static void See (string imageName)
+		{
+			SeenImage = imageName;
+			Sightings++;
+			Changed?.Invoke ();
+		}
 
 		/// <summary>The floor: a horizontal plane at height 0, 4 m by 4 m around the origin.</summary>
 		internal static Plane Floor { get; } = new Plane (Plane.Type.HorizontalUpwardFacing, Pose.Identity, 4, 4);
@@ -258,16 +273,46 @@ namespace Google.AR.Core
 	{
 		readonly IList<HitResult> hits;
 
-		internal Frame (Camera camera, IList<HitResult> hits)
+		readonly IList<ITrackable> updated;
+
+		internal Frame (Camera camera, IList<HitResult> hits, IList<ITrackable> updated = null)
 		{
 			Camera = camera;
 			this.hits = hits ?? new List<HitResult> ();
+			this.updated = updated ?? new List<ITrackable> ();
 		}
 
 		public Camera Camera { get; }
 
 		/// <summary>What a ray through the screen point hits, nearest first: the line through the camera's centre, as the app's points are its centre.</summary>
 		public IList<HitResult> HitTest (float xPx, float yPx) => new List<HitResult> (hits);
+
+		/// <summary>What changed in this frame, of the class asked for.</summary>
+		public System.Collections.ICollection GetUpdatedTrackables (Java.Lang.Class filterType)
+		{
+			var list = new List<ITrackable> ();
+			foreach (var trackable in updated)
+				if (filterType?.Type == null || filterType.Type.IsInstanceOfType (trackable))
+					list.Add (trackable);
+			return list;
+		}
+	}
+
+	/// <summary>An image of the session's database found in the camera's view.</summary>
+	[Register ("com/google/ar/core/AugmentedImage", DoNotGenerateAcw = true)]
+	public partial class AugmentedImage : Java.Lang.Object, ITrackable
+	{
+		internal AugmentedImage (int index, string name)
+		{
+			Index = index;
+			Name = name;
+		}
+
+		public int Index { get; }
+
+		public string Name { get; }
+
+		public TrackingState TrackingState { get; } = TrackingState.Tracking;
 	}
 
 	/// <summary>Images AR looks for, read from a database file made for ARCore.</summary>
@@ -278,20 +323,26 @@ namespace Google.AR.Core
 		{
 		}
 
-		/// <summary>The database in the stream; its bytes are kept as they are.</summary>
+		/// <summary>The database in the stream: the images' names, one a line.</summary>
 		public static AugmentedImageDatabase Deserialize (Session session, Stream inputStream)
 		{
 			if (inputStream == null)
 				throw new ArgumentNullException (nameof (inputStream));
 			var database = new AugmentedImageDatabase (session);
-			using (var copy = new MemoryStream ()) {
-				inputStream.CopyTo (copy);
-				database.Data = copy.ToArray ();
+			using (var reader = new StreamReader (inputStream)) {
+				string line;
+				while ((line = reader.ReadLine ()) != null)
+					if (line.Trim ().Length > 0)
+						database.names.Add (line.Trim ());
 			}
 			return database;
 		}
 
-		internal byte [] Data { get; private set; } = new byte [0];
+		readonly List<string> names = new List<string> ();
+
+		public int NumImages => names.Count;
+
+		internal int IndexOf (string name) => names.IndexOf (name);
 	}
 
 	/// <summary>How a session runs: which of its features are on.</summary>
@@ -430,6 +481,7 @@ namespace Google.AR.Core
 		Config config;
 		bool closed;
 		bool floorFound;
+		int sightingsSeen = ArWorld.Sightings;
 
 		/// <summary>Throws UnavailableArcoreNotInstalledException where the device has no AR.</summary>
 		public Session (Context context)
@@ -444,7 +496,8 @@ namespace Google.AR.Core
 
 		/// <summary>
 		/// The frame of this moment: the camera tracking at its place, aimed where ArWorld says; once plane finding is on
-		/// the floor is found, and the camera's centre line hits it where the line goes down to it.
+		/// the floor is found, and the camera's centre line hits it where the line goes down to it. An image seen since the
+		/// last frame is updated in this one if the database holds it.
 		/// </summary>
 		internal Frame Update ()
 		{
@@ -465,7 +518,14 @@ namespace Google.AR.Core
 				var t = ArWorld.CameraHeight / -dy;
 				hits.Add (new HitResult (new Pose (new [] { dx * t, 0, dz * t }, null), ArWorld.Floor, t));
 			}
-			return new Frame (camera, hits);
+			var updated = new List<ITrackable> ();
+			if (sightingsSeen != ArWorld.Sightings) {
+				sightingsSeen = ArWorld.Sightings;
+				var index = config?.AugmentedImageDatabase?.IndexOf (ArWorld.SeenImage) ?? -1;
+				if (index >= 0)
+					updated.Add (new AugmentedImage (index, ArWorld.SeenImage));
+			}
+			return new Frame (camera, hits, updated);
 		}
 
 		/// <summary>The rotation that turns the camera's forward (-z) to the direction, keeping y up.</summary>

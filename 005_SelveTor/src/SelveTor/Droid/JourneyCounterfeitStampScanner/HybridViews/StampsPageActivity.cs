@@ -8,8 +8,10 @@ using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Utils.PennyBlack;
 using Library.SelveTor.Shared.Encryption;
+using Library.SelveTor.Shared.Helper;
 using Library.SelveTor.Shared.SqlLite;
 using SelveTor.Droid.Activities;
+using SelveTor.Droid.ArImages.Views;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.CustomWidgets;
 using SelveTor.Droid.Dialogs;
@@ -23,7 +25,8 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
     /// <summary>
     /// The stamps: special stamps, where to buy them and how their barcodes bring them to life.
     /// The journeys that the stamp settings turn on start here: a barcoded stamp scanned opens its
-    /// video messages, and the counterfeit stamp checker. A guest has a number of barcoded stamps
+    /// video messages, the AR camera plays a special stamp's video (on a phone with AR), and the
+    /// counterfeit stamp checker. A guest has a number of barcoded stamps
     /// before being asked to log in.
     /// </summary>
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
@@ -51,6 +54,11 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
                 }
                 StartActivityForResult(new Intent(this, typeof(CameraBarcodeScannerActivity)), StampBarcodeRequestCode);
             };
+
+            var arSpecialStamps = FindViewById<ButtonPrimary>(Resource.Id.btn_ar_special_stamps);
+            arSpecialStamps.Text = StringResource.ar_special_stamps;
+            arSpecialStamps.Visibility = PennyBlackManager.Instance.ArSpecialStampsJourney.IsActive && ArHelper.IsArSupported() ? ViewStates.Visible : ViewStates.Gone;
+            arSpecialStamps.Click += (s, e) => TransitionHelper.StartActivity<ArImageActivity>(this, thisViewType, TransitionAnimationType.None);
 
             var counterfeitStamps = FindViewById<ButtonPrimary>(Resource.Id.btn_counterfeit_stamps);
             counterfeitStamps.Text = StringResource.counterfeit_stamp_scanner;
