@@ -3,8 +3,8 @@ using Xunit;
 namespace SelveTor.Tests.Device
 {
     /// <summary>
-    /// The counterfeit stamp checker and the barcoded stamps' videos, typed on the device with README's seed, as a
-    /// guest: the home's carousel opens the checker and the stamps page.
+    /// The counterfeit stamp checker, the barcoded stamps' videos and the AR special stamps, typed on the device with
+    /// README's seed, as a guest: the home's carousel opens the checker and the stamps page.
     /// </summary>
     public class StampsTests : DeviceTest
     {
@@ -75,6 +75,28 @@ namespace SelveTor.Tests.Device
             Assert.Contains("\"Thank you\"", listed);
             Assert.Matches("WebView #webview http://[^ ]+/content-metadata/v2/medias/bd-birthday/video \"Happy birthday\"", answers[GuestHome.Length + 6]);
             Assert.Matches("RadioButton #rb_add_a_video \"\" \\[x\\]\\s+TextviewPrimary #tv_video_description \"Thank you\"", answers[commands.Count]);
+            Assert.DoesNotContain("the app threw", string.Join("\n", answers));
+        }
+
+        [Fact]
+        public void ASpecialStampSeenPlaysItsVideoUntilTheGuestsVideosAreUsed()
+        {
+            var commands = new List<string>(GuestHome)
+            {
+                StampsPage, "click btn_ar_special_stamps", "ar image castle", "screen",
+                "ar image robin", "screen", "ar image lighthouse", "screen", "ar image robin", "ar image robin", "screen"
+            };
+
+            var answers = Run(commands.ToArray());
+
+            // The database's image with no video linked does nothing.
+            Assert.Contains("activity ArImageActivity", answers[GuestHome.Length + 4]);
+            Assert.DoesNotContain("VideoView #video_view playing", answers[GuestHome.Length + 4]);
+            Assert.Matches("VideoView #video_view playing http://[^ ]+/content-metadata/v2/media/ar-robin.mp4", answers[GuestHome.Length + 6]);
+            Assert.Matches("VideoView #video_view playing http://[^ ]+/content-metadata/v2/media/ar-lighthouse.mp4", answers[GuestHome.Length + 8]);
+            Assert.DoesNotContain("daily usage limit", answers[GuestHome.Length + 8]);
+            // Three videos played; the fourth asks the guest to log in.
+            Assert.Contains("dialog AlertDialog \"You reached your daily usage limit\"", answers[commands.Count]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
         }
     }
