@@ -27,21 +27,17 @@ namespace Android.Widget
 		{
 		}
 
-		/// <summary>The address of the video set last.</summary>
-		public string VideoPath { get; private set; }
-
-		public bool IsPlaying { get; private set; }
+		string videoPath;
+		bool playing;
 
 		public virtual void SetVideoPath (string path)
 		{
-			VideoPath = path;
-			IsPlaying = false;
+			videoPath = path;
+			playing = false;
 		}
 
-		public virtual void Start () => IsPlaying = VideoPath != null;
+		public virtual void Start () => playing = videoPath != null;
 
-		public virtual void StopPlayback () => IsPlaying = false;
-
-		public override string ToString () => base.ToString () + (VideoPath == null ? "" : (IsPlaying ? " playing " : " ") + VideoPath);
+		public override string ToString () => base.ToString () + (videoPath == null ? "" : (playing ? " playing " : " ") + videoPath);
 	}
 }

@@ -302,13 +302,7 @@ namespace Google.AR.Core
 	[Register ("com/google/ar/core/AugmentedImage", DoNotGenerateAcw = true)]
 	public partial class AugmentedImage : Java.Lang.Object, ITrackable
 	{
-		internal AugmentedImage (int index, string name)
-		{
-			Index = index;
-			Name = name;
-		}
-
-		public int Index { get; }
+		internal AugmentedImage (string name) => Name = name;
 
 		public string Name { get; }
 
@@ -340,9 +334,7 @@ namespace Google.AR.Core
 
 		readonly List<string> names = new List<string> ();
 
-		public int NumImages => names.Count;
-
-		internal int IndexOf (string name) => names.IndexOf (name);
+		internal bool Holds (string name) => names.Contains (name);
 	}
 
 	/// <summary>How a session runs: which of its features are on.</summary>
@@ -521,9 +513,8 @@ namespace Google.AR.Core
 			var updated = new List<ITrackable> ();
 			if (sightingsSeen != ArWorld.Sightings) {
 				sightingsSeen = ArWorld.Sightings;
-				var index = config?.AugmentedImageDatabase?.IndexOf (ArWorld.SeenImage) ?? -1;
-				if (index >= 0)
-					updated.Add (new AugmentedImage (index, ArWorld.SeenImage));
+				if (config?.AugmentedImageDatabase?.Holds (ArWorld.SeenImage) == true)
+					updated.Add (new AugmentedImage (ArWorld.SeenImage));
 			}
 			return new Frame (camera, hits, updated);
 		}

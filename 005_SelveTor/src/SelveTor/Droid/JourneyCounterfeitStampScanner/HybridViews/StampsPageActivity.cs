@@ -26,8 +26,8 @@ namespace SelveTor.Droid.JourneyCounterfeitStampScanner.HybridViews
     /// The stamps: special stamps, where to buy them and how their barcodes bring them to life.
     /// The journeys that the stamp settings turn on start here: a barcoded stamp scanned opens its
     /// video messages, the AR camera plays a special stamp's video (on a phone with AR), and the
-    /// counterfeit stamp checker. A guest has a number of barcoded stamps
-    /// before being asked to log in.
+    /// counterfeit stamp checker. A guest has a number of barcoded stamps before being asked to
+    /// log in.
     /// </summary>
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class StampsPageActivity : BaseActivity
