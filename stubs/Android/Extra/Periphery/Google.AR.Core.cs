@@ -519,37 +519,15 @@ namespace Google.AR.Core
 			return new Frame (camera, hits, updated);
 		}
 
-		/// <summary>The rotation that turns the camera's forward (-z) to the direction, keeping y up.</summary>
+		/// <summary>
+		/// The rotation that turns the camera's forward (-z) to the direction, keeping y up; looking straight down or up,
+		/// the camera's top turns to the far side (-z).
+		/// </summary>
 		static float [] LookRotation (float fx, float fy, float fz)
 		{
-			// The camera's axes: back = -forward, right = up x back, up = back x right.
-			float bx = -fx, by = -fy, bz = -fz;
-			float rx = bz, ry = 0, rz = -bx;
-			var rl = (float) Math.Sqrt (rx * rx + rz * rz);
-			if (rl < 1e-6f) {
-				rx = 1;
-				rz = 0;
-			} else {
-				rx /= rl;
-				rz /= rl;
-			}
-			float ux = by * rz - bz * ry, uy = bz * rx - bx * rz, uz = bx * ry - by * rx;
-			float m00 = rx, m01 = ux, m02 = bx, m10 = ry, m11 = uy, m12 = by, m20 = rz, m21 = uz, m22 = bz;
-			float trace = m00 + m11 + m22;
-			if (trace > 0) {
-				var s = (float) Math.Sqrt (trace + 1) * 2;
-				return new [] { (m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s };
-			}
-			if (m00 > m11 && m00 > m22) {
-				var s = (float) Math.Sqrt (1 + m00 - m11 - m22) * 2;
-				return new [] { 0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s };
-			}
-			if (m11 > m22) {
-				var s = (float) Math.Sqrt (1 + m11 - m00 - m22) * 2;
-				return new [] { (m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s };
-			}
-			var s2 = (float) Math.Sqrt (1 + m22 - m00 - m11) * 2;
-			return new [] { (m02 + m20) / s2, (m12 + m21) / s2, 0.25f * s2, (m10 - m01) / s2 };
+			var up = Math.Sqrt (fx * fx + fz * fz) < 1e-6 ? Sceneform.Math.Vector3.Forward () : Sceneform.Math.Vector3.Up ();
+			var rotation = Sceneform.Math.Quaternion.LookRotation (new Sceneform.Math.Vector3 (fx, fy, fz), up);
+			return new [] { rotation.X, rotation.Y, rotation.Z, rotation.W };
 		}
 
 		/// <summary>A copy of the configuration in use.</summary>
