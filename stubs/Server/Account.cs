@@ -16,10 +16,10 @@ namespace SelveTor.Server
     {
         public static void Map(WebApplication app, ServerState state)
         {
-            app.MapGet(Path(MyAccountUrl.GetUserDetails()), (HttpRequest request) =>
+            app.MapGet(Answer.PathOf(MyAccountUrl.GetUserDetails()), (HttpRequest request) =>
                 WithUser(state, request, user => Answer.Json(Details(user))));
 
-            app.MapPut(Path(MyAccountUrl.UpdateUserName()), async (HttpRequest request) =>
+            app.MapPut(Answer.PathOf(MyAccountUrl.UpdateUserName()), async (HttpRequest request) =>
             {
                 var body = await Answer.Body<UpdateNameRequestModel>(request);
                 return WithUser(state, request, user =>
@@ -34,7 +34,7 @@ namespace SelveTor.Server
                 });
             });
 
-            app.MapPut(Path(MyAccountUrl.UpdatePhoneNumbers()), async (HttpRequest request) =>
+            app.MapPut(Answer.PathOf(MyAccountUrl.UpdatePhoneNumbers()), async (HttpRequest request) =>
             {
                 var body = await Answer.Body<UpdatePhoneNumberRequestModel>(request);
                 return WithUser(state, request, user =>
@@ -49,10 +49,10 @@ namespace SelveTor.Server
                 });
             });
 
-            app.MapGet(Path(MyAccountUrl.GetAddresses()), (HttpRequest request) =>
+            app.MapGet(Answer.PathOf(MyAccountUrl.GetAddresses()), (HttpRequest request) =>
                 WithUser(state, request, user => Answer.Json(user.Addresses)));
 
-            app.MapPut(Path(MyAccountUrl.GetAddresses()) + "/{addressId:int}", async (HttpRequest request, int addressId) =>
+            app.MapPut(Answer.PathOf(MyAccountUrl.GetAddresses()) + "/{addressId:int}", async (HttpRequest request, int addressId) =>
             {
                 var body = await Answer.Body<UserAddressModel>(request);
                 return WithUser(state, request, user =>
@@ -73,13 +73,13 @@ namespace SelveTor.Server
             });
 
             // An account that has set no preference answers the code the app reads as that.
-            app.MapGet(Path(MyAccountUrl.DeliveryPreferencesUrl()), (HttpRequest request) =>
+            app.MapGet(Answer.PathOf(MyAccountUrl.DeliveryPreferencesUrl()), (HttpRequest request) =>
                 WithUser(state, request, user => user.DeliveryPreferences.Count == 0
                     ? Answer.Error(StatusCodes.Status404NotFound, DeliveryPreferenceHelper.PreferenceNotSetErrorCode, "No delivery preference is set.")
                     : Answer.Json(new DeliveryPreferenceTopModel { DeliveryPreferenceModel = user.DeliveryPreferences })));
 
             // A preference replaces the one of its type and subtype; the time it is sent is the customer's consent.
-            app.MapPut(Path(MyAccountUrl.DeliveryPreferenceUrl()), async (HttpRequest request) =>
+            app.MapPut(Answer.PathOf(MyAccountUrl.DeliveryPreferenceUrl()), async (HttpRequest request) =>
             {
                 var body = await Answer.Body<DeliveryPreferenceModel>(request);
                 return WithUser(state, request, user =>
@@ -104,13 +104,13 @@ namespace SelveTor.Server
                 });
             });
 
-            app.MapDelete(Path(MyAccountUrl.DeliveryPreferenceUrl()) + "/{id}", (HttpRequest request, string id) =>
+            app.MapDelete(Answer.PathOf(MyAccountUrl.DeliveryPreferenceUrl()) + "/{id}", (HttpRequest request, string id) =>
                 WithUser(state, request, user => user.DeliveryPreferences.RemoveAll(x => x.Id == id) == 0
                     ? Answer.Error(StatusCodes.Status404NotFound, "E404", "The account has no delivery preference " + id + ".")
                     : Answer.Json(new DeliveryPreferenceTopModel { DeliveryPreferenceModel = user.DeliveryPreferences })));
 
             // A wrong current password is the code the app reads as that.
-            app.MapPut(Path(MyAccountUrl.ChangePassword()), async (HttpRequest request) =>
+            app.MapPut(Answer.PathOf(MyAccountUrl.ChangePassword()), async (HttpRequest request) =>
             {
                 var body = await Answer.Body<ChangePasswordRequestModel>(request);
                 return WithUser(state, request, user =>
@@ -129,7 +129,7 @@ namespace SelveTor.Server
             });
 
             // Closing the account takes its password; the user's tokens end with it.
-            app.MapDelete(Path(MyAccountUrl.DeleteAccount()), async (HttpRequest request) =>
+            app.MapDelete(Answer.PathOf(MyAccountUrl.DeleteAccount()), async (HttpRequest request) =>
             {
                 var body = await Answer.Body<DeleteAccountRequestModel>(request);
                 return WithUser(state, request, user =>
@@ -152,7 +152,6 @@ namespace SelveTor.Server
             });
         }
 
-        private static string Path(string url) => new Uri(url).AbsolutePath;
 
         /// <summary>The answer for the request's signed-in user, made under Gate; 401 when the token names none.</summary>
         private static IResult WithUser(ServerState state, HttpRequest request, Func<User, IResult> answer)

@@ -35,6 +35,12 @@ namespace SelveTor.Server
             return Json(error, status);
         }
 
+        /// <summary>
+        /// The route of one of the app's addresses: its path alone (every host comes to this server), unescaped, so
+        /// that a {parameter} put in the address stands as the route's.
+        /// </summary>
+        public static string PathOf(string url) => Uri.UnescapeDataString(new Uri(url).AbsolutePath);
+
         /// <summary>The request's body read by the app's JSON reader as T; default when it is empty or unreadable.</summary>
         public static async Task<T> Body<T>(HttpRequest request)
         {

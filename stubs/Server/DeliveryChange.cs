@@ -58,7 +58,7 @@ namespace SelveTor.Server
     {
         public static void Map(WebApplication app, ServerState state)
         {
-            var path = new Uri(RedeliveryInflightUrl.RedeliveryOptionsSubmit("{mailPieceId}")).AbsolutePath.Replace("%7B", "{").Replace("%7D", "}");
+            var path = Answer.PathOf(RedeliveryInflightUrl.RedeliveryOptionsSubmit("{mailPieceId}"));
 
             app.MapGet(path + "/availability", (HttpRequest request, string mailPieceId) =>
             {

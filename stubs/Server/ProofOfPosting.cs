@@ -33,7 +33,7 @@ namespace SelveTor.Server
     {
         public static void Map(WebApplication app, ServerState state)
         {
-            app.MapGet(PathOf(ProofOfPostingUrl.GetParcelPostboxLocation("{barcode}")), (string barcode) =>
+            app.MapGet(Answer.PathOf(ProofOfPostingUrl.GetParcelPostboxLocation("{barcode}")), (string barcode) =>
             {
                 var postbox = state.PostboxOf(barcode);
                 return postbox == null
@@ -41,7 +41,7 @@ namespace SelveTor.Server
                     : Answer.Newtonsoft(new ProofOfPostingModel { Barcode = postbox.BoxId, Latitude = postbox.LocationDetails.Latitude, Longitude = postbox.LocationDetails.Longitude });
             });
 
-            app.MapGet(PathOf(ProofOfPostingUrl.GetParcelPostboxAddress("{barcode}")), (string barcode) =>
+            app.MapGet(Answer.PathOf(ProofOfPostingUrl.GetParcelPostboxAddress("{barcode}")), (string barcode) =>
             {
                 var postbox = state.PostboxOf(barcode);
                 return postbox == null
@@ -49,10 +49,9 @@ namespace SelveTor.Server
                     : Answer.Json(new ParcelPostboxAddressModel { AddressLine1 = postbox.OfficeDetails.Name, City = postbox.OfficeDetails.Town, Postcode = postbox.OfficeDetails.Postcode });
             });
 
-            app.MapGet(PathOf(ProofOfPostingUrl.GetEpop("{reference}", "")), (string reference, string barcode) => Certificate(state, reference, barcode));
+            app.MapGet(Answer.PathOf(ProofOfPostingUrl.GetEpop("{reference}", "")), (string reference, string barcode) => Certificate(state, reference, barcode));
         }
 
-        private static string PathOf(string url) => Uri.UnescapeDataString(new Uri(url).AbsolutePath);
 
         /// <summary>The body the app's proof-of-posting requests read on a failure: its error code.</summary>
         private static IResult NotFound(string errorCode) =>

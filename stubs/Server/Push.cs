@@ -94,11 +94,11 @@ namespace SelveTor.Server
             });
 
             // The push API's subscription to a tracked item (its body is empty); the gateway's carries the product name.
-            var mailPiece = new Uri(AzureUrl.Mailpiece("{mailPieceId}")).AbsolutePath.Replace("%7B", "{").Replace("%7D", "}");
+            var mailPiece = Answer.PathOf(AzureUrl.Mailpiece("{mailPieceId}"));
             app.MapPost(mailPiece, (HttpRequest request, string mailPieceId) => Subscribe(state, state.SignedInUser(request), mailPieceId, null, true));
             app.MapDelete(mailPiece, (HttpRequest request, string mailPieceId) => Subscribe(state, state.SignedInUser(request), mailPieceId, null, false));
 
-            var trackedMailPiece = new Uri(FirebaseGatewayUrl.TrackedMailPieces("{userId}", "{mailPieceId}")).AbsolutePath.Replace("%7B", "{").Replace("%7D", "}");
+            var trackedMailPiece = Answer.PathOf(FirebaseGatewayUrl.TrackedMailPieces("{userId}", "{mailPieceId}"));
             app.MapPut(trackedMailPiece, async (HttpRequest request, string userId, string mailPieceId) =>
             {
                 var body = await Answer.Body<RmAppGatewaySubscribeMailPieceRequestModel>(request);
@@ -108,7 +108,7 @@ namespace SelveTor.Server
                 Subscribe(state, GatewayUser(state, request, userId), mailPieceId, null, false));
 
             // The gateway is told of each registration with the push API and how it went.
-            var devices = new Uri(FirebaseGatewayUrl.Devices("{userId}")).AbsolutePath.Replace("%7B", "{").Replace("%7D", "}");
+            var devices = Answer.PathOf(FirebaseGatewayUrl.Devices("{userId}"));
             app.MapPut(devices, async (HttpRequest request, string userId) =>
             {
                 var user = GatewayUser(state, request, userId);

@@ -77,10 +77,10 @@ namespace SelveTor.Server
     {
         public static void Map(WebApplication app, ServerState state)
         {
-            app.MapPost(PathOf(StampValidateUrl.GetValidateUrl()), async (HttpRequest request) =>
+            app.MapPost(Answer.PathOf(StampValidateUrl.GetValidateUrl()), async (HttpRequest request) =>
                 Validate(state, (await Answer.Body<StampValidateRequestApiModel>(request))?.Barcode));
 
-            var medias = PathOf(PennyBlackUrl.GetMedias("", 1));
+            var medias = Answer.PathOf(PennyBlackUrl.GetMedias("", 1));
 
             app.MapGet(medias, (string campaignId, HttpRequest request) =>
             {
@@ -92,7 +92,7 @@ namespace SelveTor.Server
 
             app.MapGet(medias + "/search", (HttpRequest request) => Search(state, request));
 
-            app.MapPost(PathOf(PennyBlackUrl.GetMediaMap("{id}", 1)), async (string id, HttpRequest request) =>
+            app.MapPost(Answer.PathOf(PennyBlackUrl.GetMediaMap("{id}", 1)), async (string id, HttpRequest request) =>
             {
                 using var reader = new StreamReader(request.Body, Encoding.UTF8);
                 var body = Newtonsoft.Json.Linq.JObject.Parse(await reader.ReadToEndAsync());
@@ -113,7 +113,7 @@ namespace SelveTor.Server
                 return Answer.Newtonsoft(new PennyBlackMapModel { Id = id, ReferenceId = barcode });
             });
 
-            var media = PathOf(PennyBlackUrl.GetMedia("", 1, ""));
+            var media = Answer.PathOf(PennyBlackUrl.GetMedia("", 1, ""));
 
             app.MapGet(media, (string referenceId, HttpRequest request) =>
             {
@@ -137,7 +137,6 @@ namespace SelveTor.Server
             });
         }
 
-        private static string PathOf(string url) => Uri.UnescapeDataString(new Uri(url).AbsolutePath);
 
         /// <summary>
         /// A barcode not in a stamp's form: 400 with code E1733. A stamp issued and not used is genuine; any other
@@ -197,7 +196,7 @@ namespace SelveTor.Server
             Id = video.Id,
             Title = video.Title,
             IsDefault = video.IsDefault,
-            VideoPath = request.Scheme + "://" + request.Host + PathOf(PennyBlackUrl.GetMedias("", 1)) + "/" + video.Id + "/video"
+            VideoPath = request.Scheme + "://" + request.Host + Answer.PathOf(PennyBlackUrl.GetMedias("", 1)) + "/" + video.Id + "/video"
         };
     }
 }
