@@ -715,24 +715,14 @@ namespace SelveTor.Device
             Console.WriteLine("the phone is at " + lat.ToString(culture) + ", " + lng.ToString(culture) + " with location on");
         }
 
-        /// <summary>The AR camera is aimed at a point: the AR scenes showing get a new frame.</summary>
+        /// <summary>The AR camera is aimed at a point, or sees an image: the AR scenes showing get a new frame.</summary>
         private static void Ar(string what, string point)
         {
-            if (what == "image" && point.Length > 0)
-            {
-                if (!Google.AR.Core.ArWorld.Available)
-                {
-                    Console.WriteLine("this phone has no AR camera");
-                    return;
-                }
-                Google.AR.Core.ArWorld.See(point);
-                Console.WriteLine("the AR camera sees the image " + point);
-                return;
-            }
             var culture = System.Globalization.CultureInfo.InvariantCulture;
             var values = point.Split(' ', StringSplitOptions.RemoveEmptyEntries)
                 .Select(v => float.TryParse(v, System.Globalization.NumberStyles.Float, culture, out var f) ? f : float.NaN).ToArray();
-            if (what != "aim" || values.Length != 3 || values.Any(float.IsNaN))
+            var image = what == "image" && point.Length > 0;
+            if (!image && (what != "aim" || values.Length != 3 || values.Any(float.IsNaN)))
             {
                 Console.WriteLine("ar needs aim and a point in metres, e.g. ar aim 0.2 0 -0.8, or image and an image's name");
                 return;
@@ -740,6 +730,12 @@ namespace SelveTor.Device
             if (!Google.AR.Core.ArWorld.Available)
             {
                 Console.WriteLine("this phone has no AR camera");
+                return;
+            }
+            if (image)
+            {
+                Google.AR.Core.ArWorld.See(point);
+                Console.WriteLine("the AR camera sees the image " + point);
                 return;
             }
             Google.AR.Core.ArWorld.AimAt(values[0], values[1], values[2]);
