@@ -57,7 +57,7 @@ namespace SelveTor.Device
             "quit              stop (so does the end of the input)\n" +
             "ID is the id's name in the layout (login_button); the framework's own ids may have android: in front (android:button1 is an\n" +
             "alert dialog's positive button, button2 its negative one). ID[N] is the view N (from 0) of those with that id, as screen\n" +
-            "lists them from the top window (rb_allow[1] in the second row of a list).";
+            "lists them in the top window (rb_allow[1] in the second row of a list): a dialog showing takes every tap.";
 
         public static int Main(string[] args)
         {
@@ -394,8 +394,8 @@ namespace SelveTor.Device
         }
 
         /// <summary>
-        /// The first shown view with that id name, looking in the top window first (dialogs, then the activity, then a
-        /// snackbar); with "[N]" after the name, the view N (from 0) of those.
+        /// The first shown view with that id name in the top window (a dialog showing takes every tap), else in the
+        /// snackbar showing; with "[N]" after the name, the view N (from 0) of those.
         /// </summary>
         private static View Find(string asked)
         {
@@ -406,21 +406,23 @@ namespace SelveTor.Device
             {
                 name = name.Substring(0, bracket);
             }
-            // The windows from the top, then the snackbar showing (its text and action).
+            var roots = ActivityStack.VisibleRoots;
             var snackbar = Snackbar.Shown.LastOrDefault(x => x.IsShown);
-            foreach (var root in ActivityStack.VisibleRoots.Reverse().Append(snackbar?.View))
+            var found = ShownViews(roots.LastOrDefault()).Concat(ShownViews(snackbar?.View)).Where(x => HasIdName(x, name)).Skip(skip).FirstOrDefault();
+            if (found != null)
             {
-                foreach (var view in ShownViews(root))
-                {
-                    var idName = IdName(view);
-                    if (idName != null && (idName == name || idName == "android:" + name) && skip-- == 0)
-                    {
-                        return view;
-                    }
-                }
+                return found;
             }
-            Console.WriteLine("no view with the id " + asked + " is showing");
+            Console.WriteLine("no view with the id " + asked + " is showing" + (roots.SkipLast(1).SelectMany(ShownViews).Any(x => HasIdName(x, name))
+                ? ": it is under the dialog " + ActivityStack.TopDialog + ", which takes the taps"
+                : string.Empty));
             return null;
+        }
+
+        private static bool HasIdName(View view, string name)
+        {
+            var idName = IdName(view);
+            return idName != null && (idName == name || idName == "android:" + name);
         }
 
         private static IEnumerable<View> ShownViews(View view)

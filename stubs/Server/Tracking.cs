@@ -220,7 +220,7 @@ namespace SelveTor.Server
                 }
             });
 
-            // The user's history (the same path on the protected host), or with mailPieceId the deletion of one entry.
+            // The user's history (the same path on the protected host), or with mailPieceId the deletion of the entries it names.
             app.MapGet(Path + "user/{guid}/history/{clientId?}", (HttpRequest request, string guid, int? limit) => History(state, request, guid, limit, null));
             app.MapDelete(Path + "user/{guid}/history/{clientId?}", (HttpRequest request, string guid, string mailPieceId) => History(state, request, guid, null, mailPieceId ?? string.Empty));
 
@@ -255,7 +255,7 @@ namespace SelveTor.Server
                     {
                         return Answer.Json(TorvevioError("E1671", "We don't recognise " + panNumber.ToUpperInvariant() + " as a passport application number."), StatusCodes.Status404NotFound);
                     }
-                    if (!string.IsNullOrEmpty(postcode) && !SamePostcode(postcode, passport.Postcode))
+                    if (!SamePostcode(postcode, passport.Postcode))
                     {
                         return Answer.Json(TorvevioError("E1671", "The postcode doesn't match the application."), StatusCodes.Status403Forbidden);
                     }
@@ -317,7 +317,7 @@ namespace SelveTor.Server
         }
 
         /// <summary>
-        /// The user's history, most recent first, with the token of its summary; a deletion removes the entry first.
+        /// The user's history, most recent first, with the token of its summary; a deletion removes the entries first.
         /// Only the user the guid names may read or change it.
         /// </summary>
         private static IResult History(ServerState state, HttpRequest request, string guid, int? limit, string deleted)
@@ -329,13 +329,15 @@ namespace SelveTor.Server
             }
             lock (state.Gate)
             {
-                if (deleted != null)
+                // The references to delete are separated by commas; one not in the history deletes none.
+                var references = deleted?.Split(',', StringSplitOptions.TrimEntries) ?? Array.Empty<string>();
+                bool InHistory(HistoryEntry x, string reference) => x.UserGuid == guid && string.Equals(x.MailPieceId, reference, StringComparison.OrdinalIgnoreCase);
+                var missing = references.FirstOrDefault(reference => !state.TrackingHistory.Any(x => InHistory(x, reference)));
+                if (missing != null)
                 {
-                    if (state.TrackingHistory.RemoveAll(x => x.UserGuid == guid && string.Equals(x.MailPieceId, deleted, StringComparison.OrdinalIgnoreCase)) == 0)
-                    {
-                        return Error(StatusCodes.Status404NotFound, "E1142", deleted.ToUpperInvariant() + " is not in your tracked items.");
-                    }
+                    return Error(StatusCodes.Status404NotFound, "E1142", missing.ToUpperInvariant() + " is not in your tracked items.");
                 }
+                state.TrackingHistory.RemoveAll(x => references.Any(reference => InHistory(x, reference)));
 
                 var entries = state.TrackingHistory.Where(x => x.UserGuid == guid).Take(limit ?? 30).ToList();
                 var ids = entries.Select(x => x.MailPieceId).ToList();

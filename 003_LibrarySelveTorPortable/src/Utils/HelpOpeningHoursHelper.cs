@@ -365,7 +365,7 @@ public static class HelpOpeningHoursHelper
             }
             else
             {
-                time12HourString = retDate.ToString("h:m tt", System.Globalization.CultureInfo.InvariantCulture).ToLower();
+                time12HourString = retDate.ToString("h:mm tt", System.Globalization.CultureInfo.InvariantCulture).ToLower();
             }
         return time12HourString;
     }

@@ -143,7 +143,7 @@ namespace SelveTor.Tests.Device
         [Fact]
         public void CollectionIsCancelledUntilItsCollectionDay()
         {
-            var answers = DeviceProgram.Run(deviceDirectory, LogIn.Take(8).Concat(new[]
+            var answers = DeviceProgram.Run(deviceDirectory, LogIn.Take(AliceHome.Length).Concat(new[]
             {
                 "click footer_more",
                 "click LinearLayoutMyCollection",
@@ -160,11 +160,11 @@ namespace SelveTor.Tests.Device
                 "screen"
             }).ToArray());
 
-            Assert.Contains("#tv_cutoff_time_info", answers[13]);
-            Assert.DoesNotContain("#btn_cancel", answers[13]);
-            Assert.Contains("\"Your collection has been cancelled\"", answers[19]);
-            Assert.Contains("#tv_collection_status \"Cancelled\"", answers[21]);
-            Assert.DoesNotContain("#btn_amend", answers[21]);
+            Assert.Contains("#tv_cutoff_time_info", answers[AliceHome.Length + 5]);
+            Assert.DoesNotContain("#btn_cancel", answers[AliceHome.Length + 5]);
+            Assert.Contains("\"Your collection has been cancelled\"", answers[AliceHome.Length + 11]);
+            Assert.Contains("#tv_collection_status \"Cancelled\"", answers[AliceHome.Length + 13]);
+            Assert.DoesNotContain("#btn_amend", answers[AliceHome.Length + 13]);
         }
     }
 }

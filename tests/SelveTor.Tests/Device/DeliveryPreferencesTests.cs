@@ -12,7 +12,6 @@ namespace SelveTor.Tests.Device
         {
             var answers = Run(AliceHome.Concat(new[]
             {
-                "click buttonMaybeLater",
                 "click tv_greeting",
                 "row recycler_view 1",
                 "row recycler_view_delivery_preferences 0",

@@ -111,11 +111,15 @@ namespace SelveTor.Tests.Device
             "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_continue_as_guest", "click button1"
         };
 
-        /// <summary>README's start to alice's home: log in as alice@example.com, and "Maybe later" to the biometric log in.</summary>
+        /// <summary>
+        /// README's start to alice's home: log in as alice@example.com, and "Maybe later" to the biometric log in and
+        /// to the notifications prompt over the home.
+        /// </summary>
         protected static readonly string[] AliceHome =
         {
             "click btnClose", "click consent_manager_accpet_alll_bt", "click btn_log_in", "click button1",
-            "type et_email alice@example.com", "type et_password Parcel2026!", "click btn_log_in", "click btn_not_now"
+            "type et_email alice@example.com", "type et_password Parcel2026!", "click btn_log_in", "click btn_not_now",
+            "click buttonMaybeLater"
         };
 
         protected readonly string deviceDirectory = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N"));

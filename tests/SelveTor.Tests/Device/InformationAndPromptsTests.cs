@@ -21,6 +21,27 @@ namespace SelveTor.Tests.Device
         }
 
         [Fact]
+        public void HelpCentresRegularHoursKeepTheMinutesLeadingZero()
+        {
+            // The seed's hours with Sunday's from 11:05 to 14:25 and no holiday period.
+            var seed = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(DeviceProgram.Seed));
+            seed["openingHours"]["normalHours"]["sunday"] = System.Text.Json.Nodes.JsonNode.Parse("{ \"from\": \"11:05\", \"to\": \"14:25\" }");
+            seed["openingHours"]["holidayPeriods"] = new System.Text.Json.Nodes.JsonArray();
+            var seedFile = Path.Combine(Path.GetTempPath(), "selvetor-tests", Guid.NewGuid().ToString("N") + ".json");
+            Directory.CreateDirectory(Path.GetDirectoryName(seedFile));
+            File.WriteAllText(seedFile, seed.ToJsonString());
+            using var server = SelveTor.Server.StandInServer.Start(seedFile);
+            File.Delete(seedFile);
+
+            var answers = DeviceProgram.Run(deviceDirectory, server.Url, GuestHome.Concat(new[] { "click footer_more", "click LinearLayoutHelp", "row recycler_view 1", "screen" }).ToArray());
+
+            Assert.Contains("activity HelpOpeningHoursActivity", answers[8]);
+            Assert.Contains("\"Saturday: 9 am to 1:30 pm\"", answers[8]);
+            Assert.Contains("\"Sunday: 11:05 am to 2:25 pm\"", answers[8]);
+            Assert.DoesNotContain("the app threw", string.Join("\n", answers));
+        }
+
+        [Fact]
         public void ConsentChoiceIsSavedAndNotAskedAgainOnTheNextStart()
         {
             var answers = Run(
@@ -69,11 +90,11 @@ namespace SelveTor.Tests.Device
                 "screen"
             }).ToArray());
 
-            Assert.Contains("activity SendItemHybridActivity", answers[11]);
-            Assert.Single(answers[11].Split('\n'), line => line == "dialog EnjoyingOurAppDialog");
-            Assert.Contains("#dialog_title \"Enjoying our app\"", answers[11]);
-            Assert.Contains("dialog BottomSheetDialog", answers[13]);
-            Assert.Contains("WebView #webView https://www.postal-service.example/inmoment-feedback-survey", answers[13]);
+            Assert.Contains("activity SendItemHybridActivity", answers[AliceHome.Length + 3]);
+            Assert.Single(answers[AliceHome.Length + 3].Split('\n'), line => line == "dialog EnjoyingOurAppDialog");
+            Assert.Contains("#dialog_title \"Enjoying our app\"", answers[AliceHome.Length + 3]);
+            Assert.Contains("dialog BottomSheetDialog", answers[AliceHome.Length + 5]);
+            Assert.Contains("WebView #webView https://www.postal-service.example/inmoment-feedback-survey", answers[AliceHome.Length + 5]);
         }
 
         [Fact]

@@ -30,6 +30,7 @@ namespace SelveTor.Tests.Device
                 "click btn_use_biometrics",
                 "screen",
                 "finger ok",
+                "click tv_greeting",
                 "click buttonMaybeLater",
                 "screen");
 
@@ -39,9 +40,11 @@ namespace SelveTor.Tests.Device
             Assert.Contains("4 attempts remaining.", answers[11]);
             Assert.Contains("activity BiometricsActivity", answers[15]);
             Assert.Contains("dialog AlertDialog \"SelveTor\"", answers[17]);
-            Assert.Contains("activity HomeMainMenuActivity", answers[20]);
-            Assert.Contains("#tv_greeting", answers[20]);
-            Assert.Contains("Alice", answers[20]);
+            // The notifications prompt over the home takes every tap while it shows.
+            Assert.Contains("no view with the id tv_greeting is showing: it is under the dialog", answers[19]);
+            Assert.Contains("activity HomeMainMenuActivity", answers[21]);
+            Assert.Contains("#tv_greeting", answers[21]);
+            Assert.Contains("Alice", answers[21]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
         }
 

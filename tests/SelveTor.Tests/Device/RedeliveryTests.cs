@@ -58,18 +58,27 @@ namespace SelveTor.Tests.Device
         }
 
         [Fact]
-        public void CardAtAPostcodeTheSiteDoesNotHoldShowsTheSitesError()
+        public void CardAtAPostcodeTheSiteDoesNotHoldShowsTheSitesErrorAndGoesBackToTheCardsDetails()
         {
             var answers = Run(GuestDetailsFromCard.Concat(new[]
             {
                 "type edittext_post_code SW1A 2BB",
                 "click button_next",
+                "screen",
+                "click button1",
+                "screen",
+                "type edittext_post_code SW1A 1AA",
+                "click button_next",
                 "screen"
             }).ToArray());
+            var count = GuestDetailsFromCard.Length;
 
-            var screen = answers[GuestDetailsFromCard.Length + 3];
+            var screen = answers[count + 3];
             Assert.Contains("dialog AlertDialog \"Oops\"", screen);
             Assert.Contains("\"We can't find a card left at the postcode SW1A2BB. Please check the postcode of the address on the card.\"", screen);
+            Assert.Contains("activity RedeliveryDetailsFromCardActivity", answers[count + 5]);
+            Assert.Contains("activity RedeliveryWhenToDeliverActivity", answers[count + 8]);
+            Assert.Contains("#text_view_local_post_office_1_name \"Victoria Street Post Office\"", answers[count + 8]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
         }
     }

@@ -25,16 +25,15 @@ namespace SelveTor.Tests.Device
                 "type et_last_name Reyes",
                 "click btn_next",
                 "click btn_next",
-                "type et_property_number 4",
-                "type et_street Quay Street",
-                "type et_city Bristol",
-                "type et_postcode bs1 4dj",
+                "type et_address_search Cathedral",
+                "row list_address_lookup 0",
+                "row list_address_lookup 1",
                 "click btn_next",
                 "click btn_create_account",
                 "screen");
 
-            Assert.Contains("activity RegistrationEmailConfirmationActivity", answers[17]);
-            Assert.Contains("dana@example.com", answers[17]);
+            Assert.Contains("activity RegistrationEmailConfirmationActivity", answers[16]);
+            Assert.Contains("dana@example.com", answers[16]);
             var link = Assert.Single(server.State.Registrations.Values).Link;
 
             // The e-mail is opened later: the app starts again and takes the link.
@@ -81,7 +80,9 @@ namespace SelveTor.Tests.Device
             Assert.Contains("Dana", answers[8]);
             var user = Assert.Single(server.State.Users, x => x.Email == "dana@example.com");
             Assert.Equal("Reyes", user.LastName);
-            Assert.Equal("BS1 4DJ", Assert.Single(user.Addresses).PostCode);
+            // The address found keeps its delivery point and position.
+            var address = Assert.Single(user.Addresses);
+            Assert.Equal(("6", "EX1 1EZ", "1B", true, "50.7227"), (address.PropertyNumber, address.PostCode, address.Dps, address.DpsFlag, address.Latitude));
             // A second registration of the address gets the server's refusal, which the screen shows.
             Assert.Contains("activity RegistrationPreferencesActivity", answers[25]);
             Assert.Contains("dialog AlertDialog \"Oops!\"", answers[25]);

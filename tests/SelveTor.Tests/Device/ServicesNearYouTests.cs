@@ -106,7 +106,8 @@ namespace SelveTor.Tests.Device
             {
                 "click tv_greeting", "row recycler_view 1", "row recycler_view 0",
                 "type et_valitdation Cathedral", "click btn_find_address", "screen",
-                "click ll_selector_card", "screen", "click ll_selector_card[1]", "screen", "click ll_selector_card", "screen"
+                "click ll_selector_card", "screen", "click ll_selector_card[1]", "screen", "click ll_selector_card", "screen",
+                "row recycler_view_delivery_preferences 0", "screen"
             }).ToArray();
             var answers = DeviceProgram.Run(deviceDirectory, server.Url, commands);
             var start = AliceHome.Length;
@@ -118,6 +119,9 @@ namespace SelveTor.Tests.Device
             Assert.Contains("#tv_property_name \"6 Cathedral Close\"", answers[start + 12]);
             var address = server.State.Users.Single(x => x.Email == "alice@example.com").Addresses.Single();
             Assert.Equal(("6", "Cathedral Close", "EX1 1EZ"), (address.PropertyNumber, address.Street, address.PostCode));
+            // The found address's delivery point allows a safe place.
+            Assert.Equal(("1B", true, "50.7227"), (address.Dps, address.DpsFlag, address.Latitude));
+            Assert.Contains("activity DeliveryPreferencesSafeplaceActivity", answers[start + 14]);
             Assert.DoesNotContain("the app threw", string.Join("\n", answers));
         }
     }

@@ -55,6 +55,58 @@ namespace SelveTor.Tests.Device
         }
 
         [Fact]
+        public void APassportApplicationsDocumentsAreShownOnlyForItsPostcode()
+        {
+            var commands = GuestTracking.Concat(new[]
+            {
+                "type input 3F9A1C7B2D4",
+                "click track_bt",
+                "screen",
+                "type edittext_postcode SW1A 1AA",
+                "click button_next",
+                "screen",
+                "click button1",
+                "type edittext_postcode N1 9GU",
+                "click button_next",
+                "screen"
+            }).ToArray();
+            var answers = DeviceProgram.Run(deviceDirectory, commands);
+            string Answer(int fromEnd) => answers[commands.Length - fromEnd];
+
+            Assert.Contains("activity TrackAnItemVerifyTorvevioActivity", Answer(7));
+            Assert.Contains("The postcode doesn't match the application.", Answer(4));
+            Assert.Contains("activity TrackAnItemTorvevioActivity", Answer(0));
+            Assert.Contains("#text_torvevio_document_type \"New passport\"", Answer(0));
+            Assert.DoesNotContain("the app threw", string.Join("\n", answers));
+        }
+
+        [Fact]
+        public void TwoTrackedItemsDeletedAtOnceBothLeaveTheHistory()
+        {
+            using var server = StandInServer.Start(DeviceProgram.Seed);
+            var commands = AliceHome.Concat(new[]
+            {
+                "click footer_track_an_item",
+                "click btnClose",
+                "click ll_view_track_an_item_card",
+                "click delete_item",
+                "check checkbox[0]",
+                "check checkbox[1]",
+                "click btn_delete",
+                "screen"
+            }).ToArray();
+            var answers = DeviceProgram.Run(deviceDirectory, server.Url, commands);
+
+            var list = answers[commands.Length];
+            Assert.Contains("#tv_MailpieceID \"LX555000111GB\"", list);
+            Assert.DoesNotContain("RT987654325GB", list);
+            Assert.DoesNotContain("TT123456785GB", list);
+            var alice = server.State.Users.Single(x => x.Email == "alice@example.com").Guid;
+            Assert.Equal(5, server.State.TrackingHistory.Count(x => x.UserGuid == alice));
+            Assert.DoesNotContain("the app threw", string.Join("\n", answers));
+        }
+
+        [Fact]
         public void ASafePlaceChosenInFlightEndsOnTheThankYouAndStaysOnTheItem()
         {
             using var server = StandInServer.Start(DeviceProgram.Seed);

@@ -7,6 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Interfaces;
 using Library.SelveTor.Portable.Models.AddressFind;
+using Library.SelveTor.Portable.Models.AddressSearch;
 using Library.SelveTor.Portable.Models.HttpHelper;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.HttpClientRequest;
@@ -40,11 +41,11 @@ namespace SelveTor.Droid.Activities
         private bool isPopulateAddressTool;
 
         /// <summary>
-        /// The address the screen handed back with Result.Ok.
+        /// The address the screen handed back with Result.Ok, with its delivery point and position.
         /// </summary>
-        public static AddressModel GetRetrieveModelFromResult(Intent data)
+        public static AddressDetailsItem GetRetrieveModelFromResult(Intent data)
         {
-            return JsonConvert.DeserializeObject<AddressModel>(data.GetStringExtra(KeyRetrieveModel));
+            return JsonConvert.DeserializeObject<AddressDetailsItem>(data.GetStringExtra(KeyRetrieveModel));
         }
 
         protected override void OnCreate(Bundle savedInstanceState)

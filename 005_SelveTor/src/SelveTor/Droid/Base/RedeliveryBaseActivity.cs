@@ -98,11 +98,12 @@ namespace SelveTor.Droid.Base
         }
 
         /// <summary>
-        /// The redelivery site refused the step; its message is shown.
+        /// The redelivery site refused the step; its message is shown, and OK goes back to the step
+        /// before to correct what it was sent.
         /// </summary>
         public void DisplayReturnedErrorMessage(string errMessage)
         {
-            RunOnUiThread(() => TooltipDialog.Show(this, StringResource.oops, errMessage));
+            RunOnUiThread(() => TooltipDialog.ShowOkDialog(this, StringResource.oops, errMessage, Finish));
         }
     }
 }

@@ -266,9 +266,10 @@ namespace SelveTor.Droid.JourneyMyAccount
             content.SetCounty(found.Province);
             content.SetCountry(content.CurrentAddress.Country);
             content.SetPostCode(found.PostalCode);
+            content.SetNewAddressDpsFields(found.Dps, found.DpsFlag, found.Latitude, found.Longitude);
 
             ShowLoadingDialog();
-            var response = await viewModel.UpdateUserAddressAsync(true);
+            var response = await viewModel.UpdateUserAddressAsync(false);
             HideLoadingDialog();
 
             if (!response.IsSuccess)

@@ -17,7 +17,8 @@ namespace SelveTor.Droid.Registration.ViewModels
 
         private void SetHomeAddress(AddressDetails address)
         {
-            // The same fallbacks as the account's address update: no DPS and no position known.
+            // The found address's DPS and position, with the account's address update's fallbacks
+            // where the finder gave none.
             RegistrationDetails.NewUser.Address = new UserAddressModel
             {
                 DisplayName = address.DisplayName,

@@ -117,6 +117,7 @@ namespace SelveTor.Droid.Registration.Views
                     city.Text = address.City;
                     county.Text = address.County;
                     postCode.Text = address.PostCode;
+                    viewModel.Content.SetNewAddressDpsFields(address.Dps, address.DpsFlag, address.Latitude, address.Longitude);
                     break;
                 case FormValidationRequestLiveData request when request.ValidateForm:
                     viewModel.Content.SetFormValid(IsFormValid());
