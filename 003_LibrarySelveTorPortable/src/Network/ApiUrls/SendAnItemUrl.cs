@@ -5,12 +5,12 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         private static readonly string baseUrl = $"{GetSelveTorUrl()}/BuyAndPrint/";
         
         /// <summary>
-        /// The country is fixed to GBR; the weight is formatted with the current culture, so a
-        /// culture using a decimal comma yields "1,5" instead of "1.5".
+        /// The country is fixed to GBR; the weight is formatted with the invariant culture, so
+        /// it always uses a decimal point, e.g. "1.5".
         /// </summary>
         public static string GetShippingServices(double weight)
         {
-            return $"{baseUrl}shippingServices?country=GBR&weight={weight}";
+            return $"{baseUrl}shippingServices?country=GBR&weight={weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}";
         }
         
         public static string GetShippingTransactions()
