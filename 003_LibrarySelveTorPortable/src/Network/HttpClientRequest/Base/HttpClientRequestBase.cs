@@ -157,12 +157,12 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
             {
                 HttpResponseMessage response = await CreateHttpResponseMessage();
 
-                // The async path treats only 200 and 201 as success; StartService also accepts
-                // OKNoContent.
+                // The async path treats 200, 201 and OKNoContent as success, as StartService does.
                 switch ((HttpStatusCodeType)response.StatusCode)
                 {
                     case HttpStatusCodeType.OK_200:
                     case HttpStatusCodeType.Created_201:
+                    case HttpStatusCodeType.OKNoContent:
                         string successContent = await response.Content.ReadAsStringAsync();
                         GetResponseStringOK(successContent);
                         break;
