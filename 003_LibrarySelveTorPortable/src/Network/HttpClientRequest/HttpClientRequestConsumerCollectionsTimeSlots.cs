@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -100,9 +101,9 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             var datetime = DateTime.Now;
             // Converted to UTC before formatting, so the header never carries local time.
             datetime = datetime.ToUniversalTime ();
-            // ToString with no format uses the current culture, so the header text changes with
-            // device locale.
-            var format = datetime.ToString();
+            // Formatted as ISO 8601 with the invariant culture, so the header text does not change
+            // with device locale.
+            var format = datetime.ToString("o", CultureInfo.InvariantCulture);
             return format;
         }
 
