@@ -95,6 +95,10 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
                         ReturnFailedNetworkByErrorCode(HttpStatusCodeType.NoStatus, string.Empty);
                     }
                 }
+                else
+                {
+                    ReturnFailedNetworkByErrorCode(HttpStatusCodeType.NoStatus, string.Empty);
+                }
             }
             catch (Exception)
             {
