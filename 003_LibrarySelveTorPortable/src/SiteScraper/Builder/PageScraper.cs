@@ -177,10 +177,10 @@ namespace Library.SelveTor.Portable.SiteScraper.Builder
                 {
                     if (scrapableElement.IsDateList)
                     {
-                        // SelectNodes returns null when nothing matches, and any matched node
-                        // without an id attribute throws here.
-                        var options = Doc.DocumentNode.SelectNodes("//" + scrapableElement.ElementType)
-                            .Where(x => x.Attributes["id"].Value == scrapableElement.ElementName);
+                        // SelectNodes returns null when nothing matches, so an empty set is used
+                        // instead; matched nodes without an id attribute are skipped.
+                        var options = (Doc.DocumentNode.SelectNodes("//" + scrapableElement.ElementType) ?? Enumerable.Empty<HtmlNode>())
+                            .Where(x => x.Attributes["id"]?.Value == scrapableElement.ElementName);
 
                         if (scrapableElement.Relations != null)
                         {
@@ -236,8 +236,8 @@ namespace Library.SelveTor.Portable.SiteScraper.Builder
                     else
                     {
                         // value only
-                        var options = Doc.DocumentNode.SelectNodes("//" + scrapableElement.ElementType + "[@value]")
-                            .Where(x => x.Attributes["name"].Value == scrapableElement.ElementName);
+                        var options = (Doc.DocumentNode.SelectNodes("//" + scrapableElement.ElementType + "[@value]") ?? Enumerable.Empty<HtmlNode>())
+                            .Where(x => x.Attributes["name"]?.Value == scrapableElement.ElementName);
 
                         if (scrapableElement.Relations != null)
                         {
