@@ -1,13 +1,13 @@
 namespace Library.SelveTor.Portable.Torvarel.ViewTypes
 {
     /// <summary>
-    /// Page for entering details of another address.
+    /// Page showing the delivery options.
     /// </summary>
     public class TorvarelViewTypeAnonRedeliveryInflightDisplayOptions : TorvarelViewTypeAnonRedeliveryInflightBase
     {
-        public override string[] Tags => new string[] { journeyName, "AnotherAddress", "Details" };
+        public override string[] Tags => new string[] { journeyName, "DisplayOptions" };
 
-        public override string PageApplicationStep => "Guest|AnotherAddressDetails";
+        public override string PageApplicationStep => "Guest|DisplayOptions";
 
         public override TorvarelTemplateType PageTemplate => TorvarelTemplateType.Options;
 
