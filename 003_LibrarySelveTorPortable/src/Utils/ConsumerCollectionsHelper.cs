@@ -110,18 +110,18 @@ namespace Library.SelveTor.Portable.Utils
             // Removals run from the highest index down so earlier removals do not shift the
             // positions still to be removed; the list must stay in Letter, Large Letter, Small
             // Parcel, Medium Parcel order for these indexes to hold.
-            if (weightValue >= 20000)
+            if (weightValue > 2000)
             {
                 list.RemoveAt(2);
                 list.RemoveAt(1);
                 list.RemoveAt(0);
             }
-            else if (weightValue >= 5000)
+            else if (weightValue > 750)
             {
                 list.RemoveAt(1);
                 list.RemoveAt(0);
             }
-            else if (weightValue >= 750)
+            else if (weightValue > 100)
             {
                 list.RemoveAt(0);
             }
