@@ -31,6 +31,6 @@ public class JsonConverterDateTime : JsonConverter<DateTime>
     public override void Write(Utf8JsonWriter writer, DateTime value, JsonSerializerOptions options)
     {
         // Writes no offset or fractional seconds, so those are lost on a round trip.
-        writer.WriteStringValue(value.ToString(writeDateTimeFormat));
+        writer.WriteStringValue(value.ToString(writeDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture));
     }
 }
