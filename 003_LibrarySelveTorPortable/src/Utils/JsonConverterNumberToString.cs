@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -21,7 +22,7 @@ public class JsonConverterNumberToString : JsonConverter<object>
         {
             // Integers within Int64 keep their exact digits. Larger or fractional numbers go
             // through double.
-            string result = reader.TryGetInt64(out var value) ? value.ToString() : reader.GetDouble().ToString();
+            string result = reader.TryGetInt64(out var value) ? value.ToString(CultureInfo.InvariantCulture) : reader.GetDouble().ToString(CultureInfo.InvariantCulture);
             return result;
         }
         else if (reader.TokenType == JsonTokenType.String)
