@@ -103,6 +103,14 @@ namespace Library.SelveTor.Portable.Utils
                                 var openTimeOne = ConvertFromToTime(openingTimes.ClosesAt, "HH:mm");
                                 statusAndTime.StatusTimes = "until " + openTimeOne;
                             }
+                            else if (currentTime < openingTime)
+                            {
+                                statusAndTime.StatusColor = System.Drawing.Color.Red;
+                                statusAndTime.StatusText = StringResource.closed_now;
+                                var openTimeOne = ConvertFromToTime(openingTimes.OpensAt, "HH:mm");
+                                statusAndTime.StatusTimes = "reopens at " + openTimeOne;
+                                statusAndTime.Status = true;
+                            }
                             else if (currentTime < closingTime && currentTime > closingTime.AddHours(-1))
                             {
                                 statusAndTime.StatusColor = System.Drawing.Color.Orange;
@@ -115,8 +123,8 @@ namespace Library.SelveTor.Portable.Utils
                                 // next day
                                 var nextDayOpeningHours = businessDays.FirstOrDefault(x =>
                                     x.Day == currentTime.AddDays(1).DayOfWeek.ToString());
-                                // This also runs before opening time in the morning. The reopen
-                                // time given is then the next day's, not today's.
+                                // This runs after today's closing time, so the reopen time
+                                // given is the next day's.
                                 var nextDayOpeningTime = nextDayOpeningHours?.OpeningTimes?.FirstOrDefault();
                                 if (nextDayOpeningTime != null)
                                 {
@@ -323,10 +331,10 @@ namespace Library.SelveTor.Portable.Utils
             
             double latitude = 0;
             // An unparsable coordinate becomes 0.
-            double.TryParse(model.LocationDetails.Latitude, out latitude);
+            double.TryParse(model.LocationDetails.Latitude, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out latitude);
 
             double longitude = 0;
-            double.TryParse(model.LocationDetails.Longitude, out longitude);
+            double.TryParse(model.LocationDetails.Longitude, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out longitude);
                     
             outputModel.LocationDetails.Latitude = latitude;
             outputModel.LocationDetails.Longitude = longitude;
