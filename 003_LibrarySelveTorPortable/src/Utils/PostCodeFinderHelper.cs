@@ -23,7 +23,7 @@ namespace Library.SelveTor.Portable.Utils
                     model.Label.Split('\n')[0],
                     model.SubBuilding + " " + model.BuildingName,
                     model.BuildingNumber + " " + model.Street,
-                }.First(x => !string.IsNullOrEmpty(x.Trim())).Trim();
+                }.First(x => !string.IsNullOrWhiteSpace(x)).Trim();
             }
 
             return model.Line1;
