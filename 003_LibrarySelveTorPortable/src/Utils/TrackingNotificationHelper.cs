@@ -87,9 +87,9 @@ namespace Library.SelveTor.Portable.Utils
 
         private static IEnumerable<VisitedMailPieces> GetTodaysMailpieces(IEnumerable<VisitedMailPieces> mailpieces)
         {
-            // EstimatedDelivery is dereferenced without a null check here, unlike in the grouping
-            // key.
-            return mailpieces.Where(x => (x.EstimatedDelivery.Date.HasValue && x.EstimatedDelivery.Date.Value.Date == DateTime.Now.Date) || IsNotifiableEvent(x.LastEventCode, x.LastEventDateTime));
+            // A missing EstimatedDelivery is treated as having no estimated date, as in the
+            // grouping key.
+            return mailpieces.Where(x => (x.EstimatedDelivery?.Date.HasValue == true && x.EstimatedDelivery.Date.Value.Date == DateTime.Now.Date) || IsNotifiableEvent(x.LastEventCode, x.LastEventDateTime));
         }
 
         private static string CreateNotificationDate(DateTime? startDate, DateTime? endDate)
