@@ -89,7 +89,7 @@ namespace Library.SelveTor.Shared.AppUpdate
                             sqlUpdateSettings.WarningRepeatDelay, apiWarningRepeatDelay);
 
                         sqlUpdateSettings.WarningRepeatCount = Math.Min(
-                            sqlUpdateSettings.WarningRepeatCount, apiWarningRepeatCount);
+                            sqlUpdateSettings.WarningRepeatCount, apiWarningRepeatCount + 1);
 
                         // Example: stored warning date in 5 days and a new delay of 2 moves it to
                         // 2 days from today. A past date counts as 0, so the warning is due today.
