@@ -56,8 +56,8 @@ namespace Library.SelveTor.Shared.ConnectionManager
         protected bool IsTokenValid(AnonTokenType tokenType)
         {
             var anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), tokenType);
-            // The expiry is stored from UTC time but compared here with local time.
-            return anonToken != null && (DateTime.Now < anonToken.ExpirationTime);
+            // The expiry is stored from UTC time and compared here with UTC time.
+            return anonToken != null && (DateTime.UtcNow < anonToken.ExpirationTime);
         }
 
         /// <summary>
