@@ -79,7 +79,7 @@ namespace Library.SelveTor.Shared.Registration
         {
             // Only the first item is checked for the service's error descriptions; an empty item
             // list counts as invalid.
-            return addressItems.Items.Any() && !addressItems.Items.FirstOrDefault().Description.Contains("No response") && !addressItems.Items.FirstOrDefault().Description.Contains("Text or Container Required");
+            return addressItems.Items.Any() && addressItems.Items.FirstOrDefault()?.Description?.Contains("No response") != true && addressItems.Items.FirstOrDefault()?.Description?.Contains("Text or Container Required") != true;
         }
     }
 }
