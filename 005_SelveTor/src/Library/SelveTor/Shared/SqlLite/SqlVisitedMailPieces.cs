@@ -224,12 +224,12 @@ namespace Library.SelveTor.Shared.SqlLite
         {
             var localeEstimatedDelivery = JsonHelper.Deserialize<EstimatedDelivery>(savedNotification.EstimatedDeliveryBlobbed, typeof(EstimatedDelivery));
 
-            // The non-short-circuit | evaluates both sides; a null EstimatedDelivery on either
-            // side, or a null LastEventCode on the new one, throws.
-            return !newNotification.LastEventCode.Equals(savedNotification.LastEventCode) |
-                                                (newNotification.EstimatedDelivery.Date != localeEstimatedDelivery.Date ||
-                                                newNotification.EstimatedDelivery.StartOfEstimatedWindow != localeEstimatedDelivery.StartOfEstimatedWindow ||
-                                                newNotification.EstimatedDelivery.EndOfEstimatedWindow != localeEstimatedDelivery.EndOfEstimatedWindow);
+            // A null EstimatedDelivery on one side only counts as a change; a null LastEventCode
+            // on the new one throws.
+            return !newNotification.LastEventCode.Equals(savedNotification.LastEventCode) ||
+                                                (newNotification.EstimatedDelivery?.Date != localeEstimatedDelivery?.Date ||
+                                                newNotification.EstimatedDelivery?.StartOfEstimatedWindow != localeEstimatedDelivery?.StartOfEstimatedWindow ||
+                                                newNotification.EstimatedDelivery?.EndOfEstimatedWindow != localeEstimatedDelivery?.EndOfEstimatedWindow);
         }
     }
 }
