@@ -171,7 +171,9 @@ namespace SelveTor.Droid.Activities
             var param = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent);
             // Top and bottom margins set the title apart from the content above and below it.
             param.SetMargins(0, padLarge, 0, padLarge);
-            if (isHoliday && HelpOpeningHoursHelper.HelpOpeningHourInstance != null)
+            if (isHoliday && HelpOpeningHoursHelper.HelpOpeningHourInstance != null
+                && HelpOpeningHoursHelper.HelpOpeningHourInstance.HolidayPeriods != null
+                && HelpOpeningHoursHelper.HelpOpeningHourInstance.HolidayPeriods.Count > 0)
             {
                 if (!string.IsNullOrEmpty(HelpOpeningHoursHelper.HelpOpeningHourInstance.HolidayPeriods[0]?.Title))
                 {
