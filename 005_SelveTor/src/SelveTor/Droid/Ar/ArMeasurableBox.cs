@@ -435,6 +435,8 @@ namespace SelveTor.Droid.Ar
                 .FirstOrDefault(a => a.Name == "ghost");
 
             ghostBoxNode?.SetParent(null);
+            faceNodes.Clear();
+            edgeNodes.Clear();
         }
 
         void UpdateDimension(string dimenName, AnchorNode anchorNode, TransformableNode ghostBoxNode)
@@ -799,9 +801,9 @@ namespace SelveTor.Droid.Ar
 
         public void OnSwipeLeft()
         {
-            // This compares against ChildCount, the pager's child views, and not the adapter's
-            // item count.
-            if (viewPager.CurrentItem < viewPager.ChildCount)
+            // This compares against the adapter's item count, and not ChildCount, the pager's
+            // child views.
+            if (viewPager.CurrentItem < viewPager.Adapter.Count - 1)
             {
                 viewPager.CurrentItem++;
             }
