@@ -26,13 +26,12 @@ namespace SelveTor.Droid.Base
         {
             if (request.Url.ToString().StartsWith("http://"))
             {
-                // The whole URL is lowercased, which also changes case-sensitive paths and query
-                // values.
-                LinkHelper.OpenUrl(_activity, request.Url.ToString().ToLower().Replace("http:", "https:"));
+                // The URL keeps its original case, so case-sensitive paths and query values are preserved.
+                LinkHelper.OpenUrl(_activity, "https://" + request.Url.ToString().Substring("http://".Length));
             }
             else
             {
-                LinkHelper.OpenUrl(_activity, request.Url.ToString().ToLower());
+                LinkHelper.OpenUrl(_activity, request.Url.ToString());
             }
             // Always true, so the WebView never loads a clicked link itself.
             return true;
