@@ -122,7 +122,7 @@ namespace SelveTor.Droid.Base
             {
                 TransitionHelper.StartActivity(ParentActivity, new Intent(Intent.ActionView, request.Url), FooterViewType.None, TransitionAnimationType.None);
             }
-            else if (request.Url.Host.Equals("www.qualtrics.com", StringComparison.OrdinalIgnoreCase))
+            else if (string.Equals(request.Url.Host, "www.qualtrics.com", StringComparison.OrdinalIgnoreCase))
             {
                 //do nothing. the url is a Qualtric survey and we want to load it straight
             }
