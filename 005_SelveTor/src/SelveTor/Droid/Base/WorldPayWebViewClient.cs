@@ -30,6 +30,8 @@ namespace SelveTor.Droid.Base
 
         private Action<bool, string, bool> PaymentResultCallback;
 
+        private string _lastHandledUrl;
+
         private readonly TorvarelViewType _torvarelViewTypePaymentSuccess;
         private readonly NetworkError _torvarelErrorPaymentFailure;
         private readonly NetworkError _torvarelErrorPaymentCancelled;
@@ -84,12 +86,17 @@ namespace SelveTor.Droid.Base
         public override void OnPageStarted(WebView view, string url, Android.Graphics.Bitmap favicon)
         {
            // Page start also checks the URL, so redirects missed by ShouldOverrideUrlLoading are
-           // still caught; a status can then be reported twice.
+           // still caught; a URL already handled is not reported again.
            HandleUrl(url);
         }
 
         private bool HandleUrl(string url)
         {
+            if (url == _lastHandledUrl)
+            {
+                return true;
+            }
+
             bool urlHandled = false;
 
             string status = WorldPayHelper.GetWorldPayStatus(url);
@@ -159,6 +166,11 @@ namespace SelveTor.Droid.Base
                 PaymentResultCallback(false, WorldPayStatusType.AWAITEVENT.ToString(), false);
 
                 urlHandled = true;
+            }
+
+            if (urlHandled)
+            {
+                _lastHandledUrl = url;
             }
 
             return urlHandled;
