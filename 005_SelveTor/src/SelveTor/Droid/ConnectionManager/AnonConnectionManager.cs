@@ -52,7 +52,7 @@ namespace SelveTor.Droid.ConnectionManager
             var anontoken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), tokenType);
 
             // A missing token counts as invalid, so a first-time call always fetches one.
-            return (anontoken != null && DateTime.Now < anontoken.ExpirationTime);
+            return (anontoken != null && DateTime.UtcNow < anontoken.ExpirationTime);
         }
 
         protected async Task RefreshTokenAsync(AnonTokenType anonTokenType)
