@@ -103,7 +103,11 @@ namespace SelveTor.Droid.CustomWidgets
         {
             if (keyCode == Keycode.Back && backClickAction != null)
             {
-                backClickAction();
+                if (e.Action == KeyEventActions.Up)
+                {
+                    backClickAction();
+                }
+
                 return false; //stop keyboard dismiss
             }
 
@@ -133,16 +137,17 @@ namespace SelveTor.Droid.CustomWidgets
             var location = new int[2];
             view.GetLocationOnScreen(location);
             var viewY = location[1];
+            var viewRight = location[0] + view.Width;
 
             var height = view.Height;
             // The tolerance is in raw pixels, not dp.
             var tolerance = 10;
 
-            // The hit band runs from one drawable width left of Right to Right, widened by 10px
-            // each way. For example, with Right 1000 and a 48px drawable, x must be between 942
-            // and 1010.
-            if (rx + tolerance < Right - GetCompoundDrawables()[drawableRight].Bounds.Width()
-                || rx > Right + tolerance)
+            // The hit band runs from one drawable width left of the on-screen right edge to that
+            // edge, widened by 10px each way. For example, with a right edge at 1000 and a 48px
+            // drawable, x must be between 942 and 1010.
+            if (rx + tolerance < viewRight - GetCompoundDrawables()[drawableRight].Bounds.Width()
+                || rx > viewRight + tolerance)
             {
                 return false;
             }
