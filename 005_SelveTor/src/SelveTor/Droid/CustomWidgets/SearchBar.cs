@@ -124,7 +124,7 @@ namespace SelveTor.Droid.CustomWidgets
         }
 
         /// <summary>
-        /// This tests position only, not the action. Example: with Right 1000 and an icon 48 wide,
+        /// This tests position only, not the action. Example: with a screen right edge of 1000 and an icon 48 wide,
         /// X from 942 to 1010 passes. Y passes from 10 px above the view's screen top to 10 px
         /// below its bottom.
         /// </summary>
@@ -133,10 +133,11 @@ namespace SelveTor.Droid.CustomWidgets
             int[] location = new int[2];
             view.GetLocationOnScreen(location);
             int y = location[1];
+            int right = location[0] + view.Width;
             int height = view.Height;
             int touchFuzzPx = 10;
 
-            bool withinX = rx + touchFuzzPx >= Right - GetCompoundDrawables()[2].Bounds.Width() && rx <= Right + touchFuzzPx;
+            bool withinX = rx + touchFuzzPx >= right - GetCompoundDrawables()[2].Bounds.Width() && rx <= right + touchFuzzPx;
             bool withinY = ry + touchFuzzPx >= y && ry <= y + height + touchFuzzPx;
 
             if (!withinX)
