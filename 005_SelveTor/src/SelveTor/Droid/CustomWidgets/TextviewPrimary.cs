@@ -31,6 +31,7 @@ namespace SelveTor.Droid.CustomWidgets
     public class TextviewPrimary : TextView
     {
         Context context;
+        EventHandler clickHandler;
         /// <summary>
         /// Used by the runtime when wrapping an existing Java object; context stays null here and
         /// BasicStyle is not applied.
@@ -287,11 +288,12 @@ namespace SelveTor.Droid.CustomWidgets
                     }
 
                     // Bold styling applies only when at least one link is given. It covers only
-                    // the first occurrence of boldText, and missing text gives a start of -1.
+                    // the first occurrence of boldText, and missing text is skipped.
                     if (!string.IsNullOrEmpty(boldText))
                     {
                         var start = text.IndexOf(boldText);
-                        span.SetSpan(new StyleSpan(TypefaceStyle.Bold), start, start + boldText.Length, SpanTypes.ExclusiveExclusive);
+                        if (start >= 0)
+                            span.SetSpan(new StyleSpan(TypefaceStyle.Bold), start, start + boldText.Length, SpanTypes.ExclusiveExclusive);
                     }
 
                     if (span == null)
@@ -395,9 +397,10 @@ namespace SelveTor.Droid.CustomWidgets
                 if (isUnderlined)
                     span.SetSpan(new UnderlineSpan(), 0, span.Length(), 0);
                 TextFormatted = span;
-                // Each call adds another handler, so calling this repeatedly makes a tap run every
-                // action added so far.
-                base.Click += ClickEvent(action);
+                // Each call replaces the handler added by the previous call.
+                if (clickHandler != null) base.Click -= clickHandler;
+                clickHandler = ClickEvent(action);
+                base.Click += clickHandler;
             }
         }
 
