@@ -117,7 +117,10 @@ namespace SelveTor.Droid.Dialogs
                         SaveImageToGalleryIfPermissionIsGranted();
                     }
                 }
-                Dismiss();
+                if (isPrintDialog)
+                {
+                    Dismiss();
+                }
             };
             return view;
         }
@@ -170,6 +173,8 @@ namespace SelveTor.Droid.Dialogs
             }
             else
             {
+                View.FindViewById(Resource.Id.ImageviewClose).Visibility = ViewStates.Visible;
+                View.FindViewById(Resource.Id.Fab).Visibility = ViewStates.Visible;
                 var builder = AlertHelper.GetDialog(Activity, StringResource.permissions_denied, StringResource.please_enable_storage_permission,
                     Resource.Style.AlertDialogTheme);
                 AlertHelper.SetPositiveButton(builder, StringResource.change_permission_settings, () =>

@@ -2,6 +2,7 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
+using Android.Runtime;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Library.SelveTor.Portable.Enums;
@@ -112,6 +113,15 @@ namespace SelveTor.Droid.JourneyTrackAnItem
             resultAdapter = null;
             trackConnectionManager = null;
             TrackAnItemTorvevioActivity.isFromTorvevio = false;
+        }
+
+        /// <summary>
+        /// The label dialog asks for storage through this activity, so the answer is handed on to it.
+        /// </summary>
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
+        {
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            SupportFragmentManager.FindFragmentByTag(nameof(PrintSaveLabelDialog))?.OnRequestPermissionsResult(requestCode, permissions, grantResults);
         }
 
         public void ButtonClick(int viewTypeId, string[] payload)
