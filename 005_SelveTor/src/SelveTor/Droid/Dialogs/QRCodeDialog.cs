@@ -28,13 +28,17 @@ namespace SelveTor.Droid.Dialogs
 	{
 		private Bitmap imageBitmap;
 		public bool isPrint;
-		private readonly string base64EncodedQrCode;
-		private readonly string recipientFirstName;
-		private readonly string recipientLastName;
-		private readonly string recipientPostcode;
+		private string base64EncodedQrCode;
+		private string recipientFirstName;
+		private string recipientLastName;
+		private string recipientPostcode;
 		private readonly string QRDialogTag = "qr_code_dialog";
 		private ActivityResultLauncher requestPermissionLauncher;
 		private ActivityResultLauncher launchSettingsLauncher;
+
+		public QRCodeDialog()
+		{
+		}
 
 		public QRCodeDialog(bool isPrint, FragmentManager fm, string base64EncodedQrCode, string recipientFirstName, string recipientLastName, string recipientPostcode)
 		{
@@ -61,8 +65,28 @@ namespace SelveTor.Droid.Dialogs
 		{
 			base.OnCreate(savedInstanceState);
 
+			if (savedInstanceState != null)
+			{
+				isPrint = savedInstanceState.GetBoolean("isPrint");
+				base64EncodedQrCode = savedInstanceState.GetString("base64EncodedQrCode");
+				recipientFirstName = savedInstanceState.GetString("recipientFirstName");
+				recipientLastName = savedInstanceState.GetString("recipientLastName");
+				recipientPostcode = savedInstanceState.GetString("recipientPostcode");
+			}
+
 			SetStyle(DialogFragment.StyleNoTitle, Resource.Style.DialogTheme);
 			Cancelable = true;
+		}
+
+		public override void OnSaveInstanceState(Bundle outState)
+		{
+			base.OnSaveInstanceState(outState);
+
+			outState.PutBoolean("isPrint", isPrint);
+			outState.PutString("base64EncodedQrCode", base64EncodedQrCode);
+			outState.PutString("recipientFirstName", recipientFirstName);
+			outState.PutString("recipientLastName", recipientLastName);
+			outState.PutString("recipientPostcode", recipientPostcode);
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
