@@ -198,12 +198,12 @@ namespace SelveTor.Droid.General
 
         public void SetKeyboardAllCaps()
         {
-            Input.InputType = Android.Text.InputTypes.TextFlagCapCharacters;
+            Input.InputType = Android.Text.InputTypes.TextFlagCapCharacters | Android.Text.InputTypes.ClassText;
         }
 
         public void SetKeyboardAphaNumeric()
         {
-            Input.InputType = Android.Text.InputTypes.TextVariationVisiblePassword;
+            Input.InputType = Android.Text.InputTypes.TextVariationVisiblePassword | Android.Text.InputTypes.ClassText;
         }
     }
 }
