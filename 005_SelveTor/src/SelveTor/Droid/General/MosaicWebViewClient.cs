@@ -38,7 +38,7 @@ namespace SelveTor.Droid.General
         [System.Obsolete("deprecated")]
         public override void OnReceivedError(WebView view, [GeneratedEnum] ClientError errorCode, string description, string failingUrl)
         {
-            if (VersionHelper.CheckSystemVersion(BuildVersionCodes.Kitkat))
+            if (VersionHelper.CheckSystemVersion(BuildVersionCodes.Kitkat) && Build.VERSION.SdkInt < BuildVersionCodes.M)
             {
                 ShowErrorAsync();
                 base.OnReceivedError(view, errorCode, description, failingUrl);
@@ -100,7 +100,7 @@ namespace SelveTor.Droid.General
             }
             if (request.Url.ToString().StartsWith("http://"))
             {
-                string url = request.Url.ToString().ToLower().Replace("http:", "https:");
+                string url = "https://" + request.Url.ToString().Substring("http://".Length);
                 view.LoadUrl(url);
                 return true;
             }
