@@ -21,6 +21,7 @@ namespace SelveTor.Droid.HelperGeneral
     {
         Android.App.Activity activity;
         private BackInvokedCallbackHelper? backInvokedCallback;
+        private BackPressedCallbackHelper? backPressedCallback;
 
         public DeviceBackButtonHelper(Android.App.Activity activity) { 
             this.activity = activity;
@@ -29,7 +30,7 @@ namespace SelveTor.Droid.HelperGeneral
         public void RegisterCallback(Action OnBackClicked)
         {
 
-            // Only the platform callback is kept in a field. AndroidX callbacks are not stored.
+            // The registered callback is kept in a field.
             if (VersionHelper.CheckSystemVersion(BuildVersionCodes.Tiramisu))
             {
                 backInvokedCallback = new BackInvokedCallbackHelper(OnBackClicked);
@@ -46,17 +47,19 @@ namespace SelveTor.Droid.HelperGeneral
                 if (activity is AndroidX.Activity.ComponentActivity)
                 {
                     var castActivity = activity as AndroidX.Activity.ComponentActivity;
+                    backPressedCallback?.Remove();
+                    backPressedCallback = new BackPressedCallbackHelper(OnBackClicked);
                     castActivity?
                     .OnBackPressedDispatcher?
                     .AddCallback(
-                        new BackPressedCallbackHelper(OnBackClicked)
+                        backPressedCallback
                         );
                 }
             }
         }
 
         /// <summary>
-        /// Removes only the stored platform callback. The argument is not consulted, and a second
+        /// Removes the stored callbacks. The argument is not consulted, and a second
         /// call does nothing.
         /// </summary>
         public void RemoveCallbacks(Action backClickedAction)
@@ -68,6 +71,8 @@ namespace SelveTor.Droid.HelperGeneral
                 );
                 backInvokedCallback = null;
             }
+            backPressedCallback?.Remove();
+            backPressedCallback = null;
         }
     }
 }
