@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Net;
 using SelveTor.Droid.HelperUI;
 using System;
+using System.Globalization;
 
 namespace SelveTor.Droid.HelperGeneral
 {
@@ -14,9 +15,9 @@ namespace SelveTor.Droid.HelperGeneral
             // 51.507214.
             lat = Math.Round(lat, 6);
             lng = Math.Round(lng, 6);
-            // ToString uses the current culture, so a locale with comma decimals would give a
-            // different query string.
-            var gmmIntentUri = Android.Net.Uri.Parse("http://maps.google.com/maps?daddr=" + lat.ToString() + "," + lng.ToString());
+            // ToString uses the invariant culture, so a locale with comma decimals gives the
+            // same query string.
+            var gmmIntentUri = Android.Net.Uri.Parse("http://maps.google.com/maps?daddr=" + lat.ToString(CultureInfo.InvariantCulture) + "," + lng.ToString(CultureInfo.InvariantCulture));
             TransitionHelper.StartActivity(activity, new Intent(Intent.ActionView, gmmIntentUri));
         }
 
