@@ -23,20 +23,22 @@ namespace SelveTor.Droid.HelperUI
         {
             this.view = view;
             this.targetHeight = targetHeight;
-            this.startHeight = startHeight;
+            // A layout size such as wrap_content is negative, so the view's laid-out height is the
+            // start instead.
+            this.startHeight = startHeight >= 0 ? startHeight : view.Height;
         }
 
         protected override void ApplyTransformation(float interpolatedTime, Transformation t)
         {
-            // The growth branch adds the whole targetHeight over the run, so at the end the height
-            // is start + target. From 100 to 300 it ends at 400.
+            // Both branches move the height from start toward target over the run, so at the end the
+            // height is target. From 100 to 300 it ends at 300.
             if (targetHeight >= startHeight)
             {
-                view.LayoutParameters.Height = (int)(startHeight + targetHeight * interpolatedTime);
+                view.LayoutParameters.Height = (int)(startHeight + (targetHeight - startHeight) * interpolatedTime);
             }
             else
             {
-                view.LayoutParameters.Height = startHeight - (int)(startHeight + targetHeight * interpolatedTime);
+                view.LayoutParameters.Height = startHeight - (int)((startHeight - targetHeight) * interpolatedTime);
             }
 
             // Changing the params alone does nothing until the view is laid out again.
