@@ -123,10 +123,10 @@ namespace SelveTor.Droid.JourneyConsumerCollections
         /// </summary>
         protected override void OnResume()
         {
-            // Continue is not updated here, so its state depends on the layout default until the
-            // item count changes on this screen.
+            // Continue is refreshed here too, so its state follows the current item count.
             SetAddButtonState();
             SetDeleteAllButtonState();
+            SetContinueButtonState();
             // The reservation countdown is shown only while the reservation timer is still
             // running.
             if (ProgressModelInstance.IsReservationTimerActive())
