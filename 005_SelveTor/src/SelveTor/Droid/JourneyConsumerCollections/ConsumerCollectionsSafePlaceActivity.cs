@@ -206,6 +206,10 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             if (selectedSafepPlaceCode == 20010)
             {
                 llOtherSafePlace.Visibility = ViewStates.Visible;
+                if (otherSafePlace.IsValid)
+                {
+                    safePlaceValue = otherSafePlace.Value;
+                }
             }
             else
             {
