@@ -541,9 +541,11 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             }
             else
             {
-                // The weight section is not hidden here, so options from an earlier eligible
-                // search stay visible.
+                // The weight section is hidden and cleared, so Continue cannot be pressed with
+                // data from an earlier eligible search.
                 DisplayErrorMessage(StringResource.sorry_this_item_is_not_eligible_for_collection);
+                HideWeightCategoriesMenu();
+                ResetWeightData();
             }
         }
 
