@@ -38,6 +38,11 @@ namespace SelveTor.Droid.JourneyMyHistory
         public override void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels)
         {
             base.OnPageScrolled(position, positionOffset, positionOffsetPixels);
+        }
+
+        public override void OnPageSelected(int position)
+        {
+            base.OnPageSelected(position);
             // Only positions inside torvarelViewTypes are tracked, so an extra page cannot index
             // past the array; the indicator below updates regardless.
             if (position >= 0 && position < RedeliveryPreviewAdapter.torvarelViewTypes.Length)
