@@ -53,9 +53,13 @@ namespace SelveTor.Droid.JourneyRedelivery
             if (IntentHelper.ContainsKey(Intent, KeyReferenceNumber))
             {
                 referenceNumber = Intent.GetStringExtra(KeyReferenceNumber);
-                // The extra is removed once read, so a later recreation of this activity from the
-                // same intent finds no key and shows an empty reference rather than re-reading it.
+                // The extra is removed once read; a later recreation of this activity restores the
+                // reference from the saved instance state instead.
                 IntentHelper.ClearKey(Intent, KeyReferenceNumber);
+            }
+            else if (savedInstanceState != null)
+            {
+                referenceNumber = savedInstanceState.GetString(KeyReferenceNumber);
             }
 
             FontHelper.SetStyle(this, FindViewById<TextviewPrimary>(Resource.Id.redelivery_confirmation_customer_reference_number_textview), StringResource.your_customer_reference_number_is, Library.SelveTor.Portable.Enums.FontSizeType.Medium, Library.SelveTor.Portable.Enums.FontFaceType.Regular, ColorHelper.DarkGrey);
@@ -71,6 +75,12 @@ namespace SelveTor.Droid.JourneyRedelivery
             var buttonRedeliveryHistory = FindViewById<ButtonTertiary>(Resource.Id.redelivery_confirmation_history_button);
             buttonRedeliveryHistory.Text = StringResource.redelivery_history;
             buttonRedeliveryHistory.Click += ButtonRedeliveryHistoryClick;
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString(KeyReferenceNumber, referenceNumber);
         }
 
         /// <summary>
