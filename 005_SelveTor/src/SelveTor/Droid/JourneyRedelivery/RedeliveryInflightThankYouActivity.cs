@@ -78,6 +78,20 @@ namespace SelveTor.Droid.JourneyRedelivery
 
             SetContentView(Resource.Layout.activity_redelivery_inflight_thankyou);
 
+            if (savedInstanceState != null)
+            {
+                optionType = savedInstanceState.GetString(KeyOptionType);
+                email = savedInstanceState.GetString(KeyEmail);
+                referenceNumber = savedInstanceState.GetString(KeyReferenceNumber);
+                address = savedInstanceState.GetString(KeyAddress);
+                safePlaceLocation = savedInstanceState.GetString(KeySafePlaceLocation, string.Empty);
+                safePlaceInstructions = savedInstanceState.GetString(KeySafePlaceInstructions, string.Empty);
+                if (savedInstanceState.ContainsKey(KeyChosenDate))
+                    chosenDate = JsonHelper.Deserialize<DateTime>(savedInstanceState.GetString(KeyChosenDate));
+                if (savedInstanceState.ContainsKey(KeyOffice))
+                    office = JsonHelper.Deserialize<OfficeLocation>(savedInstanceState.GetString(KeyOffice));
+            }
+
             // The option type is required. It is read with EndsWith below and in SetFragments,
             // which throws if it is null.
             if (IntentHelper.ContainsKey(Intent, KeyOptionType))
@@ -168,6 +182,22 @@ namespace SelveTor.Droid.JourneyRedelivery
             button.Click += ButtonTrackClick;
 
             SetFragments();
+        }
+
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+
+            outState.PutString(KeyOptionType, optionType);
+            outState.PutString(KeyEmail, email);
+            outState.PutString(KeyReferenceNumber, referenceNumber);
+            outState.PutString(KeyAddress, address);
+            outState.PutString(KeySafePlaceLocation, safePlaceLocation);
+            outState.PutString(KeySafePlaceInstructions, safePlaceInstructions);
+            outState.PutString(KeyChosenDate, JsonHelper.Serialize(chosenDate));
+            if (office != null)
+                outState.PutString(KeyOffice, JsonHelper.Serialize(office));
         }
 
 
@@ -285,6 +315,9 @@ namespace SelveTor.Droid.JourneyRedelivery
         void ShowFragment<T>(string optionType, string fragmentTag, Bundle arguments) where T : AndroidX.Fragment.App.Fragment, new()
         {
             FindViewById<FrameLayout>(Resource.Id.framelayout_thankyou_container).Visibility = ViewStates.Visible;
+
+            if (SupportFragmentManager.FindFragmentByTag(fragmentTag) != null)
+                return;
 
             T fragment = new T
             {
