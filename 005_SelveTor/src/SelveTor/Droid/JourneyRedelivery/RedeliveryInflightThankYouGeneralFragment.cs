@@ -46,12 +46,12 @@ namespace SelveTor.Droid.JourneyRedelivery
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.fragment_redelivery_inflight_thankyou_general, container, true);
+            View view = inflater.Inflate(Resource.Layout.fragment_redelivery_inflight_thankyou_general, container, false);
 
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_title), title, FontSizeType.XXLarge, FontFaceType.Bold, ColorHelper.White, null, false);
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_address), address, FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.White, null, false);
 
-            return base.OnCreateView(inflater, container, savedInstanceState);
+            return view;
         }
     }
 }
