@@ -46,7 +46,7 @@ namespace SelveTor.Droid.JourneyRedelivery
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.fragment_redelivery_inflight_thankyou_office, container, true);
+            View view = inflater.Inflate(Resource.Layout.fragment_redelivery_inflight_thankyou_office, container, false);
 
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_title), title, FontSizeType.XXLarge, FontFaceType.Bold, ColorHelper.White, null, false);
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_office_name), office?.OfficeDetails?.Name, FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.White, null, false);
@@ -57,7 +57,7 @@ namespace SelveTor.Droid.JourneyRedelivery
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_office_distance), ServicesNearYouHelper.GetDistanceFormatted(office?.LocationDetails?.Distance ?? 0), FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.White, null, false);
             view.FindViewById<TextviewPrimary>(Resource.Id.textview_link_directions).SetTextLink(StringResource.get_directions, ColorHelper.White, ColorHelper.White, LinkDirectionsClick);
 
-            return base.OnCreateView(inflater, container, savedInstanceState);
+            return view;
         }
 
         /// <summary>
