@@ -609,10 +609,14 @@ namespace SelveTor.Droid.JourneyRedelivery
         /// <summary>
         /// Only the neighbour option has required inputs here: street, town and postcode. The
         /// building-or-company rule is checked when Next is pressed, not here, so the button can be
-        /// enabled while that rule is still unmet. Any other where type always counts as valid.
+        /// enabled while that rule is still unmet. The counter option needs one counter checked.
+        /// Any other where type always counts as valid.
         /// </summary>
         bool AreFieldsValid()
         {
+            if (linear_layout_local_post_office_select.Selected)
+                return check_box_post_office_1.Checked || check_box_post_office_2.Checked || check_box_post_office_3.Checked;
+
             if (redeliveryModel.RedeliveryWhereType == RedeliveryWhereType.Neighbour)
             {
                 return Street.IsValid && TownCity.IsValid && PostCode.IsValid;
@@ -661,6 +665,8 @@ namespace SelveTor.Droid.JourneyRedelivery
                     redeliveryModel.RedeliveryAddress = text_view_local_post_office_3_name.Text + ", " + text_view_post_office_3_address.Text;
                 }
             }
+
+            button_next.Enabled = AreFieldsValid();
         }
 
         void SetDeliverWhereDefaultValuesAndColours()
