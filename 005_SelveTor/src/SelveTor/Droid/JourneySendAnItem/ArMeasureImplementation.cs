@@ -265,6 +265,7 @@ namespace SelveTor.Droid.JourneySendAnItem
                 }
                 else
                 {
+                    isHitting = false;
                     arParcelSizerStateMachine.Transition(ArSizerTrigger.PlaneDetection);
                 }
             }
@@ -505,6 +506,10 @@ namespace SelveTor.Droid.JourneySendAnItem
         /// </summary>
         void IArSizerEvent.OnPlaneDetection()
         {
+            if (session == null)
+            {
+                return;
+            }
             sceneView.Scene.RemoveOnUpdateListener(this);
             sceneView.Scene.AddOnUpdateListener(this);
             Config sessionConfig = session.Config;
