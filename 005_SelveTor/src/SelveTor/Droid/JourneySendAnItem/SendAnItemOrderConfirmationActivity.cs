@@ -44,6 +44,7 @@ namespace SelveTor.Droid.JourneySendAnItem
         bool FirstLoad = true;
         private LinearLayout ll_root;
         private ButtonPrimary button_collection;
+        private EventHandler collectionClickHandler;
         private string clientKeySendAnItem;
 
         static string shippingServiceIdentifier;
@@ -146,7 +147,7 @@ namespace SelveTor.Droid.JourneySendAnItem
                     button_collection.Text = StringResource.book_a_collection;
                 }
 
-                button_collection.Click += (a, c) =>
+                SetCollectionClick((a, c) =>
                 {
                     // A completed status needs no action here. "Processing" lets the user retry
                     // the status check, and any other status, including null, re-runs the check
@@ -165,8 +166,18 @@ namespace SelveTor.Droid.JourneySendAnItem
                             StartTransactionsIdentifier();
                             break;
                     }
-                };
+                });
             }
+        }
+
+        private void SetCollectionClick(EventHandler handler)
+        {
+            if (collectionClickHandler != null)
+            {
+                button_collection.Click -= collectionClickHandler;
+            }
+            collectionClickHandler = handler;
+            button_collection.Click += handler;
         }
 
         private void ButtonFindNearestDropOffClick(object sender, EventArgs e)
@@ -204,7 +215,7 @@ namespace SelveTor.Droid.JourneySendAnItem
                     button_collection.Visibility = ViewStates.Visible;
                 }
                 button_collection.Text = StringResource.book_a_collection;
-                button_collection.Click += (a, c) =>
+                SetCollectionClick((a, c) =>
                 {
                     TorvarelHelper.TrackEvent(Application, TorvarelViewType.SendAnItem_OrderConfirmation.ArrangeCollectionEvent);
                     // The collection progress model is packed before the flag is set, so the flag
@@ -214,7 +225,7 @@ namespace SelveTor.Droid.JourneySendAnItem
                     Intent intent = new Intent(this, typeof(ConsumerCollectionsWeightActivity));
                     intent.PutExtra("TrackingNumberOrIndiciaId", trackingNumberOrIndiciaId);
                     TransitionHelper.StartActivity(this, intent, thisViewType);
-                };
+                });
             }
             else
             {
@@ -235,13 +246,13 @@ namespace SelveTor.Droid.JourneySendAnItem
                     button_collection.Visibility = ViewStates.Visible;
                 }
                 button_collection.Text = StringResource.view_collection_details;
-                button_collection.Click += (a, c) =>
+                SetCollectionClick((a, c) =>
                 {
                     TorvarelHelper.TrackEvent(Application, TorvarelViewType.SendAnItem_OrderConfirmation.ViewCollectionEvent);
                     Intent intent = new Intent(this, typeof(ConsumerCollectionsMyCollectionActivity));
                     intent.PutExtra("CollectionId", collectionId);
                     TransitionHelper.StartActivity(this, intent, thisViewType);
-                };
+                });
             }
         }
 
