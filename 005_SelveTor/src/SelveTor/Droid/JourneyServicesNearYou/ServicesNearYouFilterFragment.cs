@@ -74,7 +74,7 @@ namespace SelveTor.Droid.JourneyServicesNearYou
         IList<string> deliveryOfficeFacilities = new List<string> { StringResource.onsite_parking, StringResource.disabled_access, StringResource.local_collect };
         IList<string> postOfficeFacilities = new List<string> { StringResource.valrifen_express, StringResource.click_and_drop, StringResource.drop_and_go, StringResource.collectibles };
         IList<string> openingTimes = new List<string> { StringResource.open_now, StringResource.before_9_am, StringResource.after_6_pm, StringResource.saturdays, StringResource.sundays };
-        IList<string> collectionTimes = new List<string> { StringResource.collecting_today, StringResource.collecting_within_60_minutes, StringResource.collecting_today_after_5pm, StringResource.collecting_on_saturdays };
+        IList<string> collectionTimes = new List<string> { StringResource.collecting_today, StringResource.collecting_within_60_minutes, StringResource.collecting_today_after_5pm, StringResource.collecting_on_saturdays, StringResource.collecting_on_sundays };
 
         private RecyclerView rv_location_types;
         private RecyclerView rv_delivery_office_facilities;
