@@ -22,15 +22,27 @@ namespace SelveTor.Droid.JourneyTrackAnItem
         /// </summary>
         private readonly Bitmap _mapImage;
         private readonly string _title;
+        private readonly bool _hasContent;
+
+        public TrackingResultContainerFragment()
+        {
+        }
 
         public TrackingResultContainerFragment(string title, Bitmap mapImage)
         {
             _mapImage = mapImage;
             _title = title;
+            _hasContent = true;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
+            if (!_hasContent)
+            {
+                // Recreated by the system without title and map, so there is nothing to show.
+                DismissAllowingStateLoss();
+                return null;
+            }
             // Tapping outside does not close the dialog, so the close button is the only way out
             // apart from back.
             Dialog.SetCanceledOnTouchOutside(false);
@@ -50,7 +62,7 @@ namespace SelveTor.Droid.JourneyTrackAnItem
             };
             // Clears the window's default background so only the inflated layout's own shape is
             // drawn.
-            Dialog.Window.SetBackgroundDrawableResource((int)ColorHelper.ClearHex00FFFFFF);
+            Dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Color.Transparent));
             return parent;
         }
     }
