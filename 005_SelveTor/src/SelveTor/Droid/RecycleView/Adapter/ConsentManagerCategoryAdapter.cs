@@ -86,12 +86,16 @@ public class ConsentManagerCategoryAdapter : RecyclerView.Adapter
                     _categoryHolder.DeclineRadioButton.Checked = true;
                     break;
                 default:
-                    // With no recorded consent, the checked state is left as it is. A recycled
-                    // holder can therefore keep the previous row's choice.
+                    // With no recorded consent, both buttons are cleared so a recycled holder does
+                    // not keep the previous row's choice.
                     if (_categories.ElementAt(position).HasConsented != null)
                     {
                         _categoryHolder.AcceptRadioButton.Checked = _categories.ElementAt(position).HasConsented == true;
                         _categoryHolder.DeclineRadioButton.Checked = _categories.ElementAt(position).HasConsented == false;
+                    }
+                    else
+                    {
+                        _categoryHolder.RadioGroup.ClearCheck();
                     }
                     break;
             }
