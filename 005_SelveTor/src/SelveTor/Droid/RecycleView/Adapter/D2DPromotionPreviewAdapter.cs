@@ -30,6 +30,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
         private readonly Activity _activity;
         private readonly List<Promotion> _promotions;
         private readonly BottomSheetDialogFragment _dialogFragment;
+        private readonly Dictionary<Google.Android.Material.Button.MaterialButton, EventHandler> _buttonClickHandlers = new Dictionary<Google.Android.Material.Button.MaterialButton, EventHandler>();
 
         /// <summary>
         /// The list is kept by reference, not copied, so callers must notify the adapter after
@@ -145,16 +146,17 @@ namespace SelveTor.Droid.RecycleView.Adapter
                         Library.SelveTor.Portable.Enums.FontSizeType.SixteenSp);
                 }
 
-                // With no button type, the buttons keep whatever visibility and text a recycled
-                // holder had before.
+                // With no button type, all three buttons are hidden.
                 if (model?.ButtonTypeId != null)
                 {
                     var button = GetButton(viewHolder, (Library.SelveTor.Portable.Enums.PromotionButtonType)model.ButtonTypeId.Value);
                     button.Text = model.ButtonText;
 
-                    // The handler is added on every bind and never removed, so a recycled button
-                    // can carry handlers from earlier promotions.
-                    button.Click += (c, e) =>
+                    // The handler from an earlier bind of this button is removed before the new one
+                    // is added.
+                    if (_buttonClickHandlers.TryGetValue(button, out var oldClickHandler))
+                        button.Click -= oldClickHandler;
+                    EventHandler clickHandler = (c, e) =>
                     {
                         // The sheet is dismissed before navigating, whichever branch follows.
                         _dialogFragment?.Dismiss();
@@ -199,6 +201,14 @@ namespace SelveTor.Droid.RecycleView.Adapter
                                 buttonJourneyType: model.ButtonJourneyTypeId)?.Invoke();
                         }
                     };
+                    _buttonClickHandlers[button] = clickHandler;
+                    button.Click += clickHandler;
+                }
+                else
+                {
+                    viewHolder.ButtonPrimary.Visibility = ViewStates.Gone;
+                    viewHolder.ButtonSecondary.Visibility = ViewStates.Gone;
+                    viewHolder.ButtonTertiary.Visibility = ViewStates.Gone;
                 }
             }
         }
