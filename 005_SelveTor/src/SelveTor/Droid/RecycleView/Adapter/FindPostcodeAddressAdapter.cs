@@ -183,6 +183,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                         captureModel.Items.Count.ToString();
                     resultsHolder.tv_address_1.Gravity = GravityFlags.Left;
 
+                    resultsHolder.tv_address_2.Visibility = ViewStates.Visible;
                     resultsHolder.tv_address_2.Text = captureModel.Items[position - HeaderRow].GetAddressDetails();
                     resultsHolder.tv_address_2.ContentDescription = resultsHolder.tv_address_2.Text +
                         TalkBackHelper.SuffixTalkbackPause(AccessibilityResource.button) +
