@@ -53,7 +53,9 @@ namespace SelveTor.Droid.RecycleView.Adapter
             var itemView = LayoutInflater.From(parent.Context)
                 ?.Inflate(viewType, parent, attachToRoot: false);
 
-            var holder = new GenericListAdapterHolder(itemView);
+            GenericListAdapterHolder holder = viewType == Resource.Layout.recyclerview_title_description_row
+                ? new GenericListAdapterDescriptionHolder(itemView)
+                : new GenericListAdapterHolder(itemView);
 
             holder.ItemView.Click += (s, e) =>
             {
