@@ -88,6 +88,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                     if (cardModel.CardIconId > 0)
                     {
                         cardHolder.CardIcon.SetImageResource(cardModel.CardIconId, ColorHelper.RedHexD40918);
+                        cardHolder.CardIcon.Visibility = ViewStates.Visible;
                     }
                     else
                     {
