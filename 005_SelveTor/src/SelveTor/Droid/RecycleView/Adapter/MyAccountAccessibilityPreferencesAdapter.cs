@@ -43,11 +43,6 @@ namespace SelveTor.Droid.RecycleView.Adapter
         List<DeliveryPreferencesModel>? _preference_list;
         public TextviewPrimary? tv_accessibility_preference_how_it_works, tv_title, tv_value;
         public MaterialSwitch? sw_preference;
-        /// <summary>
-        /// Shared by both "how it works" handlers, so the flag alternates across rows: a tap that
-        /// finds it true only clears it and opens no sheet.
-        /// </summary>
-        bool isHowItWorks;
         public bool isKnockPreferenceSet { get; set; }
 
         public bool isWaitPreferenceSet { get; set; }
@@ -97,12 +92,16 @@ namespace SelveTor.Droid.RecycleView.Adapter
                     tv_value = accessbility_preference_row.tv_accessibility_preference_description;
                     FontHelper.SetStyle(activity, tv_value, StringResource.need_us_to_knock_louder_at_the_door, FontSizeType.M, FontFaceType.Regular, ColorHelper.RMGreyHex404044);
                     tv_accessibility_preference_how_it_works = accessbility_preference_row.tv_accessibility_preference_how_it_works;
-                    // Handlers are added on every bind and never removed, so a recycled view
-                    // collects one more subscription each time it is bound again.
+                    // Handlers from an earlier bind are removed before this bind's handler is added,
+                    // so a recycled view keeps a single subscription.
+                    tv_accessibility_preference_how_it_works.Click -= knock_louder_accessibility_preference_how_it_works_Click;
+                    tv_accessibility_preference_how_it_works.Click -= wait_longer_accessibility_preference_how_it_works_Click;
                     tv_accessibility_preference_how_it_works.Click += knock_louder_accessibility_preference_how_it_works_Click;
                     sw_preference = accessbility_preference_row.preference_switch;
                     // Checked is set before the handler is attached, so this assignment does not
                     // raise this bind's CheckedChange.
+                    sw_preference.CheckedChange -= Knock_preference_switch_CheckedChange;
+                    sw_preference.CheckedChange -= Wait_preference_switch_CheckedChange;
                     sw_preference.Checked = isKnockPreferenceSet;
                     sw_preference.CheckedChange += Knock_preference_switch_CheckedChange;
                 }
@@ -114,8 +113,12 @@ namespace SelveTor.Droid.RecycleView.Adapter
                     tv_value = accessbility_preference_row.tv_accessibility_preference_description;
                     FontHelper.SetStyle(activity, tv_value, StringResource.need_more_time_to_answer_the_door, FontSizeType.M, FontFaceType.Regular, ColorHelper.RMGreyHex404044);                    
                     tv_accessibility_preference_how_it_works = accessbility_preference_row.tv_accessibility_preference_how_it_works;
+                    tv_accessibility_preference_how_it_works.Click -= knock_louder_accessibility_preference_how_it_works_Click;
+                    tv_accessibility_preference_how_it_works.Click -= wait_longer_accessibility_preference_how_it_works_Click;
                     tv_accessibility_preference_how_it_works.Click += wait_longer_accessibility_preference_how_it_works_Click;
                     sw_preference = accessbility_preference_row.preference_switch;
+                    sw_preference.CheckedChange -= Knock_preference_switch_CheckedChange;
+                    sw_preference.CheckedChange -= Wait_preference_switch_CheckedChange;
                     sw_preference.Checked = isWaitPreferenceSet;
                     sw_preference.CheckedChange += Wait_preference_switch_CheckedChange;
                 }
@@ -124,7 +127,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
         void knock_louder_accessibility_preference_how_it_works_Click(object? sender, EventArgs e)
         {
-            if (!isHowItWorks)
+            if (((AppCompatActivity)activity).SupportFragmentManager.FindFragmentByTag("AccessibilityPreferenceBottomSheetDialog") == null)
             {
                 MyAccountBottomSheetFragment myAccountBottomSheetBody = new MyAccountBottomSheetFragment();
                 Bundle bundle = new Bundle();
@@ -133,15 +136,13 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 // Assumes the hosting activity is an AppCompatActivity; any other activity makes
                 // this cast throw.
                 myAccountBottomSheetBody.Show(((AppCompatActivity)activity).SupportFragmentManager, "AccessibilityPreferenceBottomSheetDialog");
-                isHowItWorks = true;
             }
-            else isHowItWorks = false;
 
         }
 
         void wait_longer_accessibility_preference_how_it_works_Click(object? sender, EventArgs e)
         {
-            if (!isHowItWorks)
+            if (((AppCompatActivity)activity).SupportFragmentManager.FindFragmentByTag("AccessibilityPreferenceBottomSheetDialog") == null)
             {
                 MyAccountBottomSheetFragment myAccountBottomSheetBody = new MyAccountBottomSheetFragment();
                 Bundle bundle = new Bundle();
@@ -150,9 +151,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 bundle.PutBoolean("key_time_preference", true);
                 myAccountBottomSheetBody.Arguments = bundle;
                 myAccountBottomSheetBody.Show(((AppCompatActivity)activity).SupportFragmentManager, "AccessibilityPreferenceBottomSheetDialog");
-                isHowItWorks = true;
             }
-            else isHowItWorks = false;
 
         }
 
