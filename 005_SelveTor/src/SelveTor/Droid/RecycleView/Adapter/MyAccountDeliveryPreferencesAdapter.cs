@@ -46,7 +46,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
             View itemView = LayoutInflater.From(parent?.Context)?.Inflate(viewType, parent, false);
             // Holder creation is matched to the list by how many holders have been created, not by
             // position. After recycling or a list swap the counter can point at the wrong row or
-            // pass the end, and a null model gets a holder with no click handler.
+            // pass the end, so every holder gets the click handler and OnRowClicked ignores rows
+            // that are not clickable.
             DeliveryPreferenceModel clicked_model = null;
             if (_onCreateViewHolderRowIndex >= 0 && _onCreateViewHolderRowIndex < _list.Count)
             {
@@ -56,7 +57,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
             {
                 return new MyAccountDeliveryPreferencesViewHolder(itemView, OnRowClicked);
             }
-            return new MyAccountDeliveryPreferencesViewHolder(itemView);
+            return new MyAccountDeliveryPreferencesViewHolder(itemView, OnRowClicked);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
@@ -125,7 +126,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
         private void OnRowClicked(int position)
         {
-            if (position >= 0 && position < _list.Count)
+            if (position >= 0 && position < _list.Count && (DeliveryPreferenceHelper.IsSafeplacePreference(_list[position]) || DeliveryPreferenceHelper.IsAccessibilityPreference(_list[position])))
             {
                 // The safe place event is tracked for every clickable row, accessibility rows
                 // included.
