@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Views;
@@ -16,6 +17,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
     public class OtherServicesAdapter : RecyclerViewAdapterBase
     {
         private List<OtherServicesMenuModel> list;
+        private readonly Dictionary<OtherServicesRowViewHolder, OtherServicesMenuModel> boundModels = new Dictionary<OtherServicesRowViewHolder, OtherServicesMenuModel>();
 
         public OtherServicesAdapter(Activity activity, List<OtherServicesMenuModel> menuModels)
         {
@@ -90,9 +92,12 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
                 vh.serviceTitle.Text = model.Title;
                 vh.serviceDescription.Text = model.Description;
-                // Adds the handler on every bind. A recycled holder keeps the handlers from
-                // earlier binds, so one tap can raise several click events.
+                // Removes the handler of the row this holder showed before, then adds the
+                // handler of the current row.
+                if (boundModels.TryGetValue(vh, out var previous))
+                    vh.ll_RowClick.Click -= previous.ClickEvent;
                 vh.ll_RowClick.Click += model.ClickEvent;
+                boundModels[vh] = model;
             }
         }
         #endregion
