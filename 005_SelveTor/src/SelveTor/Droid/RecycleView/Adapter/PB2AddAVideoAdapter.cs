@@ -38,6 +38,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
         int currentSelectedIndex = -1;
         int previousSelectedIndex = -1;
 
+        private readonly Dictionary<ImageView, string?> thumbnailRequests = new();
+
         public PB2AddAVideoAdapter(PB2AddVideoActivity activity)
         {
             Parent = activity;
@@ -120,8 +122,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
                 vh.ll_inner_card.ClipToOutline = true;
 
-                // Fire-and-forget load. If the holder is rebound before the image arrives, the
-                // result can land on a row that now shows another item.
+                // Fire-and-forget load. A result that arrives after the holder was rebound to
+                // another item is ignored.
                 SetThumbnailAsync(vh.iv_thumbnail, vh.iv_play, currentItem.Id);
 
 
@@ -145,7 +147,12 @@ namespace SelveTor.Droid.RecycleView.Adapter
         /// </summary>
         private async void SetThumbnailAsync(ImageView ivThumbnail, ImageView ivPlay, string? id)
         {
+            thumbnailRequests[ivThumbnail] = id;
             var byteArray = await MonkeyCachePennyBlack.GetImage(HttpClientHelper.ImpersonateBrowserInstance, id);
+            if (!thumbnailRequests.TryGetValue(ivThumbnail, out var requestedId) || requestedId != id)
+            {
+                return;
+            }
             if (byteArray != null)
             {
                 ivThumbnail.Visibility = ViewStates.Visible;
