@@ -50,6 +50,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 viewHolder.ImgShareIcon.Clickable = false;
                 viewHolder.ImgShareIcon.SetColorFilter(ColorHelper.PlaceholderHintGreyHexC1C6C8);
                 viewHolder.web_view_signature.Visibility = ViewStates.Gone;
+                viewHolder.image_view_safe_place.Visibility = ViewStates.Gone;
+                viewHolder.tv_additional_info.Visibility = ViewStates.Gone;
                 viewHolder.NotReadyHolder.Visibility = ViewStates.Visible;
                 viewHolder.ErrorMessage.Text = proof.Error.ErrorMessage;
                 if (!string.IsNullOrEmpty(proof.Subtitle))
@@ -78,16 +80,17 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 }
                 else viewHolder.tv_proofs_text.Visibility = ViewStates.Gone;
                 
+                viewHolder.image_view_safe_place.Visibility = ViewStates.Gone;
                 // The SVG signature is shown in the web view, with no base URL, UTF-8.
                 if (!string.IsNullOrWhiteSpace(proof.ImageSvg))
                 {
                     viewHolder.web_view_signature.LoadDataWithBaseURL(null, proof.ImageSvg, "image/svg+xml", "UTF-8", null);
                     viewHolder.image_view_safe_place.Visibility = ViewStates.Gone;
                 }
+                else viewHolder.web_view_signature.LoadDataWithBaseURL(null, string.Empty, "text/html", "UTF-8", null);
 
                 // A byte image and then a bitmap image can both be present. The bitmap is set
-                // last, so it wins. If an entry has neither, the image view keeps whatever
-                // visibility and content it had from an earlier bind.
+                // last, so it wins. If an entry has neither, the image view stays hidden.
                 if (proof.ImageByte != null)
                 {
                     var bitmap = BitmapFactory.DecodeByteArray(proof.ImageByte, 0, proof.ImageByte.Length);
