@@ -45,11 +45,11 @@ public class QrCodeTrackAnItemAdapter : RecyclerViewAdapterBase
     {
         get
         {
-            // An empty or null list reports zero rows, so the loading, empty and error layouts
-            // chosen in GetItemViewType are never requested by RecyclerView through this count.
-            if (_list == null || _list.Count == 0)
+            // An error, an empty or a null list reports a single row, so the loading, empty and error
+            // layouts chosen in GetItemViewType are requested by RecyclerView through this count.
+            if (!string.IsNullOrWhiteSpace(_errorLoadingMessage) || _list == null || _list.Count == 0)
             {
-                return 0;
+                return 1;
             }
 
             return _list.Count;
