@@ -33,7 +33,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
             _list = deliveryitems;
         }
 
-        public override int ItemCount => _list == null ? 0 : _list.Count == 0 ? 0 : _list.Count;
+        public override int ItemCount => _list == null ? HeaderRow : _list.Count == 0 ? HeaderRow : _list.Count;
 
         /// <summary>
         /// The layout resource ID doubles as the view type, checked in fixed order. A non-blank
