@@ -170,7 +170,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 recentlyHolder.layout_tracking_details.LayoutParameters = layoutParams;
 
                 // Not awaited, so the logo is filled in later. If the holder is rebound to another
-                // item before the lookup ends, the result can land on the wrong row.
+                // item before the lookup ends, the result is discarded.
                 GetSenderLogoAsync(recentlyHolder, model);
 
                 #region Item Click LIstners
@@ -275,6 +275,10 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 return;
             }
             var senderDetails = await MonkeyCacheTrackAnItem.GetSenderLogoDetails(HttpClientHelper.ImpersonateBrowserInstance, senderName);
+            if (viewHolder.tv_MailpieceID.Text != model.MailPieceId)
+            {
+                return;
+            }
             if (senderDetails != null)
             {   
                 if (senderDetails.SenderLogo != null)
