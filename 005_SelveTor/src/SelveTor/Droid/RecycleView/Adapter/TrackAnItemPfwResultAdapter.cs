@@ -43,11 +43,11 @@ namespace SelveTor.Droid.RecycleView.Adapter
         {
             get
             {
-                // A null or empty list gives zero rows, so the error, blank and empty layouts are
-                // never asked for by position.
+                // A null or empty list gives one row, which shows the error, blank or empty
+                // layout.
                 if (_list == null || _list.Count == 0)
                 {
-                    return 0;
+                    return 1;
                 }
 
                 return _list.Count;
@@ -253,6 +253,13 @@ namespace SelveTor.Droid.RecycleView.Adapter
             }
 
             SenderLogoDetails detail = await MonkeyCacheTrackAnItem.GetSenderLogoDetails(HttpClientHelper.Instance, senderName);
+
+            int boundPosition = viewHolder.BindingAdapterPosition;
+
+            if (boundPosition == RecyclerView.NoPosition || _list == null || boundPosition >= _list.Count || _list[boundPosition] != model)
+            {
+                return;
+            }
 
             if (detail != null)
             {
