@@ -504,9 +504,15 @@ namespace SelveTor.Droid.RecycleView.Adapter
         private static void TopLineHeightAdjustment(TrackAnItemResultEventsViewHolder eventsHolder)
         {
             // The line height depends on the laid-out positions of the row, so it is computed in a
-            // global layout callback. This adds a listener on each bind and none is removed.
-            eventsHolder.ItemView.ViewTreeObserver.GlobalLayout += (sender, args) =>
+            // global layout callback. The listener removes itself after its first run.
+            EventHandler handler = null;
+            handler = (sender, args) =>
             {
+                var observer = eventsHolder.ItemView.ViewTreeObserver;
+                if (observer.IsAlive)
+                {
+                    observer.GlobalLayout -= handler;
+                }
                 var linearLayoutRightY = eventsHolder.linear_layout_right.GetY();
                 var textViewEventNameY = eventsHolder.tv_event_name.GetY();
 
@@ -521,6 +527,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
                 rootParams.Height = lineHeight;
                 eventsHolder.top_line.LayoutParameters = rootParams;
             };
+            eventsHolder.ItemView.ViewTreeObserver.GlobalLayout += handler;
         }
         /// <summary>
         /// Picks the status illustration and badge from the summary's status category, compared
