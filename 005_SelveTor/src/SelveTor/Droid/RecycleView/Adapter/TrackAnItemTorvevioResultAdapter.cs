@@ -58,14 +58,14 @@ namespace SelveTor.Droid.RecycleView.Adapter
         #endregion
 
         /// <summary>
-        /// Returns 0 for both a null and an empty list.
+        /// Returns 1 for both a null and an empty list, for the single error, loading or empty row.
         /// </summary>
         public override int ItemCount
         {
             get
             {
                 if (list == null || list.Count == 0)
-                    return 0;
+                    return 1;
                 return list.Count;
             }
         }
@@ -73,8 +73,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
         public override int GetItemViewType(int position)
         {
             // The order matters. An error message beats everything, a null list means still
-            // loading, and an empty list means nothing was tracked. However, ItemCount is 0 in all
-            // three cases, so these rows are never requested.
+            // loading, and an empty list means nothing was tracked. ItemCount is 1 in all
+            // three cases, so a single such row is shown.
             if (!string.IsNullOrWhiteSpace(errorLoadingMessage))
                 return Resource.Layout.view_loading_error;
 
@@ -130,7 +130,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
                         var deleteAccButton = new AccCommand(() =>
                         {
-                            DeleteItem(view);
+                            DeleteItem(recentlyHolder.ItemView);
                         });
                         // The custom accessibility actions give screen reader users open and
                         // delete without the small buttons. The view is captured per holder, so
@@ -139,7 +139,7 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
                         var openAccButton = new AccCommand(() =>
                         {
-                            OpenItem(view, recentlyHolder);
+                            OpenItem(recentlyHolder.ItemView, recentlyHolder);
                         });
                         ViewCompat.AddAccessibilityAction(view, "Open item", openAccButton);
 
@@ -148,12 +148,12 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
                         recentlyHolder.btn_acc_open.Click += (a, c) =>
                         {
-                            OpenItem(view, recentlyHolder);
+                            OpenItem(recentlyHolder.ItemView, recentlyHolder);
                         };
 
                         recentlyHolder.btn_acc_delete.Click += (a, c) =>
                         {
-                            DeleteItem(view);
+                            DeleteItem(recentlyHolder.ItemView);
                         };
 
                         return recentlyHolder;
@@ -348,6 +348,12 @@ namespace SelveTor.Droid.RecycleView.Adapter
             }
 
             var senderDetails = await MonkeyCacheTrackAnItem.GetSenderLogoDetails(HttpClientHelper.ImpersonateBrowserInstance, senderName);
+
+            var boundPosition = viewHolder.BindingAdapterPosition;
+            if (boundPosition < 0 || list == null || boundPosition >= list.Count || list[boundPosition] != model)
+            {
+                return;
+            }
 
             if (senderDetails != null)
             {
