@@ -140,6 +140,7 @@ namespace SelveTor.Droid.RecycleView.ViewHolder
                 : sqlPostcodeAnywhere.GetRemainingSearchCounter();
 
             tv_limit_message.Text = String.Format(StringResource.you_have_number_address_searches_left_today, remainingSearchCounter);
+            tv_limit_message.ContentDescription = tv_limit_message.Text;
 
             // The tooltip appears only at exactly 10 and exactly 0 searches left, so a user sees
             // it once on reaching ten and once when none remain, not on every search from 9 to 1.
