@@ -605,7 +605,7 @@ namespace SelveTor.Droid.Registration.Views
                                          && cityValidator.IsValid && postcodeValidator.IsValid)
             {
                 RedeliveryModel.Instance.NeighbourRedeliveryAddressCompany = FlatName.Value;
-                RedeliveryModel.Instance.NeighbourRedeliveryAddressFlatNumber = BuildingName.Value;
+                RedeliveryModel.Instance.NeighbourRedeliveryAddressFlatNumber = FlatName.Value;
                 RedeliveryModel.Instance.NeighbourRedeliveryAddressBuildingName = BuildingName.Value;
                 RedeliveryModel.Instance.NeighbourRedeliveryAddressBuildingNumber = BuildingNumber.Value;
                 RedeliveryModel.Instance.NeighbourRedeliveryAddressStreet = Street.Value;
