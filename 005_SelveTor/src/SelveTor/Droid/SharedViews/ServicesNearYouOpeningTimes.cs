@@ -188,11 +188,28 @@ namespace SelveTor.Droid.SharedViews
             // The section is made visible again here because the same instance can be given a
             // different office later, and a previous postbox office would have left it hidden.
             ll_opening_hours.Visibility = ViewStates.Visible;
+            // Rows and time cells are put back to their starting state so nothing from a
+            // previous office carries over.
+            foreach (LinearLayout row in new[] { ll_second_row_mon_n, ll_second_row_tues_n, ll_second_row_wed_n, ll_second_row_thur_n, ll_second_row_fri_n, ll_second_row_sat_n, ll_second_row_sun_n,
+                ll_third_row_mon_n, ll_third_row_tues_n, ll_third_row_wed_n, ll_third_row_thur_n, ll_third_row_fri_n, ll_third_row_sat_n, ll_third_row_sun_n })
+            {
+                row.Visibility = ViewStates.Visible;
+            }
+            foreach (TextviewPrimary cell in new[] {
+                tv_mon_open_1_n, tv_mon_open_2_n, tv_mon_open_3_n, tv_mon_close_1_n, tv_mon_close_2_n, tv_mon_close_3_n,
+                tv_tues_open_1_n, tv_tues_open_2_n, tv_tues_open_3_n, tv_tues_close_1_n, tv_tues_close_2_n, tv_tues_close_3_n,
+                tv_wed_open_1_n, tv_wed_open_2_n, tv_wed_open_3_n, tv_wed_close_1_n, tv_wed_close_2_n, tv_wed_close_3_n,
+                tv_thur_open_1_n, tv_thur_open_2_n, tv_thur_open_3_n, tv_thur_close_1_n, tv_thur_close_2_n, tv_thur_close_3_n,
+                tv_fri_open_1_n, tv_fri_open_2_n, tv_fri_open_3_n, tv_fri_close_1_n, tv_fri_close_2_n, tv_fri_close_3_n,
+                tv_sat_open_1_n, tv_sat_open_2_n, tv_sat_open_3_n, tv_sat_close_1_n, tv_sat_close_2_n, tv_sat_close_3_n,
+                tv_sun_open_1_n, tv_sun_open_2_n, tv_sun_open_3_n, tv_sun_close_1_n, tv_sun_close_2_n, tv_sun_close_3_n })
+            {
+                cell.Text = StringResource.closed;
+            }
 
             // Each value stays true until a business day with that name and a non-null
             // OpeningTimes list is seen. Any day still true after the loop gets its second and
-            // third rows hidden, leaving only the first row with the "closed" text from the
-            // constructor.
+            // third rows hidden, leaving only the first row with the "closed" text.
             Dictionary<string, bool> weekday = new Dictionary<string, bool>
             {
                 { "Monday",true },
