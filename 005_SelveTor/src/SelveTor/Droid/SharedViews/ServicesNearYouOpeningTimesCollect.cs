@@ -40,8 +40,8 @@ namespace SelveTor.Droid.SharedViews
         }
 
         /// <summary>
-        /// Only postbox types show this panel; every other office type hides it. Day labels not
-        /// shown stay at their last value, so a reused view can keep times from a previous office.
+        /// Only postbox types show this panel; every other office type hides it. Day labels with
+        /// no matching entry are reset to "-" each time the office is set.
         /// </summary>
         public void SetOffice(OfficeLocation office)
         {
@@ -49,6 +49,8 @@ namespace SelveTor.Droid.SharedViews
             if (isVisible)
             {
                 ll_collection_times.Visibility = Android.Views.ViewStates.Visible;
+                text_view_mon_fri_time.Text = "-";
+                text_view_sat_time.Text = "-";
                 // Only the "Monday-Friday" and "Saturday" entries are shown; any other BusinessDay
                 // string falls through and is ignored. A later duplicate entry overwrites an
                 // earlier one.
