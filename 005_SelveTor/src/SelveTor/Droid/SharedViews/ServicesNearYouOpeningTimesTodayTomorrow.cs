@@ -114,9 +114,13 @@ namespace SelveTor.Droid.SharedViews
             tv_tomorrow_close_3.Text = tomorrowModel.close3;
 
             // TodayCount sets how many open/close pairs are shown: 1 hides pairs two and three, 2
-            // hides pair three. Any other value, including 3 or 0, leaves all three as they are.
-            // Nothing here sets them back to visible, so a reused view that once hid a pair keeps
-            // it hidden for a later office with more slots.
+            // hides pair three. Any other value, including 3 or 0, shows all three.
+            // Pairs two and three are set back to visible first, so a reused view shows every
+            // slot a later office has.
+            tv_today_open_2.Visibility = ViewStates.Visible;
+            tv_today_close_2.Visibility = ViewStates.Visible;
+            tv_today_open_3.Visibility = ViewStates.Visible;
+            tv_today_close_3.Visibility = ViewStates.Visible;
             if (todayModel.TodayCount == 1)
             {
                 tv_today_open_2.Visibility = ViewStates.Gone;
@@ -132,6 +136,10 @@ namespace SelveTor.Droid.SharedViews
 
             // Tomorrow's model also uses its TodayCount field for the slot count, with the same 1
             // and 2 rules as today.
+            tv_tomorrow_open_2.Visibility = ViewStates.Visible;
+            tv_tomorrow_close_2.Visibility = ViewStates.Visible;
+            tv_tomorrow_open_3.Visibility = ViewStates.Visible;
+            tv_tomorrow_close_3.Visibility = ViewStates.Visible;
             if (tomorrowModel.TodayCount == 1)
             {
                 tv_tomorrow_open_2.Visibility = ViewStates.Gone;
