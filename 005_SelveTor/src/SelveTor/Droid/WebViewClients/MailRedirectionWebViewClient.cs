@@ -30,9 +30,9 @@ namespace SelveTor.Droid.WebViewClients
             {
                 if (!string.IsNullOrWhiteSpace(request.Url?.ToString()))
                 {
-                    // Lowercasing changes the URL handed to the browser as well, including its
-                    // path and query.
-                    var urlToTest = request.Url.ToString().ToLower();
+                    // The prefix checks ignore case, so the URL handed to the browser keeps its
+                    // path and query as given.
+                    var urlToTest = request.Url.ToString();
                     if (!urlToTest.StartsWith(UrlStringResource.selvetor_redirection, StringComparison.OrdinalIgnoreCase) &&
                         !urlToTest.StartsWith(UrlStringResource.selvetor_personal_redirection, StringComparison.OrdinalIgnoreCase))
                     {
