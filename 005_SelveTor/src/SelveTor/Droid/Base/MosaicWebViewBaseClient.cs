@@ -106,9 +106,7 @@ public class MosaicWebViewBaseClient(Activity activity, LoadingDialog loadingDia
 
         if (request.Url.ToString().StartsWith("http://", System.StringComparison.OrdinalIgnoreCase))
         {
-            // Lower-casing the whole URL also changes path and query case, which case-sensitive
-            // servers may not match.
-            LinkHelper.OpenUrl(Activity, request.Url.ToString().ToLower().Replace("http:", "https:"));
+            LinkHelper.OpenUrl(Activity, "https://" + request.Url.ToString().Substring("http://".Length));
 
             return true;
         }

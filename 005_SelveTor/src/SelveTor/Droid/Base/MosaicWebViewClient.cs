@@ -49,8 +49,9 @@ namespace SelveTor.Droid.Base
         [Obsolete("deprecated")]
         public override void OnReceivedError(WebView view, [GeneratedEnum] ClientError errorCode, string description, string failingUrl)
         {
-            // This older overload only shows the error when the system version check passes.
-            if (VersionHelper.CheckSystemVersion(BuildVersionCodes.Kitkat))
+            // This older overload shows the error only before M; from M the newer overload shows it,
+            // and its base calls this one too.
+            if (VersionHelper.CheckSystemVersion(BuildVersionCodes.Kitkat) && Build.VERSION.SdkInt < BuildVersionCodes.M)
             {
                 ShowErrorAsync();
                 base.OnReceivedError(view, errorCode, description, failingUrl);
@@ -128,11 +129,10 @@ namespace SelveTor.Droid.Base
             }
             else
             {
-                // Plain http links are opened externally after being lowercased and switched to
-                // https.
+                // Plain http links are opened externally, switched to https.
                 if (request.Url.ToString().StartsWith("http://"))
                 {
-                    LinkHelper.OpenUrl(ParentActivity, request.Url.ToString().ToLower().Replace("http:", "https:"));
+                    LinkHelper.OpenUrl(ParentActivity, "https://" + request.Url.ToString().Substring("http://".Length));
                 }
                 else
                 {
@@ -152,7 +152,7 @@ namespace SelveTor.Droid.Base
                         return false;
                     }
 
-                    LinkHelper.OpenUrl(ParentActivity, request.Url.ToString().ToLower());
+                    LinkHelper.OpenUrl(ParentActivity, request.Url.ToString());
                 }
             }
 

@@ -22,9 +22,8 @@ namespace SelveTor.Droid.WebViewClients
         {
             if (request != null && request.Url != null)
             {
-                // The lowercased URL is also what the browser receives, so case-sensitive paths or
-                // queries are altered.
-                var urlToTest = request.Url.ToString().ToLower();
+                // The prefix checks ignore case, so the browser receives the URL as given.
+                var urlToTest = request.Url.ToString();
                 if (!string.IsNullOrWhiteSpace(urlToTest) &&
                     !urlToTest.StartsWith(value: UrlStringResource.selvetor, StringComparison.OrdinalIgnoreCase) &&
                     !urlToTest.StartsWith(value: UrlStringResource.selvetor_test, StringComparison.OrdinalIgnoreCase) &&

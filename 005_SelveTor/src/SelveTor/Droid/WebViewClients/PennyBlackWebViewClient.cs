@@ -83,7 +83,7 @@ namespace SelveTor.Droid.WebViewClients
                     if (url.StartsWith(StringResource.external_prefix, StringComparison.OrdinalIgnoreCase))
                     {
                         OpenLinkInExternalBrowser(
-                            url.ToLower().Replace(StringResource.external_prefix, "https://"));
+                            "https://" + url.Substring(StringResource.external_prefix.Length));
                         return true;
                     }
                     else if (
