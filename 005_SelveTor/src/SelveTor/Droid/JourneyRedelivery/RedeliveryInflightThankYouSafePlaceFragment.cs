@@ -38,7 +38,7 @@ namespace SelveTor.Droid.JourneyRedelivery
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.fragment_redelivery_inflight_thankyou_safeplace, container, true);
+            View view = inflater.Inflate(Resource.Layout.fragment_redelivery_inflight_thankyou_safeplace, container, false);
 
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_title), title, FontSizeType.XXLarge, FontFaceType.Bold, ColorHelper.WhiteHexFFFFFF, null, false);
             FontHelper.SetStyle(Activity, view.FindViewById<TextviewPrimary>(Resource.Id.textview_safeplace_location), location, FontSizeType.XLarge, FontFaceType.BoldCondensedIt, ColorHelper.WhiteHexFFFFFF, null, false);
@@ -57,7 +57,7 @@ namespace SelveTor.Droid.JourneyRedelivery
                 FontHelper.SetStyle(Activity, textviewInstructionsMessage, instructionsMessage, FontSizeType.Medium, FontFaceType.Regular, ColorHelper.WhiteHexFFFFFF, null, false);
             }
 
-            return base.OnCreateView(inflater, container, savedInstanceState);
+            return view;
         }
     }
 }

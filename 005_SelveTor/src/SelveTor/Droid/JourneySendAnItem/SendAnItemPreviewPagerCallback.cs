@@ -29,11 +29,9 @@ namespace SelveTor.Droid.JourneySendAnItem
             Parent = sendAnItemPreviewActivity;
         }
 
-        public override void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels)
+        public override void OnPageSelected(int position)
         {
-            base.OnPageScrolled(position, positionOffset, positionOffsetPixels);
-            // Called repeatedly during a swipe; position is the leftmost visible page, so the
-            // indicator changes only once the next page fully settles.
+            base.OnPageSelected(position);
             Parent?.UpdatePageControl(position);
         }
     }
