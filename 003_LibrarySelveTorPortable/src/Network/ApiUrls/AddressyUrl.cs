@@ -21,10 +21,9 @@ namespace Library.SelveTor.Portable.Network.ApiUrls
         /// <returns></returns>
         public static string GetUrl(string key, double lat, double lng)
         {
-            // The key and coordinates are inserted without URL encoding. The number format follows
-            // the current culture, so a culture using a decimal comma changes how the CentrePoint
-            // value reads.
-            return $"{baseReversedGeocodeingUrl}?Key={key}&CentrePoint={lat},{lng}";
+            // The key and coordinates are inserted without URL encoding. The coordinates use the
+            // invariant culture's number format.
+            return $"{baseReversedGeocodeingUrl}?Key={key}&CentrePoint={lat.ToString(System.Globalization.CultureInfo.InvariantCulture)},{lng.ToString(System.Globalization.CultureInfo.InvariantCulture)}";
         }
 
         /// <summary>
