@@ -532,6 +532,10 @@ namespace SelveTor.Droid.RecycleView.Adapter
             }
 
             var senderDetails = await MonkeyCacheTrackAnItem.GetSenderLogoDetails(HttpClientHelper.ImpersonateBrowserInstance, senderName);
+            if (viewHolder.tv_MailpieceID.Text != model.MailPieceId)
+            {
+                return;
+            }
             if (senderDetails != null)
             {
                 Bitmap bitmap = null;
