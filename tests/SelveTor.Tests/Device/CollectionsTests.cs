@@ -136,6 +136,53 @@ namespace SelveTor.Tests.Device
             Assert.Equal("BookCollection.ItemsSummaryDetails", answer.PageName);
         }
 
+        /// <summary>An item that can't be collected, looked up after one that can, leaves no weights to go on with.</summary>
+        [Fact]
+        public void AnIneligibleItemAfterAnEligibleOneLeavesNoWeightsToContinueWith()
+        {
+            var answers = Run(LogIn.Concat(new[]
+            {
+                "type et_search_barcode PC100000001GB",
+                "click button_search_barcode",
+                "click et_weight_picker",
+                "click button_ok",
+                "row rv_weight_items 0",
+                "type et_search_barcode PC100000006GB",
+                "click button_search_barcode",
+                "screen"
+            }).ToArray());
+
+            Assert.Contains("#tv_error_message \"Sorry this item is not eligible for collection\"", answers[LogIn.Length + 8]);
+            Assert.DoesNotContain("#button_continue", answers[LogIn.Length + 8]);
+        }
+
+        /// <summary>The safe place typed for Other is the one booked, though another was picked and then Other again.</summary>
+        [Fact]
+        public void ASafePlaceTypedForOtherIsKeptWhenOtherIsPickedAgain()
+        {
+            var toSafePlace = ToCheckout("PC100000001GB").TakeWhile(x => x != "click but_continue").ToArray();
+            var answers = Run(LogIn.Concat(toSafePlace).Concat(new[]
+            {
+                "click pickerSafePlace",
+                "row number_picker 6",
+                "click button_ok",
+                "type etOtherSafePlace Behind the bins",
+                "click pickerSafePlace",
+                "row number_picker 1",
+                "click button_ok",
+                "click pickerSafePlace",
+                "row number_picker 6",
+                "click button_ok",
+                "click but_continue",
+                "click button_continue",
+                "screen"
+            }).ToArray());
+
+            var summary = answers[LogIn.Length + toSafePlace.Length + 13];
+            Assert.Contains("activity ConsumerCollectionsSummaryActivity", summary);
+            Assert.Contains("\"Behind the bins\"", summary);
+        }
+
         /// <summary>
         /// More's View your collections finds a collection by its reference; a collection whose day has come shows no
         /// amend or cancel, a later one is cancelled.

@@ -11,6 +11,7 @@ namespace SelveTor.Tests.Portable
         [Theory]
         [InlineData(null, new[] { "Letter", "Large Letter", "Small Parcel", "Medium Parcel" })]
         [InlineData("501 gms - 750 gms", new[] { "Large Letter", "Small Parcel", "Medium Parcel" })]
+        [InlineData("2 kgs - 5 kgs", new[] { "Medium Parcel" })]
         [InlineData("15 kgs - 20 kgs", new[] { "Medium Parcel" })]
         public void PackageSizesOfferedFollowTheWeightBand(string weightKey, string[] expectedSizes)
         {

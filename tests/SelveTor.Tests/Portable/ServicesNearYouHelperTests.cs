@@ -1,6 +1,7 @@
 using Library.SelveTor.Portable.Enums;
 using Library.SelveTor.Portable.Models.ServicesNearYou;
 using Library.SelveTor.Portable.Models.WebService;
+using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.SharedResources;
 using Library.SelveTor.Portable.Torvarel.Errors;
 using Library.SelveTor.Portable.Utils;
@@ -211,6 +212,21 @@ namespace SelveTor.Tests.Portable
 
             // The types are those of the places the list shows (a parcel postbox is "PPB" there).
             Assert.Equal(types.Split(' '), dropOffTypes);
+        }
+
+        [Fact]
+        public void APositionIsAskedForWithDecimalPointsWhateverThePhonesLanguage()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.EndsWith("?postcode=EX1 1EZ&latitude=50.7236&longitude=-3.5275&type=1", ServicesNearYouUrl.GetUrl("EX1 1EZ", 50.7236, -3.5275));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Theory]
