@@ -108,7 +108,7 @@ namespace Library.SelveTor.Portable.Network
                 HttpResponseMessage response = await CreateHttpResponseMessage();
                 PrintDebug("Start Service", response.RequestMessage.RequestUri.ToString());
                 PrintDebug("Method Type", response.RequestMessage.Method.ToString());
-                PrintDebug("Body", nb);
+                PrintDebug("Body", requestBody);
                 foreach (System.Collections.Generic.KeyValuePair<string, string> header in headers)
                 {
                     // The entry keyed by the token type holds the access token, so its value is

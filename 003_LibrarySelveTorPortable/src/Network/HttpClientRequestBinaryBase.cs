@@ -99,7 +99,7 @@ namespace Library.SelveTor.Portable.Network
                 HttpResponseMessage response = await CreateHttpResponseMessage();
                 PrintDebug("Start Service", response.RequestMessage.RequestUri.ToString());
                 PrintDebug("Method Type", response.RequestMessage.Method.ToString());
-                PrintDebug("Body", nb);
+                PrintDebug("Body", requestBody);
                 foreach (var header in headers)
                 {
                     // Mask the access token, stored under the token type key, in debug output.

@@ -10,13 +10,13 @@ namespace Library.SelveTor.Portable.Torvarel
     /// </summary>
     public class TorvarelComplexEventType : ITorvarelEventType
     {
-        public TorvarelViewType TorvarelTorvarelViewType { get; }
+        public TorvarelViewType TorvarelViewType { get; }
 
         public Dictionary<string, object> Data { get; }
 
         protected internal TorvarelComplexEventType(TorvarelViewType torvarelViewType, Dictionary<string, object> data)
         {
-            TorvarelTorvarelViewType = torvarelViewType;
+            TorvarelViewType = torvarelViewType;
             Data = data;
         }
 
@@ -30,14 +30,14 @@ namespace Library.SelveTor.Portable.Torvarel
         /// The event data is merged with the page's view data, and null values are then replaced
         /// with empty strings so that no key is sent with a null.
         /// </summary>
-        public virtual IDictionary<string, object> GetEventData() => Data.MergeWith(TorvarelTorvarelViewType.GetViewData()).SwapNullValuesWithEmptyString();
+        public virtual IDictionary<string, object> GetEventData() => Data.MergeWith(TorvarelViewType.GetViewData()).SwapNullValuesWithEmptyString();
 
         public static TorvarelComplexEventType BuildComplexEvent(TorvarelViewType torvarelViewType, Dictionary<string, object> data) => new TorvarelComplexEventType(torvarelViewType, data);
     }
 
     public class TorvarelLinkEventType : ITorvarelEventType
     {
-        public TorvarelViewType TorvarelTorvarelViewType { get; }
+        public TorvarelViewType TorvarelViewType { get; }
 
         public string LinkName { get; }
 
@@ -45,7 +45,7 @@ namespace Library.SelveTor.Portable.Torvarel
 
         protected internal TorvarelLinkEventType(TorvarelViewType torvarelViewType, string linkName, string eventName)
         {
-            TorvarelTorvarelViewType = torvarelViewType;
+            TorvarelViewType = torvarelViewType;
             LinkName = linkName;
             EventName = eventName;
         }
@@ -64,7 +64,7 @@ namespace Library.SelveTor.Portable.Torvarel
         {
             { "link_name", LinkName },
             { "eventName", EventName },
-        }.MergeWith(TorvarelTorvarelViewType.GetViewData()).SwapNullValuesWithEmptyString();
+        }.MergeWith(TorvarelViewType.GetViewData()).SwapNullValuesWithEmptyString();
 
         public static TorvarelLinkEventType BuildLinkEvent(TorvarelViewType torvarelViewType, string linkName, string eventName) => new TorvarelLinkEventType(torvarelViewType, linkName, eventName);
     }

@@ -34,11 +34,11 @@ namespace Library.SelveTor.Portable.Utils
             {
                 if (item.Day.Equals(day, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var da = item.OpeningTimes?.FirstOrDefault();
-                    if (da != null)
+                    var todaysTimes = item.OpeningTimes?.FirstOrDefault();
+                    if (todaysTimes != null)
                     {
-                        var openTimeOne = ConvertFromToTime(da.OpensAt, "HH:mm");
-                        var openTimeTwo = ConvertFromToTime(da.ClosesAt, "HH:mm");
+                        var openTimeOne = ConvertFromToTime(todaysTimes.OpensAt, "HH:mm");
+                        var openTimeTwo = ConvertFromToTime(todaysTimes.ClosesAt, "HH:mm");
                         openingMessageAndTime = "Open " + openTimeOne + " to " + openTimeTwo;
                     }
                 }

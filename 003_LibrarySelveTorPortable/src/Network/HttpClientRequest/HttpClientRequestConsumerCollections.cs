@@ -28,12 +28,12 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             ) : base(null, iNetworkAndHttpClient, httpHelperModel) { }
 
         /// <summary>
-        /// nb and url must be set before StartRequest, since CreateHttpResponseMessage reads them
+        /// requestBody and url must be set before StartRequest, since CreateHttpResponseMessage reads them
         /// later.
         /// </summary>
         public void StartRequest_SubmitCollections(ConsumerCollectionsRequestModel model)
         {
-            nb = JsonHelper.Serialize(model);
+            requestBody = JsonHelper.Serialize(model);
             url = ConsumerCollectionsBookingUrl.Get();
             StartRequest();
         }
@@ -43,7 +43,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             {
                 Method = HttpMethod.Post,
                 RequestUri = new Uri(url),
-                Content = new StringContent(nb, Encoding.UTF8, applicationJson)
+                Content = new StringContent(requestBody, Encoding.UTF8, applicationJson)
             };
             request.Headers.Add(accept, applicationJson);
             // Each header is also recorded in headers so StartService can print it; the token

@@ -30,7 +30,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         public void StartRequest_GetBarcodes(string itemBarcodeId)
         {
             // Body is a JSON object with the single key itemBarcodeId.
-            nb = JsonHelper.Serialize(new Dictionary<string, string>
+            requestBody = JsonHelper.Serialize(new Dictionary<string, string>
             {
                 { "itemBarcodeId", itemBarcodeId }
             });
@@ -44,7 +44,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             {
                 Method = HttpMethod.Post,
                 RequestUri = new System.Uri(url),
-                Content = new StringContent(nb, Encoding.UTF8, applicationJson)
+                Content = new StringContent(requestBody, Encoding.UTF8, applicationJson)
             };
             request.Headers.Add(accept, applicationJson);
             headers.Add(accept, applicationJson);

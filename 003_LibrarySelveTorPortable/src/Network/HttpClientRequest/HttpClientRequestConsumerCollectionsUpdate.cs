@@ -32,7 +32,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
         {
             // The body is serialized once when starting, so changes to the model after this call
             // are not sent.
-            this.nb = JsonHelper.Serialize(model);
+            this.requestBody = JsonHelper.Serialize(model);
             // The same per-id address serves fetch, update and delete; the method sets the action.
             this.url = ConsumerCollectionsDetailsUrl.Get (consummerCollectionId);
 
@@ -44,7 +44,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
             var request = new HttpRequestMessage {
                 Method = HttpMethod.Put,
                 RequestUri = new System.Uri (url),
-                Content = new StringContent(nb, System.Text.Encoding.UTF8, applicationJson)
+                Content = new StringContent(requestBody, System.Text.Encoding.UTF8, applicationJson)
             };
 
             request.Headers.Add(accept, applicationJson);

@@ -125,7 +125,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest
                 networkError.Message = errorDescription;
             }else if(httpStatusCode == HttpStatusCodeType.AccessForbidden_403 && url.Contains("?postcode=", StringComparison.OrdinalIgnoreCase))
             {
-                // Taken from MYTS-2551 (Returned 'Sorry you do not have permission to view this mail' instead of postcode issue)
+                // The server's description is shown here, not 'Sorry you do not have permission to view this mail', as the postcode is the problem
                 networkError.Message = errorDescription;
             }
 

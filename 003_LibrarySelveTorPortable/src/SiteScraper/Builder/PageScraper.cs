@@ -148,8 +148,8 @@ namespace Library.SelveTor.Portable.SiteScraper.Builder
 
             if (errorNode?.Count > 0)
             {
-                HtmlNode ssd = errorNode[0].NextSibling;
-                errorMessage = ssd.InnerText;
+                HtmlNode errorTextNode = errorNode[0].NextSibling;
+                errorMessage = errorTextNode.InnerText;
             }
 
             return errorMessage;

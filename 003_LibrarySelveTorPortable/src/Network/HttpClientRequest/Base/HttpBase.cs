@@ -14,7 +14,7 @@ using Library.SelveTor.Portable.Torvarel;
 namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
 {
     /// <summary>
-    /// Shared state and helpers for one HTTP request. The url, nb and headers fields are mutable
+    /// Shared state and helpers for one HTTP request. The url, requestBody and headers fields are mutable
     /// per instance, so an instance serves one request at a time.
     /// </summary>
     public abstract class HttpBase<T>
@@ -44,7 +44,7 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Base
 
         protected string clientKey = string.Empty;
         protected string url = string.Empty;
-        protected string nb = string.Empty;
+        protected string requestBody = string.Empty;
         protected Dictionary<string, string> headers = new Dictionary<string, string>();
         protected HttpRequestMessage request;
         protected string body = string.Empty;

@@ -89,9 +89,9 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Firebase
 
             // The body is serialized on every call, so a retried request is sent with the current
             // field values.
-            nb = JsonConvert.SerializeObject(new FireBaseDeviceRegistrationModel.FireBaseDeviceRegistrationJson(_firebaseInstanceId, _pushNotificationProviderId, _isNotificationsEnabled));
+            requestBody = JsonConvert.SerializeObject(new FireBaseDeviceRegistrationModel.FireBaseDeviceRegistrationJson(_firebaseInstanceId, _pushNotificationProviderId, _isNotificationsEnabled));
 
-            requestMessage.Content = new StringContent(nb, System.Text.Encoding.UTF8, applicationJson);
+            requestMessage.Content = new StringContent(requestBody, System.Text.Encoding.UTF8, applicationJson);
 
             return httpClient.SendAsync(requestMessage, cancellationToken);
         }
@@ -181,8 +181,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.Firebase
                 requestMessage.Method = HttpMethod.Put;
                 // The product name is trimmed and stripped of invalid characters before it is
                 // sent. Trim throws if ProductName is null.
-                nb = JsonConvert.SerializeObject(new FirebaseTrackingRequestModel(Utilities.RemoveInvalidChars(trackingModel.ProductName.Trim())));
-                requestMessage.Content = new StringContent(nb, System.Text.Encoding.UTF8, applicationJson);
+                requestBody = JsonConvert.SerializeObject(new FirebaseTrackingRequestModel(Utilities.RemoveInvalidChars(trackingModel.ProductName.Trim())));
+                requestMessage.Content = new StringContent(requestBody, System.Text.Encoding.UTF8, applicationJson);
             }
             else
             {

@@ -36,8 +36,8 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.SendAnItem
         public void StartRequest_SubmitShipments(SendAnItemShipmentsRequestModel model)
         {
             // The body is serialized here, before the request starts, because
-            // CreateHttpResponseMessage only reads nb and does not rebuild it from the model.
-            nb = JsonHelper.Serialize(model);
+            // CreateHttpResponseMessage only reads requestBody and does not rebuild it from the model.
+            requestBody = JsonHelper.Serialize(model);
             // The URL is stored in the shared field that CreateHttpResponseMessage turns into a
             // Uri, so it must be set before StartRequest runs.
             url = ApiUrls.SendAnItemUrl.GetShipmentsUrl();
@@ -50,13 +50,13 @@ namespace Library.SelveTor.Portable.Network.HttpClientRequest.SendAnItem
         /// <returns></returns>
         protected override Task<HttpResponseMessage> CreateHttpResponseMessage()
         {
-            // Content is built from nb with a UTF-8 application/json content type, which sets the
+            // Content is built from requestBody with a UTF-8 application/json content type, which sets the
             // Content-Type header on the content rather than on the request.
             var requestMessage = new HttpRequestMessage
             {
                 Method = HttpMethod.Post,
                 RequestUri = new Uri(url),
-                Content = new StringContent(nb, System.Text.Encoding.UTF8, applicationJson)
+                Content = new StringContent(requestBody, System.Text.Encoding.UTF8, applicationJson)
             };
 
             requestMessage.Headers.Add(accept, applicationJson);

@@ -223,14 +223,14 @@ namespace SelveTor.Droid.Activities
 
                     #region Saturday
                     TextviewPrimary tv_saturday = new TextviewPrimary(this);
-                    string dayS = $"Saturday: {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Saturday.From)} to {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Saturday.To)}";
-                    FontHelper.SetStyle(this, tv_saturday, dayS, Enums.FontSizeType.FONT_14, Enums.FontFaceType.NORMAL, ColorHelper.BlackHex2A2A2D);
+                    string saturdayHours = $"Saturday: {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Saturday.From)} to {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Saturday.To)}";
+                    FontHelper.SetStyle(this, tv_saturday, saturdayHours, Enums.FontSizeType.FONT_14, Enums.FontFaceType.NORMAL, ColorHelper.BlackHex2A2A2D);
                     #endregion
 
                     #region Sunday
                     TextviewPrimary tv_sunday = new TextviewPrimary(this);
-                    string dayU = $"Sunday: {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Sunday.From)} to {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Sunday.To)}";
-                    FontHelper.SetStyle(this, tv_sunday, dayU, Enums.FontSizeType.FONT_14, Enums.FontFaceType.NORMAL, ColorHelper.BlackHex2A2A2D);
+                    string sundayHours = $"Sunday: {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Sunday.From)} to {HelpOpeningHoursHelper.ConvertTo12HourTimeFormat(normalHours.Sunday.To)}";
+                    FontHelper.SetStyle(this, tv_sunday, sundayHours, Enums.FontSizeType.FONT_14, Enums.FontFaceType.NORMAL, ColorHelper.BlackHex2A2A2D);
                     #endregion
 
                     // Adding the views in this order fixes the order on screen. The group is

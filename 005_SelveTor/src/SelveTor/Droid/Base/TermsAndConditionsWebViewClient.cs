@@ -41,7 +41,7 @@ namespace SelveTor.Droid.Base
             {
                 // Uses the activity from the base class, which stays null if the base was built
                 // without one.
-                TransitionHelper.StartActivity(anx, new Intent(Intent.ActionView, request.Url), FooterViewType.None, Enums.TransitionAnimationType.None);
+                TransitionHelper.StartActivity(hostActivity, new Intent(Intent.ActionView, request.Url), FooterViewType.None, Enums.TransitionAnimationType.None);
             }
 
             return false;

@@ -12,13 +12,13 @@ namespace SelveTor.Droid.Base
         /// <summary>
         /// Null when the parameterless constructor is used; certificate errors then show no dialog.
         /// </summary>
-        protected readonly Activity anx;
+        protected readonly Activity hostActivity;
 
         /// <summary>
         /// The same activity, under the names the clients built on this one use.
         /// </summary>
-        protected Activity ParentActivity => anx;
-        protected Activity _activity => anx;
+        protected Activity ParentActivity => hostActivity;
+        protected Activity _activity => hostActivity;
 
         public WebViewBaseClient()
         {
@@ -27,7 +27,7 @@ namespace SelveTor.Droid.Base
 
         public WebViewBaseClient(Activity activity)
         {
-            anx = activity;
+            hostActivity = activity;
         }
 
         public override void OnReceivedSslError(WebView view, SslErrorHandler handler, SslError error)
@@ -35,7 +35,7 @@ namespace SelveTor.Droid.Base
             // The base call cancels the request, so the page load fails whatever happens below.
             base.OnReceivedSslError(view, handler, error);
 
-            if (anx == null || error == null)
+            if (hostActivity == null || error == null)
             {
                 return;
             }
@@ -56,13 +56,13 @@ namespace SelveTor.Droid.Base
                 return;
             }
 
-            TooltipDialog tooltipDialog = new(anx, StringResource.certificate_error, StringResource.there_was_a_problem_completing_your_request_, null, null, false, false);
+            TooltipDialog tooltipDialog = new(hostActivity, StringResource.certificate_error, StringResource.there_was_a_problem_completing_your_request_, null, null, false, false);
 
-            tooltipDialog.AddPositiveButton(anx, StringResource.ok, delegate
+            tooltipDialog.AddPositiveButton(hostActivity, StringResource.ok, delegate
             {
                 // OK finishes the activity, so any certificate error on the main content ends the
                 // screen.
-                anx.Finish();
+                hostActivity.Finish();
             });
 
             tooltipDialog.Show();

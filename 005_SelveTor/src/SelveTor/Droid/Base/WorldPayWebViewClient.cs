@@ -128,7 +128,7 @@ namespace SelveTor.Droid.Base
                                 ConsumerCollectionProgressModel.Instance.SendTransactionDataToTorvarel = true;
                             }
 
-                            TorvarelHelper.TrackView(anx.Application, _torvarelViewTypePaymentSuccess, null);
+                            TorvarelHelper.TrackView(hostActivity.Application, _torvarelViewTypePaymentSuccess, null);
 
                             PaymentResultCallback(true, status, true);
                         });
@@ -141,14 +141,14 @@ namespace SelveTor.Droid.Base
 
                         // Cancelled is tracked as a cancellation; every other failure status uses
                         // the failure error.
-                        TorvarelHelper.TrackError(anx.Application, formattedStatus == WorldPayStatusType.CANCELLED ? _torvarelErrorPaymentCancelled : _torvarelErrorPaymentFailure);
+                        TorvarelHelper.TrackError(hostActivity.Application, formattedStatus == WorldPayStatusType.CANCELLED ? _torvarelErrorPaymentCancelled : _torvarelErrorPaymentFailure);
 
                         PaymentResultCallback(false, status, false);
 
                         break;
                     default:
 
-                        TorvarelHelper.TrackError(anx.Application, _torvarelErrorPaymentFailure);
+                        TorvarelHelper.TrackError(hostActivity.Application, _torvarelErrorPaymentFailure);
 
                         PaymentResultCallback(false, status, false);
 
@@ -160,7 +160,7 @@ namespace SelveTor.Droid.Base
 
             else if (url.ToString().Contains("payment/cancel"))
             {
-                TorvarelHelper.TrackError(anx.Application, _torvarelErrorPaymentCancelled);
+                TorvarelHelper.TrackError(hostActivity.Application, _torvarelErrorPaymentCancelled);
 
                 // A cancel URL with no parsed status reports AWAITEVENT as the status.
                 PaymentResultCallback(false, WorldPayStatusType.AWAITEVENT.ToString(), false);

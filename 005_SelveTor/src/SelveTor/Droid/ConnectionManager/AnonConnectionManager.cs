@@ -25,11 +25,11 @@ namespace SelveTor.Droid.ConnectionManager
         protected Action queuedTask;
 
         protected readonly bool isOfflineMode;
-        protected readonly BaseActivity ano;
+        protected readonly BaseActivity parentActivity;
 
         public AnonConnectionManager(BaseActivity activity, bool isOfflineMode)
         {
-            ano = activity;
+            parentActivity = activity;
             this.isOfflineMode = isOfflineMode;
             // The two client ids are read once here: one for protected types (Tracking, Torvevio,
             // StampValidate) and one for the rest.
@@ -63,13 +63,13 @@ namespace SelveTor.Droid.ConnectionManager
 
             // The activity must implement INetworkAndHttpClient<AnonLoginResultModel> to get the
             // success and failure callbacks.
-            var requestToken =  ano as INetworkAndHttpClient<AnonLoginResultModel>;
+            var requestToken =  parentActivity as INetworkAndHttpClient<AnonLoginResultModel>;
             bool shouldSucceedOnce = true;
             var request = 
                 anonTokenType == AnonTokenType.Tracking || anonTokenType == AnonTokenType.ProgressToken || anonTokenType == AnonTokenType.Torvevio || anonTokenType == AnonTokenType.AnonToken || anonTokenType == AnonTokenType.StampValidate || anonTokenType == AnonTokenType.SendItemDetailsToToken ?
-                new HttpClientRequestAnonLogin(requestToken, BaseHelper.CreateHttpHelperModel(ano, AnonProtectedClientId))
+                new HttpClientRequestAnonLogin(requestToken, BaseHelper.CreateHttpHelperModel(parentActivity, AnonProtectedClientId))
                 :
-                new HttpClientRequestAnonLogin(requestToken, BaseHelper.CreateHttpHelperModel(ano, AnonClientId));
+                new HttpClientRequestAnonLogin(requestToken, BaseHelper.CreateHttpHelperModel(parentActivity, AnonClientId));
             string deviceIdentifier = DeviceHelper.GetIdentifier();
 
             switch (anonTokenType)

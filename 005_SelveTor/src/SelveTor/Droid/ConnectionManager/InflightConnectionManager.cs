@@ -28,12 +28,12 @@ namespace SelveTor.Droid.ConnectionManager
         {
             void request()
             {
-                var requestToken = ano as INetworkAndHttpClient<ServicesNearYouModel>;
+                var requestToken = parentActivity as INetworkAndHttpClient<ServicesNearYouModel>;
 
                 HttpHelperModel helperModel;
                 if (isOfflineMode)
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, anonClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, anonClientId);
                     // All redelivery calls share the RedeliveryOptions token, so one fetch serves
                     // every request below.
                     var redeliveryToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RedeliveryOptions);
@@ -44,7 +44,7 @@ namespace SelveTor.Droid.ConnectionManager
                 else
                 {
                     // Online mode uses the default client id and no anonymous token.
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
 
                 var timeoutNotification = new HttpClientRequestRedeliveryInflightOffice(requestToken, helperModel);
@@ -72,11 +72,11 @@ namespace SelveTor.Droid.ConnectionManager
         {
             void request()
             {
-                var requestToken = ano as INetworkAndHttpClient<RedeliveryInflightOptionsPostModel>;
+                var requestToken = parentActivity as INetworkAndHttpClient<RedeliveryInflightOptionsPostModel>;
                 HttpHelperModel helperModel;
                 if (isOfflineMode)
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, anonClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, anonClientId);
                     // This is the same RedeliveryOptions token as the office lookup, even though
                     // the call submits options.
                     var redeliveryToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RedeliveryOptions);
@@ -86,7 +86,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
 
                 var timeoutNotification = new HttpClientRequestRedeliveryInflightOptionsPost(requestToken, helperModel);
@@ -111,11 +111,11 @@ namespace SelveTor.Droid.ConnectionManager
         {
             void request()
             {
-                var requestToken = ano as INetworkAndHttpClient<RedeliveryInflightOptionsNeighbourModel>;
+                var requestToken = parentActivity as INetworkAndHttpClient<RedeliveryInflightOptionsNeighbourModel>;
                 HttpHelperModel helperModel;
                 if (isOfflineMode)
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, anonClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, anonClientId);
                     var redeliveryToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RedeliveryOptions);
                     helperModel.AccessToken = redeliveryToken.Value;
                     helperModel.TokenType = "Bearer";
@@ -123,7 +123,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
 
                 var timeoutNotification = new HttpClientRequestRedeliveryInflightNeighbour(requestToken, helperModel);
@@ -148,11 +148,11 @@ namespace SelveTor.Droid.ConnectionManager
         {
             void request()
             {
-                var requestToken = ano as INetworkAndHttpClient<RedeliveryInflightOptionsModel>;
+                var requestToken = parentActivity as INetworkAndHttpClient<RedeliveryInflightOptionsModel>;
                 HttpHelperModel helperModel;
                 if (isOfflineMode)
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, anonClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, anonClientId);
                     var redeliveryToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RedeliveryOptions);
                     helperModel.AccessToken = redeliveryToken.Value;
                     helperModel.TokenType = "Bearer";
@@ -160,7 +160,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
 
                 var timeoutNotification = new HttpClientRequestRedeliveryInflightOptionsGet(requestToken, helperModel);
@@ -186,13 +186,13 @@ namespace SelveTor.Droid.ConnectionManager
             var trackingClientId = new KeyChainHelper().GetKeyChainValue("Tracking ClientId").Key;
             void request()
             {
-                var requestToken = ano as INetworkAndHttpClient<TrackingEventsApiModel>;
+                var requestToken = parentActivity as INetworkAndHttpClient<TrackingEventsApiModel>;
                 HttpHelperModel helperModel;
                 if (isOfflineMode)
                 {
                     // The Tracking token was fetched with the protected client id, but the request
                     // is built with the anonymous one.
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, anonClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, anonClientId);
                     var trackingToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.Tracking);
                     helperModel.AccessToken = trackingToken.Value;
                     helperModel.TokenType = "Bearer";
@@ -200,7 +200,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, trackingClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, trackingClientId);
                 }
 
                 var timeoutNotification = new HttpClientRequestTrackingEvents(requestToken, helperModel);
@@ -224,11 +224,11 @@ namespace SelveTor.Droid.ConnectionManager
         {
             void request()
             {
-                var requestToken = ano as INetworkAndHttpClient<RedeliveryInflightOptionsAvailabilityModel>;
+                var requestToken = parentActivity as INetworkAndHttpClient<RedeliveryInflightOptionsAvailabilityModel>;
                 HttpHelperModel helperModel;
                 if (isOfflineMode)
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano, anonClientId);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity, anonClientId);
                     var redeliveryToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RedeliveryOptions);
                     helperModel.AccessToken = redeliveryToken.Value;
                     helperModel.TokenType = "Bearer";
@@ -236,7 +236,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    helperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    helperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
 
                 var timeoutNotification = new HttpClientRequestRedeliveryInflightOptionsAvailability(requestToken, helperModel);

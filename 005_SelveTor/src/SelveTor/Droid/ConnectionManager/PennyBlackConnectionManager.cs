@@ -24,7 +24,7 @@ namespace SelveTor.Droid.ConnectionManager
 
         public void StartMedias(string campaign)
         {
-            new HttpClientRequestPennyBlackMedias(ano as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<PennyBlackMediasModel>, CreatePennyBlackHttpHelperModel()).StartRequestMedias(campaign);
+            new HttpClientRequestPennyBlackMedias(parentActivity as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<PennyBlackMediasModel>, CreatePennyBlackHttpHelperModel()).StartRequestMedias(campaign);
         }
 
         public void StartMediaSearch()
@@ -34,7 +34,7 @@ namespace SelveTor.Droid.ConnectionManager
             queuedTask = new Action(() =>
             {
                 new HttpClientRequestPennyBlackMediaSearch(
-                        ano as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<PennyBlackMediaSearchModel>,
+                        parentActivity as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<PennyBlackMediaSearchModel>,
                         CreatePennyBlackHttpHelperModel()).
                     StartRequestMediaSearch(PBBaseActivity.barcodeParser, new KeyChainHelper().GetKeyChainValue("guid").Key,
                         new KeyChainHelper().GetKeyChainValue("EmailAuth").Key);
@@ -46,7 +46,7 @@ namespace SelveTor.Droid.ConnectionManager
         public void StartMediaMap(string mediaId)
         {
             new HttpClientRequestPennyBlackMap(
-                    ano as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<PennyBlackMapModel>,
+                    parentActivity as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<PennyBlackMapModel>,
                     CreatePennyBlackHttpHelperModel()).
                 StartRequestMap(mediaId, PBBaseActivity.barcodeParser, new KeyChainHelper().GetKeyChainValue("guid").Key,
                     new KeyChainHelper().GetKeyChainValue("EmailAuth").Key);
@@ -58,7 +58,7 @@ namespace SelveTor.Droid.ConnectionManager
             // returned without an access token.
             if (isOfflineMode)
             {
-                var httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, AnonClientId);
+                var httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, AnonClientId);
 
                 var accessToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.PennyBlackEDMToken);
                 if (accessToken != null)
@@ -75,7 +75,7 @@ namespace SelveTor.Droid.ConnectionManager
 
         private Library.SelveTor.Portable.Models.HttpHelper.HttpHelperModel GetHttpHelperModel()
         {
-            return BaseHelper.CreateHttpHelperModel(ano, new KeyChainHelper().GetKeyChainValue("PennyBlackEDM").Key);
+            return BaseHelper.CreateHttpHelperModel(parentActivity, new KeyChainHelper().GetKeyChainValue("PennyBlackEDM").Key);
         }
 
         private async void CallAPI()

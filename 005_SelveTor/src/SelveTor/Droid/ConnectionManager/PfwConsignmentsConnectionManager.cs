@@ -30,7 +30,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
         void Request()
         {
             var request = new HttpClientRequestTrackingPfwConsignments(
-                ano as INetworkAndHttpClient<TrackingTorvevioAndPfwConsignmentsApiModel>, GetHelperModel());
+                parentActivity as INetworkAndHttpClient<TrackingTorvevioAndPfwConsignmentsApiModel>, GetHelperModel());
             request.StartRequestPfwConsignments(consignmentNumber);
         }
 
@@ -60,7 +60,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
         {
             // protectedJourney switches both the client id and the helper flag, so the two always
             // agree.
-            model = BaseHelper.CreateHttpHelperModel(ano,
+            model = BaseHelper.CreateHttpHelperModel(parentActivity,
                 protectedJourney ? AnonProtectedClientId : AnonClientId, null, protectedJourney);
             var anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.AnonToken);
             model.AccessToken = anonToken.Value;
@@ -69,7 +69,7 @@ public class PfwConsignmentsConnectionManager : AnonConnectionManager
         }
         else
         {
-            model = BaseHelper.CreateHttpHelperModel(ano, trackingClientId, null, false);
+            model = BaseHelper.CreateHttpHelperModel(parentActivity, trackingClientId, null, false);
         }
 
         return model;

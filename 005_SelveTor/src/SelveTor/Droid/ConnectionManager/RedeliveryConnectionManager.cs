@@ -35,9 +35,9 @@ namespace SelveTor.Droid.ConnectionManager
         {
             System.Action action = new System.Action(() =>
             {
-                // The cast yields null if ano does not implement this generic interface, and that
+                // The cast yields null if parentActivity does not implement this generic interface, and that
                 // null is passed on unchanged.
-                var httpClient = ano as INetworkAndHttpClient<RedeliveryDatesModel>;
+                var httpClient = parentActivity as INetworkAndHttpClient<RedeliveryDatesModel>;
                 HttpHelperModel httpHelperModel;
 
                 // Offline mode sends the anonymous client id with a bearer anon token and marks
@@ -45,7 +45,7 @@ namespace SelveTor.Droid.ConnectionManager
                 // used.
                 if (isOfflineMode)
                 {
-                    httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, _anonClientId);
+                    httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, _anonClientId);
                     // The token is read when the action runs, not when it is built, so a queued
                     // action picks up the freshly refreshed value.
                     AnonToken anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RefreshAndShareToken);
@@ -55,7 +55,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    httpHelperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
                 new HttpClientRequestRedeliveryDates(httpClient, httpHelperModel).StartRequestDeliveryDates(postcode, dateOnCard);
             });
@@ -85,12 +85,12 @@ namespace SelveTor.Droid.ConnectionManager
         {
             System.Action action = new System.Action(() =>
             {
-                var httpClient = ano as INetworkAndHttpClient<RedeliveryScheduleRequestModel>;
+                var httpClient = parentActivity as INetworkAndHttpClient<RedeliveryScheduleRequestModel>;
                 HttpHelperModel httpHelperModel;
 
                 if (isOfflineMode)
                 {
-                    httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, _anonClientId);
+                    httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, _anonClientId);
                     AnonToken anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RefreshAndShareToken);
                     httpHelperModel.AccessToken = anonToken.Value;
                     httpHelperModel.TokenType = "Bearer";
@@ -98,7 +98,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    httpHelperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
                 new HttpClientRequestRedeliverySchedule(httpClient, httpHelperModel).StartRequestSchedule(model);
             });
@@ -125,12 +125,12 @@ namespace SelveTor.Droid.ConnectionManager
         {
             System.Action action = new System.Action(() =>
             {
-                var httpClient = ano as INetworkAndHttpClient<ServicesNearYouModel>;
+                var httpClient = parentActivity as INetworkAndHttpClient<ServicesNearYouModel>;
                 HttpHelperModel httpHelperModel;
 
                 if (isOfflineMode)
                 {
-                    httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, _anonClientId);
+                    httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, _anonClientId);
                     AnonToken anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.RefreshAndShareToken);
                     httpHelperModel.AccessToken = anonToken.Value;
                     httpHelperModel.TokenType = "Bearer";
@@ -138,7 +138,7 @@ namespace SelveTor.Droid.ConnectionManager
                 }
                 else
                 {
-                    httpHelperModel = BaseHelper.CreateHttpHelperModel(ano);
+                    httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity);
                 }
                 new HttpClientRequestRedeliveryOffice(httpClient, httpHelperModel).StartRequestOffice(postcode, hasDeliveryOffice, hasPostOffice);
             });

@@ -24,7 +24,7 @@ namespace SelveTor.Droid.ConnectionManager
             queuedTask = new Action(() =>
             {
                 new HttpClientRequestTrackingSendersLogo(
-                        ano as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<SenderLogoMappingModel>,
+                        parentActivity as Library.SelveTor.Portable.Interfaces.INetworkAndHttpClient<SenderLogoMappingModel>,
                         CreateSendersLogoHttpHelperModel())
                     .StartRequestLogos();
             });
@@ -47,7 +47,7 @@ namespace SelveTor.Droid.ConnectionManager
             // Everyone else uses the tracking client credentials from the key chain.
             if (LoginTokenHelper.IsAnonymousUser)
             {
-                var httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, AnonClientId);
+                var httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, AnonClientId);
 
                 var accessToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.SendersLogoToken);
                 httpHelperModel.AccessToken = accessToken.Value;
@@ -61,7 +61,7 @@ namespace SelveTor.Droid.ConnectionManager
 
         private HttpHelperModel CreateHttpHelperModel()
         {
-            return BaseHelper.CreateHttpHelperModel(ano,
+            return BaseHelper.CreateHttpHelperModel(parentActivity,
                 new KeyChainHelper().GetKeyChainValue("Tracking ClientId").Key);
         }
     }

@@ -35,7 +35,7 @@ namespace SelveTor.Droid.ConnectionManager
         {
             System.Action action = new System.Action(() =>
             {
-                var httpClientRequestStampValidate = new HttpClientRequestStampValidate(ano as INetworkAndHttpClient<StampValidateResponseApiModel>, GetHelperModel(protectedJourney));
+                var httpClientRequestStampValidate = new HttpClientRequestStampValidate(parentActivity as INetworkAndHttpClient<StampValidateResponseApiModel>, GetHelperModel(protectedJourney));
                 httpClientRequestStampValidate.StartRequestStampValidate(stampBarcode);
             });
 
@@ -65,7 +65,7 @@ namespace SelveTor.Droid.ConnectionManager
 
             if (isOfflineMode)
             {
-                httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, protectedJourney ? AnonProtectedClientId : AnonClientId, null, protectedJourney);
+                httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, protectedJourney ? AnonProtectedClientId : AnonClientId, null, protectedJourney);
                 AnonToken anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.SendItemDetailsToToken);
                 httpHelperModel.AccessToken = anonToken.Value;
                 httpHelperModel.TokenType = "Bearer";
@@ -75,7 +75,7 @@ namespace SelveTor.Droid.ConnectionManager
             {
                 // Online requests always pass false for the protected flag, whatever
                 // protectedJourney was.
-                httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, trackingClientId, null, false);
+                httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, trackingClientId, null, false);
             }
 
             return httpHelperModel;

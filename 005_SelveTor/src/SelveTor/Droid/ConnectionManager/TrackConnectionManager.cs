@@ -34,7 +34,7 @@ namespace SelveTor.Droid.ConnectionManager
         {
             System.Action action = new System.Action(() =>
             {
-                var httpClientRequestTrackingEvents = new HttpClientRequestTrackingEvents(ano as INetworkAndHttpClient<TrackingEventsApiModel>, GetHelperModel(protectedJourney));
+                var httpClientRequestTrackingEvents = new HttpClientRequestTrackingEvents(parentActivity as INetworkAndHttpClient<TrackingEventsApiModel>, GetHelperModel(protectedJourney));
                 httpClientRequestTrackingEvents.StartRequestEvents(referenceNumber, postcode);
                 
             });
@@ -63,7 +63,7 @@ namespace SelveTor.Droid.ConnectionManager
             System.Action action = new System.Action(() =>
             {
                 HttpHelperModel httpHelperModel = GetHelperModel(protectedJourney);
-                var httpClientRequestTrackingSignature = new HttpClientRequestTrackingSignature(ano as INetworkAndHttpClient<TrackingSignatureApiModel>, httpHelperModel);
+                var httpClientRequestTrackingSignature = new HttpClientRequestTrackingSignature(parentActivity as INetworkAndHttpClient<TrackingSignatureApiModel>, httpHelperModel);
                 // Passing protectedJourney here as well as into the helper model keeps the two in
                 // step.
                 httpClientRequestTrackingSignature.StartRequestSignatureImage(referenceNumber, protectedJourney);
@@ -90,7 +90,7 @@ namespace SelveTor.Droid.ConnectionManager
             System.Action action = new System.Action(() =>
             {
                 HttpHelperModel httpHelperModel = GetHelperModel(protectedJourney);
-                var httpClientRequestTrackingSafePlace = new HttpClientRequestTrackingSafePlace(ano as INetworkAndHttpClient<TrackingSafePlaceApiModel>, httpHelperModel);
+                var httpClientRequestTrackingSafePlace = new HttpClientRequestTrackingSafePlace(parentActivity as INetworkAndHttpClient<TrackingSafePlaceApiModel>, httpHelperModel);
                 httpClientRequestTrackingSafePlace.StartRequestSafePlace(imageHref, protectedJourney);
             });
 
@@ -114,7 +114,7 @@ namespace SelveTor.Droid.ConnectionManager
         {
             System.Action action = new System.Action(() =>
             {
-                var httpClientRequestTrackingTorvevio = new HttpClientRequestTrackingTorvevio(ano as INetworkAndHttpClient<TrackingTorvevioApiModel>, GetHelperModel(protectedJourney));
+                var httpClientRequestTrackingTorvevio = new HttpClientRequestTrackingTorvevio(parentActivity as INetworkAndHttpClient<TrackingTorvevioApiModel>, GetHelperModel(protectedJourney));
                 httpClientRequestTrackingTorvevio.StartRequestTorvevio(referenceNumber, postcode);
             });
 
@@ -140,7 +140,7 @@ namespace SelveTor.Droid.ConnectionManager
 
             if (isOfflineMode)
             {
-                httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, protectedJourney ? AnonProtectedClientId : AnonClientId, null, protectedJourney);
+                httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, protectedJourney ? AnonProtectedClientId : AnonClientId, null, protectedJourney);
                 AnonToken anonToken = LoginTokenHelper.GetAnonToken(new KeyChainHelper(), AnonTokenType.ProgressToken);
                 httpHelperModel.AccessToken = anonToken.Value;
                 httpHelperModel.TokenType = "Bearer";
@@ -150,7 +150,7 @@ namespace SelveTor.Droid.ConnectionManager
             {
                 // Online mode never marks the journey as protected, even when protectedJourney is
                 // true.
-                httpHelperModel = BaseHelper.CreateHttpHelperModel(ano, trackingClientId, null, false);
+                httpHelperModel = BaseHelper.CreateHttpHelperModel(parentActivity, trackingClientId, null, false);
             }
 
             return httpHelperModel;

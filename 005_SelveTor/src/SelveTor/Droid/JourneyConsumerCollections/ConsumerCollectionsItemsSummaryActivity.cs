@@ -96,12 +96,12 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             // screen when the survey releases.
             if (IsSurveyEnabled())
             {
-                var belraTixJourneyAbandonSurveyDialog = new HelperGeneral.JourneyAbandonSurveyDialog();
-                belraTixJourneyAbandonSurveyDialog.ReleaseHandler += (sender, e) =>
+                var journeyAbandonSurveyDialog = new HelperGeneral.JourneyAbandonSurveyDialog();
+                journeyAbandonSurveyDialog.ReleaseHandler += (sender, e) =>
                 {
                     TransitionHelper.StartActivityClearSingleTop<ConsumerCollectionsActivity>(this, thisViewType);
                 };
-                belraTixJourneyAbandonSurveyDialog.ShowSurvey();
+                journeyAbandonSurveyDialog.ShowSurvey();
             }
             else
             {

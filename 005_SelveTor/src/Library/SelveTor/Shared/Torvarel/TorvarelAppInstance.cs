@@ -51,8 +51,8 @@ namespace Library.SelveTor.Shared.Torvarel
         torvarelInstance.AddVisitorIdListener(VisitorIdListener);
 
         torvarelInstance.AddConsentExpiryListener(ConsentExpiryListener);
-        var ss = torvarelInstance?.GetVisitorId();
-        TorvarelGlobalVariables.Instance.TorvarelVisitorId = ss;
+        var visitorId = torvarelInstance?.GetVisitorId();
+        TorvarelGlobalVariables.Instance.TorvarelVisitorId = visitorId;
       }
 
       return torvarelInstance;

@@ -125,8 +125,8 @@ namespace SelveTor.Droid.RecycleView.Adapter
                         holder.ItemView.Visibility = ViewStates.Visible;
                         RecyclerView.LayoutParams p = new RecyclerView.LayoutParams(RecyclerView.LayoutParams.MatchParent, RecyclerView.LayoutParams.WrapContent);
                         // GetDimension returns pixels as a float, which is truncated to int here.
-                        int h_ = (int)ResourcesHelper.GetDimension(Android.App.Application.Context, Resource.Dimension.home_main_menu_margin_bottom);
-                        p.BottomMargin = h_;
+                        int bottomMargin = (int)ResourcesHelper.GetDimension(Android.App.Application.Context, Resource.Dimension.home_main_menu_margin_bottom);
+                        p.BottomMargin = bottomMargin;
                         holder.ItemView.LayoutParameters = p;
                     }
                 }
