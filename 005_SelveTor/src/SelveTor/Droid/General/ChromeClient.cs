@@ -83,11 +83,11 @@ namespace SelveTor.Droid.General
             }
             
             mCustomViewCallback = paramCustomViewCallback;
-            ((FrameLayout)decorView).AddView(mCustomView, new FrameLayout.LayoutParams(-1, -1));
+            ((FrameLayout)decorView).AddView(mCustomView, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
             // The value read from the decor view is overwritten. Full-screen mode uses these fixed
             // flags and does not add to the existing ones.
             int mUIFlag = (int)decorView.SystemUiVisibility; mUIFlag = 3846;
-            mUIFlag |= (int)256;
+            mUIFlag |= 256;
             decorView.SystemUiVisibility = (StatusBarVisibility)mUIFlag;
         }
     }

@@ -69,7 +69,7 @@ namespace SelveTor.Droid.JourneyConsumerCollections
                 );
             Email.Input.SetLineStyle();
             // Limits email input to 50 characters.
-            Email.Input.SetMaxLength(50);
+            Email.Input.SetMaxLength(IntegerShared.MaxLengthConsumerCollectionEmail);
 
             Email.PropertyChanged += EditFieldPropertyChanged;
             Email.InputFinished += InputFinished;

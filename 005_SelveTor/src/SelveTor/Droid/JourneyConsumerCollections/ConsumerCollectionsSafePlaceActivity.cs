@@ -105,7 +105,7 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             otherSafePlace = new EditField(FindViewById<EditTextPrimary>(Resource.Id.etOtherSafePlace), new General.Validators.StringNotEmptyValidator());
             otherSafePlace.Input.SetLineStyle(null, false);
             // The free-text safe place is capped at 50 characters.
-            otherSafePlace.Input.SetMaxLength(50);
+            otherSafePlace.Input.SetMaxLength(IntegerShared.MaxLengthConsumerCollectionSafePlaceOther);
             otherSafePlace.Input.Text = string.Empty;
             otherSafePlace.PropertyChanged += EditFieldPropertyChanged;
             otherSafePlace.InputFinished += InputFinished;
@@ -184,7 +184,7 @@ namespace SelveTor.Droid.JourneyConsumerCollections
 
                 // 20010 is the "other" code. Its saved free text is put back into the field, which
                 // then passes through the property-changed validation.
-                if(ProgressModelInstance.ConsumerCollectionsRequestModel.SafePlaceDetails.LocationCode.Equals(20010.ToString()))
+                if(ProgressModelInstance.ConsumerCollectionsRequestModel.SafePlaceDetails.LocationCode.Equals(ConsumerCollectionsHelper.OtherSafePlaceKeyCode.ToString()))
                 {
                     llOtherSafePlace.Visibility = ViewStates.Visible;
                     otherSafePlace.Input.Text = ProgressModelInstance.ConsumerCollectionsRequestModel.SafePlaceDetails.LocationText;
@@ -203,7 +203,7 @@ namespace SelveTor.Droid.JourneyConsumerCollections
             // Indexing throws if the code is not in the range. Codes from the picker always come
             // from the range.
             safePlaceValue = safePlaceRange[selectedSafepPlaceCode];
-            if (selectedSafepPlaceCode == 20010)
+            if (selectedSafepPlaceCode == ConsumerCollectionsHelper.OtherSafePlaceKeyCode)
             {
                 llOtherSafePlace.Visibility = ViewStates.Visible;
                 if (otherSafePlace.IsValid)

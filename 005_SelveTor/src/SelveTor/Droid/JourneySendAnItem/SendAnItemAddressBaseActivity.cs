@@ -133,7 +133,7 @@ namespace SelveTor.Droid.JourneySendAnItem
             // its format is checked only on Confirm.
             PhoneNumber = new EditField(FindViewById<EditTextPrimary>(Resource.Id.edit_text_recipient_phone_number), new AlwaysValidType<string>());
             PhoneNumber.Input.SetLineStyle();
-            PhoneNumber.Input.SetMaxLength(25);
+            PhoneNumber.Input.SetMaxLength(IntegerShared.MaxLengthPhoneNumber);
             PhoneNumber.PropertyChanged += EditFieldPropertyChanged;
 
             //Email
@@ -154,7 +154,7 @@ namespace SelveTor.Droid.JourneySendAnItem
             Email = new EditField(FindViewById<EditTextPrimary>(Resource.Id.edit_text_recipient_email_address), emailValidator);
             Email.Input.SetLineStyle();
             // 254 characters is the usual upper bound for an email address.
-            Email.Input.SetMaxLength(254);
+            Email.Input.SetMaxLength(IntegerShared.MaxLengthEmail);
             Email.PropertyChanged += EditFieldPropertyChanged;
             // When email input finishes, the keyboard is dismissed and focus is cleared from the
             // root layout.

@@ -105,10 +105,6 @@ namespace SelveTor.Droid.JourneyServicesNearYou
                 Dismiss();
             };
 
-            new ServicesNearYouFilterFragment();
-
-            var args = Arguments;
-            var json = new Bundle().GetString(ServicesNearYouFilterModelConst);
             // Snapshot of the model as it stands when the view is built, used only by
             // IsValidModel. GetFilters must run before this point for the snapshot to reflect the
             // filters the screen was opened with.
