@@ -116,7 +116,7 @@ namespace SelveTor.Tests.Portable
         private string[] FirstLoad()
         {
             // The scraper reads the app's own rules, and closes them.
-            request.RedeliveryFirstLoad(File.OpenRead(Path.Combine(DeviceProgram.Root, "005_SelveTor", "Assets", "json", "json_scraper.json")), form);
+            request.RedeliveryFirstLoad(File.OpenRead(Path.Combine(DeviceProgram.Root, "SelveTor.Droid", "Assets", "json", "json_scraper.json")), form);
             return (string[])form.Next("datesOnCard");
         }
 
