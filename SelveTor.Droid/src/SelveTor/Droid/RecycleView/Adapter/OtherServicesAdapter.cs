@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Views;
@@ -17,7 +16,6 @@ namespace SelveTor.Droid.RecycleView.Adapter
     public class OtherServicesAdapter : RecyclerViewAdapterBase
     {
         private List<OtherServicesMenuModel> list;
-        private readonly Dictionary<OtherServicesRowViewHolder, OtherServicesMenuModel> boundModels = new Dictionary<OtherServicesRowViewHolder, OtherServicesMenuModel>();
 
         public OtherServicesAdapter(Activity activity, List<OtherServicesMenuModel> menuModels)
         {
@@ -92,12 +90,9 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
                 vh.serviceTitle.Text = model.Title;
                 vh.serviceDescription.Text = model.Description;
-                // Removes the handler of the row this holder showed before, then adds the
-                // handler of the current row.
-                if (boundModels.TryGetValue(vh, out var previous))
-                    vh.ll_RowClick.Click -= previous.ClickEvent;
-                vh.ll_RowClick.Click += model.ClickEvent;
-                boundModels[vh] = model;
+                // Click is a plain field, so setting it replaces the handler of the row this
+                // holder showed before.
+                vh.ll_RowClick.Click = model.ClickEvent;
             }
         }
         #endregion
