@@ -1,4 +1,6 @@
 using Library.SelveTor.Portable.Enums;
+using Library.SelveTor.Portable.Interfaces.Privacy;
+using Library.SelveTor.Portable.Models.Privacy;
 using Library.SelveTor.Portable.Models.SendAnItem;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Models.WebService.SendAnItem;
@@ -50,6 +52,36 @@ namespace SelveTor.Tests.Portable
             Assert.Equal(string.Empty, progress.ShippingServiceIdentifier);
             Assert.Null(progress.RecipientAddressDetails.FirstName);
             Assert.Equal(300000, progress.ExpirationTimeMs());
+        }
+
+        /// <summary>Data that has already expired; each type argument is a model type of its own.</summary>
+        private sealed class ExpiredModel<T> : IPrivacyModel
+        {
+            public int Cleared;
+            public event EventHandler OnDataExpired;
+            public void ClearPrivateData() => Cleared++;
+            public int ExpirationTimeMs() => -1000;
+        }
+
+        [Fact]
+        public void EveryExpiredSessionHasItsDataCleared()
+        {
+            var first = new ExpiredModel<int>();
+            var second = new ExpiredModel<string>();
+            try
+            {
+                _ = PrivacySessionManager.Instance.TrackData(first);
+                _ = PrivacySessionManager.Instance.TrackData(second);
+                SpinWait.SpinUntil(() => second.Cleared > 0, 5000);
+
+                Assert.True(first.Cleared > 0);
+                Assert.True(second.Cleared > 0);
+            }
+            finally
+            {
+                PrivacySessionManager.Instance.StopTracking(first);
+                PrivacySessionManager.Instance.StopTracking(second);
+            }
         }
 
         [Fact]

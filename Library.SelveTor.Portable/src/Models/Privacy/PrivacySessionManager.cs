@@ -75,9 +75,6 @@ namespace Library.SelveTor.Portable.Models.Privacy
                     if (_sessions[i]?.ExpirationTime < DateTime.Now)
                     {
                         _sessions[i].PrivacyModel?.ClearPrivateData();
-                        // Only the first expired session is handled on each pass. Others wait for
-                        // later passes.
-                        break;
                     }
                 }
 
