@@ -22,7 +22,7 @@ namespace Library.SelveTor.Portable.Torvarel.ViewTypes.MyAccount.Errors
             NetworkError.BuildErrorForSpecificView(this,
                                                    PageApplicationName,
                                                    11,
-                                                   StringResource.your_password_must_have_,
+                                                   StringResource.please_enter_the_required_information,
                                                    TorvarelErrorTypeCategory.FieldValidation);
 
         /// <summary>
