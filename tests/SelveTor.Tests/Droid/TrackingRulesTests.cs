@@ -8,6 +8,7 @@ using Library.SelveTor.Portable.Models.Login;
 using Library.SelveTor.Portable.Models.WebService;
 using Library.SelveTor.Portable.Network.ApiUrls;
 using Library.SelveTor.Portable.Torvarel;
+using Library.SelveTor.Portable.Utils;
 using Library.SelveTor.Shared.Encryption;
 using SelveTor.Droid.Base;
 using SelveTor.Droid.ConnectionManager;
@@ -131,6 +132,15 @@ namespace SelveTor.Tests.Droid
                 screen.Finish();
                 UiLoop.RunPending();
             }
+        }
+
+        [Fact]
+        public void AnEmissionInKilogramsReadsTheSameEachTimeItsLinkIsBuilt()
+        {
+            var emission = new GreenCredentialsModel { TotalCO2e = 1500, DataAccuracy = "average" };
+
+            Assert.Equal("Avg. 1.50kg CO₂e", GreenCredentialsHelper.GetGreenLinkText(emission));
+            Assert.Equal("Avg. 1.50kg CO₂e", GreenCredentialsHelper.GetGreenLinkText(emission));
         }
 
         private static IEnumerable<View> Views(View view)

@@ -174,10 +174,7 @@ namespace Library.SelveTor.Portable.Utils
                     // becomes "1.50kg", while 999 stays "999g".
                     if (gcModel?.TotalCO2e > 999)
                     {
-                        // This writes the converted value back into the model, so calling this
-                        // again on the same model divides it once more.
-                        gcModel.TotalCO2e = gcModel.TotalCO2e / 1000;
-                        value = $"{gcModel?.TotalCO2e:F2}kg";
+                        value = $"{gcModel?.TotalCO2e / 1000:F2}kg";
                     }
                     else
                     {
