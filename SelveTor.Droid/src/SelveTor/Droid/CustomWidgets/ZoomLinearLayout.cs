@@ -86,10 +86,10 @@ namespace SelveTor.Droid.CustomWidgets
         {
             var scaleFactor = newScale / _scale;
             _scale = newScale;
-            // PostScale already pivots on the focus point, so the surrounding translates cancel
-            // out; the net result is a scale around the focus.
+            // The focus is moved to the origin, scaled there and moved back, so the net result is
+            // a scale around the focus.
             _matrix.PostTranslate(-focusX, -focusY);
-            _matrix.PostScale(scaleFactor, scaleFactor, focusX, focusY);
+            _matrix.PostScale(scaleFactor, scaleFactor);
             _matrix.PostTranslate(focusX, focusY);
 
             _imageView.ImageMatrix = _matrix;
@@ -105,8 +105,8 @@ namespace SelveTor.Droid.CustomWidgets
 
         /// <summary>
         /// Keeps the image within the view. Wider images can't leave a gap at either side, narrower
-        /// ones are centred. Taller images are clamped top and bottom; shorter ones get no vertical
-        /// correction.
+        /// ones are centred. Taller images are clamped top and bottom; shorter ones are kept inside
+        /// the view.
         /// </summary>
         private void CheckBounds()
         {
@@ -143,9 +143,9 @@ namespace SelveTor.Droid.CustomWidgets
             }
             else
             {
-                // A shorter image is not moved vertically, so it keeps its current vertical
-                // offset.
-                deltaY = 0;
+                // A shorter image keeps its vertical offset as long as it stays inside the view.
+                if (transY < 0) deltaY = -transY;
+                else if (transY + imageHeight > viewHeight) deltaY = viewHeight - (transY + imageHeight);
             }
 
             _matrix.PostTranslate(deltaX, deltaY);
@@ -166,9 +166,8 @@ namespace SelveTor.Droid.CustomWidgets
             public bool OnScale(ScaleGestureDetector detector)
             {
                 var scaleFactor = detector.ScaleFactor;
-                // MinScale is 1, not _baseScale, so an image fitted below 1x jumps up to 1x on the
-                // first pinch.
-                var newScale = System.Math.Max(MinScale, System.Math.Min(MaxScale, _zoomLinearLayout._scale * scaleFactor));
+                // The lower limit is 1x, or the fitted scale when the image was fitted below 1x.
+                var newScale = System.Math.Max(System.Math.Min(MinScale, _zoomLinearLayout._baseScale), System.Math.Min(MaxScale, _zoomLinearLayout._scale * scaleFactor));
                 _zoomLinearLayout.ApplyScaleAtPoint(newScale, detector.FocusX, detector.FocusY);
                 return true;
             }
@@ -212,6 +211,13 @@ namespace SelveTor.Droid.CustomWidgets
                         }
                         break;
 
+                    // When a finger lifts, the first remaining one is followed from where it is.
+                    case MotionEventActions.PointerUp:
+                        var remaining = e.ActionIndex == 0 ? 1 : 0;
+                        _zoomLinearLayout._lastTouchX = e.GetX(remaining);
+                        _zoomLinearLayout._lastTouchY = e.GetY(remaining);
+                        break;
+
                     case MotionEventActions.Up:
                     case MotionEventActions.Cancel:
                         _zoomLinearLayout._isDragging = false;
@@ -235,11 +241,10 @@ namespace SelveTor.Droid.CustomWidgets
             public override bool OnDoubleTap(MotionEvent e)
             {
                 var location = new int[2];
-                _zoomLinearLayout.GetLocationInWindow(location);
-                // GetX is already relative to this view; subtracting the window location moves the
-                // zoom point up and left by the view's offset.
-                var x = e.GetX() - location[0];
-                var y = e.GetY() - location[1];
+                _zoomLinearLayout.GetLocationOnScreen(location);
+                // The raw screen position less the view's place on screen is the tap within the view.
+                var x = e.RawX - location[0];
+                var y = e.RawY - location[1];
 
                 if (_zoomLinearLayout._isZoomedIn)
                 {
