@@ -38,13 +38,25 @@ namespace SelveTor.Tests.Droid
             Assert.Equal("AB123456789GB", AppLinkManager.ReferenceData.TrackingId);
         }
 
-        [Fact]
-        public void CollectionLinkKeepsTheIdAfterTheFirstEquals()
+        [Theory]
+        [InlineData("https://www.example.com/book-a-collection?id=42", "42")]
+        [InlineData("https://www.example.com/book-a-collection?id=42&from=mail", "42")]
+        [InlineData("https://www.example.com/collection", "")]
+        public void CollectionLinkKeepsTheIdAfterTheFirstEquals(string link, string id)
         {
-            Open("https://www.example.com/book-a-collection?id=42");
+            Open(link);
 
             Assert.Equal(ActivityType.ConsumerCollection, AppLinkManager.ReferenceData.ActivityType);
-            Assert.Equal("42", AppLinkManager.ReferenceData.TrackingId);
+            Assert.Equal(id, AppLinkManager.ReferenceData.TrackingId);
+        }
+
+        [Fact]
+        public void TrackYourItemLinkWithoutAnItemOpensTrackingWithNoId()
+        {
+            Open("https://www.example.com/track-your-item");
+
+            Assert.Equal(ActivityType.TrackItemActivity, AppLinkManager.ReferenceData.ActivityType);
+            Assert.Equal(string.Empty, AppLinkManager.ReferenceData.TrackingId);
         }
 
         [Theory]

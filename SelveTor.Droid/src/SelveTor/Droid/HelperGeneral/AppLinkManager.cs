@@ -6,6 +6,7 @@ using Library.SelveTor.Portable.Models.WebService.OneLink;
 using SelveTor.Droid.Activities;
 using SelveTor.Droid.Enums;
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 
@@ -28,15 +29,15 @@ namespace SelveTor.Droid.HelperGeneral
             if (Regex.IsMatch(uriData, @"\b(track-your-item|tracking-results)\b"))
             {
                 // The tracking id is the first path segment after "tracking-results/". For
-                // example, ".../tracking-results/X1/more" gives "X1".
-                var trackingData = data.ToString().Split("tracking-results/")[1].Split("/");
+                // example, ".../tracking-results/X1/more" gives "X1"; a link without it gives no id.
+                var trackingData = (data.ToString().Split("tracking-results/").ElementAtOrDefault(1) ?? string.Empty).Split("/");
                 ReferenceData = new AppLinkReferenceData(ActivityType.TrackItemActivity, trackingData[0]);
             }
             else if (Regex.IsMatch(uriData, @"\b(collection)\b"))
             {
-                // The id is the text between the first "=" and the next one. For example,
-                // "...?id=42" gives "42".
-                var collectionId = uriData.Split("=")[1];
+                // The id is the text after the first "=", up to the next parameter. For example,
+                // "...?id=42&from=mail" gives "42"; a link without it gives no id.
+                var collectionId = (uriData.Split("=").ElementAtOrDefault(1) ?? string.Empty).Split("&")[0];
                 ReferenceData = new AppLinkReferenceData(ActivityType.ConsumerCollection, collectionId);
             }
             else if (Regex.IsMatch(uriData, @"\b(downloadapp)\b"))
