@@ -29,7 +29,8 @@ namespace SelveTor.Droid.HelperGeneral
 
         public static float GetDimensionInPixels(Context context, int resourceId)
         {
-            return ConvertionHelper.DensityToPixels(context, GetDimension(context, resourceId));
+            // Resources.GetDimension already gives pixels for the screen's density.
+            return GetDimension(context, resourceId);
         }
 
         public static Drawable GetDrawable(Context context, int resourceId)
