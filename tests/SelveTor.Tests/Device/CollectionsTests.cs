@@ -156,6 +156,26 @@ namespace SelveTor.Tests.Device
             Assert.DoesNotContain("#button_continue", answers[LogIn.Length + 8]);
         }
 
+        /// <summary>An item's weight changed and then left with Back stays as it was booked in the basket.</summary>
+        [Fact]
+        public void AnEditLeftWithBackKeepsTheItemAsItWas()
+        {
+            var toBasket = ToCheckout("PC100000001GB").Take(6).ToArray();
+            var answers = Run(LogIn.Concat(toBasket).Concat(new[]
+            {
+                "click btn_accounts_list_edit",
+                "click et_weight_picker",
+                "row number_picker 3",
+                "click button_ok",
+                "back",
+                "click button1",
+                "click btn_accounts_list_edit",
+                "screen"
+            }).ToArray());
+
+            Assert.Contains("#et_weight_picker \"0 - 100 gms\"", answers[LogIn.Length + toBasket.Length + 8]);
+        }
+
         /// <summary>The safe place typed for Other is the one booked, though another was picked and then Other again.</summary>
         [Fact]
         public void ASafePlaceTypedForOtherIsKeptWhenOtherIsPickedAgain()

@@ -59,6 +59,14 @@ namespace Library.SelveTor.Portable.Models.WebService.ConsumerCollection
 
         [JsonProperty("itemServiceName")]
         public string ItemServiceName { get; set; }
+
+        /// <summary>
+        /// Returns a shallow copy, so an edit can be left without changing the booked item.
+        /// </summary>
+        public static Item Copy(Item item)
+        {
+            return (Item)item.MemberwiseClone();
+        }
     }
 
 }

@@ -82,8 +82,9 @@ namespace SelveTor.Droid.JourneyConsumerCollections
                 isInEditMode = true;
                 editItemIndex = Intent.GetIntExtra(EditCollectionItemId, 0);
                 // ElementAt throws if the index passed from the summary is outside Items. A
-                // missing extra defaults to index 0.
-                item = ProgressModelInstance.ConsumerCollectionsRequestModel.Items.ElementAt(editItemIndex);
+                // missing extra defaults to index 0. A copy is edited, which Continue puts in the
+                // item's place.
+                item = Item.Copy(ProgressModelInstance.ConsumerCollectionsRequestModel.Items.ElementAt(editItemIndex));
                 // The key is cleared so that re-reading this Intent later does not put the screen
                 // back into edit mode.
                 IntentHelper.ClearKey(Intent, EditCollectionItemId);
