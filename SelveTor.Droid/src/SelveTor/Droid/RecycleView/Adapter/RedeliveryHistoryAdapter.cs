@@ -140,12 +140,15 @@ namespace SelveTor.Droid.RecycleView.Adapter
 
         /// <summary>
         /// Removes from the list passed in at construction or at the last UpdateList, which is
-        /// shared with the caller. The static row's position moves up by one as a result.
+        /// shared with the caller. The static row's position moves up by one as a result, and
+        /// becomes the new-redelivery row once the list is empty.
         /// </summary>
         public void RemoveItemAtPostion(int position)
         {
             list.RemoveAt(position);
             this.NotifyItemRemoved(position);
+            if (list.Count == 0)
+                this.NotifyItemChanged(0);
         }
 
         #endregion
