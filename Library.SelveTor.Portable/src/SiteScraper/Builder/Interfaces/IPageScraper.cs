@@ -4,7 +4,7 @@ using Library.SelveTor.Portable.SiteScraper.Models;
 namespace Library.SelveTor.Portable.SiteScraper.Builder.Interfaces
 {
     /// <summary>
-    /// A non-null stream supplies test page content instead of a live fetch.
+    /// The stream holds the scraping rules (a JSON list of pages); the page itself is fetched live.
     /// </summary>
     public interface IPageScraper<T>
     {

@@ -106,8 +106,8 @@ namespace SelveTor.Droid.Registration.ViewModels
                 TrackEventRegistrationResult result = MsAppCentreAnalyticsHelper.TrackEventRegistrationVerifyEmailConfirm(GetType(), response, nameof(VerifyEmailAsync));
                 if (response.IsSuccess)
                 {
-                    // A successful verification still counts as a failure when the analytics event
-                    // reports NotSent.
+                    // A 200 answer with an error in its body (NotSent) counts as a failed
+                    // verification.
                     if (result == TrackEventRegistrationResult.NotSent)
                     {
                         ApiResponseLiveData apiResponse = new ApiResponseLiveData(false);

@@ -124,8 +124,8 @@ namespace SelveTor.Droid.Registration.ViewModels
 
                 if (response.IsSuccess)
                 {
-                    // A NotSent analytics result is treated as a failure even though the API
-                    // succeeded, so no login happens.
+                    // NotSent means the server answered 200 with an error in its body, so it is
+                    // treated as a failure and no login happens.
                     if (result == TrackEventRegistrationResult.NotSent)
                     {
                         ErroMessageResponse();

@@ -88,8 +88,8 @@ namespace SelveTor.Droid.Registration.ViewModels
                 {
                     if (result == TrackEventRegistrationResult.NotSent)
                     {
-                        // A NotSent analytics result is reported as a failure even though the
-                        // account was created, so nothing is saved locally.
+                        // NotSent means the server answered 200 with an error in its body: no
+                        // account was created, so it is reported as a failure and nothing is saved.
                         var responseError = ErrorMessageResponse();
                         ApiResponseLiveData.SetValue(responseError);
                     }
