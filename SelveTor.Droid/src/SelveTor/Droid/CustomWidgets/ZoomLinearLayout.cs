@@ -240,11 +240,10 @@ namespace SelveTor.Droid.CustomWidgets
 
             public override bool OnDoubleTap(MotionEvent e)
             {
-                var location = new int[2];
-                _zoomLinearLayout.GetLocationOnScreen(location);
-                // The raw screen position less the view's place on screen is the tap within the view.
-                var x = e.RawX - location[0];
-                var y = e.RawY - location[1];
+                // The events come from this view's touch listener, so GetX is already the tap within
+                // the view.
+                var x = e.GetX();
+                var y = e.GetY();
 
                 if (_zoomLinearLayout._isZoomedIn)
                 {

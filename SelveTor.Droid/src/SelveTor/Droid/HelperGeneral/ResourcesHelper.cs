@@ -3,7 +3,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using AndroidX.Core.Content;
 using AndroidX.Core.Graphics.Drawable;
-using SelveTor.Droid.HelperUI;
 
 namespace SelveTor.Droid.HelperGeneral
 {
